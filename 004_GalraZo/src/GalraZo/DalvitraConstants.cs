@@ -1,0 +1,55 @@
+namespace GalraZo
+{
+    public static class DalvitraConstants
+    {
+        #region Device Enums
+        /// <summary>
+        /// Values are the numeric model codes, so existing members must keep their numbers.
+        /// Reordering or inserting members before an implicit value shifts every following code.
+        /// </summary>
+        public enum DEVICE_TYPE
+        {
+            PC,                       //0
+            RESERVED_PROTEA_424G,     //1
+            RESERVED_PROTEA_424PS,    //2
+            RESERVED_PROTEA_424C,     //3
+            RESERVED_PROTEA_424D,     //4
+            RESERVED_PROTEA_VCM88E,   //5
+            NE2424M,                  //6
+            M64k,                     //7
+            AMP,                      //8
+            AMP_DSP,                  //9
+            RESERVED_REMOTE_WR4,      //10
+            AMP_COBRANET,             //11
+            WR5_REMOTE,               //12
+            RESERVED_REMOTE_DISCOVERY,//13
+            NE_RACKMOUNT,             //14
+            RESERVED_REMOVE_RD8C,     //15
+            NE_MULTI_AMP,             //16
+            NE_RACKMOUNT_GUI,         //17
+            /// <summary>
+            /// Codes 18 to 20 are skipped. Members after this one continue implicitly from 21, so
+            /// the next member is 22.
+            /// </summary>
+            NE_2CHAN_AMP = 21,        
+            RESERVED_REMOTE_RW8M,     //22
+            PROTEA_CROSSOVER_4X8,     //23
+            PROTEA_CROSSOVER_3X6,     //24
+            FADER_REMOTE_ETH,         //25
+            WR5_ETH   ,               //26
+            NE_ZONEMIXER,             //27
+            NX_PLATFORM_BC,           //28
+            EAD_PROTEA_CROSSOVER_4X8, //29
+            EAD_PROTEA_CROSSOVER_3X6, //30
+            NX_PLATFORM_A,            //31
+            
+            /// <summary>
+            /// Explicit values are used here because these codes lie far beyond the contiguous
+            /// range.
+            /// </summary>
+            RESERVED_ONE_SYS_MODEL=108,//108
+            RESERVED_ALTEC_4048=111    //111
+        }
+        #endregion Device Enums
+    }
+}
