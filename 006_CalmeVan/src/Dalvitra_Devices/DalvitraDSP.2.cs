@@ -26,11 +26,11 @@ namespace CalmeVan.Dalvitra_Devices
             int channel;
             // Channels run from 0 to MAXCHANNEL - 1. Every per-function array indexed below must
             // therefore hold at least MAXCHANNEL entries.
-            for (channel = 0; channel < DalvitraDSP.MAXCHANNEL; channel++)
+            for (channel = 0; channel < MAXCHANNEL; channel++)
             {
                 // The channel type is found once per channel and passed to every block. The I/O
                 // channel number is derived from it, so the type must be known before translation.
-                CalmeVan.CalmeVanConstants.CHANNEL_TYPE type = dspChanType(channel);
+                CHANNEL_TYPE type = dspChanType(channel);
                 // The DSP channel index and the I/O channel number can differ. Blocks get both:
                 // setChannel takes the array index and setIOChannel takes the translated number.
                 int ioChannel = translateDSPChannelNumber(type, channel);

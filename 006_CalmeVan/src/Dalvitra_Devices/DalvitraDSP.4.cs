@@ -1,10 +1,9 @@
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
-using CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
-using xDalvitra_FileStructure;
 
 namespace CalmeVan.Dalvitra_Devices
 {
@@ -18,7 +17,7 @@ namespace CalmeVan.Dalvitra_Devices
         public CalmeVan.Dalvitra_Devices.DSP_Functions.dspFunc getFunction(int channel, DSPFUNCTIONTYPES type)
         {
             CalmeVan.Dalvitra_Devices.DSP_Functions.dspFunc dspFunc = null;
-            if (channel < CalmeVan.Dalvitra_Devices.DalvitraDSP.MAXCHANNEL)
+            if (channel < MAXCHANNEL)
             {
                 switch (type)
                 {
@@ -212,7 +211,7 @@ namespace CalmeVan.Dalvitra_Devices
             {
                 // Out-of-range channel or slot indexes do nothing. A negative block value is not
                 // rejected here.
-                if (channel >= 0 && channel < CalmeVan.Dalvitra_Devices.DalvitraDSP.MAXCHANNEL && block < CalmeVan.Dalvitra_Devices.DalvitraDSP.MAXSLOT)
+                if (channel >= 0 && channel < MAXCHANNEL && block < MAXSLOT)
                 {
                     if (this._blocks[channel, block] != null)
                     {
@@ -382,7 +381,7 @@ namespace CalmeVan.Dalvitra_Devices
         {
             // Channels at or above MAXCHANNEL are ignored silently. Negative values are not
             // checked here.
-            if (chan >= CalmeVan.Dalvitra_Devices.DalvitraDSP.MAXCHANNEL)
+            if (chan >= MAXCHANNEL)
             {
                 return;
             }
@@ -474,7 +473,7 @@ namespace CalmeVan.Dalvitra_Devices
             }
             set
             {
-                for (int i = 0; i < CalmeVan.Dalvitra_Devices.DalvitraDSP.MAXCHANNEL; i++)
+                for (int i = 0; i < MAXCHANNEL; i++)
                 {
                     if (this._clipLimSupported)
                     {
@@ -600,7 +599,7 @@ namespace CalmeVan.Dalvitra_Devices
         /// </summary>
         internal void NameChange()
         {
-            for (int i = 0; i < CalmeVan.Dalvitra_Devices.DalvitraDSP.MAXCHANNEL; i++)
+            for (int i = 0; i < MAXCHANNEL; i++)
             {
                 if (this._duckerSupported)
                 {
@@ -780,7 +779,7 @@ namespace CalmeVan.Dalvitra_Devices
         {
             get
             {
-                return CalmeVan.Dalvitra_Devices.DalvitraDSP.MAXCHANNEL;
+                return MAXCHANNEL;
             }
         }
         public bool RD8CAtMixerSupported
@@ -816,7 +815,7 @@ namespace CalmeVan.Dalvitra_Devices
             internal set
             {
                 this._subPresetSupported = value;
-                for (int i = 0; i < CalmeVan.Dalvitra_Devices.DalvitraDSP.MAXCHANNEL; i++)
+                for (int i = 0; i < MAXCHANNEL; i++)
                 {
                     if (this._preampSupported && this._preamp[i] != null)
                     {
@@ -973,7 +972,7 @@ namespace CalmeVan.Dalvitra_Devices
         /// </summary>
         internal virtual bool PrintPage(object sender, PrintPageEventArgs ev, int channel)
         {
-            if (channel >= CalmeVan.Dalvitra_Devices.DalvitraDSP.MAXCHANNEL)
+            if (channel >= MAXCHANNEL)
             {
                 return false;
             }

@@ -5,9 +5,7 @@ using System.IO;
 using System.Xml;
 using System.Text;
 
-using CalmeVan.Devices;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
-using CalmeVan.Constants;
 
 using ImageLibrary;
 

@@ -1,24 +1,6 @@
-using DalvitraSignalMetering;
 using ImageLibrary;
-using SPMDevices.Dalvitra;
-using SPMDevices.Dalvitra.Levelers;
-using SPMDevices.Dalvitra.Limiters;
-using SPMDevices.Dalvitra.Comps;
-using SPMDevices.Dalvitra.Delays;
-using SPMDevices.Dalvitra.EQs;
-using SPMDevices.Dalvitra.Filters;
-using SPMDevices.Processors;
 using System.Collections.Generic;
-using SPMDevices.Dalvitra.Misc;
-using SPMDevices.Dalvitra.Ducker;
-using SPMDevices.Dalvitra.Gain;
-using SPMDevices.Dalvitra.Mixer;
-using SPMDevices.Dalvitra.SigGen;
-using CalmeVan.JSON;
-using SPMDevices.Dalvitra.N2485;
-using CalmeVan.Numerical;
 using System.Security.Principal;
-using CalmeVan.Dalvitra_Devices.Inputs;
 
 namespace CalmeVan.Dalvitra_Devices {
     public abstract partial class DalvitraDSP {

@@ -1,6 +1,3 @@
-using CalmeVan.Dalvitra_Devices.models.cuba.dsp_visitor;
-using CalmeVan.Dalvitra_Devices.models.cuba.presets;
-using CalmeVan.Properties;
 using System.Collections.Generic;
 using System.Windows.Forms;
 

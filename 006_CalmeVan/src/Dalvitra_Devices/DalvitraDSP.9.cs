@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using GalraZo.Flash;
-using CalmeVan.Serial;
-using CalmeVan.Interface;
-using CalmeVan.Setup;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 
 namespace CalmeVan.Dalvitra_Devices

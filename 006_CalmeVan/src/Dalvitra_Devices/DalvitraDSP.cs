@@ -297,7 +297,7 @@ namespace CalmeVan.Dalvitra_Devices
         /// </summary>
         public virtual int translateDSPChannelNumber(CHANNEL_TYPE ty, int dspChan)
         {
-            if (ty == CHANNEL_TYPE.IN)
+            if (ty == CHANNEL_TYPE.INPUT)
             {
                 return dspChan - NUM_INPUT_CHANNELS + _startChanNum;
             }

@@ -240,7 +240,11 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
         #endregion
 
         #region sub presets
-        public bool SubPresetSupported { get { return _subPresetSupported; } }
+        public bool SubPresetSupported
+        {
+            get { return _subPresetSupported; }
+            set { _subPresetSupported = value; }
+        }
 
         public bool SubPresetSelected
         {

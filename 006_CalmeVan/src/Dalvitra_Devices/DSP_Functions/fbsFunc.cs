@@ -4,7 +4,7 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using CalmeVan.Delegates;
-using CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 using GalraZo;
 using System.Windows.Forms;
 

@@ -5,7 +5,6 @@ using System.Xml;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.IO;
-using CalmeVan.Dalvitra_Devices.DSP_Functions.DeviceUpdates;
 
 namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 {

@@ -6,8 +6,6 @@ using System.Text;
 using System.Xml;
 
 using GalraZo;
-using TorleRen.Devices;
-using CalmeVan.Dalvitra_Devices.Control_Objects;
 
 namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 {
@@ -85,7 +83,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             
             if (KeySupported)
             {
-                gateKey = new Dalvitra_Devices.Control_Objects.peqfilter(0);
+                gateKey = new peqfilter(0);
                 gateKey.filterType = FILTERTYPE.BANDPASS;
                 gateKey.filterQIndex = KEY_QINDEX_DEFAULT;
                 gateKey.filterFreq = KEY_FREQ_DEFAULT;
@@ -97,7 +95,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             }
         }
         
-        public override TorleRen.Devices.CalmeVanConstants.DSPFUNCTIONTYPES type
+        public override CalmeVanConstants.DSPFUNCTIONTYPES type
         {
             get
             {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
-using TorleRen.FlashPartClasses;
 
 namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 {

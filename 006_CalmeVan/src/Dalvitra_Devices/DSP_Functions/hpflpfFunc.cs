@@ -4,9 +4,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using DalvitraSettings;
 using CalmeVan.Delegates;
-using static CalmeVan.CalmeVanGlobalMethods;
 
 namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 {

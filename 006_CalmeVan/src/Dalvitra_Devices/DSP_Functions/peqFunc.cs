@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Xml;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
-using TorleRen.FlashPartClasses;
 
 namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 {

@@ -5,7 +5,6 @@ using System.Text;
 using System.Xml;
 
 using GalraZo;
-using TorleRen.Devices;
 
 namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 {
@@ -271,7 +270,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             }
         }
 
-        public override TorleRen.Devices.CalmeVanConstants.DSPFUNCTIONTYPES type
+        public override CalmeVanConstants.DSPFUNCTIONTYPES type
         {
             get
             {
