@@ -93,7 +93,8 @@ namespace CalmeVan.Dalvitra_Devices
         /// INPUT is 1 and OUTPUT is 0, so default(CHANNEL_TYPE) is OUTPUT, not INPUT.
         /// </summary>
         INPUT = 1,
-        OUTPUT = 0
+        OUTPUT = 0,
+        pANY = 2
         
     }
 

@@ -132,4 +132,20 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
         DUCKING_MIXER_ENABLE = CalmeVanConstants.FUNC_MIXER_DUCKING_ENABLE,
         AUTOMIXER_OPTION = CalmeVanConstants.FUNC_MIXER_AUTO
     }
+
+    internal enum PARAMETER_UPDATE_COMMANDS : byte
+    {
+        MIXERVOLUMEUPDATE = CalmeVanConstants.FUNC_MIXER_2_IN
+    }
+
+    /// <summary>Offsets in a function option.</summary>
+    internal static class ONTO
+    {
+        internal const int som = CalmeVanConstants.SOM;
+        internal const int size = CalmeVanConstants.SIZE;
+        internal const int chtype = CalmeVanConstants.SUB_ADDR1;
+        internal const int iochannel = CalmeVanConstants.SUB_ADDR2;
+        internal const int cmdCode = CalmeVanConstants.CMD_INDEX;
+        internal const int data1 = CalmeVanConstants.OPTION_DATA1;
+    }
 }

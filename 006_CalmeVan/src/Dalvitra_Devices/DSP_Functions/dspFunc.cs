@@ -213,7 +213,11 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
         #endregion
 
         #region bypass
-        public bool SupportsBypass { get { return _supportsBypass; } }
+        public bool SupportsBypass
+        {
+            get { return _supportsBypass; }
+            internal set { _supportsBypass = value; }
+        }
 
         public virtual bool Bypass
         {
@@ -373,6 +377,8 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
         }
 
         internal virtual byte[] meterOption { get { return null; } }
+
+        public bool requestMeters { get { return meterOption != null; } }
 
         internal virtual void clearMeters() { }
         #endregion

@@ -85,7 +85,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 
             for (var a = 0; a < _filters; a++) {
 
-                getFilter(a).filterType = peqfilter.FILTERTYPE.NOTCH;
+                getFilter(a).filterType = FILTERTYPE.NOTCH;
 
                 // With 12 filters, filters 0 to 5 start restricted and 6 to 11 start floating.
                 // resetValues repeats this split and must stay in step with it.
@@ -130,7 +130,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                 // mode split matches the constructor.
                 _peqfilters[i].filterLevel = 8192;  // EQ_FILTER_LEVEL_DEFAULT
                 _peqfilters[i].filterFreq = 2000;   // EQ_FILTER_FREQ_DEFAULT
-                _peqfilters[i].filterType = peqfilter.FILTERTYPE.NOTCH; // EQ_FILTER_TYPE_DEFAULT
+                _peqfilters[i].filterType = FILTERTYPE.NOTCH; // EQ_FILTER_TYPE_DEFAULT
                 _peqfilters[i].filterQIndex = 83;   // EQ_FILTER_Q_DEFAULT
                 _peqfilters[i].FilterBypass = true;
                 _locked[i] = false; //FBS_FILTER_LOCKOUT_DEFAULT
@@ -186,7 +186,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             no_device_update = true;
             getFilter(i).FilterBypass = true;
             getFilter(i).filterLeveldB = 0.0f;
-            getFilter(i).filterType = peqfilter.FILTERTYPE.NOTCH;
+            getFilter(i).filterType = FILTERTYPE.NOTCH;
             // This Q index is 50, while resetValues uses 83, so the two resets do not give the
             // same Q.
             getFilter(i).filterQIndex = 50;
@@ -669,7 +669,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 
                             var curFilter = getFilter(filter);
                             curFilter.setFilterBypass((option[6] != 0));
-                            curFilter.setFilterType((peqfilter.FILTERTYPE)option[7]);
+                            curFilter.setFilterType((FILTERTYPE)option[7]);
                             // The mode byte is cast straight to the enum, so a value outside 0 to
                             // 2 is stored unchecked.
                             setFilterMode_fromNetwork(filter, (FBS_FILTER_MODE)option[8]);

@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Drawing.Printing;
+using static CalmeVan.CalmeVanConstants;
 
 namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 {
