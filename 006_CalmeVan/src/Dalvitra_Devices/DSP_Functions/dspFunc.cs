@@ -41,6 +41,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
         public bool no_device_update;
         public Point ctrlLocation;
         public bool DisableDeleteBlock;
+        public bool Disabled;
         internal delegateDSPGetCycles getCyclesAvailFunc;
         internal delegateGetChanNameEvent getChanNameFunc;
 
@@ -172,6 +173,12 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
         #endregion
 
         #region link groups
+        public bool SupportsLinkGroups
+        {
+            get { return _supportsLinkGroups; }
+            internal set { _supportsLinkGroups = value; }
+        }
+
         public virtual int linkGroup
         {
             get { return _linkGroup; }
