@@ -197,22 +197,22 @@ namespace PrineLix.PEMultiAmp
             // Channels 0 to 7 are inputs and 8 to 15 are outputs, so an output's index on its DSP
             // is selectedChannel minus 8, e.g. channel 11 is output 3.
             if(selectedChannel < 8)
-                _device.getDSPFromInChan(selectedChannel).linkChannel(_device.getDSPFromInChan(selectedChannel).translateProtocolChannelNumber((int)DalvitraDSP.DSP_channel_type.INPUT, selectedChannel), linkGroup);
+                _device.getDSPFromInChan(selectedChannel).linkChannel(_device.getDSPFromInChan(selectedChannel).translateProtocolChannelNumber((int)CHANNEL_TYPE.INPUT, selectedChannel), linkGroup);
             else
             {
                 DalvitraDSP dsp = _device.getDSPFromOutChan(selectedChannel - 8);
-                dsp.linkChannel(dsp.translateProtocolChannelNumber((int)DalvitraDSP.DSP_channel_type.OUTPUT, selectedChannel - 8), linkGroup);
+                dsp.linkChannel(dsp.translateProtocolChannelNumber((int)CHANNEL_TYPE.OUTPUT, selectedChannel - 8), linkGroup);
             }
             // The selected channel becomes the link target so the paste and the second link call
             // apply to it; the copy above was taken from the channel selected before this line.
             selectedChannel = linkChannel;
             onPasteClick(null, null);
             if (selectedChannel < 8)
-                _device.getDSPFromInChan(selectedChannel).linkChannel(_device.getDSPFromInChan(selectedChannel).translateProtocolChannelNumber((int)DalvitraDSP.DSP_channel_type.INPUT, selectedChannel), linkGroup);
+                _device.getDSPFromInChan(selectedChannel).linkChannel(_device.getDSPFromInChan(selectedChannel).translateProtocolChannelNumber((int)CHANNEL_TYPE.INPUT, selectedChannel), linkGroup);
             else
             {
                 DalvitraDSP dsp = _device.getDSPFromOutChan(selectedChannel - 8);
-                dsp.linkChannel(dsp.translateProtocolChannelNumber((int)DalvitraDSP.DSP_channel_type.OUTPUT, selectedChannel - 8), linkGroup);
+                dsp.linkChannel(dsp.translateProtocolChannelNumber((int)CHANNEL_TYPE.OUTPUT, selectedChannel - 8), linkGroup);
             }
         }
 

@@ -377,6 +377,8 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             }
         }
 
+        public bool SupportsDBFS { get; internal set; }
+
         public int forceRequestMeters
         {
             get { return _forceRequestMeters; }
