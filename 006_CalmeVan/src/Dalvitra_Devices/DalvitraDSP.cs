@@ -291,13 +291,14 @@ namespace CalmeVan.Dalvitra_Devices
         protected abstract void setupDSP();
         #endregion
         /// <summary>
-        /// Internal input numbers follow after the NUM_INPUT_CHANNELS offset, so it is subtracted
-        /// before the device start is added. With 2 inputs and start 0, internal input 3 becomes
-        /// device channel 1. Outputs only get the start added, so with start 4, output 2 becomes 6.
+        /// Internal output numbers follow after the NUM_INPUT_CHANNELS offset, so it is subtracted
+        /// before the device start is added. With 2 inputs and start 0, internal channel 3 becomes
+        /// device output 1. Inputs only get the start added, so with start 4, input 2 becomes 6.
+        /// (The inverse of translateProtocolChannelNumber, as getBlockOption numbers them.)
         /// </summary>
         public virtual int translateDSPChannelNumber(CHANNEL_TYPE ty, int dspChan)
         {
-            if (ty == CHANNEL_TYPE.INPUT)
+            if (ty == CHANNEL_TYPE.OUTPUT)
             {
                 return dspChan - NUM_INPUT_CHANNELS + _startChanNum;
             }
