@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using CalmeVan;
+using CalmeVan.Dalvitra_Devices;
+using CalmeVan.Dalvitra_Devices.DSP_Functions;
+using CalmeVan.Dalvitra_Devices.NERackmount;
+using Xunit;
+
+namespace Tests
+{
+    public class CalmeVanDspTests
+    {
+        private readonly List<byte[]> _sent = new List<byte[]>();
+        private readonly DalvitraDSP _dsp;
+
+        public CalmeVanDspTests()
+        {
+            // as the device manager makes an NE rackmount found on the network
+            var device = new NERackmountDevice(new byte[] { 0x00, 0x0A, 0xFE, 0x01, 0x02, 0x03 },
+                CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_4x4);
+            _dsp = device.getDSP(0);
+            _dsp.deviceUpdate = (update, priority) => _sent.Add(update);
+        }
+
+        private T Func<T>(CalmeVanConstants.DSPFUNCTIONTYPES type, int channel = 0) where T : dspFunc
+        {
+            return (T)_dsp.getFunction(channel, type);
+        }
+
+        [Fact]
+        public void GainPeqAndDelayChangesProduceSetOptions()
+        {
+            Func<gainFunc>(CalmeVanConstants.DSPFUNCTIONTYPES.GAIN).gain = -12.5f;
+            Func<peqFunc>(CalmeVanConstants.DSPFUNCTIONTYPES.PEQ4).getFilter(1).filterLeveldB = -3.5f;
+            Func<delayFunc>(CalmeVanConstants.DSPFUNCTIONTYPES.DELAYEXTRA).Delay = 4800;
+
+            Assert.Equal(3, _sent.Count);
+            // input 0, level 8192 - 125 = 0x1F83, normal phase, then the VCA assignment option
+            Assert.Equal(new byte[] { 0x81, 6, 1, 0, 0x17, 0x1F, 0x83, 0, 0x81, 5, 1, 0, 0x64, 0, 0 }, _sent[0]);
+            byte[] peq = _sent[1];
+            Assert.Equal(new byte[] { 0x81, 32, 1, 0, 0x08 }, new List<byte>(peq).GetRange(0, 5).ToArray());
+            Assert.Equal(8192 - 35, peq[1 * 7 + 10] * 256 + peq[1 * 7 + 11]);
+            Assert.Equal(new byte[] { 0x81, 6, 1, 0, 0x12, 0, 0x12, 0xC0 }, _sent[2]);
+        }
+
+        [Fact]
+        public void ReplyOptionsUpdateTheFunctionWithoutEchoingIt()
+        {
+            _dsp.processOptions(new List<byte[]> { new byte[] { 0x81, 6, 1, 0, 0x17, 0x20, 0x12, 1 } });
+
+            gainFunc gain = Func<gainFunc>(CalmeVanConstants.DSPFUNCTIONTYPES.GAIN);
+            Assert.Equal((8210 - 8192) / 10f, gain.gain);
+            Assert.Equal(CalmeVanConstants.PHASE.INVERTED, gain.phase);
+            Assert.Empty(_sent);
+        }
+
+        [Fact]
+        public void XmlSaveThenLoadGivesTheSameValues()
+        {
+            gainFunc source = Func<gainFunc>(CalmeVanConstants.DSPFUNCTIONTYPES.GAIN, 0);
+            source.gain = -7.5f;
+            source.phase = CalmeVanConstants.PHASE.INVERTED;
+            var stream = new MemoryStream();
+            source.SaveConfigToStream(stream, new UTF8Encoding());
+            stream.Position = 0;
+            _sent.Clear();
+
+            gainFunc target = Func<gainFunc>(CalmeVanConstants.DSPFUNCTIONTYPES.GAIN, 1);
+            target.LoadConfigFromStream(stream, false);
+
+            Assert.Equal(-7.5f, target.gain);
+            Assert.Equal(CalmeVanConstants.PHASE.INVERTED, target.phase);
+            Assert.Empty(_sent);
+        }
+
+        [Fact]
+        public void PlacingABlockOnAFullDspIsRefused()
+        {
+            // the device reports a clock of 0 cycles per second: nothing fits any more
+            _dsp.processOptions(new List<byte[]> { new byte[] { 0x85, 6, 1, 1, 0, 0, 0, 0 } });
+            gainFunc gain = Func<gainFunc>(CalmeVanConstants.DSPFUNCTIONTYPES.GAIN);
+
+            Assert.Throws<EDSPCycleCount>(() => gain.block = 0);
+            Assert.Equal(-1, gain.block);
+            Assert.Empty(_sent);
+        }
+    }
+}
