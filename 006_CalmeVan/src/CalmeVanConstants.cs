@@ -430,7 +430,23 @@ namespace CalmeVan
             PREAMP = FUNC_PREAMP,
             FBS = FUNC_FBS_CTRL,
             FIR = FUNC_FIR,
-            UNKNOWN = 0xfe
+            UNKNOWN = 0xfe,
+            // blocks of other products: no function of this model has these types
+            DSP_UNKNOWN_FUNC = 0xE0,
+            DSP_UNKNOWN_COMPRESS_FUNC = 0xE1,
+            DSP_SECTION_FUNC = 0xE2,
+            DSP_SECTION_FIXED_FUNC = 0xE3,
+            DSP_DLYGAIN_FUNC = 0xE4,
+            DSP_PEQ30_FUNC = 0xE5,
+            DSP_PEQ60_FUNC = 0xE6,
+            DSP_XOVER60_FUNC = 0xE7,
+            DSP_VCALEVEL_FUNC = 0xE8,
+            DSP_DETECT_FUNC = 0xE9,
+            DSP_MIXER64_FUNC = 0xEA,
+            BK_FnSpeakerSwitcher = 0xEB,
+            BK_FnSendReturn = 0xEC,
+            DSPFUNCTIONTYPEDELAYAUTOMUTE = 0xED,
+            TYPE_COMPRESSOR = 0xEE
         }
 
         internal const byte DSP_FUNC = 0;

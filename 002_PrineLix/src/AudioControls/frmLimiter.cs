@@ -206,7 +206,7 @@ namespace PrineLix.AudioControls
                     }
                     // The setter ignores its stored value and only sets visibility. Clipper mode
                     // hides the attenuation bus and ratio and turns off the detector.
-                    clipLimiter = _limiterFunc.type == DSPFUNCTIONTYPES.TYPE_CLIPPER;
+                    clipLimiter = _limiterFunc.type == DSPFUNCTIONTYPES.CLIPLIM;
                     if(clipLimiter)
                     {
 
@@ -412,7 +412,7 @@ namespace PrineLix.AudioControls
                 {
                     return false;
                 }
-                return obj.type == DSPFUNCTIONTYPES.TYPE_CLIPPER;                
+                return obj.type == DSPFUNCTIONTYPES.CLIPLIM;                
             }
             set 
             {

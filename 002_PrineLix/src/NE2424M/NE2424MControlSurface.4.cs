@@ -56,15 +56,15 @@ namespace PrineLix.NE2424M
                     // DSPs 5 to 9 each hold four 20-input mixers, one DSP for each group of four
                     // outputs. Every mixer is subscribed whether or not its output card is fitted,
                     // and the redraw checks which cards are fitted.
-                    mixerFunc temp = (mixer20inFunc)_device.getDSP(5).getFunction(i, DSPFUNCTIONTYPES.mixer);
+                    mixerFunc temp = (mixer20inFunc)_device.getDSP(5).getFunction(i, DSPFUNCTIONTYPES.MIXER);
                     temp.onInputEnabledChange += NE2424MControlSurface_onInputEnabledChange;
-                    temp = (mixer20inFunc)_device.getDSP(6).getFunction(i, DSPFUNCTIONTYPES.mixer);
+                    temp = (mixer20inFunc)_device.getDSP(6).getFunction(i, DSPFUNCTIONTYPES.MIXER);
                     temp.onInputEnabledChange += NE2424MControlSurface_onInputEnabledChange;
-                    temp = (mixer20inFunc)_device.getDSP(7).getFunction(i, DSPFUNCTIONTYPES.mixer);
+                    temp = (mixer20inFunc)_device.getDSP(7).getFunction(i, DSPFUNCTIONTYPES.MIXER);
                     temp.onInputEnabledChange += NE2424MControlSurface_onInputEnabledChange;
-                    temp = (mixer20inFunc)_device.getDSP(8).getFunction(i, DSPFUNCTIONTYPES.mixer);
+                    temp = (mixer20inFunc)_device.getDSP(8).getFunction(i, DSPFUNCTIONTYPES.MIXER);
                     temp.onInputEnabledChange += NE2424MControlSurface_onInputEnabledChange;
-                    temp = (mixer20inFunc)_device.getDSP(9).getFunction(i, DSPFUNCTIONTYPES.mixer);
+                    temp = (mixer20inFunc)_device.getDSP(9).getFunction(i, DSPFUNCTIONTYPES.MIXER);
                     temp.onInputEnabledChange += NE2424MControlSurface_onInputEnabledChange;
                 }
 
@@ -636,7 +636,7 @@ namespace PrineLix.NE2424M
             // 4 × (DSP − 5) + i, so DSP 7 mixer 2 gives column 10, the eleventh output.
             for (int i = 0; i < 4; i++)
             {
-                mixer20inFunc mixer = (mixer20inFunc)_device.getDSP(5).getFunction(i, DSPFUNCTIONTYPES.mixer);
+                mixer20inFunc mixer = (mixer20inFunc)_device.getDSP(5).getFunction(i, DSPFUNCTIONTYPES.MIXER);
                 // Each mixer has 20 inputs, and input c becomes row c of the grid.
                 for (int c = 0; c < 20; c++)
                 {
@@ -652,7 +652,7 @@ namespace PrineLix.NE2424M
                 // when its output card is fitted, so columns for missing cards stay empty.
                 if (_device.outputs5_8installed)
                 {
-                    mixer = (mixer20inFunc)_device.getDSP(6).getFunction(i, DSPFUNCTIONTYPES.mixer);
+                    mixer = (mixer20inFunc)_device.getDSP(6).getFunction(i, DSPFUNCTIONTYPES.MIXER);
                     for (int c = 0; c < 20; c++)
                     {
                         if (mixer.getInputEnable(c))
@@ -665,7 +665,7 @@ namespace PrineLix.NE2424M
 
                 if (_device.outputs9_12installed)
                 {
-                    mixer = (mixer20inFunc)_device.getDSP(7).getFunction(i, DSPFUNCTIONTYPES.mixer);
+                    mixer = (mixer20inFunc)_device.getDSP(7).getFunction(i, DSPFUNCTIONTYPES.MIXER);
                     for (int c = 0; c < 20; c++)
                     {
                         if (mixer.getInputEnable(c))
@@ -678,7 +678,7 @@ namespace PrineLix.NE2424M
 
                 if (_device.outputs13_16installed)
                 {
-                    mixer = (mixer20inFunc)_device.getDSP(8).getFunction(i, DSPFUNCTIONTYPES.mixer);
+                    mixer = (mixer20inFunc)_device.getDSP(8).getFunction(i, DSPFUNCTIONTYPES.MIXER);
                     for (int c = 0; c < 20; c++)
                     {
                         if (mixer.getInputEnable(c))
@@ -691,7 +691,7 @@ namespace PrineLix.NE2424M
 
                 if (_device.outputs17_20installed)
                 {
-                    mixer = (mixer20inFunc)_device.getDSP(9).getFunction(i, DSPFUNCTIONTYPES.mixer);
+                    mixer = (mixer20inFunc)_device.getDSP(9).getFunction(i, DSPFUNCTIONTYPES.MIXER);
                     for (int c = 0; c < 20; c++)
                     {
                         if (mixer.getInputEnable(c))

@@ -266,7 +266,7 @@ namespace PrineLix.NE2424M
 					List<int> routeFromRight = audioMatrix1.getRouteFromRight(i);
 					for (int j = 0; j < 20; j++)
 					{
-						((mixerFunc)(mixer20inFunc)_device.getDSP(5).getFunction(i, DSPFUNCTIONTYPES.MIX20INFUNC)).setInputEnable(j, routeFromRight.Contains(j), false);
+						((mixerFunc)(mixer20inFunc)_device.getDSP(5).getFunction(i, DSPFUNCTIONTYPES.MIXER)).setInputEnable(j, routeFromRight.Contains(j), false);
 					}
 					if (_device.outputs5_8installed)
 					{
@@ -275,7 +275,7 @@ namespace PrineLix.NE2424M
 						routeFromRight = audioMatrix1.getRouteFromRight(i + 4);
 						for (int j = 0; j < 20; j++)
 						{
-							((mixerFunc)(mixer20inFunc)_device.getDSP(6).getFunction(i, DSPFUNCTIONTYPES.MIX20INFUNC)).setInputEnable(j, routeFromRight.Contains(j), false);
+							((mixerFunc)(mixer20inFunc)_device.getDSP(6).getFunction(i, DSPFUNCTIONTYPES.MIXER)).setInputEnable(j, routeFromRight.Contains(j), false);
 						}
 					}
 					if (_device.outputs9_12installed)
@@ -283,7 +283,7 @@ namespace PrineLix.NE2424M
 						routeFromRight = audioMatrix1.getRouteFromRight(i + 8);
 						for (int j = 0; j < 20; j++)
 						{
-							((mixerFunc)(mixer20inFunc)_device.getDSP(7).getFunction(i, DSPFUNCTIONTYPES.MIX20INFUNC)).setInputEnable(j, routeFromRight.Contains(j), false);
+							((mixerFunc)(mixer20inFunc)_device.getDSP(7).getFunction(i, DSPFUNCTIONTYPES.MIXER)).setInputEnable(j, routeFromRight.Contains(j), false);
 						}
 					}
 					if (_device.outputs13_16installed)
@@ -291,7 +291,7 @@ namespace PrineLix.NE2424M
 						routeFromRight = audioMatrix1.getRouteFromRight(i + 12);
 						for (int j = 0; j < 20; j++)
 						{
-							((mixerFunc)(mixer20inFunc)_device.getDSP(8).getFunction(i, DSPFUNCTIONTYPES.MIX20INFUNC)).setInputEnable(j, routeFromRight.Contains(j), false);
+							((mixerFunc)(mixer20inFunc)_device.getDSP(8).getFunction(i, DSPFUNCTIONTYPES.MIXER)).setInputEnable(j, routeFromRight.Contains(j), false);
 						}
 					}
 					if (_device.outputs17_20installed)
@@ -299,7 +299,7 @@ namespace PrineLix.NE2424M
 						routeFromRight = audioMatrix1.getRouteFromRight(i + 16);
 						for (int j = 0; j < 20; j++)
 						{
-							((mixerFunc)(mixer20inFunc)_device.getDSP(9).getFunction(i, DSPFUNCTIONTYPES.MIX20INFUNC)).setInputEnable(j, routeFromRight.Contains(j), false);
+							((mixerFunc)(mixer20inFunc)_device.getDSP(9).getFunction(i, DSPFUNCTIONTYPES.MIXER)).setInputEnable(j, routeFromRight.Contains(j), false);
 						}
 					}
 				}

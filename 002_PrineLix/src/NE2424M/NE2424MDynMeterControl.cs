@@ -277,13 +277,13 @@ namespace PrineLix.NE2424M
                     for (int x = 0; x < _device.getDSP(i).Channels; ++x)
                     {
                         if (_device.getDSP(i).gateSupported)
-                            _device.getDSP(i).getFunction(x, DSPFUNCTIONTYPES.gate).forceRequestMeters++;
+                            _device.getDSP(i).getFunction(x, DSPFUNCTIONTYPES.GATE).forceRequestMeters++;
 
                         if (_device.getDSP(i).limiterSupported)
-                            _device.getDSP(i).getFunction(x, DSPFUNCTIONTYPES.limiter).forceRequestMeters++;
+                            _device.getDSP(i).getFunction(x, DSPFUNCTIONTYPES.LIMITER).forceRequestMeters++;
 
                         if (_device.getDSP(i).clipLimiterSupported)
-                            _device.getDSP(i).getFunction(x, DSPFUNCTIONTYPES.clipLimiter).forceRequestMeters++;
+                            _device.getDSP(i).getFunction(x, DSPFUNCTIONTYPES.CLIPLIM).forceRequestMeters++;
                     }
                 }
             }
@@ -308,13 +308,13 @@ namespace PrineLix.NE2424M
 					for (int x = 0; x < _device.getDSP(i).Channels; ++x)
 					{
                         if (_device.getDSP(i).gateSupported)
-                            _device.getDSP(i).getFunction(x, DSPFUNCTIONTYPES.gate).forceRequestMeters--;
+                            _device.getDSP(i).getFunction(x, DSPFUNCTIONTYPES.GATE).forceRequestMeters--;
 
                         if (_device.getDSP(i).limiterSupported)
-                            _device.getDSP(i).getFunction(x, DSPFUNCTIONTYPES.limiter).forceRequestMeters--;
+                            _device.getDSP(i).getFunction(x, DSPFUNCTIONTYPES.LIMITER).forceRequestMeters--;
 
                         if (_device.getDSP(i).clipLimiterSupported)
-                            _device.getDSP(i).getFunction(x, DSPFUNCTIONTYPES.clipLimiter).forceRequestMeters--;
+                            _device.getDSP(i).getFunction(x, DSPFUNCTIONTYPES.CLIPLIM).forceRequestMeters--;
 					}
 				}
 			}
@@ -578,13 +578,13 @@ namespace PrineLix.NE2424M
                 // keep their designer default of ColorOff.
                 if (_device.getDSP(0).gateSupported)
                 {
-                    gateFunc gate = (gateFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.gate);
+                    gateFunc gate = (gateFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.GATE);
                     // A block of -1 marks the gate as not placed in the DSP. Open shows ColorOn
                     // (green-yellow) and closed shows ColorOn1 (red).
                     if (gate.block != -1)
                         GateOpenIn1.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
 
-                    gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.gate);
+                    gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.GATE);
                     // With no gate block, the LED is set to ColorOff (lavender), so a gate that is
                     // removed does not keep its last colour.
                     if (gate.block != -1)
@@ -592,13 +592,13 @@ namespace PrineLix.NE2424M
                     else
                         GateOpenIn2.Active = TriColorLed.Status_Colors.ColorOff;
 
-                    gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.gate);
+                    gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.GATE);
                     if (gate.block != -1)
                         GateOpenIn3.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                     else
                         GateOpenIn3.Active = TriColorLed.Status_Colors.ColorOff;
 
-                    gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.gate);
+                    gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.GATE);
                     if (gate.block != -1)
                         GateOpenIn4.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                     else
@@ -609,7 +609,7 @@ namespace PrineLix.NE2424M
                 // magnitude and positive values go to the gain meter, and the other meter is set
                 // to 0 so only one bar is lit. The int cast truncates toward zero: -7.6 shows 7 dB
                 // of reduction, and +3.9 shows 3 dB of gain.
-                float reduction = ((autoLevelerFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                float reduction = ((autoLevelerFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                 if (reduction < 0)
                 {
                     // Negation comes before the cast, so the reduction meter always receives a
@@ -623,7 +623,7 @@ namespace PrineLix.NE2424M
                     indAutoLevGainIn1.Value = (int)reduction;
                 }
 
-                reduction = ((autoLevelerFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                reduction = ((autoLevelerFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                 if (reduction < 0)
                 {
                     rindAutoLevRedIn2.Value = (int)-reduction;
@@ -635,7 +635,7 @@ namespace PrineLix.NE2424M
                     indAutoLevGainIn2.Value = (int)reduction;
                 }
 
-                reduction = ((autoLevelerFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                reduction = ((autoLevelerFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                 if (reduction < 0)
                 {
                     rindAutoLevRedIn3.Value = (int)-reduction;
@@ -647,7 +647,7 @@ namespace PrineLix.NE2424M
                     indAutoLevGainIn3.Value = (int)reduction;
                 }
 
-                reduction = ((autoLevelerFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                reduction = ((autoLevelerFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                 if (reduction < 0)
                 {
                     rindAutoLevRedIn4.Value = (int)-reduction;
@@ -674,32 +674,32 @@ namespace PrineLix.NE2424M
                     // leaves its LEDs unchanged.
                     if (dspDev.gateSupported)
                     {
-                        gateFunc gate = (gateFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.gate);
+                        gateFunc gate = (gateFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn5.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn5.Active = TriColorLed.Status_Colors.ColorOff;
 
-                        gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.gate);
+                        gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn6.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn6.Active = TriColorLed.Status_Colors.ColorOff;
 
-                        gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.gate);
+                        gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn7.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn7.Active = TriColorLed.Status_Colors.ColorOff;
 
-                        gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.gate);
+                        gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn8.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn8.Active = TriColorLed.Status_Colors.ColorOff;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn5.Value = (int)-reduction;
@@ -711,7 +711,7 @@ namespace PrineLix.NE2424M
                         indAutoLevGainIn5.Value = (int)reduction;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn6.Value = (int)-reduction;
@@ -723,7 +723,7 @@ namespace PrineLix.NE2424M
                         indAutoLevGainIn6.Value = (int)reduction;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn7.Value = (int)-reduction;
@@ -735,7 +735,7 @@ namespace PrineLix.NE2424M
                         indAutoLevGainIn7.Value = (int)reduction;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn8.Value = (int)-reduction;
@@ -758,32 +758,32 @@ namespace PrineLix.NE2424M
 
                     if (dspDev.gateSupported)
                     {
-                        gateFunc gate = (gateFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.gate);
+                        gateFunc gate = (gateFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn9.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn9.Active = TriColorLed.Status_Colors.ColorOff;
 
-                        gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.gate);
+                        gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn10.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn10.Active = TriColorLed.Status_Colors.ColorOff;
 
-                        gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.gate);
+                        gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn11.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn11.Active = TriColorLed.Status_Colors.ColorOff;
 
-                        gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.gate);
+                        gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn12.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn12.Active = TriColorLed.Status_Colors.ColorOff;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn9.Value = (int)-reduction;
@@ -795,7 +795,7 @@ namespace PrineLix.NE2424M
                         indAutoLevGainIn9.Value = (int)reduction;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn10.Value = (int)-reduction;
@@ -807,7 +807,7 @@ namespace PrineLix.NE2424M
                         indAutoLevGainIn10.Value = (int)reduction;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn11.Value = (int)-reduction;
@@ -819,7 +819,7 @@ namespace PrineLix.NE2424M
                         indAutoLevGainIn11.Value = (int)reduction;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn12.Value = (int)-reduction;
@@ -842,32 +842,32 @@ namespace PrineLix.NE2424M
 
                     if (dspDev.gateSupported)
                     {
-                        gateFunc gate = (gateFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.gate);
+                        gateFunc gate = (gateFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn13.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn13.Active = TriColorLed.Status_Colors.ColorOff;
 
-                        gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.gate);
+                        gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn14.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn14.Active = TriColorLed.Status_Colors.ColorOff;
 
-                        gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.gate);
+                        gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn15.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn15.Active = TriColorLed.Status_Colors.ColorOff;
 
-                        gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.gate);
+                        gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn16.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn16.Active = TriColorLed.Status_Colors.ColorOff;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn13.Value = (int)-reduction;
@@ -879,7 +879,7 @@ namespace PrineLix.NE2424M
                         indAutoLevGainIn13.Value = (int)reduction;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn14.Value = (int)-reduction;
@@ -891,7 +891,7 @@ namespace PrineLix.NE2424M
                         indAutoLevGainIn14.Value = (int)reduction;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn15.Value = (int)-reduction;
@@ -903,7 +903,7 @@ namespace PrineLix.NE2424M
                         indAutoLevGainIn15.Value = (int)reduction;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn16.Value = (int)-reduction;
@@ -926,7 +926,7 @@ namespace PrineLix.NE2424M
 
                     if (dspDev.gateSupported)
                     {
-                        gateFunc gate = (gateFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.gate);
+                        gateFunc gate = (gateFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.GATE);
                         // Same mapping as the other gate LEDs, written as nested if/else. A
                         // missing block gives ColorOff, an open gate ColorOn and a closed gate
                         // ColorOn1.
@@ -938,26 +938,26 @@ namespace PrineLix.NE2424M
                         else
                             GateOpenIn17.Active = TriColorLed.Status_Colors.ColorOff;
 
-                        gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.gate);
+                        gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn18.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn18.Active = TriColorLed.Status_Colors.ColorOff;
 
-                        gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.gate);
+                        gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn19.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn19.Active = TriColorLed.Status_Colors.ColorOff;
 
-                        gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.gate);
+                        gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.GATE);
                         if (gate.block != -1)
                             GateOpenIn20.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
                         else
                             GateOpenIn20.Active = TriColorLed.Status_Colors.ColorOff;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn17.Value = (int)-reduction;
@@ -969,7 +969,7 @@ namespace PrineLix.NE2424M
                         indAutoLevGainIn17.Value = (int)reduction;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn18.Value = (int)-reduction;
@@ -981,7 +981,7 @@ namespace PrineLix.NE2424M
                         indAutoLevGainIn18.Value = (int)reduction;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn19.Value = (int)-reduction;
@@ -993,7 +993,7 @@ namespace PrineLix.NE2424M
                         indAutoLevGainIn19.Value = (int)reduction;
                     }
 
-                    reduction = ((autoLevelerFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
+                    reduction = ((autoLevelerFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (reduction < 0)
                     {
                         rindAutoLevRedIn20.Value = (int)-reduction;
@@ -1016,10 +1016,10 @@ namespace PrineLix.NE2424M
 
                 // Limiter gain reduction is negated before it is shown. For example, a reading of
                 // -12 dB is drawn as 12 on a meter whose Maximum is 80.
-                rIndCompOut1.Value = (-1) * ((limiterFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                rIndCompOut2.Value = (-1) * ((limiterFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                rIndCompOut3.Value = (-1) * ((limiterFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                rIndCompOut4.Value = (-1) * ((limiterFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
+                rIndCompOut1.Value = (-1) * ((limiterFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                rIndCompOut2.Value = (-1) * ((limiterFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                rIndCompOut3.Value = (-1) * ((limiterFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                rIndCompOut4.Value = (-1) * ((limiterFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
 
                 #endregion
 
@@ -1031,10 +1031,10 @@ namespace PrineLix.NE2424M
 
                     dspDev = _device.getDSP(6);
 
-                    rIndCompOut5.Value = (-1) * ((limiterFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                    rIndCompOut6.Value = (-1) * ((limiterFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                    rIndCompOut7.Value = (-1) * ((limiterFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                    rIndCompOut8.Value = (-1) * ((limiterFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
+                    rIndCompOut5.Value = (-1) * ((limiterFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut6.Value = (-1) * ((limiterFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut7.Value = (-1) * ((limiterFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut8.Value = (-1) * ((limiterFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
                     #endregion
                 }
 
@@ -1044,10 +1044,10 @@ namespace PrineLix.NE2424M
 
                     dspDev = _device.getDSP(7);
 
-                    rIndCompOut9.Value = (-1) * ((limiterFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                    rIndCompOut10.Value = (-1) * ((limiterFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                    rIndCompOut11.Value = (-1) * ((limiterFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                    rIndCompOut12.Value = (-1) * ((limiterFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
+                    rIndCompOut9.Value = (-1) * ((limiterFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut10.Value = (-1) * ((limiterFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut11.Value = (-1) * ((limiterFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut12.Value = (-1) * ((limiterFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
                     #endregion
                 }
 
@@ -1057,10 +1057,10 @@ namespace PrineLix.NE2424M
 
                     dspDev = _device.getDSP(8);
 
-                    rIndCompOut13.Value = (-1) * ((limiterFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                    rIndCompOut14.Value = (-1) * ((limiterFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                    rIndCompOut15.Value = (-1) * ((limiterFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                    rIndCompOut16.Value = (-1) * ((limiterFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
+                    rIndCompOut13.Value = (-1) * ((limiterFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut14.Value = (-1) * ((limiterFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut15.Value = (-1) * ((limiterFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut16.Value = (-1) * ((limiterFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
                     #endregion
                 }
 
@@ -1070,10 +1070,10 @@ namespace PrineLix.NE2424M
 
                     dspDev = _device.getDSP(9);
 
-                    rIndCompOut17.Value = (-1) * ((limiterFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                    rIndCompOut18.Value = (-1) * ((limiterFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                    rIndCompOut19.Value = (-1) * ((limiterFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
-                    rIndCompOut20.Value = (-1) * ((limiterFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.limiter)).Meter_gainRed_dB;
+                    rIndCompOut17.Value = (-1) * ((limiterFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut18.Value = (-1) * ((limiterFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut19.Value = (-1) * ((limiterFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut20.Value = (-1) * ((limiterFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
                     #endregion
                 }
             }

@@ -1090,7 +1090,7 @@ namespace PrineLix.NERackmount
                 for (int i=0; i<4; i++)
                     for (int j=0; j<_device.getDSP(i).Channels; j++)
                         if (_device.getDSP(i).autoLevSupported)
-                            _device.getDSP(i).getFunction(j,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).forceRequestMeters++;
+                            _device.getDSP(i).getFunction(j,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).forceRequestMeters++;
             }
             // Any earlier timer is disposed first, so only one update loop runs even when login is
             // called repeatedly.
@@ -1114,7 +1114,7 @@ namespace PrineLix.NERackmount
                 for (int i=0; i<4; i++)
                     for (int j=0; j<_device.getDSP(i).Channels; j++)
                         if (_device.getDSP(i).autoLevSupported)
-                            _device.getDSP(i).getFunction(j, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).forceRequestMeters--;
+                            _device.getDSP(i).getFunction(j, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).forceRequestMeters--;
             }
 
             // The timer is stopped whether or not a login happened, so the update loop always ends
@@ -1191,7 +1191,7 @@ namespace PrineLix.NERackmount
             // outputs 5 to 8. The function index is the channel within that DSP. A block of -1
             // means the leveler is not placed in the signal path, and its meters turn gray instead
             // of black.
-            if (_device.getDSP(0).getFunction(0,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(0).getFunction(0,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainIn1.BackColor = Color.Black;
                 rindAutoLevRedIn1.BackColor = Color.Black;
             } else {
@@ -1200,7 +1200,7 @@ namespace PrineLix.NERackmount
             }
             indAutoLevGainIn2.Visible = true;
             rindAutoLevRedIn2.Visible = true;
-            if (_device.getDSP(0).getFunction(1,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(0).getFunction(1,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainIn2.BackColor = Color.Black;
                 rindAutoLevRedIn2.BackColor = Color.Black;
             } else {
@@ -1209,7 +1209,7 @@ namespace PrineLix.NERackmount
             }
             indAutoLevGainIn3.Visible = true;
             rindAutoLevRedIn3.Visible = true;
-            if (_device.getDSP(0).getFunction(2,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(0).getFunction(2,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainIn3.BackColor = Color.Black;
                 rindAutoLevRedIn3.BackColor = Color.Black;
             } else {
@@ -1218,7 +1218,7 @@ namespace PrineLix.NERackmount
             }
             indAutoLevGainIn4.Visible = true;
             rindAutoLevRedIn4.Visible = true;
-            if (_device.getDSP(0).getFunction(3,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(0).getFunction(3,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainIn4.BackColor = Color.Black;
                 rindAutoLevRedIn4.BackColor = Color.Black;
             } else {
@@ -1230,7 +1230,7 @@ namespace PrineLix.NERackmount
             rindAutoLevRedOut1.Visible = true;
             // The output columns read DSP 2, not DSP 1. The DSP order is inputs 1 to 4, inputs 5
             // to 8, outputs 1 to 4, outputs 5 to 8, not grouped by direction.
-            if (_device.getDSP(2).getFunction(0,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(2).getFunction(0,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainOut1.BackColor = Color.Black;
                 rindAutoLevRedOut1.BackColor = Color.Black;
             } else {
@@ -1239,7 +1239,7 @@ namespace PrineLix.NERackmount
             }
             indAutoLevGainOut2.Visible = true;
             rindAutoLevRedOut2.Visible = true;
-            if (_device.getDSP(2).getFunction(1,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(2).getFunction(1,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainOut2.BackColor = Color.Black;
                 rindAutoLevRedOut2.BackColor = Color.Black;
             } else {
@@ -1248,7 +1248,7 @@ namespace PrineLix.NERackmount
             }
             indAutoLevGainOut3.Visible = true;
             rindAutoLevRedOut3.Visible = true;
-            if (_device.getDSP(2).getFunction(2,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(2).getFunction(2,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainOut3.BackColor = Color.Black;
                 rindAutoLevRedOut3.BackColor = Color.Black;
             } else {
@@ -1257,7 +1257,7 @@ namespace PrineLix.NERackmount
             }
             indAutoLevGainOut4.Visible = true;
             rindAutoLevRedOut4.Visible = true;
-            if (_device.getDSP(2).getFunction(3,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(2).getFunction(3,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainOut4.BackColor = Color.Black;
                 rindAutoLevRedOut4.BackColor = Color.Black;
             } else {
@@ -1269,7 +1269,7 @@ namespace PrineLix.NERackmount
             // Channels 5-8
             indAutoLevGainIn5.Visible = true;
             rindAutoLevRedIn5.Visible = true;
-            if (_device.getDSP(1).getFunction(0,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(1).getFunction(0,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainIn5.BackColor = Color.Black;
                 rindAutoLevRedIn5.BackColor = Color.Black;
             } else {
@@ -1278,7 +1278,7 @@ namespace PrineLix.NERackmount
             }
             indAutoLevGainIn6.Visible = true;
             rindAutoLevRedIn6.Visible = true;
-            if (_device.getDSP(1).getFunction(1,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(1).getFunction(1,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainIn6.BackColor = Color.Black;
                 rindAutoLevRedIn6.BackColor = Color.Black;
             } else {
@@ -1287,7 +1287,7 @@ namespace PrineLix.NERackmount
             }
             indAutoLevGainIn7.Visible = true;
             rindAutoLevRedIn7.Visible = true;
-            if (_device.getDSP(1).getFunction(2,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(1).getFunction(2,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainIn7.BackColor = Color.Black;
                 rindAutoLevRedIn7.BackColor = Color.Black;
             } else {
@@ -1296,7 +1296,7 @@ namespace PrineLix.NERackmount
             }
             indAutoLevGainIn8.Visible = true;
             rindAutoLevRedIn8.Visible = true;
-            if (_device.getDSP(1).getFunction(3,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(1).getFunction(3,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainIn8.BackColor = Color.Black;
                 rindAutoLevRedIn8.BackColor = Color.Black;
             } else {
@@ -1306,7 +1306,7 @@ namespace PrineLix.NERackmount
 
             indAutoLevGainOut5.Visible = true;
             rindAutoLevRedOut5.Visible = true;
-            if (_device.getDSP(3).getFunction(0,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(3).getFunction(0,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainOut5.BackColor = Color.Black;
                 rindAutoLevRedOut5.BackColor = Color.Black;
             } else {
@@ -1315,7 +1315,7 @@ namespace PrineLix.NERackmount
             }
             indAutoLevGainOut6.Visible = true;
             rindAutoLevRedOut6.Visible = true;
-            if (_device.getDSP(3).getFunction(1,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(3).getFunction(1,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainOut6.BackColor = Color.Black;
                 rindAutoLevRedOut6.BackColor = Color.Black;
             } else {
@@ -1324,7 +1324,7 @@ namespace PrineLix.NERackmount
             }
             indAutoLevGainOut7.Visible = true;
             rindAutoLevRedOut7.Visible = true;
-            if (_device.getDSP(3).getFunction(2,CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(3).getFunction(2,CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainOut7.BackColor = Color.Black;
                 rindAutoLevRedOut7.BackColor = Color.Black;
             } else {
@@ -1333,7 +1333,7 @@ namespace PrineLix.NERackmount
             }
             indAutoLevGainOut8.Visible = true;
             rindAutoLevRedOut8.Visible = true;
-            if (_device.getDSP(3).getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter).block != -1) {
+            if (_device.getDSP(3).getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1) {
                 indAutoLevGainOut8.BackColor = Color.Black;
                 rindAutoLevRedOut8.BackColor = Color.Black;
             } else {
@@ -1371,7 +1371,7 @@ namespace PrineLix.NERackmount
                     DalvitraDSP currentDSP = _device.getDSP(0);
                     // The function is cast to autoLevelerFunc to read Meter_gain_dB, in dB. The
                     // gain meters are set up with a maximum of 27, matching the "+27" scale label.
-                    float level = ((autoLevelerFunc)currentDSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                    float level = ((autoLevelerFunc)currentDSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     // A negative gain drives only the reduction meter, using its magnitude. A zero
                     // or positive gain drives only the gain meter. The cast truncates toward zero.
                     // For example, -6.7 dB shows 6 on the reduction meter, and +3.9 dB shows 3 on
@@ -1383,7 +1383,7 @@ namespace PrineLix.NERackmount
                         rindAutoLevRedIn1.Value = 0;
                         indAutoLevGainIn1.Value = (int)level;
                     }
-                    level = ((autoLevelerFunc)currentDSP.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                    level = ((autoLevelerFunc)currentDSP.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (level < 0.0f) {
                         rindAutoLevRedIn2.Value = (int)-level;
                         indAutoLevGainIn2.Value = 0;
@@ -1391,7 +1391,7 @@ namespace PrineLix.NERackmount
                         rindAutoLevRedIn2.Value = 0;
                         indAutoLevGainIn2.Value = (int)level;
                     }
-                    level = ((autoLevelerFunc)currentDSP.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                    level = ((autoLevelerFunc)currentDSP.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (level < 0.0f) {
                         rindAutoLevRedIn3.Value = (int)-level;
                         indAutoLevGainIn3.Value = 0;
@@ -1399,7 +1399,7 @@ namespace PrineLix.NERackmount
                         rindAutoLevRedIn3.Value = 0;
                         indAutoLevGainIn3.Value = (int)level;
                     }
-                    level = ((autoLevelerFunc)currentDSP.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                    level = ((autoLevelerFunc)currentDSP.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (level < 0.0f) {
                         rindAutoLevRedIn4.Value = (int)-level;
                         indAutoLevGainIn4.Value = 0;
@@ -1413,7 +1413,7 @@ namespace PrineLix.NERackmount
                     if (((DalvitraDevice)_device).numberInputChannels() > 4) {
                         // DSP 2 (inputs 5-8)
                         currentDSP = _device.getDSP(1);
-                        level = ((autoLevelerFunc)currentDSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                        level = ((autoLevelerFunc)currentDSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                         if (level < 0.0f) {
                             rindAutoLevRedIn5.Value = (int)-level;
                             indAutoLevGainIn5.Value = 0;
@@ -1421,7 +1421,7 @@ namespace PrineLix.NERackmount
                             rindAutoLevRedIn5.Value = 0;
                             indAutoLevGainIn5.Value = (int)level;
                         }
-                        level = ((autoLevelerFunc)currentDSP.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                        level = ((autoLevelerFunc)currentDSP.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                         if (level < 0.0f) {
                             rindAutoLevRedIn6.Value = (int)-level;
                             indAutoLevGainIn6.Value = 0;
@@ -1429,7 +1429,7 @@ namespace PrineLix.NERackmount
                             rindAutoLevRedIn6.Value = 0;
                             indAutoLevGainIn6.Value = (int)level;
                         }
-                        level = ((autoLevelerFunc)currentDSP.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                        level = ((autoLevelerFunc)currentDSP.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                         if (level < 0.0f) {
                             rindAutoLevRedIn7.Value = (int)-level;
                             indAutoLevGainIn7.Value = 0;
@@ -1437,7 +1437,7 @@ namespace PrineLix.NERackmount
                             rindAutoLevRedIn7.Value = 0;
                             indAutoLevGainIn7.Value = (int)level;
                         }
-                        level = ((autoLevelerFunc)currentDSP.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                        level = ((autoLevelerFunc)currentDSP.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                         if (level < 0.0f) {
                             rindAutoLevRedIn8.Value = (int)-level;
                             indAutoLevGainIn8.Value = 0;
@@ -1450,7 +1450,7 @@ namespace PrineLix.NERackmount
                     // DSP 3 (outputs 1-4)
                     currentDSP = _device.getDSP(2);
 
-                    level = ((autoLevelerFunc)currentDSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                    level = ((autoLevelerFunc)currentDSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (level < 0.0f) {
                         rindAutoLevRedOut1.Value = (int)-level;
                         indAutoLevGainOut1.Value = 0;
@@ -1458,7 +1458,7 @@ namespace PrineLix.NERackmount
                         rindAutoLevRedOut1.Value = 0;
                         indAutoLevGainOut1.Value = (int)level;
                     }
-                    level = ((autoLevelerFunc)currentDSP.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                    level = ((autoLevelerFunc)currentDSP.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (level < 0.0f) {
                         rindAutoLevRedOut2.Value = (int)-level;
                         indAutoLevGainOut2.Value = 0;
@@ -1466,7 +1466,7 @@ namespace PrineLix.NERackmount
                         rindAutoLevRedOut2.Value = 0;
                         indAutoLevGainOut2.Value = (int)level;
                     }
-                    level = ((autoLevelerFunc)currentDSP.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                    level = ((autoLevelerFunc)currentDSP.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (level < 0.0f) {
                         rindAutoLevRedOut3.Value = (int)-level;
                         indAutoLevGainOut3.Value = 0;
@@ -1474,7 +1474,7 @@ namespace PrineLix.NERackmount
                         rindAutoLevRedOut3.Value = 0;
                         indAutoLevGainOut3.Value = (int)level;
                     }
-                    level = ((autoLevelerFunc)currentDSP.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                    level = ((autoLevelerFunc)currentDSP.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                     if (level < 0.0f) {
                         rindAutoLevRedOut4.Value = (int)-level;
                         indAutoLevGainOut4.Value = 0;
@@ -1488,7 +1488,7 @@ namespace PrineLix.NERackmount
                     if (((DalvitraDevice)_device).numberOutputChannels() > 4) {
                         // DSP 4 (outputs 5-8)
                         currentDSP = _device.getDSP(3);
-                        level = ((autoLevelerFunc)currentDSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                        level = ((autoLevelerFunc)currentDSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                         if (level < 0.0f) {
                             rindAutoLevRedOut5.Value = (int)-level;
                             indAutoLevGainOut5.Value = 0;
@@ -1496,7 +1496,7 @@ namespace PrineLix.NERackmount
                             rindAutoLevRedOut5.Value = 0;
                             indAutoLevGainOut5.Value = (int)level;
                         }
-                        level = ((autoLevelerFunc)currentDSP.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                        level = ((autoLevelerFunc)currentDSP.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                         if (level < 0.0f) {
                             rindAutoLevRedOut6.Value = (int)-level;
                             indAutoLevGainOut6.Value = 0;
@@ -1504,7 +1504,7 @@ namespace PrineLix.NERackmount
                             rindAutoLevRedOut6.Value = 0;
                             indAutoLevGainOut6.Value = (int)level;
                         }
-                        level = ((autoLevelerFunc)currentDSP.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                        level = ((autoLevelerFunc)currentDSP.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                         if (level < 0.0f) {
                             rindAutoLevRedOut7.Value = (int)-level;
                             indAutoLevGainOut7.Value = 0;
@@ -1512,7 +1512,7 @@ namespace PrineLix.NERackmount
                             rindAutoLevRedOut7.Value = 0;
                             indAutoLevGainOut7.Value = (int)level;
                         }
-                        level = ((autoLevelerFunc)currentDSP.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.av_counter)).Meter_gain_dB;
+                        level = ((autoLevelerFunc)currentDSP.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
                         if(level < 0.0f){
                             rindAutoLevRedOut8.Value = (int)-level;
                             indAutoLevGainOut8.Value = 0;

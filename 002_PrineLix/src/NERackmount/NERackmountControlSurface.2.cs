@@ -176,8 +176,8 @@ public sealed partial class NERackmountControlSurface: BaseControlSurface
           // drive the routing matrix.
           for (int i = 0; i < 4; i++)
           {
-            ((mixerFunc)_device.getDSP(2).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER_8IN)).onInputEnabledChange -= NERackmountControlSurface_onInputEnabledChange;
-            ((mixerFunc)_device.getDSP(3).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER_8IN)).onInputEnabledChange -= NERackmountControlSurface_onInputEnabledChange;
+            ((mixerFunc)_device.getDSP(2).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER8IN)).onInputEnabledChange -= NERackmountControlSurface_onInputEnabledChange;
+            ((mixerFunc)_device.getDSP(3).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER8IN)).onInputEnabledChange -= NERackmountControlSurface_onInputEnabledChange;
           }
           _device.onInstalledOptionsChange -= _device_onInstalledOptionsChange;
           _device.onMixerEnableChange -=_device_onMixerEnableChange;
@@ -213,8 +213,8 @@ public sealed partial class NERackmountControlSurface: BaseControlSurface
           }
           for (int i = 0; i < 4; i++)
           {
-              ((mixerFunc)_device.getDSP(2).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER_8IN)).onInputEnabledChange += NERackmountControlSurface_onInputEnabledChange;
-              ((mixerFunc)_device.getDSP(3).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER_8IN)).onInputEnabledChange += NERackmountControlSurface_onInputEnabledChange;
+              ((mixerFunc)_device.getDSP(2).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER8IN)).onInputEnabledChange += NERackmountControlSurface_onInputEnabledChange;
+              ((mixerFunc)_device.getDSP(3).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER8IN)).onInputEnabledChange += NERackmountControlSurface_onInputEnabledChange;
           }
           _device.onInstalledOptionsChange += _device_onInstalledOptionsChange;
           _device.onMixerEnableChange += _device_onMixerEnableChange;
@@ -323,13 +323,13 @@ public sealed partial class NERackmountControlSurface: BaseControlSurface
       audioMatrix1.clearAllRoutes();
       for (int dspNum = 0; dspNum < 4; dspNum++)
       {
-        mixer8inFunc f = (mixer8inFunc)_device.getDSP(2).getFunction(dspNum, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER_8IN);
+        mixer8inFunc f = (mixer8inFunc)_device.getDSP(2).getFunction(dspNum, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER8IN);
         for (int channel = 0; channel < 8; channel++)
         {
           if (f.getInputEnable(channel))
             audioMatrix1.addRouteNoUpdate(channel, dspNum, true);
         }
-        f = (mixer8inFunc)_device.getDSP(3).getFunction(dspNum, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER_8IN);
+        f = (mixer8inFunc)_device.getDSP(3).getFunction(dspNum, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER8IN);
         for (int channel = 0; channel < 8; channel++)
         {
           if (f.getInputEnable(channel))

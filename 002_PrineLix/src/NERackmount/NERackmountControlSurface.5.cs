@@ -325,14 +325,14 @@ namespace PrineLix.NERackmount
                     List<int> l = audioMatrix1.getRouteFromRight(i);
                     for (int j = 0; j < 8; j++)
                     {
-                        ((CalmeVan.Dalvitra_Devices.DSP_Functions.mixer8inFunc)_device.getDSP(2).getFunction(i, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.AUDIO_MIXER)).setInputEnable(j, l.Contains(j), false);
+                        ((CalmeVan.Dalvitra_Devices.DSP_Functions.mixer8inFunc)_device.getDSP(2).getFunction(i, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.MIXER)).setInputEnable(j, l.Contains(j), false);
                     }
                     // Row i+4 feeds mixer i on DSP 3. For example, matrix row 5 drives mixer 1 on
                     // DSP 3.
                     l = audioMatrix1.getRouteFromRight(i+4);
                     for (int j = 0; j < 8; j++)
                     {
-                        ((CalmeVan.Dalvitra_Devices.DSP_Functions.mixer8inFunc)_device.getDSP(3).getFunction(i, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.AUDIO_MIXER)).setInputEnable(j, l.Contains(j), false);
+                        ((CalmeVan.Dalvitra_Devices.DSP_Functions.mixer8inFunc)_device.getDSP(3).getFunction(i, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.MIXER)).setInputEnable(j, l.Contains(j), false);
                     }
                 }
             }

@@ -96,11 +96,11 @@ namespace PrineLix.NERackmount
                     for (int ch = 0; ch < _device.getDSP(dsp).Channels; ch++)
                     {
                         if (_device.getDSP(dsp).gateSupported)
-                            _device.getDSP(dsp).getFunction(ch, CalmeVanConstants.DSPFUNCTIONTYPES.Gate).forceRequestMeters++;
+                            _device.getDSP(dsp).getFunction(ch, CalmeVanConstants.DSPFUNCTIONTYPES.GATE).forceRequestMeters++;
                         if (_device.getDSP(dsp).limiterSupported)
-                            _device.getDSP(dsp).getFunction(ch, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).forceRequestMeters++;
+                            _device.getDSP(dsp).getFunction(ch, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).forceRequestMeters++;
                         if (_device.getDSP(dsp).clipLimiterSupported)
-                            _device.getDSP(dsp).getFunction(ch, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).forceRequestMeters++;
+                            _device.getDSP(dsp).getFunction(ch, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).forceRequestMeters++;
                     }
                 }
             }
@@ -127,11 +127,11 @@ namespace PrineLix.NERackmount
                     for (int ch = 0; ch < _device.getDSP(dsp).Channels; ch++)
                     {
                         if (_device.getDSP(dsp).gateSupported)
-                            _device.getDSP(dsp).getFunction(ch, CalmeVanConstants.DSPFUNCTIONTYPES.Gate).forceRequestMeters--;
+                            _device.getDSP(dsp).getFunction(ch, CalmeVanConstants.DSPFUNCTIONTYPES.GATE).forceRequestMeters--;
                         if (_device.getDSP(dsp).limiterSupported)
-                            _device.getDSP(dsp).getFunction(ch, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).forceRequestMeters--;
+                            _device.getDSP(dsp).getFunction(ch, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).forceRequestMeters--;
                         if (_device.getDSP(dsp).clipLimiterSupported)
-                            _device.getDSP(dsp).getFunction(ch, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).forceRequestMeters--;
+                            _device.getDSP(dsp).getFunction(ch, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).forceRequestMeters--;
                     }
                 }
             }
@@ -253,83 +253,83 @@ namespace PrineLix.NERackmount
             rIndCompIn1.Visible = true;
             // DSP 0 holds input compressors 1–4 and DSP 2 holds output compressors 1–4, using
             // function indices 0–3.
-            rIndCompIn1.BackColor = (dsp_a.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompIn1.BackColor = (dsp_a.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndCompIn2.Visible = true;
-            rIndCompIn2.BackColor = (dsp_a.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompIn2.BackColor = (dsp_a.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndCompIn3.Visible = true;
-            rIndCompIn3.BackColor = (dsp_a.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompIn3.BackColor = (dsp_a.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndCompIn4.Visible = true;
-            rIndCompIn4.BackColor = (dsp_a.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompIn4.BackColor = (dsp_a.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
 
             rIndCompOut1.Visible = true;
-            rIndCompOut1.BackColor = (dsp_c.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompOut1.BackColor = (dsp_c.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndCompOut2.Visible = true;
-            rIndCompOut2.BackColor = (dsp_c.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompOut2.BackColor = (dsp_c.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndCompOut3.Visible = true;
-            rIndCompOut3.BackColor = (dsp_c.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompOut3.BackColor = (dsp_c.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndCompOut4.Visible = true;
-            rIndCompOut4.BackColor = (dsp_c.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompOut4.BackColor = (dsp_c.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
 
             DalvitraDSP dsp_b = _device.getDSP(1);
             DalvitraDSP dsp_d = _device.getDSP(3);
             rIndCompIn5.Visible = true;
-            rIndCompIn5.BackColor = (dsp_b.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompIn5.BackColor = (dsp_b.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndCompIn6.Visible = true;
-            rIndCompIn6.BackColor = (dsp_b.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompIn6.BackColor = (dsp_b.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndCompIn7.Visible = true;
-            rIndCompIn7.BackColor = (dsp_b.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompIn7.BackColor = (dsp_b.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndCompIn8.Visible = true;
-            rIndCompIn8.BackColor = (dsp_b.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompIn8.BackColor = (dsp_b.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
 
             rIndCompOut5.Visible = true;
-            rIndCompOut5.BackColor = (dsp_d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompOut5.BackColor = (dsp_d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndCompOut6.Visible = true;
-            rIndCompOut6.BackColor = (dsp_d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompOut6.BackColor = (dsp_d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndCompOut7.Visible = true;
-            rIndCompOut7.BackColor = (dsp_d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompOut7.BackColor = (dsp_d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndCompOut8.Visible = true;
-            rIndCompOut8.BackColor = (dsp_d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor).block != -1 ? Color.Black : Color.Gray);
+            rIndCompOut8.BackColor = (dsp_d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
 
             // These fetch the same DSPs 0 and 2 again, this time for the limiter rows.
             DalvitraDSP dspl_a = _device.getDSP(0);
             DalvitraDSP dspl_c = _device.getDSP(2);
             rIndLimIn1.Visible = true;
-            rIndLimIn1.BackColor = (dspl_a.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimIn1.BackColor = (dspl_a.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndLimIn2.Visible = true;
-            rIndLimIn2.BackColor = (dspl_a.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimIn2.BackColor = (dspl_a.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndLimIn3.Visible = true;
-            rIndLimIn3.BackColor = (dspl_a.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimIn3.BackColor = (dspl_a.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndLimIn4.Visible = true;
-            rIndLimIn4.BackColor = (dspl_a.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimIn4.BackColor = (dspl_a.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
 
             rIndLimOut1.Visible = true;
-            rIndLimOut1.BackColor = (dspl_c.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimOut1.BackColor = (dspl_c.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndLimOut2.Visible = true;
-            rIndLimOut2.BackColor = (dspl_c.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimOut2.BackColor = (dspl_c.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndLimOut3.Visible = true;
-            rIndLimOut3.BackColor = (dspl_c.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimOut3.BackColor = (dspl_c.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndLimOut4.Visible = true;
-            rIndLimOut4.BackColor = (dspl_c.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimOut4.BackColor = (dspl_c.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
 
             DalvitraDSP dspl_b = _device.getDSP(1);
             DalvitraDSP dspl_d = _device.getDSP(3);
             rIndLimIn5.Visible = true;
-            rIndLimIn5.BackColor = (dspl_b.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimIn5.BackColor = (dspl_b.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndLimIn6.Visible = true;
-            rIndLimIn6.BackColor = (dspl_b.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimIn6.BackColor = (dspl_b.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndLimIn7.Visible = true;
-            rIndLimIn7.BackColor = (dspl_b.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimIn7.BackColor = (dspl_b.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndLimIn8.Visible = true;
-            rIndLimIn8.BackColor = (dspl_b.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimIn8.BackColor = (dspl_b.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
 
             rIndLimOut5.Visible = true;
-            rIndLimOut5.BackColor = (dspl_d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimOut5.BackColor = (dspl_d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndLimOut6.Visible = true;
-            rIndLimOut6.BackColor = (dspl_d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimOut6.BackColor = (dspl_d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndLimOut7.Visible = true;
-            rIndLimOut7.BackColor = (dspl_d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimOut7.BackColor = (dspl_d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
             rIndLimOut8.Visible = true;
-            rIndLimOut8.BackColor = (dspl_d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter).block != -1 ? Color.Black : Color.Gray);
+            rIndLimOut8.BackColor = (dspl_d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).block != -1 ? Color.Black : Color.Gray);
         }
 
         /// <summary>
@@ -356,97 +356,97 @@ namespace PrineLix.NERackmount
                     // it was set earlier.
                     if (_device.getDSP(0).gateSupported)
                     {
-                        gateFunc gf_a = (gateFunc)dspa.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gateFunc gf_a = (gateFunc)dspa.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         // Active uses three states: 0 means no gate block is placed, 1 means the
                         // gate is open, and 2 means the gate is closed. A block value of -1 is how
                         // the code recognises an unplaced function throughout this control.
                         if (gf_a.block != -1) GateOpenIn1.Active = gf_a.GateOpen ? 1 : 2; else GateOpenIn1.Active = 0;
-                        gf_a = (gateFunc)dspa.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gf_a = (gateFunc)dspa.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenIn2.Active = gf_a.GateOpen ? 1 : 2; else GateOpenIn2.Active = 0;
-                        gf_a = (gateFunc)dspa.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gf_a = (gateFunc)dspa.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenIn3.Active = gf_a.GateOpen ? 1 : 2; else GateOpenIn3.Active = 0;
-                        gf_a = (gateFunc)dspa.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gf_a = (gateFunc)dspa.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenIn4.Active = gf_a.GateOpen ? 1 : 2; else GateOpenIn4.Active = 0;
                     }
                     // Gain reduction is negated so that the indicator gets a non-negative value.
                     // For example, a reduction of -6 dB becomes 6 on a ReverseIndicator.
                     // Compressor and limiter bars are read on every tick whether or not the stage
                     // is placed; an unplaced stage only shows grey, as set in _dsp_blockChange.
-                    rIndCompIn1.Value = -1 * ((limiterFunc)dspa.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
-                    rIndCompIn2.Value = -1 * ((limiterFunc)dspa.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
-                    rIndCompIn3.Value = -1 * ((limiterFunc)dspa.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
-                    rIndCompIn4.Value = -1 * ((limiterFunc)dspa.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
+                    rIndCompIn1.Value = -1 * ((limiterFunc)dspa.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompIn2.Value = -1 * ((limiterFunc)dspa.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompIn3.Value = -1 * ((limiterFunc)dspa.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompIn4.Value = -1 * ((limiterFunc)dspa.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
 
-                    rIndLimIn1.Value = -1 * ((limiterFunc)dspa.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
-                    rIndLimIn2.Value = -1 * ((limiterFunc)dspa.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
-                    rIndLimIn3.Value = -1 * ((limiterFunc)dspa.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
-                    rIndLimIn4.Value = -1 * ((limiterFunc)dspa.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
+                    rIndLimIn1.Value = -1 * ((limiterFunc)dspa.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimIn2.Value = -1 * ((limiterFunc)dspa.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimIn3.Value = -1 * ((limiterFunc)dspa.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimIn4.Value = -1 * ((limiterFunc)dspa.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
 
                     DalvitraDSP dspb = _device.getDSP(1);
                     if (dspb.gateSupported)
                     {
-                        gateFunc gf_a = (gateFunc)dspb.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gateFunc gf_a = (gateFunc)dspb.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenIn5.Active = gf_a.GateOpen ? 1 : 2; else GateOpenIn5.Active = 0;
-                        gf_a = (gateFunc)dspb.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gf_a = (gateFunc)dspb.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenIn6.Active = gf_a.GateOpen ? 1 : 2; else GateOpenIn6.Active = 0;
-                        gf_a = (gateFunc)dspb.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gf_a = (gateFunc)dspb.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenIn7.Active = gf_a.GateOpen ? 1 : 2; else GateOpenIn7.Active = 0;
-                        gf_a = (gateFunc)dspb.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gf_a = (gateFunc)dspb.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenIn8.Active = gf_a.GateOpen ? 1 : 2; else GateOpenIn8.Active = 0;
                     }
-                    rIndCompIn5.Value = -1 * ((limiterFunc)dspb.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
-                    rIndCompIn6.Value = -1 * ((limiterFunc)dspb.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
-                    rIndCompIn7.Value = -1 * ((limiterFunc)dspb.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
-                    rIndCompIn8.Value = -1 * ((limiterFunc)dspb.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
+                    rIndCompIn5.Value = -1 * ((limiterFunc)dspb.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompIn6.Value = -1 * ((limiterFunc)dspb.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompIn7.Value = -1 * ((limiterFunc)dspb.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompIn8.Value = -1 * ((limiterFunc)dspb.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
 
-                    rIndLimIn5.Value = -1 * ((limiterFunc)dspb.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
-                    rIndLimIn6.Value = -1 * ((limiterFunc)dspb.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
-                    rIndLimIn7.Value = -1 * ((limiterFunc)dspb.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
-                    rIndLimIn8.Value = -1 * ((limiterFunc)dspb.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
+                    rIndLimIn5.Value = -1 * ((limiterFunc)dspb.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimIn6.Value = -1 * ((limiterFunc)dspb.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimIn7.Value = -1 * ((limiterFunc)dspb.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimIn8.Value = -1 * ((limiterFunc)dspb.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
 
                     DalvitraDSP dspc = _device.getDSP(2);
                     if (dspc.gateSupported)
                     {
-                        gateFunc gf_a = (gateFunc)dspc.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gateFunc gf_a = (gateFunc)dspc.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenOut1.Active = gf_a.GateOpen ? 1 : 2; else GateOpenOut1.Active = 0;
-                        gf_a = (gateFunc)dspc.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gf_a = (gateFunc)dspc.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenOut2.Active = gf_a.GateOpen ? 1 : 2; else GateOpenOut2.Active = 0;
-                        gf_a = (gateFunc)dspc.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gf_a = (gateFunc)dspc.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenOut3.Active = gf_a.GateOpen ? 1 : 2; else GateOpenOut3.Active = 0;
-                        gf_a = (gateFunc)dspc.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gf_a = (gateFunc)dspc.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenOut4.Active = gf_a.GateOpen ? 1 : 2; else GateOpenOut4.Active = 0;
                     }
-                    rIndCompOut1.Value = -1 * ((limiterFunc)dspc.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
-                    rIndCompOut2.Value = -1 * ((limiterFunc)dspc.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
-                    rIndCompOut3.Value = -1 * ((limiterFunc)dspc.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
-                    rIndCompOut4.Value = -1 * ((limiterFunc)dspc.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
+                    rIndCompOut1.Value = -1 * ((limiterFunc)dspc.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut2.Value = -1 * ((limiterFunc)dspc.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut3.Value = -1 * ((limiterFunc)dspc.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut4.Value = -1 * ((limiterFunc)dspc.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
 
-                    rIndLimOut1.Value = -1 * ((limiterFunc)dspc.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
-                    rIndLimOut2.Value = -1 * ((limiterFunc)dspc.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
-                    rIndLimOut3.Value = -1 * ((limiterFunc)dspc.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
-                    rIndLimOut4.Value = -1 * ((limiterFunc)dspc.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
+                    rIndLimOut1.Value = -1 * ((limiterFunc)dspc.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimOut2.Value = -1 * ((limiterFunc)dspc.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimOut3.Value = -1 * ((limiterFunc)dspc.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimOut4.Value = -1 * ((limiterFunc)dspc.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
 
                     DalvitraDSP dspd = _device.getDSP(3);
                     if (dspd.gateSupported)
                     {
-                        gateFunc gf_a = (gateFunc)dspd.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gateFunc gf_a = (gateFunc)dspd.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenOut5.Active = gf_a.GateOpen ? 1 : 2; else GateOpenOut5.Active = 0;
-                        gf_a = (gateFunc)dspd.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gf_a = (gateFunc)dspd.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenOut6.Active = gf_a.GateOpen ? 1 : 2; else GateOpenOut6.Active = 0;
-                        gf_a = (gateFunc)dspd.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gf_a = (gateFunc)dspd.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenOut7.Active = gf_a.GateOpen ? 1 : 2; else GateOpenOut7.Active = 0;
-                        gf_a = (gateFunc)dspd.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Gate);
+                        gf_a = (gateFunc)dspd.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.GATE);
                         if (gf_a.block != -1) GateOpenOut8.Active = gf_a.GateOpen ? 1 : 2; else GateOpenOut8.Active = 0;
                     }
-                    rIndCompOut5.Value = -1 * ((limiterFunc)dspd.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
-                    rIndCompOut6.Value = -1 * ((limiterFunc)dspd.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
-                    rIndCompOut7.Value = -1 * ((limiterFunc)dspd.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
-                    rIndCompOut8.Value = -1 * ((limiterFunc)dspd.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Compressor)).Meter_gainRed_dB;
+                    rIndCompOut5.Value = -1 * ((limiterFunc)dspd.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut6.Value = -1 * ((limiterFunc)dspd.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut7.Value = -1 * ((limiterFunc)dspd.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndCompOut8.Value = -1 * ((limiterFunc)dspd.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
 
-                    rIndLimOut5.Value = -1 * ((limiterFunc)dspd.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
-                    rIndLimOut6.Value = -1 * ((limiterFunc)dspd.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
-                    rIndLimOut7.Value = -1 * ((limiterFunc)dspd.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
-                    rIndLimOut8.Value = -1 * ((limiterFunc)dspd.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.Limiter)).Meter_gainRed_dB;
+                    rIndLimOut5.Value = -1 * ((limiterFunc)dspd.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimOut6.Value = -1 * ((limiterFunc)dspd.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimOut7.Value = -1 * ((limiterFunc)dspd.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimOut8.Value = -1 * ((limiterFunc)dspd.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
 
                 }
                 finally

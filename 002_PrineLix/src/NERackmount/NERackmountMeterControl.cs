@@ -169,7 +169,7 @@ namespace PrineLix.NERackmount
 					for (UInt16 d = 0; d < _device.getDSP(f).Channels; d++)
 					{
 						if (_device.getDSP(f).meterSupported)
-							_device.getDSP(f).getFunction(d, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).forceRequestMeters += 1;
+							_device.getDSP(f).getFunction(d, CalmeVanConstants.DSPFUNCTIONTYPES.METER).forceRequestMeters += 1;
 					}
 				}
 			}
@@ -200,7 +200,7 @@ namespace PrineLix.NERackmount
 					for (UInt16 d = 0; d < _device.getDSP(f).Channels; d++)
 					{
 						if (_device.getDSP(f).meterSupported)
-							_device.getDSP(f).getFunction(d, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).forceRequestMeters -= 1;
+							_device.getDSP(f).getFunction(d, CalmeVanConstants.DSPFUNCTIONTYPES.METER).forceRequestMeters -= 1;
 					}
 				}
 			}
@@ -308,43 +308,43 @@ namespace PrineLix.NERackmount
 			// function has no block, so its bar is greyed.
 			DalvitraDSP d = _device.getDSP(0);
 			DSPInMeter1.Visible = true;
-			DSPInMeter1.BackColor = d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPInMeter1.BackColor = d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 			DSPInMeter2.Visible = true;
-			DSPInMeter2.BackColor = d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPInMeter2.BackColor = d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 			DSPInMeter3.Visible = true;
-			DSPInMeter3.BackColor = d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPInMeter3.BackColor = d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 			DSPInMeter4.Visible = true;
-			DSPInMeter4.BackColor = d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPInMeter4.BackColor = d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 
 			d = _device.getDSP(1);
 			DSPInMeter5.Visible = true;
-			DSPInMeter5.BackColor = d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPInMeter5.BackColor = d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 			DSPInMeter6.Visible = true;
-			DSPInMeter6.BackColor = d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPInMeter6.BackColor = d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 			DSPInMeter7.Visible = true;
-			DSPInMeter7.BackColor = d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPInMeter7.BackColor = d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 			DSPInMeter8.Visible = true;
-			DSPInMeter8.BackColor = d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPInMeter8.BackColor = d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 
 			d = _device.getDSP(2);
 			DSPOutMeter1.Visible = true;
-			DSPOutMeter1.BackColor = d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPOutMeter1.BackColor = d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 			DSPOutMeter2.Visible = true;
-			DSPOutMeter2.BackColor = d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPOutMeter2.BackColor = d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 			DSPOutMeter3.Visible = true;
-			DSPOutMeter3.BackColor = d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPOutMeter3.BackColor = d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 			DSPOutMeter4.Visible = true;
-			DSPOutMeter4.BackColor = d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPOutMeter4.BackColor = d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 
 			d = _device.getDSP(3);
 			DSPOutMeter5.Visible = true;
-			DSPOutMeter5.BackColor = d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPOutMeter5.BackColor = d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 			DSPOutMeter6.Visible = true;
-			DSPOutMeter6.BackColor = d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPOutMeter6.BackColor = d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 			DSPOutMeter7.Visible = true;
-			DSPOutMeter7.BackColor = d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPOutMeter7.BackColor = d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 			DSPOutMeter8.Visible = true;
-			DSPOutMeter8.BackColor = d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER).block != -1 ? Color.Black : Color.Gray;
+			DSPOutMeter8.BackColor = d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.METER).block != -1 ? Color.Black : Color.Gray;
 		}
 
 		protected override void Dispose(bool disposing)
@@ -407,10 +407,10 @@ namespace PrineLix.NERackmount
 						// Meter-block bars have Maximum 60 and Threshold 40, so the offset here is
 						// 40, not 60. For example, 0 dBu gives 40 and +20 dBu gives 60. The cast
 						// truncates toward zero, so -3.7 dBu shows as 36.
-						DSPInMeter1.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
-						DSPInMeter2.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
-						DSPInMeter3.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
-						DSPInMeter4.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
+						DSPInMeter1.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
+						DSPInMeter2.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
+						DSPInMeter3.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
+						DSPInMeter4.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
 					}
 
 					DSPInput5.Value = (Int32)(60.0f + ((NERackmountInput)_device.Inputs(4)).InputLeveldBu);
@@ -424,10 +424,10 @@ namespace PrineLix.NERackmount
 					d = _device.getDSP(1);
 					if (d.meterSupported)
 					{
-						DSPInMeter5.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
-						DSPInMeter6.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
-						DSPInMeter7.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
-						DSPInMeter8.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
+						DSPInMeter5.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
+						DSPInMeter6.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
+						DSPInMeter7.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
+						DSPInMeter8.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
 					}
 
 					// Output bars read the InputLeveldBu property of each output object, and use
@@ -443,10 +443,10 @@ namespace PrineLix.NERackmount
 					d = _device.getDSP(2);
 					if (d.meterSupported)
 					{
-						DSPOutMeter1.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
-						DSPOutMeter2.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
-						DSPOutMeter3.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
-						DSPOutMeter4.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
+						DSPOutMeter1.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
+						DSPOutMeter2.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
+						DSPOutMeter3.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
+						DSPOutMeter4.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
 					}
 
 					ledClipOut5.Active = _device.Outputs(4).Clip ? 1 : 0;
@@ -460,10 +460,10 @@ namespace PrineLix.NERackmount
 					d = _device.getDSP(3);
 					if (d.meterSupported)
 					{
-						DSPOutMeter5.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
-						DSPOutMeter6.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
-						DSPOutMeter7.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
-						DSPOutMeter8.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.FN_METER)).level_dBu);
+						DSPOutMeter5.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
+						DSPOutMeter6.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
+						DSPOutMeter7.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
+						DSPOutMeter8.Value = (Int32)(40.0f + ((meterFunc)d.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.METER)).level_dBu);
 					}
 				}
 				finally

@@ -23,7 +23,7 @@ namespace PrineLix.PEMultiAmp {
                     // Each DSP holds four mixer functions at indices 4 to 7, so output i maps to 4
                     // + i % 4; output 5, for example, uses mixer index 5 on its own DSP.
                     int mixerBlockIndex = 4 + i % 4;
-                    dspFunc dspFunc = _device.getDSPFromOutChan(i).getFunction(mixerBlockIndex,CalmeVanConstants.DSPFUNCTIONTYPES.MixerFunction);
+                    dspFunc dspFunc = _device.getDSPFromOutChan(i).getFunction(mixerBlockIndex,CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);
                     // A group index outside the link manager's range, or a disabled mixer, draws
                     // no highlight.
                     if (dspFunc.linkGroup >= 0 && dspFunc.linkGroup < _device.linkManager.NumberLinkGroups && _device.mixerEnable) {

@@ -950,7 +950,7 @@ namespace PrineLix.PEMultiAmp
 						{
 							if (this._device.getDSP(0).autoLevSupported)
 							{
-								this._device.getDSP(0).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).forceRequestMeters++;
+								this._device.getDSP(0).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).forceRequestMeters++;
 							}
 						}
 					}
@@ -960,7 +960,7 @@ namespace PrineLix.PEMultiAmp
 						{
 							if (this._device.getDSP(1).autoLevSupported)
 							{
-								this._device.getDSP(1).getFunction(j, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).forceRequestMeters++;
+								this._device.getDSP(1).getFunction(j, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).forceRequestMeters++;
 							}
 						}
 					}
@@ -1002,7 +1002,7 @@ namespace PrineLix.PEMultiAmp
 						{
 							if (this._device.getDSP(0).autoLevSupported)
 							{
-								this._device.getDSP(0).getFunction(j, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).forceRequestMeters--;
+								this._device.getDSP(0).getFunction(j, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).forceRequestMeters--;
 							}
 						}
 					}
@@ -1012,7 +1012,7 @@ namespace PrineLix.PEMultiAmp
 						{
 							if (this._device.getDSP(1).autoLevSupported)
 							{
-								this._device.getDSP(1).getFunction(k, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).forceRequestMeters--;
+								this._device.getDSP(1).getFunction(k, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).forceRequestMeters--;
 							}
 						}
 					}
@@ -1158,7 +1158,7 @@ namespace PrineLix.PEMultiAmp
 					{
 						this.indAutoLevGainIn1.Visible = true;
 						this.rindAutoLevRedIn1.Visible = true;
-						if (this._device.getDSP(0).getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(0).getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainIn1.BackColor = Color.Black;
 							this.rindAutoLevRedIn1.BackColor = Color.Black;
@@ -1170,7 +1170,7 @@ namespace PrineLix.PEMultiAmp
 						}
 						this.indAutoLevGainIn2.Visible = true;
 						this.rindAutoLevRedIn2.Visible = true;
-						if (this._device.getDSP(0).getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(0).getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainIn2.BackColor = Color.Black;
 							this.rindAutoLevRedIn2.BackColor = Color.Black;
@@ -1184,7 +1184,7 @@ namespace PrineLix.PEMultiAmp
 						// 1-4 always show when the first card is fitted.
 						this.indAutoLevGainIn3.Visible = (this._device.numberInputChannels() > 2);
 						this.rindAutoLevRedIn3.Visible = (this._device.numberInputChannels() > 2);
-						if (this._device.getDSP(0).getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(0).getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainIn3.BackColor = Color.Black;
 							this.rindAutoLevRedIn3.BackColor = Color.Black;
@@ -1196,7 +1196,7 @@ namespace PrineLix.PEMultiAmp
 						}
 						this.indAutoLevGainIn4.Visible = (this._device.numberInputChannels() > 3);
 						this.rindAutoLevRedIn4.Visible = (this._device.numberInputChannels() > 3);
-						if (this._device.getDSP(0).getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(0).getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainIn4.BackColor = Color.Black;
 							this.rindAutoLevRedIn4.BackColor = Color.Black;
@@ -1208,7 +1208,7 @@ namespace PrineLix.PEMultiAmp
 						}
 						this.indAutoLevGainOut1.Visible = true;
 						this.rindAutoLevRedOut1.Visible = true;
-						if (this._device.getDSP(0).getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(0).getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainOut1.BackColor = Color.Black;
 							this.rindAutoLevRedOut1.BackColor = Color.Black;
@@ -1220,7 +1220,7 @@ namespace PrineLix.PEMultiAmp
 						}
 						this.indAutoLevGainOut2.Visible = true;
 						this.rindAutoLevRedOut2.Visible = true;
-						if (this._device.getDSP(0).getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(0).getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainOut2.BackColor = Color.Black;
 							this.rindAutoLevRedOut2.BackColor = Color.Black;
@@ -1232,7 +1232,7 @@ namespace PrineLix.PEMultiAmp
 						}
 						this.indAutoLevGainOut3.Visible = true;
 						this.rindAutoLevRedOut3.Visible = true;
-						if (this._device.getDSP(0).getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(0).getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainOut3.BackColor = Color.Black;
 							this.rindAutoLevRedOut3.BackColor = Color.Black;
@@ -1244,7 +1244,7 @@ namespace PrineLix.PEMultiAmp
 						}
 						this.indAutoLevGainOut4.Visible = true;
 						this.rindAutoLevRedOut4.Visible = true;
-						if (this._device.getDSP(0).getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(0).getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainOut4.BackColor = Color.Black;
 							this.rindAutoLevRedOut4.BackColor = Color.Black;
@@ -1278,7 +1278,7 @@ namespace PrineLix.PEMultiAmp
 					{
 						this.indAutoLevGainIn5.Visible = true;
 						this.rindAutoLevRedIn5.Visible = true;
-						if (this._device.getDSP(1).getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(1).getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainIn5.BackColor = Color.Black;
 							this.rindAutoLevRedIn5.BackColor = Color.Black;
@@ -1290,7 +1290,7 @@ namespace PrineLix.PEMultiAmp
 						}
 						this.indAutoLevGainIn6.Visible = true;
 						this.rindAutoLevRedIn6.Visible = true;
-						if (this._device.getDSP(1).getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(1).getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainIn6.BackColor = Color.Black;
 							this.rindAutoLevRedIn6.BackColor = Color.Black;
@@ -1302,7 +1302,7 @@ namespace PrineLix.PEMultiAmp
 						}
 						this.indAutoLevGainIn7.Visible = true;
 						this.rindAutoLevRedIn7.Visible = true;
-						if (this._device.getDSP(1).getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(1).getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainIn7.BackColor = Color.Black;
 							this.rindAutoLevRedIn7.BackColor = Color.Black;
@@ -1314,7 +1314,7 @@ namespace PrineLix.PEMultiAmp
 						}
 						this.indAutoLevGainIn8.Visible = true;
 						this.rindAutoLevRedIn8.Visible = true;
-						if (this._device.getDSP(1).getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(1).getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainIn8.BackColor = Color.Black;
 							this.rindAutoLevRedIn8.BackColor = Color.Black;
@@ -1326,7 +1326,7 @@ namespace PrineLix.PEMultiAmp
 						}
 						this.indAutoLevGainOut5.Visible = true;
 						this.rindAutoLevRedOut5.Visible = true;
-						if (this._device.getDSP(1).getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(1).getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainOut5.BackColor = Color.Black;
 							this.rindAutoLevRedOut5.BackColor = Color.Black;
@@ -1338,7 +1338,7 @@ namespace PrineLix.PEMultiAmp
 						}
 						this.indAutoLevGainOut6.Visible = true;
 						this.rindAutoLevRedOut6.Visible = true;
-						if (this._device.getDSP(1).getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(1).getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainOut6.BackColor = Color.Black;
 							this.rindAutoLevRedOut6.BackColor = Color.Black;
@@ -1350,7 +1350,7 @@ namespace PrineLix.PEMultiAmp
 						}
 						this.indAutoLevGainOut7.Visible = true;
 						this.rindAutoLevRedOut7.Visible = true;
-						if (this._device.getDSP(1).getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(1).getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainOut7.BackColor = Color.Black;
 							this.rindAutoLevRedOut7.BackColor = Color.Black;
@@ -1362,7 +1362,7 @@ namespace PrineLix.PEMultiAmp
 						}
 						this.indAutoLevGainOut8.Visible = true;
 						this.rindAutoLevRedOut8.Visible = true;
-						if (this._device.getDSP(1).getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters).block != -1)
+						if (this._device.getDSP(1).getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER).block != -1)
 						{
 							this.indAutoLevGainOut8.BackColor = Color.Black;
 							this.rindAutoLevRedOut8.BackColor = Color.Black;
@@ -1420,7 +1420,7 @@ namespace PrineLix.PEMultiAmp
 							// or a positive value does the reverse. Example: -7.6 dB shows 7 on
 							// the reduction meter and 0 on the gain meter; +12.9 dB shows 12 on
 							// the gain meter. The int cast truncates toward zero.
-							float meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							float meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedIn1.Value = (int)(-meter_gain_dB);
@@ -1431,7 +1431,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn1.Value = 0;
 								this.indAutoLevGainIn1.Value = (int)meter_gain_dB;
 							}
-							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedIn2.Value = (int)(-meter_gain_dB);
@@ -1442,7 +1442,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn2.Value = 0;
 								this.indAutoLevGainIn2.Value = (int)meter_gain_dB;
 							}
-							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedIn3.Value = (int)(-meter_gain_dB);
@@ -1453,7 +1453,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn3.Value = 0;
 								this.indAutoLevGainIn3.Value = (int)meter_gain_dB;
 							}
-							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedIn4.Value = (int)(-meter_gain_dB);
@@ -1464,7 +1464,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn4.Value = 0;
 								this.indAutoLevGainIn4.Value = (int)meter_gain_dB;
 							}
-							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedOut1.Value = (int)(-meter_gain_dB);
@@ -1475,7 +1475,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedOut1.Value = 0;
 								this.indAutoLevGainOut1.Value = (int)meter_gain_dB;
 							}
-							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedOut2.Value = (int)(-meter_gain_dB);
@@ -1486,7 +1486,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedOut2.Value = 0;
 								this.indAutoLevGainOut2.Value = (int)meter_gain_dB;
 							}
-							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedOut3.Value = (int)(-meter_gain_dB);
@@ -1497,7 +1497,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedOut3.Value = 0;
 								this.indAutoLevGainOut3.Value = (int)meter_gain_dB;
 							}
-							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedOut4.Value = (int)(-meter_gain_dB);
@@ -1512,7 +1512,7 @@ namespace PrineLix.PEMultiAmp
 						if (this._device.dsp2Installed)
 						{
 							DalvitraDSP dSP2 = this._device.getDSP(1);
-							float meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							float meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedIn5.Value = (int)(-meter_gain_dB2);
@@ -1523,7 +1523,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn5.Value = 0;
 								this.indAutoLevGainIn5.Value = (int)meter_gain_dB2;
 							}
-							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedIn6.Value = (int)(-meter_gain_dB2);
@@ -1534,7 +1534,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn6.Value = 0;
 								this.indAutoLevGainIn6.Value = (int)meter_gain_dB2;
 							}
-							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedIn7.Value = (int)(-meter_gain_dB2);
@@ -1545,7 +1545,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn7.Value = 0;
 								this.indAutoLevGainIn7.Value = (int)meter_gain_dB2;
 							}
-							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedIn8.Value = (int)(-meter_gain_dB2);
@@ -1556,7 +1556,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn8.Value = 0;
 								this.indAutoLevGainIn8.Value = (int)meter_gain_dB2;
 							}
-							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedOut5.Value = (int)(-meter_gain_dB2);
@@ -1567,7 +1567,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedOut5.Value = 0;
 								this.indAutoLevGainOut5.Value = (int)meter_gain_dB2;
 							}
-							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedOut6.Value = (int)(-meter_gain_dB2);
@@ -1578,7 +1578,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedOut6.Value = 0;
 								this.indAutoLevGainOut6.Value = (int)meter_gain_dB2;
 							}
-							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedOut7.Value = (int)(-meter_gain_dB2);
@@ -1589,7 +1589,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedOut7.Value = 0;
 								this.indAutoLevGainOut7.Value = (int)meter_gain_dB2;
 							}
-							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedOut8.Value = (int)(-meter_gain_dB2);

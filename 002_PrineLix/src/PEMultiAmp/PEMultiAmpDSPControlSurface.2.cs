@@ -73,12 +73,12 @@ namespace PrineLix.PEMultiAmp {
                         // Outputs 0 to 3 watch mixer indices 4 to 7 on the DSP serving output 0;
                         // outputs 4 to 7 use index i, which is already 4 to 7, on the DSP serving
                         // output 5.
-                        if (i < 4) _device.getDSPFromOutChan(0).getFunction(i + 4, CalmeVanConstants.DSPFUNCTIONTYPES.MixerFunction).linkGroupChange -= new delegateUIEvent(PEMultiAmpDSPControlSurface_linkGroupChange);
-                        else _device.getDSPFromOutChan(5).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.MixerFunction).linkGroupChange -= new delegateUIEvent(PEMultiAmpDSPControlSurface_linkGroupChange);
+                        if (i < 4) _device.getDSPFromOutChan(0).getFunction(i + 4, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER).linkGroupChange -= new delegateUIEvent(PEMultiAmpDSPControlSurface_linkGroupChange);
+                        else _device.getDSPFromOutChan(5).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER).linkGroupChange -= new delegateUIEvent(PEMultiAmpDSPControlSurface_linkGroupChange);
                     }
                     for (int i = 0; i < 4; ++i) {
-                        ((mixer8inFunc)_device.getDSP(0).getFunction(i + 4, CalmeVanConstants.DSPFUNCTIONTYPES.MixerFunction)).onInputEnabledChange -= new delegateUIEvent(_device_onInstalledOptionsChange);
-                        ((mixer8inFunc)_device.getDSP(1).getFunction(i + 4, CalmeVanConstants.DSPFUNCTIONTYPES.MixerFunction)).onInputEnabledChange -= new delegateUIEvent(_device_onInstalledOptionsChange);
+                        ((mixer8inFunc)_device.getDSP(0).getFunction(i + 4, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER)).onInputEnabledChange -= new delegateUIEvent(_device_onInstalledOptionsChange);
+                        ((mixer8inFunc)_device.getDSP(1).getFunction(i + 4, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER)).onInputEnabledChange -= new delegateUIEvent(_device_onInstalledOptionsChange);
                     }
                     _device.onInstalledOptionsChange -= new delegateUIEvent(_device_onInstalledOptionsChange);
                     _device.onMixerEnableChange -= new delegateUIEvent(_device_onInstalledOptionsChange);
@@ -113,12 +113,12 @@ namespace PrineLix.PEMultiAmp {
                         ((PEMultiAmpChannel)((AmpDSPInOut_AmpChannel)_device.Outputs(i)).AmpChannel).onCommentChange += new delegateUIEvent(AmpDSPControlSurface_onCommentChange);
 
                         ((AmpDSPInOut_AmpChannel)_device.Outputs(i)).onSubPresetSelectedChange += new delegateUIEvent(NERackmountControlSurface_onSubPresetSelectedChange);
-                        if (i < 4) _device.getDSPFromOutChan(0).getFunction(i + 4, CalmeVanConstants.DSPFUNCTIONTYPES.MixerFunction).linkGroupChange += new delegateUIEvent(PEMultiAmpDSPControlSurface_linkGroupChange);
-                        else _device.getDSPFromOutChan(5).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.MixerFunction).linkGroupChange += new delegateUIEvent(PEMultiAmpDSPControlSurface_linkGroupChange);
+                        if (i < 4) _device.getDSPFromOutChan(0).getFunction(i + 4, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER).linkGroupChange += new delegateUIEvent(PEMultiAmpDSPControlSurface_linkGroupChange);
+                        else _device.getDSPFromOutChan(5).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER).linkGroupChange += new delegateUIEvent(PEMultiAmpDSPControlSurface_linkGroupChange);
                     }
                     for (int i = 0; i < 4; ++i) {
-                        ((mixer8inFunc)_device.getDSP(0).getFunction(i + 4, CalmeVanConstants.DSPFUNCTIONTYPES.MixerFunction)).onInputEnabledChange += new delegateUIEvent(_device_onInstalledOptionsChange);
-                        ((mixer8inFunc)_device.getDSP(1).getFunction(i + 4, CalmeVanConstants.DSPFUNCTIONTYPES.MixerFunction)).onInputEnabledChange += new delegateUIEvent(_device_onInstalledOptionsChange);
+                        ((mixer8inFunc)_device.getDSP(0).getFunction(i + 4, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER)).onInputEnabledChange += new delegateUIEvent(_device_onInstalledOptionsChange);
+                        ((mixer8inFunc)_device.getDSP(1).getFunction(i + 4, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER)).onInputEnabledChange += new delegateUIEvent(_device_onInstalledOptionsChange);
                     }
                     _device.onInstalledOptionsChange += new delegateUIEvent(_device_onInstalledOptionsChange);
                     _device.onMixerEnableChange += new delegateUIEvent(_device_onInstalledOptionsChange);
@@ -227,7 +227,7 @@ namespace PrineLix.PEMultiAmp {
             if (_device != null) {
                 for (int i = 0; i < 4; ++i) {
                     if (_device.dsp1Installed && _device.mixerEnable) {
-                        mixer8inFunc dspFunc = ((mixer8inFunc)_device.getDSP(0).getFunction(4 + i, CalmeVanConstants.DSPFUNCTIONTYPES.MixerFunction));
+                        mixer8inFunc dspFunc = ((mixer8inFunc)_device.getDSP(0).getFunction(4 + i, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER));
                         for (int j = 0; j < 8; ++j) {
                             if (dspFunc.getInputEnable(j)) {
                                 // Mixer i on DSP 0 feeds output i; every input j it has enabled
@@ -237,7 +237,7 @@ namespace PrineLix.PEMultiAmp {
                         }
                     }
                     if (_device.numberOutputChannels() > 4 && device.dsp2Installed && _device.mixerEnable) {
-                        mixer8inFunc dspFunc = ((mixer8inFunc)_device.getDSP(1).getFunction(4 + i, CalmeVanConstants.DSPFUNCTIONTYPES.MixerFunction));
+                        mixer8inFunc dspFunc = ((mixer8inFunc)_device.getDSP(1).getFunction(4 + i, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER));
                         for (int j = 0; j < 8; ++j) {
                             if (dspFunc.getInputEnable(j)) {
                                 // The same mixer index on DSP 1 feeds output i + 4, so mixer 4 + i

@@ -637,14 +637,14 @@ namespace PrineLix.PEMultiAmp
 
                 // Mixers 1-4 use mixer functions 4-7 of processor 0, and mixers 5-8 use functions
                 // 4-7 of processor 1. This matches the output split above.
-                mixerBlock1.mixerFunc = (mixerFunc)device.getDSP(0).getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER_FUNC);
-                mixerBlock2.mixerFunc = (mixerFunc)device.getDSP(0).getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER_FUNC);
-                mixerBlock3.mixerFunc = (mixerFunc)device.getDSP(0).getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER_FUNC);
-                mixerBlock4.mixerFunc = (mixerFunc)device.getDSP(0).getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER_FUNC);
-                mixerBlock5.mixerFunc = (mixerFunc)device.getDSP(1).getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER_FUNC);
-                mixerBlock6.mixerFunc = (mixerFunc)device.getDSP(1).getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER_FUNC);
-                mixerBlock7.mixerFunc = (mixerFunc)device.getDSP(1).getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER_FUNC);
-                mixerBlock8.mixerFunc = (mixerFunc)device.getDSP(1).getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER_FUNC);
+                mixerBlock1.mixerFunc = (mixerFunc)device.getDSP(0).getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);
+                mixerBlock2.mixerFunc = (mixerFunc)device.getDSP(0).getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);
+                mixerBlock3.mixerFunc = (mixerFunc)device.getDSP(0).getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);
+                mixerBlock4.mixerFunc = (mixerFunc)device.getDSP(0).getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);
+                mixerBlock5.mixerFunc = (mixerFunc)device.getDSP(1).getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);
+                mixerBlock6.mixerFunc = (mixerFunc)device.getDSP(1).getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);
+                mixerBlock7.mixerFunc = (mixerFunc)device.getDSP(1).getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);
+                mixerBlock8.mixerFunc = (mixerFunc)device.getDSP(1).getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);
 
                 mixerBlock1.device = device;
                 mixerBlock2.device = device;

@@ -1482,7 +1482,7 @@ namespace PrineLix.PEMultiAmp
                         }
                         if (_device.getDSP(0).clipLimiterSupported)
                         {
-                            _device.getDSP(0).getFunction(i, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).forceRequestMeters++;
+                            _device.getDSP(0).getFunction(i, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).forceRequestMeters++;
                         }
                     }
                 }
@@ -1500,7 +1500,7 @@ namespace PrineLix.PEMultiAmp
                         }
                         if (_device.getDSP(1).clipLimiterSupported)
                         {
-                            _device.getDSP(1).getFunction(i, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).forceRequestMeters++;
+                            _device.getDSP(1).getFunction(i, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).forceRequestMeters++;
                         }
                     }
                 }
@@ -1539,7 +1539,7 @@ namespace PrineLix.PEMultiAmp
                         }
                         if (_device.getDSP(0).clipLimiterSupported)
                         {
-                            _device.getDSP(0).getFunction(i, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).forceRequestMeters--;
+                            _device.getDSP(0).getFunction(i, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).forceRequestMeters--;
                         }
                     }
                 }
@@ -1557,7 +1557,7 @@ namespace PrineLix.PEMultiAmp
                         }
                         if (_device.getDSP(1).clipLimiterSupported)
                         {
-                            _device.getDSP(1).getFunction(i, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).forceRequestMeters--;
+                            _device.getDSP(1).getFunction(i, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).forceRequestMeters--;
                         }
                     }
                 }
@@ -1873,22 +1873,22 @@ namespace PrineLix.PEMultiAmp
                 DalvitraDSP dsp = _device.getDSP(0);
 
                 rIndLimIn1.Visible = true;
-                rIndLimIn1.BackColor = (dsp.getFunction(0, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimIn1.BackColor = (dsp.getFunction(0, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
                 rIndLimIn2.Visible = true;
-                rIndLimIn2.BackColor = (dsp.getFunction(1, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimIn2.BackColor = (dsp.getFunction(1, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
                 rIndLimIn3.Visible = (ampChannels > 2) ? true : false;
-                rIndLimIn3.BackColor = (dsp.getFunction(2, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimIn3.BackColor = (dsp.getFunction(2, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
                 rIndLimIn4.Visible = (ampChannels > 3) ? true : false;
-                rIndLimIn4.BackColor = (dsp.getFunction(3, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimIn4.BackColor = (dsp.getFunction(3, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
 
                 rIndLimOut1.Visible = true;
-                rIndLimOut1.BackColor = (dsp.getFunction(4, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimOut1.BackColor = (dsp.getFunction(4, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
                 rIndLimOut2.Visible = true;
-                rIndLimOut2.BackColor = (dsp.getFunction(5, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimOut2.BackColor = (dsp.getFunction(5, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
                 rIndLimOut3.Visible = true;
-                rIndLimOut3.BackColor = (dsp.getFunction(6, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimOut3.BackColor = (dsp.getFunction(6, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
                 rIndLimOut4.Visible = true;
-                rIndLimOut4.BackColor = (dsp.getFunction(7, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimOut4.BackColor = (dsp.getFunction(7, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
             }
             else
             {
@@ -1908,22 +1908,22 @@ namespace PrineLix.PEMultiAmp
                 DalvitraDSP dsp = _device.getDSP(1);
 
                 rIndLimIn5.Visible = true;
-                rIndLimIn5.BackColor = (dsp.getFunction(0, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimIn5.BackColor = (dsp.getFunction(0, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
                 rIndLimIn6.Visible = true;
-                rIndLimIn6.BackColor = (dsp.getFunction(1, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimIn6.BackColor = (dsp.getFunction(1, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
                 rIndLimIn7.Visible = true;
-                rIndLimIn7.BackColor = (dsp.getFunction(2, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimIn7.BackColor = (dsp.getFunction(2, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
                 rIndLimIn8.Visible = true;
-                rIndLimIn8.BackColor = (dsp.getFunction(3, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimIn8.BackColor = (dsp.getFunction(3, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
 
                 rIndLimOut5.Visible = true;
-                rIndLimOut5.BackColor = (dsp.getFunction(4, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimOut5.BackColor = (dsp.getFunction(4, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
                 rIndLimOut6.Visible = true;
-                rIndLimOut6.BackColor = (dsp.getFunction(5, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimOut6.BackColor = (dsp.getFunction(5, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
                 rIndLimOut7.Visible = true;
-                rIndLimOut7.BackColor = (dsp.getFunction(6, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimOut7.BackColor = (dsp.getFunction(6, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
                 rIndLimOut8.Visible = true;
-                rIndLimOut8.BackColor = (dsp.getFunction(7, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM).block != -1) ? Color.Black : Color.Gray;
+                rIndLimOut8.BackColor = (dsp.getFunction(7, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM).block != -1) ? Color.Black : Color.Gray;
             }
             else
             {
@@ -2065,15 +2065,15 @@ namespace PrineLix.PEMultiAmp
                         // The CLIP_LIM function is cast to the same limiterFunc type as the
                         // LIMITER function, so both meter rows read the same Meter_gainRed_dB
                         // field.
-                        rIndLimIn1.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(0, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
-                        rIndLimIn2.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(1, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
-                        rIndLimIn3.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(2, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
-                        rIndLimIn4.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(3, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
+                        rIndLimIn1.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(0, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
+                        rIndLimIn2.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(1, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
+                        rIndLimIn3.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(2, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
+                        rIndLimIn4.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(3, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
 
-                        rIndLimOut1.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(4, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
-                        rIndLimOut2.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(5, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
-                        rIndLimOut3.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(6, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
-                        rIndLimOut4.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(7, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
+                        rIndLimOut1.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(4, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
+                        rIndLimOut2.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(5, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
+                        rIndLimOut3.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(6, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
+                        rIndLimOut4.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(7, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
                     }
 
                     // The second card is handled independently of the first. Only its installed
@@ -2168,15 +2168,15 @@ namespace PrineLix.PEMultiAmp
                         rIndCompOut7.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(6, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
                         rIndCompOut8.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(7, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
 
-                        rIndLimIn5.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(0, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
-                        rIndLimIn6.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(1, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
-                        rIndLimIn7.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(2, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
-                        rIndLimIn8.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(3, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
+                        rIndLimIn5.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(0, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
+                        rIndLimIn6.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(1, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
+                        rIndLimIn7.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(2, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
+                        rIndLimIn8.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(3, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
 
-                        rIndLimOut5.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(4, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
-                        rIndLimOut6.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(5, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
-                        rIndLimOut7.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(6, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
-                        rIndLimOut8.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(7, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIP_LIM)).Meter_gainRed_dB;
+                        rIndLimOut5.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(4, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
+                        rIndLimOut6.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(5, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
+                        rIndLimOut7.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(6, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
+                        rIndLimOut8.Value = -1 * ((DSP_Functions.limiterFunc)dsp.getFunction(7, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.CLIPLIM)).Meter_gainRed_dB;
                     }
                 }
                 finally

@@ -1223,14 +1223,14 @@ namespace PrineLix.proteaCrossover
                     DSPOutput8.Value = (int) (60f + _device.Outputs(7).Level);
                     // Limiter functions 4 to 11 feed output meters 1 to 8 in order. The reading is
                     // negated before display, so a Meter_gainRed_dB of -6 shows as 6.
-                    rIndLimOut1.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(4, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.limiterfunc)).Meter_gainRed_dB;
-                    rIndLimOut2.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(5, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.limiterfunc)).Meter_gainRed_dB;
-                    rIndLimOut3.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(6, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.limiterfunc)).Meter_gainRed_dB;
-                    rIndLimOut4.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(7, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.limiterfunc)).Meter_gainRed_dB;
-                    rIndLimOut5.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(8, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.limiterfunc)).Meter_gainRed_dB;
-                    rIndLimOut6.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(9, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.limiterfunc)).Meter_gainRed_dB;
-                    rIndLimOut7.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(10, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.limiterfunc)).Meter_gainRed_dB;
-                    rIndLimOut8.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(11, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.limiterfunc)).Meter_gainRed_dB;
+                    rIndLimOut1.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(4, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimOut2.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(5, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimOut3.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(6, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimOut4.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(7, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimOut5.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(8, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimOut6.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(9, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimOut7.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(10, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
+                    rIndLimOut8.Value = -1 * ((CalmeVan.Dalvitra_Devices.DSP_Functions.limiterFunc)_device.DSP.getFunction(11, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER)).Meter_gainRed_dB;
                 }
                 finally
                 {

@@ -151,11 +151,11 @@ namespace PrineLix.DSPControls.DSPBlocks
                 // window; only an already bound window is restored from minimised.
                 bool wasnull = false;
                 if( ( (PrineLix.AudioControls.frmHPFLPF)hpflpfFunc.ControlWindow ).Hpf == null ) {
-                    ( (PrineLix.AudioControls.frmHPFLPF)hpflpfFunc.ControlWindow ).Hpf = (hpfFunc)hpflpfFunc.DSP.getFunction( hpflpfFunc.channel, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.HPF1 );
+                    ( (PrineLix.AudioControls.frmHPFLPF)hpflpfFunc.ControlWindow ).Hpf = (hpfFunc)hpflpfFunc.DSP.getFunction( hpflpfFunc.channel, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.HPF );
                     wasnull = true;
                 }
                 if( ( (PrineLix.AudioControls.frmHPFLPF)hpflpfFunc.ControlWindow ).Lpf == null ) {
-                    ( (PrineLix.AudioControls.frmHPFLPF)hpflpfFunc.ControlWindow ).Lpf = (lpfFunc)hpflpfFunc.DSP.getFunction( hpflpfFunc.channel, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.LPF1 );
+                    ( (PrineLix.AudioControls.frmHPFLPF)hpflpfFunc.ControlWindow ).Lpf = (lpfFunc)hpflpfFunc.DSP.getFunction( hpflpfFunc.channel, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.LPF );
                     wasnull = true;
                 }
                 if( !wasnull ) {
