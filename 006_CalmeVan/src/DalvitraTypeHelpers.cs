@@ -251,7 +251,13 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
         LOWPASS = 6,
         HIGHPASS = 7,
         NOTCH = 8,
-        BANDPASS = 9
+        BANDPASS = 9,
+        // types the PEQ window knows that no filter of these devices has
+        BE = 10,
+        LEVEL = 11,
+        NOTCH_PRO = 12,
+        RESERVED = 13,
+        DELAY = 14
     }
 
     // <summary>HPF/LPF TYPES</summary>

@@ -1076,7 +1076,7 @@ namespace PrineLix.AudioControls
 			_showChannelsIndexs.Clear();
 			// The input channel type is the default when neither filter is set. Only channels of
 			// the same type as the edited filter are listed.
-			CHANNEL_TYPE chanType = CHANNEL_TYPE.INPUT_CHANNEL;
+			CHANNEL_TYPE chanType = CHANNEL_TYPE.INPUT;
 			if (_lpf != null)
 				chanType = _lpf.ChannelType;
 			else if (_hpf != null)
@@ -1134,9 +1134,9 @@ namespace PrineLix.AudioControls
 			}
 			// Choosing visible channels is allowed only for individual crossover types.
 			if (_hpf != null)
-				checkedListBox1.Enabled = _hpf.xType == HPFLPF_CROSSOVER_TYPES.INDIVIDUAL;
+				checkedListBox1.Enabled = _hpf.xType == HPFLPF_CROSSOVER_TYPES.NONE;
 			else if (_lpf != null)
-				checkedListBox1.Enabled = _lpf.xType == HPFLPF_CROSSOVER_TYPES.INDIVIDUAL;
+				checkedListBox1.Enabled = _lpf.xType == HPFLPF_CROSSOVER_TYPES.NONE;
 
 			updateingShowChannels = false;
 			// Sorting runs after the list is built, so _showChannelsIndexs may no longer match row
@@ -1149,7 +1149,7 @@ namespace PrineLix.AudioControls
 		{
 			int hpfLpfIndex = 0;
 			int dspIndex = 0;
-			CHANNEL_TYPE chanType = CHANNEL_TYPE.INPUT_CHANNEL;
+			CHANNEL_TYPE chanType = CHANNEL_TYPE.INPUT;
 			if (_lpf != null)
 				chanType = _lpf.ChannelType;
 			else if (_hpf != null)

@@ -570,7 +570,7 @@ namespace PrineLix.DSPControls
                              {
                                  if (_dsp != null)
                                  {
-                                     addHpfLpfSequence(channel, _block, HPFLPF_CROSSOVER_TYPES.FOURWAY);
+                                     addHpfLpfSequence(channel, _block, HPFLPF_CROSSOVER_TYPES.CROSSOVER4);
                                  }
                              },
                              delegate()
@@ -590,7 +590,7 @@ namespace PrineLix.DSPControls
                              {
                                  if (_dsp != null)
                                  {
-                                     addHpfLpfSequence(channel, _block, HPFLPF_CROSSOVER_TYPES.THREEWAY);
+                                     addHpfLpfSequence(channel, _block, HPFLPF_CROSSOVER_TYPES.CROSSOVER3);
                                  }
                              },
                              delegate()
@@ -607,7 +607,7 @@ namespace PrineLix.DSPControls
                              {
                                  if (_dsp != null)
                                  {
-                                     addHpfLpfSequence(channel, _block, HPFLPF_CROSSOVER_TYPES.TWOWAY);
+                                     addHpfLpfSequence(channel, _block, HPFLPF_CROSSOVER_TYPES.CROSSOVER2);
                                  }
                              },
                              delegate()
@@ -1323,13 +1323,13 @@ namespace PrineLix.DSPControls
             int numberChannels;
             switch(xtype)
             {
-                case HPFLPF_CROSSOVER_TYPES.TWOWAY:
+                case HPFLPF_CROSSOVER_TYPES.CROSSOVER2:
                     numberChannels = 2;
                     break;
-                case HPFLPF_CROSSOVER_TYPES.THREEWAY:
+                case HPFLPF_CROSSOVER_TYPES.CROSSOVER3:
                     numberChannels = 3;
                     break;
-                case HPFLPF_CROSSOVER_TYPES.FOURWAY:
+                case HPFLPF_CROSSOVER_TYPES.CROSSOVER4:
                     numberChannels = 4;
                     break;
                 default:

@@ -89,13 +89,13 @@ namespace PrineLix.DSPControls.DSPBlocks
             {
                 switch (this.hpflpfFunc.xType)
                 {
-                    case CalmeVan.Dalvitra_Devices.DSP_Functions.HPFLPF_CROSSOVER_TYPES.X2:
+                    case CalmeVan.Dalvitra_Devices.DSP_Functions.HPFLPF_CROSSOVER_TYPES.CROSSOVER2:
                         this.BackgroundImage = ImageLibrary.Images.getX2();
                         break;
-                    case CalmeVan.Dalvitra_Devices.DSP_Functions.HPFLPF_CROSSOVER_TYPES.X3:
+                    case CalmeVan.Dalvitra_Devices.DSP_Functions.HPFLPF_CROSSOVER_TYPES.CROSSOVER3:
                         this.BackgroundImage = ImageLibrary.Images.getX3();
                         break;
-                    case CalmeVan.Dalvitra_Devices.DSP_Functions.HPFLPF_CROSSOVER_TYPES.X4:
+                    case CalmeVan.Dalvitra_Devices.DSP_Functions.HPFLPF_CROSSOVER_TYPES.CROSSOVER4:
                         this.BackgroundImage = ImageLibrary.Images.getX4();
                         break;
                     case CalmeVan.Dalvitra_Devices.DSP_Functions.HPFLPF_CROSSOVER_TYPES.NONE:
