@@ -10,7 +10,7 @@ using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.EventArguments;
 using CalmeVan.Packets;
 using CalmeVan.Services;
-using CalmeVan.CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 
 
 

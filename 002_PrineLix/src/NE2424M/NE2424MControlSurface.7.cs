@@ -7,7 +7,7 @@ using CalmeVan;
 using PrineLix;
 using PrineLix.DisplayControls;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
-using CalmeVan.CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 using PrineLix.PopupItems;
 using CalmeVan.Attributes;
 using CalmeVan.Delegates;
