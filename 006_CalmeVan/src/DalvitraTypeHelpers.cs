@@ -101,7 +101,8 @@ namespace CalmeVan.Dalvitra_Devices
     public enum WARNING_TYPES
     {
         DSP_DISABLE,
-        SAMPLING_FREQUENCY
+        SAMPLING_FREQUENCY,
+        DSP_FULL
     }
     public enum DSP_INPUT_TYPES
     {
