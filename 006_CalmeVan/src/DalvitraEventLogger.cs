@@ -69,7 +69,14 @@ namespace CalmeVan
             // With OverwriteAsNeeded, the oldest entries are replaced when the log is full, so
             // writes do not fail on a full log. The retention-days argument only applies to
             // OverwriteOlder.
-            winELog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 5);
+            try
+            {
+                winELog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 5);
+            }
+            catch (NotSupportedException)
+            {
+                // Mono's own event log (MONO_EVENTLOG_TYPE) has no overflow policy to set.
+            }
 
             winELog.Source = sSource;
             // The log's registry key must already exist for the retention value and the sources to

@@ -28,6 +28,8 @@ namespace CymeVan
         /// </summary>
         private readonly System.ComponentModel.Container components = null;
 
+        private static DalvitraEventLogger eventLogger => DalvitraDeviceManager.eventLogger;
+
         public frmLogControl()
         {
             //
@@ -49,10 +51,10 @@ namespace CymeVan
         private void init()
         {
             txtLogName.Text = eventLogger.LogName;
-            ckbxDevEvt.Checked = eventLogger.getEventEnabled(DalvitraEventLogger.DalvitraEvents.DEVICE_EVT);
-            ckbxDevMan.Checked = eventLogger.getEventEnabled(DalvitraEventLogger.DalvitraEvents.DEVICE_OPERATION);
-            ckbxServEvt.Checked = eventLogger.getEventEnabled(DalvitraEventLogger.DalvitraEvents.SERVER_EVT);
-            ckbxSoftEvt.Checked = eventLogger.getEventEnabled(DalvitraEventLogger.DalvitraEvents.SOFTWARE_EVT);
+            ckbxDevEvt.Checked = eventLogger.getEventEnabled(DalvitraEventLogger.DalvitraEvents.DeviceEvents);
+            ckbxDevMan.Checked = eventLogger.getEventEnabled(DalvitraEventLogger.DalvitraEvents.DeviceManEvents);
+            ckbxServEvt.Checked = eventLogger.getEventEnabled(DalvitraEventLogger.DalvitraEvents.ServerEvents);
+            ckbxSoftEvt.Checked = eventLogger.getEventEnabled(DalvitraEventLogger.DalvitraEvents.SoftwareEvent);
             // A maximum of 0 is shown as "None"; txtLogEntries_Leave maps text that is not a
             // number back to 0 in the same way.
             this.txtLogEntries.Text = (eventLogger.maxEntries == 0) ? "None" : eventLogger.maxEntries.ToString();
@@ -207,22 +209,22 @@ namespace CymeVan
         /// </summary>
         private void ckbxSoftEvt_CheckedChanged(object sender, System.EventArgs e)
         {
-            eventLogger.setEventEnabled(DalvitraEventLogger.DalvitraEvents.SOFTWARE_EVT, ckbxSoftEvt.Checked);
+            eventLogger.setEventEnabled(DalvitraEventLogger.DalvitraEvents.SoftwareEvent, ckbxSoftEvt.Checked);
         }
 
         private void ckbxDevEvt_CheckedChanged(object sender, System.EventArgs e)
         {
-            eventLogger.setEventEnabled(DalvitraEventLogger.DalvitraEvents.DEVICE_EVT, ckbxDevEvt.Checked);
+            eventLogger.setEventEnabled(DalvitraEventLogger.DalvitraEvents.DeviceEvents, ckbxDevEvt.Checked);
         }
 
         private void ckbxServEvt_CheckedChanged(object sender, System.EventArgs e)
         {
-            eventLogger.setEventEnabled(DalvitraEventLogger.DalvitraEvents.SERVER_EVT, ckbxServEvt.Checked);
+            eventLogger.setEventEnabled(DalvitraEventLogger.DalvitraEvents.ServerEvents, ckbxServEvt.Checked);
         }
 
         private void ckbxDevMan_CheckedChanged(object sender, System.EventArgs e)
         {
-            eventLogger.setEventEnabled(DalvitraEventLogger.DalvitraEvents.DEVICE_OPERATION, ckbxDevMan.Checked);
+            eventLogger.setEventEnabled(DalvitraEventLogger.DalvitraEvents.DeviceManEvents, ckbxDevMan.Checked);
         }
 
         /// <summary>
