@@ -132,7 +132,7 @@ namespace CymeVan
                 new ToolStripMenuItem("Send to back", null, canvasManager.selectedSendToBack),
                 new ToolStripMenuItem("Grid", null, (s, e) => { ToolStripMenuItem m = (ToolStripMenuItem)s; m.Checked = !m.Checked; canvasManager.DisplayGrid = m.Checked; }),
                 lineWeightMenu(),
-                new ToolStripMenuItem("Add online devices", null, (s, e) => canvasManager.AutoAddOnlineDevices()),
+                new ToolStripMenuItem("Add online devices", null, (s, e) => { ToolStripMenuItem m = (ToolStripMenuItem)s; m.Checked = !m.Checked; canvasManager.AutoAddOnlineDevices = m.Checked; }),
                 new ToolStripMenuItem("Show canvas", null, (s, e) => { canvasWindow.Show(); canvasWindow.Activate(); })));
             menu.Items.Add(new ToolStripMenuItem("&Tools", null,
                 new ToolStripMenuItem("Scan for devices", null, (s, e) => ipServer.Server_ScanForDevices()),
