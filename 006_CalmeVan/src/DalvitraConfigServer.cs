@@ -187,7 +187,7 @@ namespace CalmeVan
 
         public void Server_ScanForDevices(bool ignoreWarnings)
         {
-            Server_ScanForDevices(IPAddress.Broadcast, (Int32)3100, ignoreWarnings);
+            Server_ScanForDevices(DeviceBroadcast.Address, (Int32)3100, ignoreWarnings);
         }
 
         /// <summary>

@@ -321,7 +321,7 @@ namespace CalmeVan
             if (device == null)
             {
                 fwdl.deviceEnabled = true;
-                fwdl.deviceIP = "255.255.255.255";
+                fwdl.deviceIP = DeviceBroadcast.Address.ToString();
                 fwdl.serverMac = MacAddress;
             }
             else
@@ -329,7 +329,7 @@ namespace CalmeVan
                 if(device.deviceAccess.Failed || device.deviceAccess.Misconfigured)
                 {
                     fwdl.deviceEnabled = true;
-                    fwdl.deviceIP = "255.255.255.255";
+                    fwdl.deviceIP = DeviceBroadcast.Address.ToString();
                 }
                 else
                 {
