@@ -1,7 +1,6 @@
 using PrineLix;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
-using CalmeVan.Dalvitra_Devices.PEDSP;
 using CalmeVan.Dalvitra_Devices.PEMultiAmp;
 using System.ComponentModel;
 using System.Windows.Forms;

@@ -165,7 +165,7 @@ namespace BriroDex
                             var pointsBottomReversed = new List<PointF>();
                             var pointsReference = new List<PointF>();
 
-                            foreach (var key in this._refPlot.ReferencePlot)
+                            foreach (int key in this._refPlot.ReferencePlot)
                             {
                                 var refLoad = this._refPlot.ReferencePlot.getLoadDataPoint(key);
                                 var x = this.LogPosition(key, 20, 20000, this.Width);
@@ -226,7 +226,7 @@ namespace BriroDex
                             var points = new List<PointF>();
                             // Each enumerated value is placed as a frequency and used as the key
                             // for its load.
-                            foreach (var v in this._loadPlot)
+                            foreach (int v in this._loadPlot)
                             {
                                 var y = this._loadPlot.getLoadDataPoint(v);
                                 var x = this.LogPosition(v, 20, 20000, this.Width);
