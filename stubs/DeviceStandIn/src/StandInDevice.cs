@@ -1,6 +1,6 @@
 // Stand-in for a networked DSP device (no real device can be had here). It answers the UDP protocol
 // the program speaks on port 3100: discovery (F8), GET (8F, also the heartbeat), SET (AA) and
-// sub-presets (7F). It holds the options that were set and returns them on a later GET.
+// sub-presets (7F) and the firmware download (F1). It holds the options that were set and returns them on a later GET.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +17,8 @@ namespace DeviceStandIn
         private readonly Dictionary<byte, int> _keyLength = new Dictionary<byte, int>();
         private readonly Dictionary<int, List<byte[]>> _subPresets = new Dictionary<int, List<byte[]>>();
         private readonly byte[] _identity = { 100, 110, 111, 113, 52, 108 };
+        private byte[] _flashHeader;
+        private byte[] _flash;
         private UdpClient _udp;
         private Thread _thread;
 
@@ -103,6 +105,10 @@ namespace DeviceStandIn
                     case 0x7F:
                         if (msg.Length >= 30 && ForMe(msg))
                             replies.AddRange(SubPreset(msg));
+                        break;
+                    case 0xF1:
+                        if (msg.Length >= 21 && ForMe(msg))
+                            replies.Add(Flash(msg));
                         break;
                 }
             }
@@ -192,6 +198,61 @@ namespace DeviceStandIn
             ack[30] = 0xFF;
             replies.Add(ack);
             return replies;
+        }
+
+        /// <summary>
+        /// Firmware download: 01 start (file header: type, rev hi/lo, length, CRC-32), 02 erase,
+        /// 03 block of 512 bytes, 04 end (CRC check, then the new revision is held).
+        /// Reply: bytes 0-18 echoed, [19] 1 OK, 4 write failed, 5 CRC failed.
+        /// </summary>
+        private byte[] Flash(byte[] msg)
+        {
+            byte[] data = msg.Skip(21).Take((msg[19] << 8) | msg[20]).ToArray();
+            byte status = 1;
+            switch (msg[16])
+            {
+                case 1:
+                    if (data.Length < 11)
+                        status = 4;
+                    else
+                    {
+                        _flashHeader = data;
+                        _flash = new byte[(data[3] << 24) | (data[4] << 16) | (data[5] << 8) | data[6]];
+                    }
+                    break;
+                case 3:
+                    int offset = ((msg[17] << 8) | msg[18]) * 512;
+                    if (_flash == null || offset + data.Length > _flash.Length)
+                        status = 4;
+                    else
+                        data.CopyTo(_flash, offset);
+                    break;
+                case 4:
+                    if (_flash == null)
+                        status = 4;
+                    else if (Crc32(_flash) != (uint)((_flashHeader[7] << 24) | (_flashHeader[8] << 16) | (_flashHeader[9] << 8) | _flashHeader[10]))
+                        status = 5;
+                    else
+                        Store(Option(113, new byte[] { _flashHeader[1], _flashHeader[2] }));
+                    _flash = null;
+                    break;
+            }
+            var r = new byte[20];
+            Array.Copy(msg, r, 19);
+            r[19] = status;
+            return r;
+        }
+
+        private static uint Crc32(byte[] data)
+        {
+            uint crc = 0xFFFFFFFF;
+            foreach (byte b in data)
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++)
+                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+            }
+            return ~crc;
         }
 
         private static List<byte[]> Options(byte[] msg, int index)
