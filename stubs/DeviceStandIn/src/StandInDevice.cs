@@ -75,8 +75,12 @@ namespace DeviceStandIn
                 catch (SocketException) { if (_udp.Client == null) return; continue; }
                 catch (ObjectDisposedException) { return; }
                 catch (NullReferenceException) { return; }
-                foreach (byte[] reply in Handle(msg))
-                    _udp.Send(reply, reply.Length, from);
+                try
+                {
+                    foreach (byte[] reply in Handle(msg))
+                        _udp.Send(reply, reply.Length, from);
+                }
+                catch (SocketException) { }
             }
         }
 
