@@ -322,7 +322,7 @@ namespace BelvoTor
 
             switch (devType)
             {
-                case DalvitraConstants.DEVICE_TYPE.PE_MULTIAMP: return new PEMultiAmpDevice(macBytes, CalmeVanConstants.AMP_MODEL.PE8);
+                case DalvitraConstants.DEVICE_TYPE.NE_MULTI_AMP: return new PEMultiAmpDevice(macBytes, CalmeVanConstants.AMP_MODEL.PE8);
                 case DalvitraConstants.DEVICE_TYPE.PE7206: return new PEMultiAmpDevice(macBytes, CalmeVanConstants.AMP_MODEL.PE7206);
                 case DalvitraConstants.DEVICE_TYPE.PE6004: return new PEMultiAmpDevice(macBytes, CalmeVanConstants.AMP_MODEL.PE6004);
                 case DalvitraConstants.DEVICE_TYPE.PE3206: return new PEMultiAmpDevice(EthHelper.MacAddress_Convert(mac), CalmeVanConstants.AMP_MODEL.PE3206);
@@ -330,7 +330,7 @@ namespace BelvoTor
                 // In the base class a rackmount entry gives the NEVIEW2 model, while
                 // DeviceCanvasItem uses NE1088 for the same type.
                 case DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT: return new NERackmountDevice(macBytes, CalmeVanConstants.NE_RACKMOUNT_MODEL.NEVIEW2);
-                case DalvitraConstants.DEVICE_TYPE.NE_2424M: return new NE2424MDevice(macBytes);
+                case DalvitraConstants.DEVICE_TYPE.NE2424M: return new NE2424MDevice(macBytes);
             }
             return null;
         }

@@ -363,20 +363,20 @@ namespace BelvoTor
             {
                 // Device types not listed here return null, so the item is left with no device and
                 // draws nothing.
-                case DalvitraConstants.DEVICE_TYPE.PE_MULTIAMP: return new PEMultiAmpDevice(macBytes, AMP_MODEL.PE8);
+                case DalvitraConstants.DEVICE_TYPE.NE_MULTI_AMP: return new PEMultiAmpDevice(macBytes, AMP_MODEL.PE8);
                 case DalvitraConstants.DEVICE_TYPE.PE7206: return new PEMultiAmpDevice(macBytes, AMP_MODEL.PE7206);
                 case DalvitraConstants.DEVICE_TYPE.PE6004: return new PEMultiAmpDevice(macBytes, AMP_MODEL.PE6004);
                 case DalvitraConstants.DEVICE_TYPE.PE3206: return new PEMultiAmpDevice(EthHelper.MacAddress_Convert(mac), AMP_MODEL.PE3206);
                 case DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT: return new NERackmountDevice(macBytes, NE_RACKMOUNT_MODEL.NE1088);
-                case DalvitraConstants.DEVICE_TYPE.NE_2424M: return new NE2424MDevice(macBytes);
+                case DalvitraConstants.DEVICE_TYPE.NE2424M: return new NE2424MDevice(macBytes);
                 case DalvitraConstants.DEVICE_TYPE.PE4050CD: return new PEMultiAmpDevice(macBytes, AMP_MODEL.PE4050cd);
                 case DalvitraConstants.DEVICE_TYPE.PROTEA_XOVER_AMP_MATRIX:
                 case DalvitraConstants.DEVICE_TYPE.PROTEA_XOVER:
                 case DalvitraConstants.DEVICE_TYPE.PROTEA_XOVER_MATRIX:
                 case DalvitraConstants.DEVICE_TYPE.PROTEA_XOVER_AMP:
                     return new proteaCrossover(mac, devType);
-                case DalvitraConstants.DEVICE_TYPE.WR5ETH: return new WR5EthDevice(macBytes);
-                case DalvitraConstants.DEVICE_TYPE.NERD16METH: return new neRD16MEthDevice(macBytes);
+                case DalvitraConstants.DEVICE_TYPE.WR5_ETH: return new WR5EthDevice(macBytes);
+                case DalvitraConstants.DEVICE_TYPE.FADER_REMOTE_ETH: return new neRD16MEthDevice(macBytes);
             }
             return null;
         }

@@ -721,7 +721,7 @@ namespace PrineLix
                             case DalvitraConstants.DEVICE_TYPE.AMP_DSP:
                                 _device = new AmpDSPDevice();
                                 break;
-                            case DalvitraConstants.DEVICE_TYPE.AMP_COBRA:
+                            case DalvitraConstants.DEVICE_TYPE.AMP_COBRANET:
                                 _device = new AmpCobranetDevice();
                                 break;
 							case DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT:

@@ -272,7 +272,7 @@ namespace PrineLix
                     break;
                 }
                
-                case (byte)CalmeVanConstants.DEVICE_TYPE.RD16M:
+                case (byte)CalmeVanConstants.DEVICE_TYPE.FADER_REMOTE_ETH:
                 {
                     // this is always 8 or 16
                     int size = ((neRD16MEthDevice)myDevice).FadersPresent <= 9 ? 8 : 16;
@@ -286,7 +286,7 @@ namespace PrineLix
                     break;
                 }
 
-                case (byte)CalmeVanConstants.DEVICE_TYPE.wr5M:
+                case (byte)CalmeVanConstants.DEVICE_TYPE.WR5_ETH:
                 {
                     lblDeviceType.Text = "neWR5";
 
@@ -298,11 +298,11 @@ namespace PrineLix
                     break;
                 }
 
-                case (byte)CalmeVanConstants.DEVICE_TYPE.neMulti:
+                case (byte)CalmeVanConstants.DEVICE_TYPE.NE_MULTI_AMP:
                 case (byte)CalmeVanConstants.DEVICE_TYPE.NE260:
                 case (byte)CalmeVanConstants.DEVICE_TYPE.NE800:
                 case (byte)CalmeVanConstants.DEVICE_TYPE.NE1400:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.neZoneMixer:
+                case (byte)CalmeVanConstants.DEVICE_TYPE.NE_ZONEMIXER:
                 {
                     lblDeviceType.Text = "NE Series Amplifier";
 

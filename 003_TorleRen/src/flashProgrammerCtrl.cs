@@ -72,27 +72,27 @@ namespace TorleRen
 		{
 			switch (deviceType)
 			{
-				case DalvitraConstants.DEVICE_TYPE.NEXION:
+				case DalvitraConstants.DEVICE_TYPE.AMP:
 					return "PE SERIES";
-				case DalvitraConstants.DEVICE_TYPE.NEXION_DSP:
+				case DalvitraConstants.DEVICE_TYPE.AMP_DSP:
 					return "PE DSP SERIES";
-				case DalvitraConstants.DEVICE_TYPE.M64K:
+				case DalvitraConstants.DEVICE_TYPE.M64k:
 					return "M64k";
 				case DalvitraConstants.DEVICE_TYPE.NE2424M:
 					return "ne24.24M";
-				case DalvitraConstants.DEVICE_TYPE.NEXION_COBRANET:
+				case DalvitraConstants.DEVICE_TYPE.AMP_COBRANET:
 					return "PE COBRANET";
-				case DalvitraConstants.DEVICE_TYPE.NE_MULTI_CHANNEL:
+				case DalvitraConstants.DEVICE_TYPE.NE_MULTI_AMP:
 					return "NE MULTI CHANNEL";
-				case DalvitraConstants.DEVICE_TYPE.PEMA:
+				case DalvitraConstants.DEVICE_TYPE.NE_ZONEMIXER:
 					return "PEMA";
-				case DalvitraConstants.DEVICE_TYPE.NE_2_CHANNEL:
+				case DalvitraConstants.DEVICE_TYPE.NE_2CHAN_AMP:
 					return "NE 2 CHANNEL";
 				case DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT:
 					return "NE RACKMOUNT";
-				case DalvitraConstants.DEVICE_TYPE.NE_WR5:
+				case DalvitraConstants.DEVICE_TYPE.WR5_ETH:
 					return "NE WR5";
-				case DalvitraConstants.DEVICE_TYPE.FADER_REMOTE:
+				case DalvitraConstants.DEVICE_TYPE.FADER_REMOTE_ETH:
 					return "FADER REMOTE";
 				case DalvitraConstants.DEVICE_TYPE.NX:
 				case DalvitraConstants.DEVICE_TYPE.NX_EP:

@@ -283,10 +283,10 @@ namespace CalmeVan
                 switch (FT_DEVICE_INFO_NODE.ID & 0xFFFF)
                 {
                     case 0xA070:
-                        con = new Dalvitra_Devices.ProteaCrossover.proteaCrossover(key, DEVICE_TYPE.PROTEA48SP_USBCON) { DetectedUsingCustomPID = true };
+                        con = new Dalvitra_Devices.ProteaCrossover.proteaCrossover(key, DEVICE_TYPE.PROTEA_CROSSOVER_4X8) { DetectedUsingCustomPID = true };
                         break;
                     case 0xA071:
-                        con = new Dalvitra_Devices.ProteaCrossover.proteaCrossover(key, DEVICE_TYPE.PROTEA36SP_USBCON) { DetectedUsingCustomPID = true };
+                        con = new Dalvitra_Devices.ProteaCrossover.proteaCrossover(key, DEVICE_TYPE.PROTEA_CROSSOVER_3X6) { DetectedUsingCustomPID = true };
                         break;
                 }
 
@@ -298,17 +298,17 @@ namespace CalmeVan
                     {
                         case "DSP 4.8SP":
                         case "DSP 4.8 SP":
-                            con = new Dalvitra_Devices.ProteaCrossover.proteaCrossover(key, DEVICE_TYPE.PROTEA48SP_USBCON);
+                            con = new Dalvitra_Devices.ProteaCrossover.proteaCrossover(key, DEVICE_TYPE.PROTEA_CROSSOVER_4X8);
                             break;
                         case "DSP 3.6SP":
                         case "DSP 3.6 SP":
-                            con = new Dalvitra_Devices.ProteaCrossover.proteaCrossover(key, DEVICE_TYPE.PROTEA36SP_USBCON);
+                            con = new Dalvitra_Devices.ProteaCrossover.proteaCrossover(key, DEVICE_TYPE.PROTEA_CROSSOVER_3X6);
                             break;
                         case "4x8 DSP":
-                            con = new Dalvitra_Devices.ProteaCrossover.proteaCrossover(key, DEVICE_TYPE.DEX4x8_USBCON);
+                            con = new Dalvitra_Devices.ProteaCrossover.proteaCrossover(key, DEVICE_TYPE.EAD_PROTEA_CROSSOVER_4X8);
                             break;
                         case "3x6 DSP":
-                            con = new Dalvitra_Devices.ProteaCrossover.proteaCrossover(key, DEVICE_TYPE.DEX3x6_USBCON);
+                            con = new Dalvitra_Devices.ProteaCrossover.proteaCrossover(key, DEVICE_TYPE.EAD_PROTEA_CROSSOVER_3X6);
                             break;
                         default:
                             break;
@@ -865,64 +865,64 @@ namespace CalmeVan
                                         default:
                                             break;
 
-                                        case DEVICE_TYPE.AMPDEVICE:
+                                        case DEVICE_TYPE.AMP:
                                             newDevice = new Dalvitra_Devices.AmpDevice();
                                             break;
 
-                                        case DEVICE_TYPE.AMPDSPDEVICE:
+                                        case DEVICE_TYPE.AMP_DSP:
                                             newDevice = new Dalvitra_Devices.AmpDSPDevice();
                                             break;
 
-                                        case DEVICE_TYPE.AMPCOBRADEVICE:
+                                        case DEVICE_TYPE.AMP_COBRANET:
                                             newDevice = new Dalvitra_Devices.AmpCobranetDevice();
                                             break;
 
-                                        case DEVICE_TYPE.NERACKMOUNT:
+                                        case DEVICE_TYPE.NE_RACKMOUNT:
                                             newDevice = new Dalvitra_Devices.NERackmount.NERackmountDevice();
                                             break;
 
-                                        case DEVICE_TYPE.PEMULTIAMP:
+                                        case DEVICE_TYPE.NE_MULTI_AMP:
                                             newDevice = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.MULTIAMP8250);
                                             break;
 
-                                        case DEVICE_TYPE.PEZONEMIXER:
+                                        case DEVICE_TYPE.NE_ZONEMIXER:
                                             newDevice = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.ZONEMIXER8250);
                                             break;
 
-                                        case DEVICE_TYPE.NX_75_4:
+                                        case DEVICE_TYPE.NX_PLATFORM_A:
                                             newDevice = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.NX_75_4);
                                             break;
 
-                                        case DEVICE_TYPE.NX_400_4:
+                                        case DEVICE_TYPE.NX_PLATFORM_BC:
                                             newDevice = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.NX_400_4);
                                             break;
 
-                                        case DEVICE_TYPE.NE2002D:
+                                        case DEVICE_TYPE.NE_2CHAN_AMP:
                                             // NE2002D is built with the default PEMultiAmp
                                             // constructor and not with AMP2400D as in the network
                                             // paths.
                                             newDevice = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice();
                                             break;
 
-                                        case DEVICE_TYPE.NE_RD16M:
+                                        case DEVICE_TYPE.FADER_REMOTE_ETH:
                                             newDevice = new Dalvitra_Devices.EthRemotes.neRD16M.neRD16MEthDevice();
                                             break;
 
-                                        case DEVICE_TYPE.NE_24DSPM:
+                                        case DEVICE_TYPE.NE2424M:
                                             newDevice = new Dalvitra_Devices.NE2424M.NE2424MDevice();
                                             break;
 
-                                        case DEVICE_TYPE.PROTEA48SP_USBCON:
-                                        case DEVICE_TYPE.PROTEA36SP_USBCON:
-                                        case DEVICE_TYPE.DEX4x8_USBCON:
-                                        case DEVICE_TYPE.DEX3x6_USBCON:
+                                        case DEVICE_TYPE.PROTEA_CROSSOVER_4X8:
+                                        case DEVICE_TYPE.PROTEA_CROSSOVER_3X6:
+                                        case DEVICE_TYPE.EAD_PROTEA_CROSSOVER_4X8:
+                                        case DEVICE_TYPE.EAD_PROTEA_CROSSOVER_3X6:
                                             // The serial number is a placeholder here and is
                                             // replaced by the MAC attribute below before the
                                             // device is added.
                                             newDevice = new Dalvitra_Devices.ProteaCrossover.proteaCrossover("0", x);
                                             break;
 
-                                        case DEVICE_TYPE.WR5:
+                                        case DEVICE_TYPE.WR5_ETH:
                                             newDevice = new Dalvitra_Devices.EthRemotes.WR5Eth.WR5EthDevice();
                                             break;
                                     }

@@ -42,6 +42,41 @@ namespace GalraZo
             EAD_PROTEA_CROSSOVER_4X8, //29
             EAD_PROTEA_CROSSOVER_3X6, //30
             NX_PLATFORM_A,            //31
+            AMPZONEMIXER6,            //32
+            AMPZONEMIXER7,            //33
+            AX36DSP,                  //34
+            XR48DSP,                  //35
+            EXP30M,                   //36
+            EXP80M,                   //37
+            EXP130M,                  //38
+            EXP280M,                  //39
+            NE260,                    //40
+            NE800,                    //41
+            NE1400,                   //42
+            NE4400,                   //43
+            NE4800,                   //44
+            NX,                       //45
+            NX_EP,                    //46
+            TNETV_PROCESSOR,          //47
+            TNETV_PROCESSOR_2,        //48
+            PE_AMP_DSP,               //49
+            PE2_150_AMP_DSP,          //50
+            PE4_150_AMP_DSP,          //51
+            PE4_250_AMP_DSP,          //52
+            PE3206,                   //53
+            PE4050CD,                 //54
+            PE6004,                   //55
+            PE7206,                   //56
+            PROTEA_XOVER,             //57
+            PROTEA_XOVER_AMP,         //58
+            PROTEA_XOVER_MATRIX,      //59
+            PROTEA_XOVER_AMP_MATRIX,  //60
+            TS1024DSP,                //61
+            TS2424DSP,                //62
+            TS4124DSP,                //63
+            TS8124DSP,                //64
+            VT,                       //65
+            VT_D,                     //66
             
             /// <summary>
             /// Explicit values are used here because these codes lie far beyond the contiguous

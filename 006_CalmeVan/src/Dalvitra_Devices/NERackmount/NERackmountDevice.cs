@@ -82,8 +82,8 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
         private static DalvitraConstants.DEVICE_TYPE typeFromModel(NE_RACKMOUNT_MODEL model)
         {
             if (model == NE_RACKMOUNT_MODEL.NE_RACKMOUNT_4x4_GUI || model == NE_RACKMOUNT_MODEL.NE_RACKMOUNT_4x8_GUI || model == NE_RACKMOUNT_MODEL.NE_RACKMOUNT_8x8_GUI)
-                return DalvitraConstants.DEVICE_TYPE.DEVICE_TYPE_NERACKMOUNT_GUI;
-            return DalvitraConstants.DEVICE_TYPE.DEVICE_TYPE_NERACKMOUNT;
+                return DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT_GUI;
+            return DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT;
         }
 
         public MClk MasterClock { get; } = new MClk();        
@@ -115,13 +115,13 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
         /// </summary>
         public NERackmountDevice() : base()
         {
-            _deviceType = (byte)DalvitraConstants.DEVICE_TYPE.DEVICE_TYPE_NERACKMOUNT;
+            _deviceType = (byte)DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT;
             _deviceName = nameFromModel(_model);
         }
         
         public NERackmountDevice(NE_RACKMOUNT_MODEL model) : base()
         {
-            _deviceType = (byte)DalvitraConstants.DEVICE_TYPE.DEVICE_TYPE_NERACKMOUNT;
+            _deviceType = (byte)DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT;
             _model = model;
             _deviceName = nameFromModel(_model);
         }

@@ -190,7 +190,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 				case CalmeVanConstants.AMP_MODEL.AMP800D100:
 				case CalmeVanConstants.AMP_MODEL.AMP1600D100:
 				case CalmeVanConstants.AMP_MODEL.AMP2400D100:
-					_deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.NE_2CHANNEL;
+					_deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.NE_2CHAN_AMP;
 					break;
 				case CalmeVanConstants.AMP_MODEL.ZONEMIXER8250:
 				case CalmeVanConstants.AMP_MODEL.ZONEMIXER4250:
@@ -208,7 +208,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
                 case CalmeVanConstants.AMP_MODEL.ZONEMIXER4125_100:
                 case CalmeVanConstants.AMP_MODEL.ZONEMIXER8125_25:
                 case CalmeVanConstants.AMP_MODEL.ZONEMIXER4125_25:
-					_deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.AMPMULTIZONE;
+					_deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.NE_ZONEMIXER;
 					break;
 				case CalmeVanConstants.AMP_MODEL.NX_75_2:
 				case CalmeVanConstants.AMP_MODEL.NX_150_2:
@@ -428,9 +428,9 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 				case GalraZo.DalvitraConstants.DEVICE_TYPE.AMP:
 					// Any channel count above 4 uses the 8-channel image name.
 					return "ne-" + (ampChannels > 4 ? "8chan" : "4chan");
-				case GalraZo.DalvitraConstants.DEVICE_TYPE.NE_2CHANNEL:
+				case GalraZo.DalvitraConstants.DEVICE_TYPE.NE_2CHAN_AMP:
 					return "ne-2chan";
-				case GalraZo.DalvitraConstants.DEVICE_TYPE.AMPMULTIZONE:
+				case GalraZo.DalvitraConstants.DEVICE_TYPE.NE_ZONEMIXER:
 					return "pema-" + (ampChannels > 4 ? "8chan" : "4chan");
 				case GalraZo.DalvitraConstants.DEVICE_TYPE.NX_PLATFORM_A:   
 				case GalraZo.DalvitraConstants.DEVICE_TYPE.NX_PLATFORM_BC:

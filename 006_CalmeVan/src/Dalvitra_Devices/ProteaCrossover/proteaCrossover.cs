@@ -52,8 +52,8 @@ namespace CalmeVan.Dalvitra_Devices.ProteaCrossover
             // still initialised.
             switch (type)
             {
-                case C.DEVICE_TYPE.X36DSP: _deviceName = "3x6 DSP"; break;
-                case C.DEVICE_TYPE.X48DSP:_deviceName = "4x8 DSP"; break;
+                case C.DEVICE_TYPE.EAD_PROTEA_CROSSOVER_3X6: _deviceName = "3x6 DSP"; break;
+                case C.DEVICE_TYPE.EAD_PROTEA_CROSSOVER_4X8:_deviceName = "4x8 DSP"; break;
                 case C.DEVICE_TYPE.AX36DSP: _deviceName = "3x6 DSP"; break;
                 case C.DEVICE_TYPE.XR48DSP: _deviceName = "4x8 DSP"; break;
             }

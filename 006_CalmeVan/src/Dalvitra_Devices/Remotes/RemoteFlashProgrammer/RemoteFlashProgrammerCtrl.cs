@@ -362,25 +362,25 @@ namespace CalmeVan.Dalvitra_Devices.Remotes.RemoteFlashProgrammer
         {
             switch (deviceType)
             {
-                case DalvitraConstants.DEVICE_TYPE.PE_SERIES:
+                case DalvitraConstants.DEVICE_TYPE.AMP:
                     return "PE SERIES";
-                case DalvitraConstants.DEVICE_TYPE.PE_DSP_SERIES:
+                case DalvitraConstants.DEVICE_TYPE.AMP_DSP:
                     return "PE DSP SERIES";
-                case DalvitraConstants.DEVICE_TYPE.M64K:
+                case DalvitraConstants.DEVICE_TYPE.M64k:
                     return "M64k";
-                case DalvitraConstants.DEVICE_TYPE.NE_24_24M:
+                case DalvitraConstants.DEVICE_TYPE.NE2424M:
                     return "ne24.24M";
-                case DalvitraConstants.DEVICE_TYPE.PE_COBRANET:
+                case DalvitraConstants.DEVICE_TYPE.AMP_COBRANET:
                     return "PE COBRANET";
-                case DalvitraConstants.DEVICE_TYPE.NE_MULTI_CHANNEL:
+                case DalvitraConstants.DEVICE_TYPE.NE_MULTI_AMP:
                     return "NE MULTI CHANNEL";
-                case DalvitraConstants.DEVICE_TYPE.PEMA:
+                case DalvitraConstants.DEVICE_TYPE.NE_ZONEMIXER:
                     return "PEMA";
-                case DalvitraConstants.DEVICE_TYPE.NE_2CHAN:
+                case DalvitraConstants.DEVICE_TYPE.NE_2CHAN_AMP:
                     return "NE 2 CHANNEL";
                 case DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT:
                     return "NE RACKMOUNT";
-                case DalvitraConstants.DEVICE_TYPE.REMOTE_WR5:
+                case DalvitraConstants.DEVICE_TYPE.WR5_REMOTE:
                     return "WR5 Remote";
                 case DalvitraConstants.DEVICE_TYPE.TNETV_PROCESSOR:
                 // Both processor variants share one display name.
