@@ -3,9 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using PrineLix;
 using System.Xml;
-using GalraZo.Data;
 using System.Xml.Linq;
-using DalvitraGraph;
 
 namespace BelvoTor
 {

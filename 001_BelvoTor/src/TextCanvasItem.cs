@@ -4,9 +4,8 @@ using System.Drawing;
 using System.Xml;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using DalvitraGraph;
 using System.Xml.Linq;
-using PrineLix.clipboard;
+using static PrineLix.clipboard;
 
 namespace BelvoTor
 {

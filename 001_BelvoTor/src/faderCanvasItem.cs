@@ -79,7 +79,7 @@ namespace BelvoTor
             // function, though the display still follows gainChange.
             switch (_cfc.FaderType)
             {
-                case canvasFaderControl.canvasFaderType.AMP_FADER:
+                case canvasFaderControl.canvasFaderType.AMP_ATTEN:
                     if (_ampChan != null)
                     {
                         // Fader value v maps to attenuation 41 - v: v=41 gives 0, v=1 gives 40;
@@ -98,7 +98,7 @@ namespace BelvoTor
                         }
                     }
                     break;
-                case canvasFaderControl.canvasFaderType.AMP_OFFSET_FADER:
+                case canvasFaderControl.canvasFaderType.AMP_OFFSET_ATTEN:
                     if (_ampChan != null)
                     {
                         // Same mapping as AMP_FADER but on offsetAtten: position v gives 41 - v,
@@ -113,7 +113,7 @@ namespace BelvoTor
                         }
                     }
                     break;
-                case canvasFaderControl.canvasFaderType.POWERED_AMP_FADER:
+                case canvasFaderControl.canvasFaderType.VCA_ATTEN:
                     if (_vcas != null)
                     {
                         // Level and position relate as v = level * 2 + 101, so one step is half a
@@ -128,7 +128,7 @@ namespace BelvoTor
                         }
                     }
                     break;
-                case canvasFaderControl.canvasFaderType.DIGITAL_GAIN_FADER:
+                case canvasFaderControl.canvasFaderType.DSP_GAIN:
                     if (_gain != null)
                     {
                         // Same half-step mapping as the powered-amp case, applied to the gain
@@ -176,16 +176,16 @@ namespace BelvoTor
                 {
                     switch (_cfc.FaderType)
                     {
-                        case canvasFaderControl.canvasFaderType.AMP_FADER:
-                        case canvasFaderControl.canvasFaderType.AMP_OFFSET_FADER:
+                        case canvasFaderControl.canvasFaderType.AMP_ATTEN:
+                        case canvasFaderControl.canvasFaderType.AMP_OFFSET_ATTEN:
                             if (_ampChan != null)
                             {
                                 switch (_cfc.FaderType)
                                 {
-                                    case canvasFaderControl.canvasFaderType.AMP_FADER:
+                                    case canvasFaderControl.canvasFaderType.AMP_ATTEN:
                                         _ampChan.onAttenChange -= chan_onAttenChange;
                                         break;
-                                    case canvasFaderControl.canvasFaderType.AMP_OFFSET_FADER:
+                                    case canvasFaderControl.canvasFaderType.AMP_OFFSET_ATTEN:
                                         _ampChan.onOffsetAttenChange -= chan_onOffsetAttenChange;
                                         break;
                                 }
@@ -194,14 +194,14 @@ namespace BelvoTor
                             // until initDisplay reassigns them.
                             _ampChan = null;
                             break;
-                        case CalmeVan.CanvasControls.canvasFaderControl.canvasFaderType.POWERED_AMP_FADER:
+                        case CalmeVan.CanvasControls.canvasFaderControl.canvasFaderType.VCA_ATTEN:
                             if (_vcas != null)
                             {
                                 _vcas.levelChange -= _vcas_levelChange;
                             }
                             break;
-                        case canvasFaderControl.canvasFaderType.DIGITAL_GAIN_FADER:
-                        case canvasFaderControl.canvasFaderType.MANUAL_FADER:
+                        case canvasFaderControl.canvasFaderType.DSP_GAIN:
+                        case canvasFaderControl.canvasFaderType.DSP_WR5_GAIN:
                             if (_gain != null)
                             {
                                 _gain.gainChange -= _gain_gainChange;
@@ -240,8 +240,8 @@ namespace BelvoTor
             }
             switch (_cfc.FaderType)
             {
-                case canvasFaderControl.canvasFaderType.AMP_FADER:
-                case canvasFaderControl.canvasFaderType.AMP_OFFSET_FADER:
+                case canvasFaderControl.canvasFaderType.AMP_ATTEN:
+                case canvasFaderControl.canvasFaderType.AMP_OFFSET_ATTEN:
                     avFader1.Maximum = 41;
                     avFader1.Minimum = 0;
                     // Position 41 is 0 attenuation, the top of the fader.
@@ -256,20 +256,20 @@ namespace BelvoTor
                     {
                         switch (_cfc.FaderType)
                         {
-                            case canvasFaderControl.canvasFaderType.AMP_FADER:
+                            case canvasFaderControl.canvasFaderType.AMP_ATTEN:
                                 _ampChan.onAttenChange += new CalmeVan.Delegates.delegateUIEvent(chan_onAttenChange);
                                 // Initial pull so the fader shows the current attenuation before
                                 // any change event fires.
                                 chan_onAttenChange();
                                 break;
-                            case canvasFaderControl.canvasFaderType.AMP_OFFSET_FADER:
+                            case canvasFaderControl.canvasFaderType.AMP_OFFSET_ATTEN:
                                 _ampChan.onOffsetAttenChange += new CalmeVan.Delegates.delegateUIEvent(chan_onOffsetAttenChange);
                                 chan_onOffsetAttenChange();
                                 break;
                         }
                     }
                     break;
-                case canvasFaderControl.canvasFaderType.POWERED_AMP_FADER:
+                case canvasFaderControl.canvasFaderType.VCA_ATTEN:
                     avFader1.Minimum = 0;
                     avFader1.Maximum = 125;
                     // Position 101 is level 0; 125 allows +12, 0 reaches -50.5.
@@ -304,7 +304,7 @@ namespace BelvoTor
                         _vcas_levelChange(0);
                     }
                     break;
-                case canvasFaderControl.canvasFaderType.DIGITAL_GAIN_FADER:
+                case canvasFaderControl.canvasFaderType.DSP_GAIN:
                     avFader1.Maximum = 125;
                     avFader1.Minimum = 0;
                     avFader1.ZeroValue = 101;
@@ -338,7 +338,7 @@ namespace BelvoTor
                     break;
                 // Same layout and lookup as the digital gain fader, but bound to
                 // MANUAL_FADER_FUNCTION.
-                case canvasFaderControl.canvasFaderType.MANUAL_FADER:
+                case canvasFaderControl.canvasFaderType.DSP_WR5_GAIN:
                     avFader1.Maximum = 125;
                     avFader1.Minimum = 0;
                     avFader1.ZeroValue = 101;
@@ -379,8 +379,8 @@ namespace BelvoTor
                 !IsHandleCreated ||
                 IsDisposed ||
                 _gain == null) return;
-            if (_cfc.FaderType == canvasFaderControl.canvasFaderType.DIGITAL_GAIN_FADER ||
-                _cfc.FaderType == canvasFaderControl.canvasFaderType.MANUAL_FADER)
+            if (_cfc.FaderType == canvasFaderControl.canvasFaderType.DSP_GAIN ||
+                _cfc.FaderType == canvasFaderControl.canvasFaderType.DSP_WR5_GAIN)
             {
                 if (InvokeRequired)
                 {
@@ -403,7 +403,7 @@ namespace BelvoTor
      !IsHandleCreated ||
      IsDisposed ||
      _vcas == null) return;
-            if (_cfc.FaderType != canvasFaderControl.canvasFaderType.POWERED_AMP_FADER) return;
+            if (_cfc.FaderType != canvasFaderControl.canvasFaderType.VCA_ATTEN) return;
             if (InvokeRequired)
             {
                 BeginInvoke(new CalmeVan.Delegates.delegateChanUIEvent(_vcas_levelChange), new object[] { chan });
@@ -426,7 +426,7 @@ namespace BelvoTor
          IsDisposed ||
          Disposing ||
          _ampChan == null) return;
-            if (_cfc.FaderType != canvasFaderControl.canvasFaderType.AMP_OFFSET_FADER) return;
+            if (_cfc.FaderType != canvasFaderControl.canvasFaderType.AMP_OFFSET_ATTEN) return;
             if (InvokeRequired)
             {
                 BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(chan_onOffsetAttenChange));
@@ -447,7 +447,7 @@ namespace BelvoTor
      IsDisposed ||
      Disposing ||
      _ampChan == null) return;
-            if (_cfc.FaderType != canvasFaderControl.canvasFaderType.AMP_FADER) return;
+            if (_cfc.FaderType != canvasFaderControl.canvasFaderType.AMP_ATTEN) return;
             if (InvokeRequired)
             {
                 BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(chan_onAttenChange));

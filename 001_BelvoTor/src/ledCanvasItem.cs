@@ -131,16 +131,16 @@ namespace BelvoTor
                 {
                     switch (_clc.MeterType)
                     {
-                        case canvasLedControl.canvasLedType.Amp_Input:
-                        case canvasLedControl.canvasLedType.Amp_Output:
+                        case canvasLedControl.canvasLedType.AMP_INPUT_METER:
+                        case canvasLedControl.canvasLedType.AMP_OUTPUT_METER:
                             if (_ampChan != null)
                             {
                                 switch (_clc.MeterType)
                                 {
-                                    case canvasLedControl.canvasLedType.Amp_Input:
+                                    case canvasLedControl.canvasLedType.AMP_INPUT_METER:
                                         _ampChan.onInputLevChange -= this._ampChan_onInputLevChange;
                                         break;
-                                    case canvasLedControl.canvasLedType.Amp_Output:
+                                    case canvasLedControl.canvasLedType.AMP_OUTPUT_METER:
                                         _ampChan.onOutputLevChange -= this._ampChan_onOutputLevChange;
                                         break;
                                 }
@@ -179,7 +179,7 @@ namespace BelvoTor
         {
             if ((_clc == null) || (_ampChan == null) || (!IsHandleCreated) || IsDisposed)
                 return;
-            if (_clc.MeterType != canvasLedControl.canvasLedType.Amp_Output) return;
+            if (_clc.MeterType != canvasLedControl.canvasLedType.AMP_OUTPUT_METER) return;
 
             if (InvokeRequired)
             {
@@ -207,7 +207,7 @@ namespace BelvoTor
         {
             if ((_clc == null) || (_ampChan == null) || (!IsHandleCreated) || IsDisposed)
                 return;
-            if (_clc.MeterType != canvasLedControl.canvasLedType.Amp_Input) return;
+            if (_clc.MeterType != canvasLedControl.canvasLedType.AMP_INPUT_METER) return;
 
             if (InvokeRequired)
             {
@@ -237,7 +237,7 @@ namespace BelvoTor
             if ((_clc == null) || (_chan == null) || (!IsHandleCreated) || IsDisposed)
                 return;
             // Accepts both logic types since inputs and outputs share the one onLevChange handler.
-            if ((_clc.MeterType != canvasLedControl.canvasLedType.Logic_Input) && (_clc.MeterType != canvasLedControl.canvasLedType.Logic_Output)) return;
+            if ((_clc.MeterType != canvasLedControl.canvasLedType.INPUT_METER) && (_clc.MeterType != canvasLedControl.canvasLedType.OUTPUT_METER)) return;
 
             if (InvokeRequired)
             {
@@ -279,8 +279,8 @@ namespace BelvoTor
 
             switch (_clc.MeterType)
             {
-                case canvasLedControl.canvasLedType.Amp_Input:
-                case canvasLedControl.canvasLedType.Amp_Output:
+                case canvasLedControl.canvasLedType.AMP_INPUT_METER:
+                case canvasLedControl.canvasLedType.AMP_OUTPUT_METER:
                     // The cast requires an amp meter type to be paired with an AmpDevice; a
                     // different device type throws here.
                     _ampChan = ((AmpDevice)_clc.Device).Channel(_clc.Channel);
@@ -288,13 +288,13 @@ namespace BelvoTor
                     {
                         switch (_clc.MeterType)
                         {
-                            case canvasLedControl.canvasLedType.Amp_Input:
+                            case canvasLedControl.canvasLedType.AMP_INPUT_METER:
                                 _ampChan.onInputLevChange += this._ampChan_onInputLevChange;
                                 // Called once right away so the lamp shows the current level
                                 // without waiting for the next change event.
                                 _ampChan_onInputLevChange();
                                 break;
-                            case canvasLedControl.canvasLedType.Amp_Output:
+                            case canvasLedControl.canvasLedType.AMP_OUTPUT_METER:
                                 _ampChan.onOutputLevChange += this._ampChan_onOutputLevChange;
                                 _ampChan_onOutputLevChange();
                                 break;
@@ -303,14 +303,14 @@ namespace BelvoTor
 
                     break;
 
-                case canvasLedControl.canvasLedType.Logic_Input:
+                case canvasLedControl.canvasLedType.INPUT_METER:
                     // Unlike the amp branch, no null check and no initial refresh; the lamp keeps
                     // its state until the first level change.
                     _chan = _clc.Device.Inputs(_clc.Channel);
                     _chan.onLevChange += this._chan_onLevChange;
                     break;
 
-                case canvasLedControl.canvasLedType.Logic_Output:
+                case canvasLedControl.canvasLedType.OUTPUT_METER:
                     _chan = _clc.Device.Outputs(_clc.Channel);
                     _chan.onLevChange += this._chan_onLevChange;
                     break;

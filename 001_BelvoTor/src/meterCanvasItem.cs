@@ -124,16 +124,16 @@ namespace BelvoTor
                 {
                     switch (_clc.MeterType)
                     {
-                        case canvasLedControl.canvasLedType.Amp_Input:
-                        case canvasLedControl.canvasLedType.Amp_Output:
+                        case canvasLedControl.canvasLedType.AMP_INPUT_METER:
+                        case canvasLedControl.canvasLedType.AMP_OUTPUT_METER:
                             if (_ampChan != null)
                             {
                                 switch (_clc.MeterType)
                                 {
-                                    case canvasLedControl.canvasLedType.Amp_Input:
+                                    case canvasLedControl.canvasLedType.AMP_INPUT_METER:
                                         _ampChan.onInputLevChange -= this._ampChan_onInputLevChange;
                                         break;
-                                    case canvasLedControl.canvasLedType.Amp_Output:
+                                    case canvasLedControl.canvasLedType.AMP_OUTPUT_METER:
                                         _ampChan.onOutputLevChange -= this._ampChan_onOutputLevChange;
                                         break;
                                 }
@@ -179,7 +179,7 @@ namespace BelvoTor
         {
             if ((_clc == null) || (_ampChan == null) || (!IsHandleCreated) || IsDisposed)
                 return;
-            if (_clc.MeterType != canvasLedControl.canvasLedType.Amp_Output) return;
+            if (_clc.MeterType != canvasLedControl.canvasLedType.AMP_OUTPUT_METER) return;
 
             if (InvokeRequired)
             {
@@ -196,7 +196,7 @@ namespace BelvoTor
         {
             if ((_clc == null) || (_ampChan == null) || (!IsHandleCreated) || IsDisposed)
                 return;
-            if (_clc.MeterType != canvasLedControl.canvasLedType.Amp_Input) return;
+            if (_clc.MeterType != canvasLedControl.canvasLedType.AMP_INPUT_METER) return;
 
             if (InvokeRequired)
             {
@@ -214,7 +214,7 @@ namespace BelvoTor
         {
             if ((_clc == null) || (_chan == null) || (!IsHandleCreated) || IsDisposed)
                 return;
-            if ((_clc.MeterType != canvasLedControl.canvasLedType.Logic_Input) && (_clc.MeterType != canvasLedControl.canvasLedType.Logic_Output)) return;
+            if ((_clc.MeterType != canvasLedControl.canvasLedType.INPUT_METER) && (_clc.MeterType != canvasLedControl.canvasLedType.OUTPUT_METER)) return;
 
             if (InvokeRequired)
             {
@@ -244,21 +244,21 @@ namespace BelvoTor
 
             switch (_clc.MeterType)
             {
-                case canvasLedControl.canvasLedType.Amp_Input:
-                case canvasLedControl.canvasLedType.Amp_Output:
+                case canvasLedControl.canvasLedType.AMP_INPUT_METER:
+                case canvasLedControl.canvasLedType.AMP_OUTPUT_METER:
                     // The cast requires an amp meter type to be paired with an AmpDevice.
                     _ampChan = ((AmpDevice)_clc.Device).Channel(_clc.Channel);
                     if (_ampChan != null)
                     {
                         switch (_clc.MeterType)
                         {
-                            case canvasLedControl.canvasLedType.Amp_Input:
+                            case canvasLedControl.canvasLedType.AMP_INPUT_METER:
                                 _ampChan.onInputLevChange += this._ampChan_onInputLevChange;
                                 // Called once right away so the meter shows the current level
                                 // before the next change event.
                                 _ampChan_onInputLevChange();
                                 break;
-                            case canvasLedControl.canvasLedType.Amp_Output:
+                            case canvasLedControl.canvasLedType.AMP_OUTPUT_METER:
                                 _ampChan.onOutputLevChange += this._ampChan_onOutputLevChange;
                                 _ampChan_onOutputLevChange();
                                 break;
@@ -267,13 +267,13 @@ namespace BelvoTor
 
                     break;
 
-                case canvasLedControl.canvasLedType.Logic_Input:
+                case canvasLedControl.canvasLedType.INPUT_METER:
                     // No null check and no initial refresh here, unlike the amp branch.
                     _chan = _clc.Device.Inputs(_clc.Channel);
                     _chan.onLevChange += this._chan_onLevChange;
                     break;
 
-                case canvasLedControl.canvasLedType.Logic_Output:
+                case canvasLedControl.canvasLedType.OUTPUT_METER:
                     _chan = _clc.Device.Outputs(_clc.Channel);
                     _chan.onLevChange += this._chan_onLevChange;
                     break;

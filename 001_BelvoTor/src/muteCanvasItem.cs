@@ -124,7 +124,7 @@ namespace BelvoTor
 
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new Delegates.delegateUIEvent(this.initDisplay));
+                this.BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(this.initDisplay));
                 return;
             }
 
@@ -182,10 +182,10 @@ namespace BelvoTor
                         if (mds2._dev != null)
                         {
                             for (int i = 0; i < mds2.inputChans.Count; i++)
-                                mds2._dev.Inputs(mds2.inputChans[i]).onMuteChange -= new Delegates.delegateUIEvent(this.muteCanvasItem_onMuteChange);
+                                mds2._dev.Inputs(mds2.inputChans[i]).onMuteChange -= new CalmeVan.Delegates.delegateUIEvent(this.muteCanvasItem_onMuteChange);
 
                             for (int i = 0; i < mds2.outputChans.Count; i++)
-                                mds2._dev.Outputs(mds2.outputChans[i]).onMuteChange -= new Delegates.delegateUIEvent(this.muteCanvasItem_onMuteChange);
+                                mds2._dev.Outputs(mds2.outputChans[i]).onMuteChange -= new CalmeVan.Delegates.delegateUIEvent(this.muteCanvasItem_onMuteChange);
                         }
                     }
                 }
@@ -202,10 +202,10 @@ namespace BelvoTor
                         if (mds2._dev != null)
                         {
                             for (int i = 0; i < mds2.inputChans.Count; i++)
-                                mds2._dev.Inputs(mds2.inputChans[i]).onMuteChange += new Delegates.delegateUIEvent(this.muteCanvasItem_onMuteChange);
+                                mds2._dev.Inputs(mds2.inputChans[i]).onMuteChange += new CalmeVan.Delegates.delegateUIEvent(this.muteCanvasItem_onMuteChange);
 
                             for (int i = 0; i < mds2.outputChans.Count; i++)
-                                mds2._dev.Outputs(mds2.outputChans[i]).onMuteChange += new Delegates.delegateUIEvent(this.muteCanvasItem_onMuteChange);
+                                mds2._dev.Outputs(mds2.outputChans[i]).onMuteChange += new CalmeVan.Delegates.delegateUIEvent(this.muteCanvasItem_onMuteChange);
                         }
                     }
                 }
@@ -222,7 +222,7 @@ namespace BelvoTor
 
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new Delegates.delegateUIEvent(this.muteCanvasItem_onMuteChange));
+                this.BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(this.muteCanvasItem_onMuteChange));
                 return;
             }
 
@@ -254,7 +254,7 @@ namespace BelvoTor
 
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new Delegates.delegateUIEvent(updateMuteState));
+                this.BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(updateMuteState));
                 return;
             }
 

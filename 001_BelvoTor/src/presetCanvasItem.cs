@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Xml;
 
 using CalmeVan.CanvasControls;
-using CalmeVan.DeviceControls;
 
 namespace BelvoTor
 {

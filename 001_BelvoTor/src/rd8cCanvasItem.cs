@@ -197,6 +197,7 @@ namespace BelvoTor
                             DalvitraDevice d = GetDeviceFromXElement(dev);
                             if (d != null)
                             {
+                                device = d;
                                 // _findOnlineDev runs only when the saved Dev element resolved to
                                 // a device.
                                 _findOnlineDev();
@@ -221,16 +222,16 @@ namespace BelvoTor
             {
                 if (_dev != null)
                 {
-                    _dev.onDeviceNameChange -= new Delegates.delegateUIEvent(_dev_onDeviceNameChange);
-                    _dev.onDisposing -= new Delegates.delegateUIEvent(_dev_onDisposing);
+                    _dev.onDeviceNameChange -= new CalmeVan.Delegates.delegateUIEvent(_dev_onDeviceNameChange);
+                    _dev.onDisposing -= new CalmeVan.Delegates.delegateUIEvent(_dev_onDisposing);
                 }
 
                 _dev = value;
                 if (_dev != null)
                 {
                     _dev_onDeviceNameChange();
-                    _dev.onDeviceNameChange += new Delegates.delegateUIEvent(_dev_onDeviceNameChange);
-                    _dev.onDisposing += new Delegates.delegateUIEvent(_dev_onDisposing);
+                    _dev.onDeviceNameChange += new CalmeVan.Delegates.delegateUIEvent(_dev_onDeviceNameChange);
+                    _dev.onDisposing += new CalmeVan.Delegates.delegateUIEvent(_dev_onDisposing);
                 }
             }
         }
@@ -250,7 +251,7 @@ namespace BelvoTor
                 return;
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new Delegates.delegateUIEvent(this._dev_onDeviceNameChange));
+                this.BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(this._dev_onDeviceNameChange));
                 return;
             }
 

@@ -6,16 +6,10 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Drawing;
 using PrineLix;
-using PrineLix.clipboard;
-using GalraZo.Channels;
-using GalraZo.Channels.Levels;
-using GalraZo.Channels.Settings;
-using GalraZo.Channels.Device;
+using static PrineLix.clipboard;
 using CalmeVan;
 using CalmeVan.Delegates;
-using CalmeVan.Services;
 using CalmeVan.Dalvitra_Devices;
-using DalvitraGraph;
 using System.ComponentModel;
 
 namespace BelvoTor

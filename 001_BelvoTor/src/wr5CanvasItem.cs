@@ -98,11 +98,11 @@ namespace BelvoTor
             set
             {
                 if (_dev != null)
-                    _dev.onDisposing -= new Delegates.delegateUIEvent(_dev_onDisposing);
+                    _dev.onDisposing -= new CalmeVan.Delegates.delegateUIEvent(_dev_onDisposing);
 
                 _dev = value;
                 if (_dev != null)
-                    _dev.onDisposing += new Delegates.delegateUIEvent(_dev_onDisposing);
+                    _dev.onDisposing += new CalmeVan.Delegates.delegateUIEvent(_dev_onDisposing);
             }
         }
         /// <summary>
@@ -132,7 +132,7 @@ namespace BelvoTor
                 //Remove event handlers
                 if (_wr5 != null)
                 {
-                    _wr5.onPendingChange -= new Delegates.delegateUIEvent(_wr5_onPendingChange);
+                    _wr5.onPendingChange -= new CalmeVan.Delegates.delegateUIEvent(_wr5_onPendingChange);
                     _wr5.onNameChange -= _wr5_onNameChange;
                     _wr5.onDisposed -= _dev_onDisposing;
                 }
@@ -147,7 +147,7 @@ namespace BelvoTor
                     _wr5_onPendingChange();
                     _wr5_onNameChange();
 
-                    _wr5.onPendingChange += new Delegates.delegateUIEvent(_wr5_onPendingChange);
+                    _wr5.onPendingChange += new CalmeVan.Delegates.delegateUIEvent(_wr5_onPendingChange);
                     _wr5.onNameChange += _wr5_onNameChange;
                     // Disposal of the remote removes this item, the same way disposal of the
                     // device does.
@@ -163,7 +163,7 @@ namespace BelvoTor
             if (_wr5 == null || this.IsDisposed || !this.IsHandleCreated) return;
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new Delegates.delegateUIEvent(_wr5_onNameChange));
+                this.BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(_wr5_onNameChange));
                 return;
             }
 
@@ -174,7 +174,7 @@ namespace BelvoTor
             if (_wr5 == null || this.IsDisposed || !this.IsHandleCreated) return;
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new Delegates.delegateUIEvent(_wr5_onPendingChange));
+                this.BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(_wr5_onPendingChange));
                 return;
             }
 

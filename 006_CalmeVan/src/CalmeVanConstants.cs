@@ -278,6 +278,12 @@ namespace CalmeVan
             METER_TYPE_FS =                     2
         }
 
+        public enum DEVICETYPES
+        {
+            POWERED_AMP = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP_DSP,
+            NE4 = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT,
+            NE8 = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT_GUI
+        }
 
         public enum NE_RACKMOUNT_MODEL 
         {
