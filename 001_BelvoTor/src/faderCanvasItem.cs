@@ -319,7 +319,7 @@ namespace BelvoTor
                         // Cast assumes getFunction returns a gainFunc for DIGITAL_GAIN_FUNCTION;
                         // null leaves the fader unbound.
                         _gain = (CalmeVan.Dalvitra_Devices.DSP_Functions.gainFunc)ad.getFunction(ad.translateHostChannelNumber(_cfc.Channel),
-                            CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.DIGITAL_GAIN_FUNCTION);
+                            CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.GAIN);
                     }
                     else
                     {
@@ -327,7 +327,7 @@ namespace BelvoTor
                         // The host channel passed is the un-rebased _cfc.Channel, as in the input
                         // branch.
                         _gain = (CalmeVan.Dalvitra_Devices.DSP_Functions.gainFunc)ad.getFunction(ad.translateHostChannelNumber(_cfc.Channel),
-                            CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.DIGITAL_GAIN_FUNCTION);
+                            CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.GAIN);
 
                     }
                     if (_gain != null)

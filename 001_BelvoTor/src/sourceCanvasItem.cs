@@ -88,7 +88,7 @@ namespace BelvoTor
                                 var dsp = _dev.getDSPFromOutChan(@struct.outputChan);
                                 // The mixer for an output sits at host channel outputChan +
                                 // NUMBER_OF_INPUT_CHANNELS on the DSP serving that output.
-                                var mix = (mixerFunc)dsp.getFunction(dsp.translateHostChannelNumber(@struct.outputChan + dsp.NUMBER_OF_INPUT_CHANNELS), CalmeVanConstants.DSPFUNCTIONTYPES.MIXERFUNC);
+                                var mix = (mixerFunc)dsp.getFunction(dsp.translateHostChannelNumber(@struct.outputChan + dsp.NUMBER_OF_INPUT_CHANNELS), CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);
 
                                 mix.setInputMute(@struct.Source, state, false);
                             }
@@ -206,7 +206,7 @@ namespace BelvoTor
                     for (int i = 0; i < _dev.numberOutputChannels(); ++i)
                     {
                         var dsp = _dev.getDSPFromOutChan(i);
-                        var mix = (mixerFunc)dsp.getFunction(dsp.translateHostChannelNumber(i + dsp.NUMBER_OF_INPUT_CHANNELS), CalmeVanConstants.DSPFUNCTIONTYPES.MIXERFUNC);
+                        var mix = (mixerFunc)dsp.getFunction(dsp.translateHostChannelNumber(i + dsp.NUMBER_OF_INPUT_CHANNELS), CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);
                         mix.channelChange -= sourceCanvasItem_channelChange;
                     }
                 }
@@ -221,7 +221,7 @@ namespace BelvoTor
                     foreach (var sel in allOuts)
                     {
                         var dsp = _dev.getDSPFromOutChan(sel);
-                        var mix = (mixerFunc)dsp.getFunction(dsp.translateHostChannelNumber(sel + dsp.NUMBER_OF_INPUT_CHANNELS), CalmeVanConstants.DSPFUNCTIONTYPES.MIXERFUNC);
+                        var mix = (mixerFunc)dsp.getFunction(dsp.translateHostChannelNumber(sel + dsp.NUMBER_OF_INPUT_CHANNELS), CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);
                         mix.channelChange += sourceCanvasItem_channelChange;
                     }
                 }
@@ -251,7 +251,7 @@ namespace BelvoTor
                 foreach (var sel in _SourceSelections)
                 {
                     var dsp = _dev.getDSPFromOutChan(sel.outputChan);
-                    var mix = (mixerFunc)dsp.getFunction(dsp.translateHostChannelNumber(sel.outputChan + dsp.NUMBER_OF_INPUT_CHANNELS), CalmeVanConstants.DSPFUNCTIONTYPES.MIXERFUNC);
+                    var mix = (mixerFunc)dsp.getFunction(dsp.translateHostChannelNumber(sel.outputChan + dsp.NUMBER_OF_INPUT_CHANNELS), CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);
                     if (mix.getInputMute(sel.Source))
                     {
                         ++altStateCounter;
