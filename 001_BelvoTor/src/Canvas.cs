@@ -237,19 +237,42 @@ namespace BelvoTor
                     frm.Show();
                 }
             }
-            else if (sender is ledCanvasItem)
+            else if (sender is CanvasItem)
             {
-                ledCanvasItem lci = (ledCanvasItem)sender;
-                if (lci.propertiesWindow == null || lci.propertiesWindow.IsDisposed)
+                Form win = propertiesWindowOf((CanvasItem)sender);
+                if (win != null)
                 {
-                    frmLedProperties frm = new frmLedProperties();
-                    frm.DeviceManager = DeviceManager;
-                    frm.CanvasItem = lci;
-                    lci.propertiesWindow = frm;
+                    win.Show();
+                    win.BringToFront();
                 }
-                lci.propertiesWindow.Show();
-                lci.propertiesWindow.BringToFront();
             }
+        }
+
+        private static Form live(Form f)
+        {
+            return f == null || f.IsDisposed ? null : f;
+        }
+
+        /// <summary>
+        /// The item's open properties window, or a new one stored in the item.
+        /// </summary>
+        private Form propertiesWindowOf(CanvasItem ci)
+        {
+            switch (ci)
+            {
+                case ledCanvasItem x:
+                    if (live(x.propertiesWindow) == null)
+                        x.propertiesWindow = new frmLedProperties { DeviceManager = DeviceManager, CanvasItem = x };
+                    return x.propertiesWindow;
+                case faderCanvasItem x: return x.propertiesWindow = live(x.propertiesWindow) ?? frmCanvasItemProperties.Create(x, DeviceManager);
+                case meterCanvasItem x: return x.propertiesWindow = live(x.propertiesWindow) ?? frmCanvasItemProperties.Create(x, DeviceManager);
+                case muteCanvasItem x: return x.propertiesWindow = live(x.propertiesWindow) ?? frmCanvasItemProperties.Create(x, DeviceManager);
+                case presetCanvasItem x: return x.propertiesWindow = live(x.propertiesWindow) ?? frmCanvasItemProperties.Create(x, DeviceManager);
+                case sourceCanvasItem x: return x.propertiesWindow = live(x.propertiesWindow) ?? frmCanvasItemProperties.Create(x, DeviceManager);
+                case logicOutCanvasItem x: return x.propertiesWindow = live(x.propertiesWindow) ?? frmCanvasItemProperties.Create(x, DeviceManager);
+                case shutdownCanvasItem x: return x.propertiesWindow = live(x.propertiesWindow) ?? frmCanvasItemProperties.Create(x, DeviceManager);
+            }
+            return null;
         }
         #endregion
 
