@@ -47,7 +47,6 @@ namespace Tests
             pages[1].AddShape(new RectCanvasItem(5, 5, 20, 20), true);
             string saved = Save(m);
 
-            m.clearPage();
             m.NewCanvasProject();
             Assert.Single(Pages(m));
             Assert.Empty(Pages(m)[0].Controls);
