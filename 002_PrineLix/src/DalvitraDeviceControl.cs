@@ -11,7 +11,6 @@ using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.ProteaConverters;
 using CalmeVan.Delegates;
-using HelperStuff;
 using ImageLibrary;
 
 namespace PrineLix

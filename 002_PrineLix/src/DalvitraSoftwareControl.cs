@@ -1,6 +1,5 @@
 using GalraZo;
 using CalmeVan;
-using CalmeVan.Dalvitra_Devices.TMixer;
 using System.ComponentModel;
 using System.Windows.Forms;
 

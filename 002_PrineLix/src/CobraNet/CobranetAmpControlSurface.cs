@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using PrineLix.flashLibrary;
 using CalmeVan.Dalvitra_Devices;
-using PrineLix.EditorComponents;
 using PrineLix.DisplayControls;
 
 namespace PrineLix.CobraNet

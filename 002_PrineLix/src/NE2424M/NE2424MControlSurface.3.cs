@@ -6,10 +6,8 @@ using System.Windows.Forms;
 
 using PrineLix.DSPControls;
 using CalmeVan.Dalvitra_Devices.NE2424M;
-using CalmeVan.Dalvitra_Devices.DSPv2;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.Dalvitra_Devices;
-using CalmeVan.Forms;
 using CalmeVan;
 
 namespace PrineLix.NE2424M

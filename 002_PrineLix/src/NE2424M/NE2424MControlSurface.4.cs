@@ -4,9 +4,7 @@ using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.Dalvitra_Devices.NE2424M;
-using CalmeVan.CalmeVanConstants;
-using CalmeVan.Devices;
-using CalmeVan.Versions;
+using static CalmeVan.CalmeVanConstants;
 using ImageLibrary;
 
 namespace PrineLix.NE2424M

@@ -5,10 +5,7 @@ using System.Windows.Forms;
 
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
-using CalmeVan.ClassExt;
 using PrineLix.DSPControls;
-using CalmeVan.Preset;
-using ImageLibrary_50Lib;
 
 namespace PrineLix.NE2424M
 {

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.NE2424M;
-using CalmeVan.Events;
 using CalmeVan.Delegates;
-using PrineLix.Dalvitra_Shared;
 namespace PrineLix.NE2424M
 {
     public sealed partial class NE2424MControlSurface:BaseControlSurface

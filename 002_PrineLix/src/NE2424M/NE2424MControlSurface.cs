@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using CalmeVan.Dalvitra_Devices.NE2424M;
 using CalmeVan;
 using PrineLix.DisplayControls;
-using CalmeVan.CRC;
 
 namespace PrineLix.NE2424M
 {

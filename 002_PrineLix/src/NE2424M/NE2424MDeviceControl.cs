@@ -5,7 +5,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using CalmeVan;
-using CalmeVan.Dalvitra_Devices.TPM.Software;
 using CalmeVan.Dalvitra_Devices.NE2424M;
 
 namespace PrineLix.NE2424M

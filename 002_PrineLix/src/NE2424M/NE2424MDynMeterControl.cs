@@ -1,7 +1,7 @@
 using PrineLix.DisplayControls;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.Dalvitra_Devices;
-using CalmeVan.CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 using System;
 using System.ComponentModel;
 using System.Drawing;

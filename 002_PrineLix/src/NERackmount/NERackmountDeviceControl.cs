@@ -11,9 +11,7 @@ using System.Xml.Xsl;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices.NERackmount;
 using CalmeVan.Dalvitra_Devices;
-using CalmeVan.Misc;
 
-using PrineLix.Listing;
 
 using PrineLix.PEMultiAmp;
 using PrineLix.NERackmount;

@@ -3,14 +3,11 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CalmeVan;
-using CalmeVan.Constants;
 using CalmeVan.Delegates;
 using CalmeVan.Dalvitra_Devices;
-using CalmeVan.Dalvitra_Devices.DSPOffsets;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using PrineLix.DisplayControls;
 using CalmeVan.Dalvitra_Devices.NERackmount;
-using CalmeVan.Dalvitra_Devices.MC804;
 
 namespace PrineLix.NERackmount
 {

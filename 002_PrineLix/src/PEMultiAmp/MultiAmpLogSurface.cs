@@ -6,7 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
-using CalmeVan.Dalvitra_Devices.faultLog;
+using static CalmeVan.Dalvitra_Devices.faultLog;
 using CalmeVan.Delegates;
 
 namespace PrineLix.PEMultiAmp

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
 using PrineLix;
-using CalmeVan.Dalvitra_Devices.rtcEvents;
+using static CalmeVan.Dalvitra_Devices.rtcEvents;
 using CalmeVan.Delegates;
 
 namespace PrineLix.PEMultiAmp

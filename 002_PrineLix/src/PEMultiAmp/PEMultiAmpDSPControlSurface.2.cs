@@ -11,7 +11,6 @@ using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.PEMultiAmp;
 using CalmeVan.Dalvitra_Devices.NERackmount;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
-using CalmeVan.Generic_DSP_Blocks;
 using CalmeVan.Dalvitra_Devices.Amp;
 using CalmeVanConstants = CalmeVan.CalmeVanConstants;
 

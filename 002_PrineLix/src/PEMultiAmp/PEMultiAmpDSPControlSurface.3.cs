@@ -14,7 +14,6 @@ using System.Text;
 using CalmeVan;
 using CalmeVan.Delegates;
 using CalmeVan.Dalvitra_Devices;
-using CalmeVan.Dalvitra_Devices.Drivers;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using PrineLix.DSPControls;
 using PrineLix.DSPControls.DSPBlocks;

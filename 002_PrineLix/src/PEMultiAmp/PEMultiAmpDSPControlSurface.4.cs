@@ -11,8 +11,6 @@ using PrineLix.NERackmount;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.Amp;
-using CalmeVan.Dalvitra_Devices.AmpDSP;
-using CalmeVan.Dalvitra_Devices.DSP;
 using CalmeVan.Dalvitra_Devices.NERackmount;
 using CalmeVan.Dalvitra_Devices.PEMultiAmp;
 using CalmeVan.Delegates;

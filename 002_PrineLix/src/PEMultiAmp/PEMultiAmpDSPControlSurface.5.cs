@@ -5,17 +5,12 @@ using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.Delegates;
 using System.Windows.Forms;
 using System.Drawing;
-using CalmeVan.BaseObjects;
 using System;
 using System.Collections.Generic;
-using CalmeVan.Dalvitra_Devices.DSPBlock;
-using static ImageLibrary.DalvitraImageLibrary;
-using ImageLibrary.Controls;
 using ImageLibrary;
 using PrineLix.DSPControls.DSPBlocks;
 using PrineLix.DisplayControls;
 using VellaLio;
-using static CalmeVan.MethodUtilities;
 
 namespace PrineLix.PEMultiAmp
 {

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using System;
-using GalraZo.log;
 using CalmeVan.Dalvitra_Devices.Amp;
 using PrineLix.Amp;
 
