@@ -274,7 +274,7 @@ namespace PrineLix
 		{
 			// Users at plain user level may stay only on the properties or security page. Any
 			// other remembered page is replaced with the properties page.
-			if (at.loggedInUser.securityLevel == CalmeVanConstants.SECURITYSTATUS.securityUSER)
+			if (at.loggedInUser.securityLevel == CalmeVanConstants.SECURITYSTATUS.IP_ONLY)
 			{
 				var tabProperties = tabDeviceControl.TabPages["tabProperties"];
 				var tabSecurity = tabDeviceControl.TabPages["tabSecurity"];

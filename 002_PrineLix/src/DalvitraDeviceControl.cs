@@ -764,7 +764,7 @@ namespace PrineLix
 			// Control subclasses add some more, but we only allow a couple.
 			// This is to keep *users* from changing stuff they shouldn't.
 			// Basically, if we're not Full or Admin access, we can only get these two.
-			if ((at != null) && (at.loggedInUser.securityLevel == CalmeVanConstants.SECURITYSTATUS.USER))
+			if ((at != null) && (at.loggedInUser.securityLevel == CalmeVanConstants.SECURITYSTATUS.IP_ONLY))
 			{
 				// We know enough to check the logged in user's status
 				if ((!Equals(e.TabPage, tabSecurity)) && (!Equals(e.TabPage, tabProperties)))

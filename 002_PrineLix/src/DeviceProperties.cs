@@ -193,13 +193,13 @@ namespace PrineLix
             {
                 // These types fall through with no model, image or type text set, so the labels
                 // keep whatever they showed before.
-                case (byte)CalmeVanConstants.DEVICE_TYPE.EXP30M:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.EXP80M:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.EXP130M:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.EXP280M:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.EXP30M:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.EXP80M:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.EXP130M:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.EXP280M:
                     break;
 
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE2424M:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE2424M:
                     lblDeviceType.Text = "ne24.24M";
 
                     NE2424MDevice ne = (NE2424MDevice)myDevice;
@@ -233,8 +233,8 @@ namespace PrineLix
 
                     
                     break;
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE4400:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE4800:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE4400:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE4800:
                 {
 
                     lblDeviceType.Text = "NE Rackmount";
@@ -272,7 +272,7 @@ namespace PrineLix
                     break;
                 }
                
-                case (byte)CalmeVanConstants.DEVICE_TYPE.RD16M:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.RD16M:
                 {
                     // this is always 8 or 16
                     int size = ((neRD16MEthDevice)myDevice).FadersPresent <= 9 ? 8 : 16;
@@ -286,7 +286,7 @@ namespace PrineLix
                     break;
                 }
 
-                case (byte)CalmeVanConstants.DEVICE_TYPE.wr5M:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.wr5M:
                 {
                     lblDeviceType.Text = "neWR5";
 
@@ -298,11 +298,11 @@ namespace PrineLix
                     break;
                 }
 
-                case (byte)CalmeVanConstants.DEVICE_TYPE.neMulti:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE260:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE800:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE1400:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.neZoneMixer:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.neMulti:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE260:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE800:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE1400:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.neZoneMixer:
                 {
                     lblDeviceType.Text = "NE Series Amplifier";
 
@@ -321,7 +321,7 @@ namespace PrineLix
                     }
                     // HPF is not listed for zone mixers, Nx, neMulti or NE260 units, even when the
                     // flag is set.
-                    if (NE.hpfInstalled && !NE.isZoneMixer && !NE.isNx && !NE.isNEMulti && myDevice.DeviceType != (byte)CalmeVanConstants.DEVICE_TYPE.NE260)
+                    if (NE.hpfInstalled && !NE.isZoneMixer && !NE.isNx && !NE.isNEMulti && myDevice.DeviceType != (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE260)
                     {
                         optionList.Add("HPF");
                     }

@@ -165,15 +165,15 @@ namespace PrineLix
         {
             if (myDevice == null) return;
 
-            SecurityLevel(true, CalmeVanConstants.SECURITYSTATUS.EnumSecurity_None, "Full Access");
-            SecurityLevel(myDevice.securityIPOnlyEnabled, CalmeVanConstants.SECURITYSTATUS.EnumSecurity_IPOnly, "IP Only Access");
-            SecurityLevel(myDevice.securityAudioOnlyEnabled, CalmeVanConstants.SECURITYSTATUS.EnumSecurity_AudioParametersOnly, "Audio Only Access");
-            SecurityLevel(myDevice.securityAudioParamChangeEnabled, CalmeVanConstants.SECURITYSTATUS.EnumSecurity_AudioParameters, "Audio Parameter Access");
-            SecurityLevel(myDevice.securityLevelChangeEnabled, CalmeVanConstants.SECURITYSTATUS.EnumSecurity_MeterSecurity, "Level / Mute Access");
-            SecurityLevel(myDevice.securityPresetRecallChangeEnabled, CalmeVanConstants.SECURITYSTATUS.EnumSecurity_PresetSecurity, "Preset Recall Access");
-            SecurityLevel(myDevice.securityInputDSPOnlyEnabled, CalmeVanConstants.SECURITYSTATUS.EnumSecurity_InputDSPOnly, "DSP Input Channels Access");
-            SecurityLevel(myDevice.securityOutputDSPOnlyEnabled, CalmeVanConstants.SECURITYSTATUS.EnumSecurity_OutputDSPOnly, "DSP Output Channels Access");
-            SecurityLevel(true, CalmeVanConstants.SECURITYSTATUS.EnumSecurity_ViewOnly, "View Only");
+            SecurityLevel(true, CalmeVanConstants.SECURITYSTATUS.FULL, "Full Access");
+            SecurityLevel(myDevice.securityIPOnlyEnabled, CalmeVanConstants.SECURITYSTATUS.IP_ONLY, "IP Only Access");
+            SecurityLevel(myDevice.securityAudioOnlyEnabled, CalmeVanConstants.SECURITYSTATUS.AUDIO_ONLY, "Audio Only Access");
+            SecurityLevel(myDevice.securityAudioParamChangeEnabled, CalmeVanConstants.SECURITYSTATUS.AUDIO_PARAM_ONLY, "Audio Parameter Access");
+            SecurityLevel(myDevice.securityLevelChangeEnabled, CalmeVanConstants.SECURITYSTATUS.AUDIO_LEVEL_CONTROL, "Level / Mute Access");
+            SecurityLevel(myDevice.securityPresetRecallChangeEnabled, CalmeVanConstants.SECURITYSTATUS.PRESET_RECALL, "Preset Recall Access");
+            SecurityLevel(myDevice.securityInputDSPOnlyEnabled, CalmeVanConstants.SECURITYSTATUS.INPUT_CHAN_ONLY, "DSP Input Channels Access");
+            SecurityLevel(myDevice.securityOutputDSPOnlyEnabled, CalmeVanConstants.SECURITYSTATUS.OUTPUT_CHAN_ONLY, "DSP Output Channels Access");
+            SecurityLevel(true, CalmeVanConstants.SECURITYSTATUS.NO_ACCESS, "View Only");
 
             for (int i = 0; i < 7; i++)
                 cmbUserSecLevel[i].Items.AddRange(securityLevels.ToArray());
@@ -886,7 +886,7 @@ namespace PrineLix
                 txtEnterPW.Enabled = myDevice.deviceAccess.Connected || myDevice.deviceAccess.Misconfigured;
                 btnLogIn.Enabled = myDevice.deviceAccess.Connected || myDevice.deviceAccess.Misconfigured;
                 cksaveUser.Enabled = myDevice.deviceAccess.Connected || myDevice.deviceAccess.Misconfigured;
-                showPasswords.Visible = (myDevice.loggedInUser.securityLevel == CalmeVanConstants.SECURITYSTATUS.EnumSecurity_None);
+                showPasswords.Visible = (myDevice.loggedInUser.securityLevel == CalmeVanConstants.SECURITYSTATUS.FULL);
                 showPasswords.Checked = false;
 
                 protectPasswordFields();

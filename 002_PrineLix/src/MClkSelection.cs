@@ -654,16 +654,16 @@ namespace PrineLix
 			if (InvokeRequired) { BeginInvoke(new delegateUIEvent(_wordClock_onDetectedRateChange)); return; }
 			switch (_wordClock.Detected_Sample_Rate)
 			{
-				case SAMPLING_FREQ.FREQ_44100:
+				case SAMPLING_FREQ.F44K1:
 					txtWordClockSR.Text = "44.1 kHz";
 					break;
-				case SAMPLING_FREQ.FREQ_48000:
+				case SAMPLING_FREQ.F48K:
 					txtWordClockSR.Text = "48 kHz";
 					break;
-				case SAMPLING_FREQ.FREQ_88200:
+				case SAMPLING_FREQ.F88K2:
 					txtWordClockSR.Text = "88.2 kHz";
 					break;
-				case SAMPLING_FREQ.FREQ_96000:
+				case SAMPLING_FREQ.F96K:
 					txtWordClockSR.Text = "96 kHz";
 					break;
 				default:
@@ -689,52 +689,48 @@ namespace PrineLix
 	        if (InvokeRequired) { BeginInvoke(new delegateUIEvent(_AESMasterClk_onAESChange)); return; }
 	        switch (_AESMasterClk.AES_Freq)
 	        {
-	            case AESInput.AES_FREQ.SR_44100:
+	            case AESInput.AES_FREQ.AES_FREQ_44K1:
 	                txtAESSR.Text = "44.1 kHz";
 	                break;
-	            case AESInput.AES_FREQ.SR_48000:
+	            case AESInput.AES_FREQ.AES_FREQ_48K:
 	                txtAESSR.Text = "48 kHz";
 	                break;
-	            case AESInput.AES_FREQ.SR_32000:
+	            case AESInput.AES_FREQ.AES_FREQ_32K:
 	                txtAESSR.Text = "32 kHz";
 	                break;
-	            case AESInput.AES_FREQ.SR_22000:
+	            case AESInput.AES_FREQ.AES_FREQ_22K:
 	                txtAESSR.Text = "22 kHz";
 	                break;
-	            case AESInput.AES_FREQ.SR_11000:
+	            case AESInput.AES_FREQ.AES_FREQ_11K:
 	                txtAESSR.Text = "11 kHz";
 	                break;
-	            case AESInput.AES_FREQ.SR_24000:
+	            case AESInput.AES_FREQ.AES_FREQ_24K:
 	                txtAESSR.Text = "24 kHz";
 	                break;
-	            case AESInput.AES_FREQ.SR_16000:
+	            case AESInput.AES_FREQ.AES_FREQ_16K:
 	                txtAESSR.Text = "16 kHz";
 	                break;
-	            case AESInput.AES_FREQ.SR_88200:
+	            case AESInput.AES_FREQ.AES_FREQ_88K2:
 	                txtAESSR.Text = "88.2 kHz";
 	                break;
-	            case AESInput.AES_FREQ.SR_8000:
+	            case AESInput.AES_FREQ.AES_FREQ_8K:
 	                txtAESSR.Text = "8 kHz";
 	                break;
-	            case AESInput.AES_FREQ.SR_96000:
+	            case AESInput.AES_FREQ.AES_FREQ_96K:
 	                txtAESSR.Text = "96 kHz";
 	                break;
-	            case AESInput.AES_FREQ.SR_64000:
+	            case AESInput.AES_FREQ.AES_FREQ_64K:
 	                txtAESSR.Text = "64 kHz";
 	                break;
-	            case AESInput.AES_FREQ.SR_176400:
+	            case AESInput.AES_FREQ.AES_FREQ_176K4:
 	                txtAESSR.Text = "176.4 kHz";
 	                break;
 	            // No rate info leaves the last shown rate in place rather than clearing it.
-	            case AESInput.AES_FREQ.NO_SR_INFO:
-	                break;
-	            case AESInput.AES_FREQ.SR_192000:
+	            case AESInput.AES_FREQ.AES_FREQ_192K:
 	                txtAESSR.Text = "192 kHz";
 	                break;
-	            case AESInput.AES_FREQ.UNSUPPORTED:
+	            case AESInput.AES_FREQ.AES_FREQ_INVALID:
 	                txtAESSR.Text = "Unknown";
-	                break;
-	            case AESInput.AES_FREQ.NO_LOCK_INFO:
 	                break;
 	        }
 	        // The AES LED uses state 2 when unlocked, where the word clock LED uses 0.
@@ -752,16 +748,16 @@ namespace PrineLix
             if (InvokeRequired) { BeginInvoke(new delegateUIEvent(_mclk_onSamplingFreqChange)); return; }
             switch (_mclk.currentSampleFreq)
 			{
-				case SAMPLING_FREQ.FREQ_44100:
+				case SAMPLING_FREQ.F44K1:
 					txtCurrentSR.Text = "44.1 kHz";
 					break;
-				case SAMPLING_FREQ.FREQ_48000:
+				case SAMPLING_FREQ.F48K:
 					txtCurrentSR.Text = "48 kHz";
 					break;
-				case SAMPLING_FREQ.FREQ_88200:
+				case SAMPLING_FREQ.F88K2:
 					txtCurrentSR.Text = "88.2 kHz";
 					break;
-				case SAMPLING_FREQ.FREQ_96000:
+				case SAMPLING_FREQ.F96K:
 					txtCurrentSR.Text = "96 kHz";
 					break;
 				default:
@@ -787,65 +783,65 @@ namespace PrineLix
             // Check Audio Master Clock		
             switch (_mclk.SelectedMasterClockSource)
             {
-                case MClk.MCLK_OPTIONS.SELECT_AES_IN_48:
+                case MClk.MCLK_OPTIONS.AES48K:
                     rbAESInput.Checked = true;
                     rbSR48.Checked = true;
-                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.AES_IN);
-					updateSupportedFreqs(MClk.MCLK_SOURCES.AES_IN);
+                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.AES3_MCLK);
+					updateSupportedFreqs(MClk.MCLK_SOURCES.AES3_MCLK);
                     break;
-                case MClk.MCLK_OPTIONS.SELECT_AES_IN_96:
+                case MClk.MCLK_OPTIONS.AES96K:
                     rbAESInput.Checked = true;
                     rbSR96.Checked = true;
-                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.AES_IN);
-					updateSupportedFreqs(MClk.MCLK_SOURCES.AES_IN);
+                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.AES3_MCLK);
+					updateSupportedFreqs(MClk.MCLK_SOURCES.AES3_MCLK);
 					break;
-                case MClk.MCLK_OPTIONS.SELECT_INT_48:
+                case MClk.MCLK_OPTIONS.INTERNAL48K:
                     rbInternal.Checked = true;
                     rbSR48.Checked = true;
-                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.INTERNAL);
-					updateSupportedFreqs(MClk.MCLK_SOURCES.INTERNAL);
+                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.INTERNAL_MCLK);
+					updateSupportedFreqs(MClk.MCLK_SOURCES.INTERNAL_MCLK);
 					break;
-                case MClk.MCLK_OPTIONS.SELECT_INT_96:
+                case MClk.MCLK_OPTIONS.INTERNAL96K:
                     rbInternal.Checked = true;
                     rbSR96.Checked = true;
-                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.INTERNAL);
-					updateSupportedFreqs(MClk.MCLK_SOURCES.INTERNAL);
+                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.INTERNAL_MCLK);
+					updateSupportedFreqs(MClk.MCLK_SOURCES.INTERNAL_MCLK);
 					break;
-                case MClk.MCLK_OPTIONS.SELECT_NET_48:
+                case MClk.MCLK_OPTIONS.NETWORK_48K:
                     rbNetworkAudio.Checked = true;
                     rbSR48.Checked = true;
-                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.NET_AUDIO);
-					updateSupportedFreqs(MClk.MCLK_SOURCES.NET_AUDIO);
+                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.NETWORK_MCLK);
+					updateSupportedFreqs(MClk.MCLK_SOURCES.NETWORK_MCLK);
 					break;
-                case MClk.MCLK_OPTIONS.SELECT_NET_96:
+                case MClk.MCLK_OPTIONS.NETWORK_96K:
                     rbNetworkAudio.Checked = true;
                     rbSR96.Checked = true;
-                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.NET_AUDIO);
-					updateSupportedFreqs(MClk.MCLK_SOURCES.NET_AUDIO);
+                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.NETWORK_MCLK);
+					updateSupportedFreqs(MClk.MCLK_SOURCES.NETWORK_MCLK);
 					break;
-                case MClk.MCLK_OPTIONS.SELECT_WC_48:
+                case MClk.MCLK_OPTIONS.WORDCLOCK48K:
                     rbWordClock.Checked = true;
                     rbSR48.Checked = true;
-                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.WORD_CLK);
-					updateSupportedFreqs(MClk.MCLK_SOURCES.WORD_CLK);
+                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.WORDCLOCK_MCLK);
+					updateSupportedFreqs(MClk.MCLK_SOURCES.WORDCLOCK_MCLK);
 					break;
-                case MClk.MCLK_OPTIONS.SELECT_WC_96:
+                case MClk.MCLK_OPTIONS.WORDCLOCK96K:
                     rbWordClock.Checked = true;
                     rbSR96.Checked = true;
-                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.WORD_CLK);
-					updateSupportedFreqs(MClk.MCLK_SOURCES.WORD_CLK);
+                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.WORDCLOCK_MCLK);
+					updateSupportedFreqs(MClk.MCLK_SOURCES.WORDCLOCK_MCLK);
 					break;
-                case MClk.MCLK_OPTIONS.AUTO_48:
+                case MClk.MCLK_OPTIONS.AUTO_NETWORK_48K:
                     rbAutoMasterClk.Checked = true;
                     rbSR48.Checked = true;
-                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.AUTO_SEL);
-                    updateSupportedFreqs(MClk.MCLK_SOURCES.AUTO_SEL);
+                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.AUTO_MCLK);
+                    updateSupportedFreqs(MClk.MCLK_SOURCES.AUTO_MCLK);
                     break;
-                case MClk.MCLK_OPTIONS.AUTO_96:
+                case MClk.MCLK_OPTIONS.AUTO_NETWORK_96K:
                     rbAutoMasterClk.Checked = true;
                     rbSR96.Checked = true;
-                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.AUTO_SEL);
-                    updateSupportedFreqs(MClk.MCLK_SOURCES.AUTO_SEL);
+                    txtMCLKSource.Text = MClkSourceToString(MClk.MCLK_SOURCES.AUTO_MCLK);
+                    updateSupportedFreqs(MClk.MCLK_SOURCES.AUTO_MCLK);
                     break;
             }
             _blockUpdateMclk = initUpdateMClk;
@@ -869,7 +865,7 @@ namespace PrineLix
                 // into the freed space; the text box sits 18 below the label.
                 int offset = 382;
 				// WordClock Supported?
-				if (_mclk.MasterClockSourceSupported(MClk.MCLK_SOURCES.WORD_CLK))
+				if (_mclk.MasterClockSourceSupported(MClk.MCLK_SOURCES.WORDCLOCK_MCLK))
 				{
 					rbWordClock.Enabled = _access.Audio_Only_Access;
 					lblWC.Visible = true;
@@ -890,7 +886,7 @@ namespace PrineLix
 				}
 
 				// Network Audio Supported?
-				if (_mclk.MasterClockSourceSupported(MClk.MCLK_SOURCES.NET_AUDIO))
+				if (_mclk.MasterClockSourceSupported(MClk.MCLK_SOURCES.NETWORK_MCLK))
 				{
 					rbNetworkAudio.Enabled = _access.Audio_Only_Access;
 					lblNetAudioStatus.Visible = true;
@@ -907,7 +903,7 @@ namespace PrineLix
 				}
 
 				// AES Input Supported?
-				if (_mclk.MasterClockSourceSupported(MClk.MCLK_SOURCES.AES_IN))
+				if (_mclk.MasterClockSourceSupported(MClk.MCLK_SOURCES.AES3_MCLK))
 				{
 					rbAESInput.Enabled = _access.Audio_Only_Access;
 					lblAES.Visible = true;
@@ -927,10 +923,10 @@ namespace PrineLix
 					ledAesPll.Visible = false;
 				}
 				// Internal Supported?
-				rbInternal.Enabled = _mclk.MasterClockSourceSupported(MClk.MCLK_SOURCES.INTERNAL) && _access.Audio_Only_Access;
+				rbInternal.Enabled = _mclk.MasterClockSourceSupported(MClk.MCLK_SOURCES.INTERNAL_MCLK) && _access.Audio_Only_Access;
 
 				// Auto-Master Clock Selection Supported?
-				rbAutoMasterClk.Enabled = _mclk.MasterClockSourceSupported(MClk.MCLK_SOURCES.AUTO_SEL) && _access.Audio_Only_Access;
+				rbAutoMasterClk.Enabled = _mclk.MasterClockSourceSupported(MClk.MCLK_SOURCES.AUTO_MCLK) && _access.Audio_Only_Access;
 			}
 		}
 		// Support Functions
@@ -938,15 +934,15 @@ namespace PrineLix
         {
             switch (source)
             {
-                case MClk.MCLK_SOURCES.AES_IN:
+                case MClk.MCLK_SOURCES.AES3_MCLK:
                     return "AES/EBU Inputs 1 & 2";
-                case MClk.MCLK_SOURCES.AUTO_SEL:
+                case MClk.MCLK_SOURCES.AUTO_MCLK:
                     return "Unknown (Auto)";
-                case MClk.MCLK_SOURCES.INTERNAL:
+                case MClk.MCLK_SOURCES.INTERNAL_MCLK:
                     return "Internal Master Clock";
-                case MClk.MCLK_SOURCES.NET_AUDIO:
+                case MClk.MCLK_SOURCES.NETWORK_MCLK:
                     return "Network Audio Clock";
-                case MClk.MCLK_SOURCES.WORD_CLK:
+                case MClk.MCLK_SOURCES.WORDCLOCK_MCLK:
                     return "Word Clock";
                 default:
                     return "Unknown";
@@ -965,35 +961,35 @@ namespace PrineLix
 				bool initUpdateMClk = _blockUpdateMclk;
 				_blockUpdateMclk = true;
 
-				rbSR44_1.Enabled = _mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.SR_44100) && _access.Audio_Only_Access;
-				if (!_mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.SR_44100) && rbSR44_1.Checked)
+				rbSR44_1.Enabled = _mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.FREQ_44K1) && _access.Audio_Only_Access;
+				if (!_mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.FREQ_44K1) && rbSR44_1.Checked)
 				{
 					rbSR48.Checked = true;
 				}
 
-				rbSR48.Enabled = _mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.SR_48000) && _access.Audio_Only_Access;
-				if (!_mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.SR_48000) && rbSR48.Checked)
+				rbSR48.Enabled = _mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.FREQ_48K) && _access.Audio_Only_Access;
+				if (!_mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.FREQ_48K) && rbSR48.Checked)
 				{
 					rbSRAuto.Checked = true;
 				}
 
-				rbSR88_2.Enabled = _mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.SR_88200) && _access.Audio_Only_Access;
-				if (!_mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.SR_88200) && rbSR88_2.Checked)
+				rbSR88_2.Enabled = _mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.FREQ_88K2) && _access.Audio_Only_Access;
+				if (!_mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.FREQ_88K2) && rbSR88_2.Checked)
 				{
 					rbSR48.Checked = true;
 				}
 
-				rbSR96.Enabled = _mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.SR_96000) && _access.Audio_Only_Access;
+				rbSR96.Enabled = _mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.FREQ_96K) && _access.Audio_Only_Access;
 				// Applied after 96 kHz is enabled from device support, so the Dante rule can still
 				// disable it.
 				UpdateTemporaryDanteRestrictions(); 
-				if (!_mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.SR_96000) && rbSR96.Checked)
+				if (!_mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.FREQ_96K) && rbSR96.Checked)
 				{
 					rbSR48.Checked = true;
 				}
 
-				rbSRAuto.Enabled = _mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.SR_NOT_SPECIFIED) && _access.Audio_Only_Access;
-				if (!_mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.SR_NOT_SPECIFIED) && rbSRAuto.Checked)
+				rbSRAuto.Enabled = _mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.FREQ_AUTO) && _access.Audio_Only_Access;
+				if (!_mclk.SampleRateSupported(_source, CalmeVanConstants.ECOM_SAMPLING_FREQ.FREQ_AUTO) && rbSRAuto.Checked)
 				{
 					rbSR48.Checked = true;
 				}
@@ -1015,16 +1011,16 @@ namespace PrineLix
                     if (rbAutoMasterClk.Checked)
                     {
                         if (rbSR48.Checked)
-                            _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.AUTO_48;
+                            _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.AUTO_NETWORK_48K;
                         else if (rbSR96.Checked)
-                            _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.AUTO_96;
+                            _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.AUTO_NETWORK_96K;
                     }
                     else
                     {
                         // Leaving an Auto option needs user confirmation. On Cancel the buttons
                         // are re-read from the device, so the user's click is undone on screen and
                         // nothing is written.
-                        if (_mclk.SelectedMasterClockSource == MClk.MCLK_OPTIONS.AUTO_48)
+                        if (_mclk.SelectedMasterClockSource == MClk.MCLK_OPTIONS.AUTO_NETWORK_48K)
                         {
                             if((MessageBox.Show("Warning: Changing the selected Master Clock Source can cause problems among digital audio sources.  When using network audio sources, Network Audio MUST be the Master Clock Source.", "WARNING",MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel))
 							{
@@ -1032,7 +1028,7 @@ namespace PrineLix
                                 return;
 							}
                         }
-                        else if (_mclk.SelectedMasterClockSource == MClk.MCLK_OPTIONS.AUTO_96)
+                        else if (_mclk.SelectedMasterClockSource == MClk.MCLK_OPTIONS.AUTO_NETWORK_96K)
                         {
                             if ((MessageBox.Show("Warning: Changing the selected Master Clock Source can cause problems among digital audio sources.  When using network audio sources, Network Audio MUST be the Master Clock Source.", "WARNING", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel))
                             {
@@ -1045,36 +1041,36 @@ namespace PrineLix
                         if (rbAESInput.Checked)
                         {
                             if (rbSR48.Checked)
-                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.SELECT_AES_IN_48;
+                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.AES48K;
                             else if (rbSR96.Checked)
-                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.SELECT_AES_IN_96;
+                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.AES96K;
                         }
                         else if (rbNetworkAudio.Checked)
                         {
                             if (rbSR48.Checked)
-                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.SELECT_NET_48;
+                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.NETWORK_48K;
                             else if (rbSR96.Checked)
-                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.SELECT_NET_96;
+                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.NETWORK_96K;
                         }
                         else if (rbWordClock.Checked)
                         {
                             if (rbSR48.Checked)
-                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.SELECT_WC_48;
+                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.WORDCLOCK48K;
                             else if (rbSR96.Checked)
-                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.SELECT_WC_96;
+                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.WORDCLOCK96K;
                         }
                         else if (rbInternal.Checked)
                         {
                             if (rbSR48.Checked)
-                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.SELECT_INT_48;
+                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.INTERNAL48K;
                             else if (rbSR96.Checked)
-                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.SELECT_INT_96;
+                                _mclk.SelectedMasterClockSource = MClk.MCLK_OPTIONS.INTERNAL96K;
                         }
                     }
                 }
                 // Any option other than AUTO_48 opens the advanced panel, so a non-default clock
                 // choice stays visible.
-                if (_mclk != null && _mclk.SelectedMasterClockSource != MClk.MCLK_OPTIONS.AUTO_48)
+                if (_mclk != null && _mclk.SelectedMasterClockSource != MClk.MCLK_OPTIONS.AUTO_NETWORK_48K)
                 {
                     chkShowAdvanced.Checked = true;
                 }
@@ -1096,7 +1092,7 @@ namespace PrineLix
 		{
             if (rbWordClock.Checked)
             {
-                updateSupportedFreqs(MClk.MCLK_SOURCES.WORD_CLK);
+                updateSupportedFreqs(MClk.MCLK_SOURCES.WORDCLOCK_MCLK);
                 updateMasterClock();
             }
 		}
@@ -1104,7 +1100,7 @@ namespace PrineLix
 		{
             if (rbNetworkAudio.Checked)
             {
-                updateSupportedFreqs(MClk.MCLK_SOURCES.NET_AUDIO);
+                updateSupportedFreqs(MClk.MCLK_SOURCES.NETWORK_MCLK);
                 updateMasterClock();
             }
 		}
@@ -1112,7 +1108,7 @@ namespace PrineLix
 		{
             if (rbAESInput.Checked)
             {
-                updateSupportedFreqs(MClk.MCLK_SOURCES.AES_IN);
+                updateSupportedFreqs(MClk.MCLK_SOURCES.AES3_MCLK);
                 updateMasterClock();
             }
 		}
@@ -1120,7 +1116,7 @@ namespace PrineLix
 		{
             if (rbInternal.Checked)
             {
-                updateSupportedFreqs(MClk.MCLK_SOURCES.INTERNAL);
+                updateSupportedFreqs(MClk.MCLK_SOURCES.INTERNAL_MCLK);
                 updateMasterClock();
             }
 		}
@@ -1128,7 +1124,7 @@ namespace PrineLix
 		{
             if (rbAutoMasterClk.Checked)
             {
-                updateSupportedFreqs(MClk.MCLK_SOURCES.AUTO_SEL);
+                updateSupportedFreqs(MClk.MCLK_SOURCES.AUTO_MCLK);
                 updateMasterClock();
             }
 		}

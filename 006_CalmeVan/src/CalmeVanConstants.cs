@@ -263,6 +263,8 @@ namespace CalmeVan
             INPUT_SRC_AES =                     2,
             [Description("Network")]
             INPUT_SRC_NETWORK =                 3,
+            [Description("Mic Preamp")]
+            INPUT_SRC_MICPRE_SP_MIC =           4,
             [Description("AES/EBU w/ Analog Backup")]
             INPUT_SRC_AES_W_BACKUP =            16,
             [Description("Network w/ Analog Backup")]

@@ -1019,7 +1019,7 @@ namespace PrineLix.CobraNet
                 // which write the same source back to the device.
                 switch ((CalmeVanConstants.INPUT_SRC)_device.getCNChannels(0).source)
                 {
-                    case CalmeVanConstants.INPUT_SRC.NO_SIGNAL:
+                    case CalmeVanConstants.INPUT_SRC.INPUT_SRC_NONE:
                         rbCh1None.Checked = true;
                         chkCh1AnalogBackup.Checked = false;
                         chkCh1AnalogBackup.Enabled = false;
@@ -1027,7 +1027,7 @@ namespace PrineLix.CobraNet
                         ledCh1SelCN.Active = 0;
                         break;
 
-                    case CalmeVanConstants.INPUT_SRC.ANALOG:
+                    case CalmeVanConstants.INPUT_SRC.INPUT_SRC_ANALOG:
                         rbCh1Analog.Checked = true;
                         chkCh1AnalogBackup.Checked = false;
                         chkCh1AnalogBackup.Enabled = false;
@@ -1035,7 +1035,7 @@ namespace PrineLix.CobraNet
                         ledCh1SelCN.Active = 0;
                         break;
 
-                    case CalmeVanConstants.INPUT_SRC.COBRANET:
+                    case CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK:
                         rbCh1CN.Checked = true;
                         chkCh1AnalogBackup.Checked = false;
                         chkCh1AnalogBackup.Enabled = true;
@@ -1043,7 +1043,7 @@ namespace PrineLix.CobraNet
                         ledCh1SelCN.Active = 1;
                         break;
 
-                    case CalmeVanConstants.INPUT_SRC.COBRANET_BACKUP:
+                    case CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK_W_BACKUP:
                         rbCh1CN.Checked = true;
                         chkCh1AnalogBackup.Checked = true;
                         chkCh1AnalogBackup.Enabled = true;
@@ -1063,28 +1063,28 @@ namespace PrineLix.CobraNet
                 }
                 switch ((CalmeVanConstants.INPUT_SRC)_device.getCNChannels(1).source)
                 {
-                    case CalmeVanConstants.INPUT_SRC.NO_SIGNAL:
+                    case CalmeVanConstants.INPUT_SRC.INPUT_SRC_NONE:
                         rbCh2None.Checked = true;
                         chkCh2AnalogBackup.Checked = false;
                         chkCh2AnalogBackup.Enabled = false;
                         ledCh2SelAnalog.Active = 0;
                         ledCh2SelCN.Active = 0;
                         break;
-                    case CalmeVanConstants.INPUT_SRC.ANALOG:
+                    case CalmeVanConstants.INPUT_SRC.INPUT_SRC_ANALOG:
                         rbCh2Analog.Checked = true;
                         chkCh2AnalogBackup.Checked = false;
                         chkCh2AnalogBackup.Enabled = false;
                         ledCh2SelAnalog.Active = 1;
                         ledCh2SelCN.Active = 0;
                         break;
-                    case CalmeVanConstants.INPUT_SRC.COBRANET:
+                    case CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK:
                         rbCh2CN.Checked = true;
                         chkCh2AnalogBackup.Checked = false;
                         chkCh2AnalogBackup.Enabled = true;
                         ledCh2SelAnalog.Active = 0;
                         ledCh2SelCN.Active = 1;
                         break;
-                    case CalmeVanConstants.INPUT_SRC.COBRANET_BACKUP:
+                    case CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK_W_BACKUP:
                         rbCh2CN.Checked = true;
                         chkCh2AnalogBackup.Checked = true;
                         chkCh2AnalogBackup.Enabled = true;
@@ -1124,7 +1124,7 @@ namespace PrineLix.CobraNet
                 // The selection LEDs are only driven from receiver status in backup mode; in the
                 // other modes _onSourceChange sets them directly.
                 if (_device.getCNChannels(0).source == 
-                    CalmeVanConstants.INPUT_SRC.COBRANET_BACKUP)
+                    CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK_W_BACKUP)
                 {
                     if (_device.getCNChannels(0).receiver != 0)
                     {
@@ -1151,7 +1151,7 @@ namespace PrineLix.CobraNet
                    }
                 }
                 if (_device.getCNChannels(1).source ==
-                    CalmeVanConstants.INPUT_SRC.COBRANET_BACKUP)
+                    CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK_W_BACKUP)
                 {
                     if (_device.getCNChannels(1).receiver != 0)
                     {
@@ -1186,16 +1186,16 @@ namespace PrineLix.CobraNet
                 // once for the one set; the chain reads only the checked buttons, so both calls
                 // write the same source.
                 if (rbCh1None.Checked)
-                    _device.getCNChannels(0).source = CalmeVanConstants.INPUT_SRC.NO_SIGNAL;
+                    _device.getCNChannels(0).source = CalmeVanConstants.INPUT_SRC.INPUT_SRC_NONE;
                 else if (rbCh1Analog.Checked)
-                    _device.getCNChannels(0).source = CalmeVanConstants.INPUT_SRC.ANALOG;
+                    _device.getCNChannels(0).source = CalmeVanConstants.INPUT_SRC.INPUT_SRC_ANALOG;
                 else if (rbCh1CN.Checked)
                 {
                     // Backup is only a variant of the network source: the checkbox is read only
                     // when the network button is checked.
                     _device.getCNChannels(0).source = (chkCh1AnalogBackup.Checked) ?
-                        CalmeVanConstants.INPUT_SRC.COBRANET_BACKUP :
-                            CalmeVanConstants.INPUT_SRC.COBRANET;
+                        CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK_W_BACKUP :
+                            CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK;
                 }
             }
         }
@@ -1205,14 +1205,14 @@ namespace PrineLix.CobraNet
             if (_device != null)
             {
                 if (rbCh2None.Checked)
-                    _device.getCNChannels(1).source = CalmeVanConstants.INPUT_SRC.NO_SIGNAL;
+                    _device.getCNChannels(1).source = CalmeVanConstants.INPUT_SRC.INPUT_SRC_NONE;
                 else if (rbCh2Analog.Checked)
-                    _device.getCNChannels(1).source = CalmeVanConstants.INPUT_SRC.ANALOG;
+                    _device.getCNChannels(1).source = CalmeVanConstants.INPUT_SRC.INPUT_SRC_ANALOG;
                 else if (rbCh2CN.Checked)
                 {
                     _device.getCNChannels(1).source = (chkCh2AnalogBackup.Checked) ?
-                        CalmeVanConstants.INPUT_SRC.COBRANET_BACKUP :
-                            CalmeVanConstants.INPUT_SRC.COBRANET;
+                        CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK_W_BACKUP :
+                            CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK;
                 }
             }
         }
@@ -1324,15 +1324,15 @@ namespace PrineLix.CobraNet
         {
             // Backup can only be toggled while the channel already uses a network source; in None
             // or Analog the checkbox does not change the device.
-            if (device.getCNChannels(1 - 1).source == CalmeVanConstants.INPUT_SRC.COBRANET
-                || device.getCNChannels(1 - 1).source == CalmeVanConstants.INPUT_SRC.COBRANET_BACKUP)
-                device.getCNChannels(1 - 1).source = (chkCh1AnalogBackup.Checked) ? CalmeVanConstants.INPUT_SRC.COBRANET_BACKUP : CalmeVanConstants.INPUT_SRC.COBRANET;
+            if (device.getCNChannels(1 - 1).source == CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK
+                || device.getCNChannels(1 - 1).source == CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK_W_BACKUP)
+                device.getCNChannels(1 - 1).source = (chkCh1AnalogBackup.Checked) ? CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK_W_BACKUP : CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK;
         }
 
         private void chkCh2AnalogBackup_CheckedChanged(object sender, EventArgs e)
         {
-            if (device.getCNChannels(2 - 1).source == CalmeVanConstants.INPUT_SRC.COBRANET || device.getCNChannels(2 - 1).source == CalmeVanConstants.INPUT_SRC.COBRANET_BACKUP)
-                device.getCNChannels(2 - 1).source = (chkCh2AnalogBackup.Checked) ? CalmeVanConstants.INPUT_SRC.COBRANET_BACKUP : CalmeVanConstants.INPUT_SRC.COBRANET;
+            if (device.getCNChannels(2 - 1).source == CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK || device.getCNChannels(2 - 1).source == CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK_W_BACKUP)
+                device.getCNChannels(2 - 1).source = (chkCh2AnalogBackup.Checked) ? CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK_W_BACKUP : CalmeVanConstants.INPUT_SRC.INPUT_SRC_NETWORK;
         }
         #endregion
 

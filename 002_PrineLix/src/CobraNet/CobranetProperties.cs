@@ -962,7 +962,7 @@ namespace PrineLix.CobraNet
 				return;
 			}
 
-			if (_cobranet.fixedCobraNetSamplingFreq == SAMPLING_FREQ.FS_NULL)
+			if (_cobranet.fixedCobraNetSamplingFreq == SAMPLING_FREQ.UNKNOWN)
 			{
 				// mode_control is compared by its numeric value against the item count, so any
 				// mode past the last designer item shows "Unknown" rather than throwing on
@@ -981,7 +981,7 @@ namespace PrineLix.CobraNet
 				cmbCNMode.Items.Clear();
 				switch (_cobranet.fixedCobraNetSamplingFreq)
 				{
-					case SAMPLING_FREQ.FS_48:
+					case SAMPLING_FREQ.F48K:
 						cmbCNMode.Items.Add("48kHz, 5-1/3ms");
 						_modeControlMap[0] = Cobranet.COBRANET_MODE._48k_8x8x64x8x8_5ms;
 						cmbCNMode.Items.Add("48kHz, 2-2/3ms");
@@ -989,7 +989,7 @@ namespace PrineLix.CobraNet
 						cmbCNMode.Items.Add("48kHz, 1-1/3ms");
 						_modeControlMap[2] = Cobranet.COBRANET_MODE._48k_8x8x16x8x8_1_33ms;
 						break;
-					case SAMPLING_FREQ.FS_96:
+					case SAMPLING_FREQ.F96K:
 						cmbCNMode.Items.Add("96kHz, 5-1/3ms");
 						_modeControlMap[0] = Cobranet.COBRANET_MODE._96k_8x8x32x8x8_5ms;
 						cmbCNMode.Items.Add("96kHz, 2-2/3ms");
@@ -1295,7 +1295,7 @@ namespace PrineLix.CobraNet
 		{
 			if (_cobranet != null && !blockModeUpdate)
 			{
-				if (_cobranet.fixedCobraNetSamplingFreq == SAMPLING_FREQ.FS_NULL)
+				if (_cobranet.fixedCobraNetSamplingFreq == SAMPLING_FREQ.UNKNOWN)
 					_cobranet.mode_control = (Cobranet.COBRANET_MODE)cmbCNMode.SelectedIndex;
 				else
 					_cobranet.mode_control = _modeControlMap[cmbCNMode.SelectedIndex];

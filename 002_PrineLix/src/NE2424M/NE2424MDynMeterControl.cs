@@ -582,27 +582,27 @@ namespace PrineLix.NE2424M
                     // A block of -1 marks the gate as not placed in the DSP. Open shows ColorOn
                     // (green-yellow) and closed shows ColorOn1 (red).
                     if (gate.block != -1)
-                        GateOpenIn1.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                        GateOpenIn1.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
 
                     gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.gate);
                     // With no gate block, the LED is set to ColorOff (lavender), so a gate that is
                     // removed does not keep its last colour.
                     if (gate.block != -1)
-                        GateOpenIn2.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                        GateOpenIn2.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                     else
-                        GateOpenIn2.Active = TriColorLed.Status_Colors.ColorOff;
+                        GateOpenIn2.Active = (int)TriColorLed.STATE.OFF;
 
                     gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.gate);
                     if (gate.block != -1)
-                        GateOpenIn3.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                        GateOpenIn3.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                     else
-                        GateOpenIn3.Active = TriColorLed.Status_Colors.ColorOff;
+                        GateOpenIn3.Active = (int)TriColorLed.STATE.OFF;
 
                     gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.gate);
                     if (gate.block != -1)
-                        GateOpenIn4.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                        GateOpenIn4.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                     else
-                        GateOpenIn4.Active = TriColorLed.Status_Colors.ColorOff;
+                        GateOpenIn4.Active = (int)TriColorLed.STATE.OFF;
                 }
 
                 // Meter_gain_dB is signed. Negative values go to the reduction meter as a positive
@@ -676,27 +676,27 @@ namespace PrineLix.NE2424M
                     {
                         gateFunc gate = (gateFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn5.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn5.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn5.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn5.Active = (int)TriColorLed.STATE.OFF;
 
                         gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn6.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn6.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn6.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn6.Active = (int)TriColorLed.STATE.OFF;
 
                         gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn7.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn7.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn7.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn7.Active = (int)TriColorLed.STATE.OFF;
 
                         gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn8.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn8.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn8.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn8.Active = (int)TriColorLed.STATE.OFF;
                     }
 
                     reduction = ((autoLevelerFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
@@ -760,27 +760,27 @@ namespace PrineLix.NE2424M
                     {
                         gateFunc gate = (gateFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn9.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn9.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn9.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn9.Active = (int)TriColorLed.STATE.OFF;
 
                         gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn10.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn10.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn10.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn10.Active = (int)TriColorLed.STATE.OFF;
 
                         gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn11.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn11.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn11.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn11.Active = (int)TriColorLed.STATE.OFF;
 
                         gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn12.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn12.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn12.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn12.Active = (int)TriColorLed.STATE.OFF;
                     }
 
                     reduction = ((autoLevelerFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
@@ -844,27 +844,27 @@ namespace PrineLix.NE2424M
                     {
                         gateFunc gate = (gateFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn13.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn13.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn13.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn13.Active = (int)TriColorLed.STATE.OFF;
 
                         gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn14.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn14.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn14.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn14.Active = (int)TriColorLed.STATE.OFF;
 
                         gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn15.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn15.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn15.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn15.Active = (int)TriColorLed.STATE.OFF;
 
                         gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn16.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn16.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn16.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn16.Active = (int)TriColorLed.STATE.OFF;
                     }
 
                     reduction = ((autoLevelerFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
@@ -932,29 +932,29 @@ namespace PrineLix.NE2424M
                         // ColorOn1.
                         if (gate.block != -1)
                             if (gate.GateOpen)
-                                GateOpenIn17.Active = TriColorLed.Status_Colors.ColorOn;
+                                GateOpenIn17.Active = (int)TriColorLed.STATE.ON1;
                             else
-                                GateOpenIn17.Active = TriColorLed.Status_Colors.ColorOn1;
+                                GateOpenIn17.Active = (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn17.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn17.Active = (int)TriColorLed.STATE.OFF;
 
                         gate = (gateFunc)dspDev.getFunction(1, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn18.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn18.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn18.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn18.Active = (int)TriColorLed.STATE.OFF;
 
                         gate = (gateFunc)dspDev.getFunction(2, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn19.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn19.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn19.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn19.Active = (int)TriColorLed.STATE.OFF;
 
                         gate = (gateFunc)dspDev.getFunction(3, DSPFUNCTIONTYPES.gate);
                         if (gate.block != -1)
-                            GateOpenIn20.Active = gate.GateOpen ? TriColorLed.Status_Colors.ColorOn : TriColorLed.Status_Colors.ColorOn1;
+                            GateOpenIn20.Active = gate.GateOpen ? (int)TriColorLed.STATE.ON1 : (int)TriColorLed.STATE.ON2;
                         else
-                            GateOpenIn20.Active = TriColorLed.Status_Colors.ColorOff;
+                            GateOpenIn20.Active = (int)TriColorLed.STATE.OFF;
                     }
 
                     reduction = ((autoLevelerFunc)dspDev.getFunction(0, DSPFUNCTIONTYPES.autoLeveler)).Meter_gain_dB;
@@ -1319,7 +1319,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn1
             // 
-            this.GateOpenIn1.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn1.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn1.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn1.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn1.ColorOn = System.Drawing.Color.GreenYellow;
@@ -1455,7 +1455,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn2
             // 
-            this.GateOpenIn2.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn2.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn2.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn2.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn2.ColorOn = System.Drawing.Color.GreenYellow;
@@ -1602,7 +1602,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn3
             // 
-            this.GateOpenIn3.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn3.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn3.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn3.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn3.ColorOn = System.Drawing.Color.GreenYellow;
@@ -1637,7 +1637,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn4
             // 
-            this.GateOpenIn4.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn4.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn4.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn4.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn4.ColorOn = System.Drawing.Color.GreenYellow;
@@ -1650,7 +1650,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn5
             // 
-            this.GateOpenIn5.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn5.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn5.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn5.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn5.ColorOn = System.Drawing.Color.GreenYellow;
@@ -1685,7 +1685,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn6
             // 
-            this.GateOpenIn6.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn6.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn6.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn6.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn6.ColorOn = System.Drawing.Color.GreenYellow;
@@ -1698,7 +1698,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn7
             // 
-            this.GateOpenIn7.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn7.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn7.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn7.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn7.ColorOn = System.Drawing.Color.GreenYellow;
@@ -1733,7 +1733,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn8
             // 
-            this.GateOpenIn8.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn8.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn8.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn8.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn8.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2274,7 +2274,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn19
             // 
-            this.GateOpenIn19.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn19.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn19.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn19.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn19.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2287,7 +2287,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn20
             // 
-            this.GateOpenIn20.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn20.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn20.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn20.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn20.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2322,7 +2322,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn17
             // 
-            this.GateOpenIn17.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn17.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn17.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn17.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn17.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2335,7 +2335,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn18
             // 
-            this.GateOpenIn18.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn18.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn18.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn18.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn18.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2578,7 +2578,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn15
             // 
-            this.GateOpenIn15.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn15.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn15.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn15.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn15.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2591,7 +2591,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn16
             // 
-            this.GateOpenIn16.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn16.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn16.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn16.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn16.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2626,7 +2626,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn13
             // 
-            this.GateOpenIn13.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn13.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn13.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn13.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn13.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2639,7 +2639,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn14
             // 
-            this.GateOpenIn14.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn14.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn14.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn14.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn14.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2674,7 +2674,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn11
             // 
-            this.GateOpenIn11.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn11.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn11.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn11.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn11.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2687,7 +2687,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn12
             // 
-            this.GateOpenIn12.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn12.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn12.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn12.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn12.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2722,7 +2722,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn9
             // 
-            this.GateOpenIn9.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn9.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn9.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn9.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn9.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2735,7 +2735,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn10
             // 
-            this.GateOpenIn10.Active = PrineLix.DisplayControls.TriColorLed.Status_Colors.ColorOff;
+            this.GateOpenIn10.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
             this.GateOpenIn10.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn10.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn10.ColorOn = System.Drawing.Color.GreenYellow;

@@ -597,28 +597,28 @@ namespace PrineLix.NERackmount
 			// as they were.
 			switch (_device.MasterClock.currentMclkSource)
 			{
-				case Dalvitra_Devices.MClk.MCLK_SOURCES.MCLK_AES3:
+				case Dalvitra_Devices.MClk.MCLK_SOURCES.AES3_MCLK:
 					ledAES3.Active = 1;
 					ledInt.Active = 0;
 					ledNet.Active = 0;
 					ledWC.Active = 0;
 					break;
 
-				case Dalvitra_Devices.MClk.MCLK_SOURCES.MCLK_INT:
+				case Dalvitra_Devices.MClk.MCLK_SOURCES.INTERNAL_MCLK:
 					ledAES3.Active = 0;
 					ledInt.Active = 1;
 					ledNet.Active = 0;
 					ledWC.Active = 0;
 					break;
 
-				case Dalvitra_Devices.MClk.MCLK_SOURCES.MCLK_NET:
+				case Dalvitra_Devices.MClk.MCLK_SOURCES.NETWORK_MCLK:
 					ledAES3.Active = 0;
 					ledInt.Active = 0;
 					ledNet.Active = 1;
 					ledWC.Active = 0;
 					break;
 
-				case Dalvitra_Devices.MClk.MCLK_SOURCES.MCLK_WC:
+				case Dalvitra_Devices.MClk.MCLK_SOURCES.WORDCLOCK_MCLK:
 					ledAES3.Active = 0;
 					ledInt.Active = 0;
 					ledNet.Active = 0;
@@ -641,11 +641,11 @@ namespace PrineLix.NERackmount
 
 			switch (_device.MasterClock.currentSampleFreq)
 			{
-				case SAMPLING_FREQ.FREQ_48K:
+				case SAMPLING_FREQ.F48K:
 					led48.Active = 1;
 					led96.Active = 0;
 					break;
-				case SAMPLING_FREQ.FREQ_96K:
+				case SAMPLING_FREQ.F96K:
 					led48.Active = 0;
 					led96.Active = 1;
 					break;

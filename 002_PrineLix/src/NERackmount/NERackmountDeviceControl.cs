@@ -601,13 +601,13 @@ namespace PrineLix.NERackmount
             // The menu items exist only after getMenuCommands has been read, so each one may still
             // be null.
             if (mnuMeterDBU != null)
-                mnuMeterDBU.Checked = myDevice.MeterType == CalmeVanConstants.METER_TYPES.DBU;
+                mnuMeterDBU.Checked = myDevice.MeterType == CalmeVanConstants.METER_TYPES.METER_TYPE_DBU;
 
             if (mnuMeterVU != null)
-                mnuMeterVU.Checked = myDevice.MeterType == CalmeVanConstants.METER_TYPES.VU;
+                mnuMeterVU.Checked = myDevice.MeterType == CalmeVanConstants.METER_TYPES.METER_TYPE_VU;
 
             if (mnuMeterFS != null)
-                mnuMeterFS.Checked = myDevice.MeterType == CalmeVanConstants.METER_TYPES.FS;
+                mnuMeterFS.Checked = myDevice.MeterType == CalmeVanConstants.METER_TYPES.METER_TYPE_FS;
         }
 
 		private void myDevice_onInstalledOptionsChange()
@@ -813,11 +813,11 @@ namespace PrineLix.NERackmount
                 // The menu items are rebuilt on every read and the fields are pointed at the new
                 // items. The handlers above update whichever set was built last.
                 this.mnuMeterTypes = new System.Windows.Forms.ToolStripMenuItem("Meter Display");
-                this.mnuMeterDBU = new System.Windows.Forms.ToolStripMenuItem("dBu", null, delegate(object sender, EventArgs args) { myDevice.MeterType = CalmeVanConstants.METER_TYPES.DBU; });
+                this.mnuMeterDBU = new System.Windows.Forms.ToolStripMenuItem("dBu", null, delegate(object sender, EventArgs args) { myDevice.MeterType = CalmeVanConstants.METER_TYPES.METER_TYPE_DBU; });
 
-                this.mnuMeterVU = new System.Windows.Forms.ToolStripMenuItem("VU", null, delegate(object sender, EventArgs args) { myDevice.MeterType = CalmeVanConstants.METER_TYPES.VU; });
+                this.mnuMeterVU = new System.Windows.Forms.ToolStripMenuItem("VU", null, delegate(object sender, EventArgs args) { myDevice.MeterType = CalmeVanConstants.METER_TYPES.METER_TYPE_VU; });
 
-                this.mnuMeterFS = new System.Windows.Forms.ToolStripMenuItem("FS", null, delegate(object sender, EventArgs args) { myDevice.MeterType = CalmeVanConstants.METER_TYPES.FS; });
+                this.mnuMeterFS = new System.Windows.Forms.ToolStripMenuItem("FS", null, delegate(object sender, EventArgs args) { myDevice.MeterType = CalmeVanConstants.METER_TYPES.METER_TYPE_FS; });
 
                 this.mnuMeterTypes.DropDownItems.Add(this.mnuMeterDBU);
                 this.mnuMeterTypes.DropDownItems.Add(this.mnuMeterVU);

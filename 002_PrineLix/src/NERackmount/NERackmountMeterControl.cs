@@ -81,7 +81,7 @@ namespace PrineLix.NERackmount
 			// in place.
 			switch (_device.MeterType)
 			{
-				case CalmeVanConstants.METER_TYPES.DBU:
+				case CalmeVanConstants.METER_TYPES.METER_TYPE_DBU:
 					lblin20.Text = "+20";
 					lblIn10.Text = "+10";
 					lblIn0.Text = "0";
@@ -92,7 +92,7 @@ namespace PrineLix.NERackmount
 					lblInput.Text = "I/O Levels (dBu)";
 					lblInputMeter.Text = "Meter Blocks (dBu)";
 					break;
-				case CalmeVanConstants.METER_TYPES.DBFS:
+				case CalmeVanConstants.METER_TYPES.METER_TYPE_FS:
 					lblin20.Text = "0";
 					lblIn10.Text = "-10";
 					lblIn0.Text = "-20";
@@ -103,7 +103,7 @@ namespace PrineLix.NERackmount
 					lblInput.Text = "I/O Levels (dBFS)";
 					lblInputMeter.Text = "Meter Blocks (dBFS)";
 					break;
-				case CalmeVanConstants.METER_TYPES.VU:
+				case CalmeVanConstants.METER_TYPES.METER_TYPE_VU:
 					lblin20.Text = "16";
 					lblIn10.Text = "6";
 					lblIn0.Text = "-4";

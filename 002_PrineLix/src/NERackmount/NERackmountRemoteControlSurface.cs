@@ -829,7 +829,7 @@ namespace PrineLix.NERackmount
             // them back to the device. Clearing Items drops the current selection, and each new
             // Items.Add or SelectedIndex would otherwise be sent out as a user edit.
             this.blockDeviceUpdates = true;
-            if (_device.getLogicIOBlock(0).IOType == LogicIO.LOGIC_IO_TYPE.LOGIC_INPUT)
+            if (_device.getLogicIOBlock(0).IOType == LogicIO.LOGIC_IO_TYPE.LOGIC_IO_INPUT)
             {
                 this.rbBlock1Input.Checked = true;
 
@@ -900,7 +900,7 @@ namespace PrineLix.NERackmount
                 this.cmbPreset4.Items.Add("HIGH");
             }
 
-            if (_device.getLogicIOBlock(1).IOType == LogicIO.LOGIC_IO_TYPE.LOGIC_INPUT)
+            if (_device.getLogicIOBlock(1).IOType == LogicIO.LOGIC_IO_TYPE.LOGIC_IO_INPUT)
             {
                 this.rbBlock2Input.Checked = true;
 
@@ -1134,25 +1134,25 @@ namespace PrineLix.NERackmount
         private void rbBlock1Input_CheckedChanged(object sender, EventArgs e)
         {
             if (_device == null) return;
-            if (this.rbBlock1Input.Checked) _device.getLogicIOBlock(0).IOType = LogicIO.LOGIC_IO_TYPE.LOGIC_INPUT;
+            if (this.rbBlock1Input.Checked) _device.getLogicIOBlock(0).IOType = LogicIO.LOGIC_IO_TYPE.LOGIC_IO_INPUT;
         }
 
         private void rbBlock1Output_CheckedChanged(object sender, EventArgs e)
         {
             if (_device == null) return;
-            if (this.rbBlock1Output.Checked) _device.getLogicIOBlock(0).IOType = LogicIO.LOGIC_IO_TYPE.LOGIC_OUTPUT;
+            if (this.rbBlock1Output.Checked) _device.getLogicIOBlock(0).IOType = LogicIO.LOGIC_IO_TYPE.LOGIC_IO_OUTPUT;
         }
 
         private void rbBlock2Input_CheckedChanged(object sender, EventArgs e)
         {
             if (_device == null) return;
-            if (this.rbBlock2Input.Checked) _device.getLogicIOBlock(1).IOType = LogicIO.LOGIC_IO_TYPE.LOGIC_INPUT;
+            if (this.rbBlock2Input.Checked) _device.getLogicIOBlock(1).IOType = LogicIO.LOGIC_IO_TYPE.LOGIC_IO_INPUT;
         }
 
         private void rbBlock2Output_CheckedChanged(object sender, EventArgs e)
         {
             if (_device == null) return;
-            if (this.rbBlock2Output.Checked) _device.getLogicIOBlock(1).IOType = LogicIO.LOGIC_IO_TYPE.LOGIC_OUTPUT;
+            if (this.rbBlock2Output.Checked) _device.getLogicIOBlock(1).IOType = LogicIO.LOGIC_IO_TYPE.LOGIC_IO_OUTPUT;
         }
         
         /// <summary>

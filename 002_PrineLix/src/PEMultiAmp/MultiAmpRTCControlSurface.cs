@@ -771,10 +771,10 @@ namespace PrineLix.PEMultiAmp
 			string eventParamsStr = "";
 			switch( e.type )
 			{
-				case RTC_EVENT_TYPES.no_event:
+				case RTC_EVENT_TYPES.RTC_EVENT_NONE:
 					eventTypeStr = "None";
 					break;
-				case RTC_EVENT_TYPES.power_event:
+				case RTC_EVENT_TYPES.RTC_EVENT_POWER_CHANGE:
 					eventTypeStr = "Power Change";
 					string pwrStr;
 					switch( e.param1 )
@@ -791,22 +791,22 @@ namespace PrineLix.PEMultiAmp
 					}
 					eventParamsStr = string.Format( "Amplifier to {0}", pwrStr );
 					break;
-				case RTC_EVENT_TYPES.preset_recall_event:
+				case RTC_EVENT_TYPES.RTC_EVENT_PRESET_RECALL:
 					eventTypeStr = "Preset Recall";
 					eventParamsStr = string.Format( "Preset {0}: ({1})",e.param1 + 1, _device.getPresetName(e.param1) );
 					break;
-				case RTC_EVENT_TYPES.mute_event:
+				case RTC_EVENT_TYPES.RTC_EVENT_MUTE_CHANGE:
 					eventTypeStr = "Mute Change";
 					eventParamsStr = FormatEventChannelDetail( e );
 					break;
-				case RTC_EVENT_TYPES.source_event:
+				case RTC_EVENT_TYPES.RTC_EVENT_SOURCE_CHANGE:
 					eventTypeStr = "Source Change";
 					// Source events are always formatted as output channels, whatever chanType
 					// they carry.
 					e.chanType = (int)RTC_EVENT.chanTypes.chanTypeOutput;
 					eventParamsStr = FormatEventChannelDetail( e );
 					break;
-				case RTC_EVENT_TYPES.wr5_level_event:
+				case RTC_EVENT_TYPES.RTC_EVENT_LEVEL_CHANGE:
 					eventTypeStr = "WR5 Level Change";
 					eventParamsStr = FormatEventChannelDetail( e );
 					break;
@@ -868,7 +868,7 @@ namespace PrineLix.PEMultiAmp
 
 			ListViewItem newItem = new ListViewItem( addItems );
 
-			bool isDeleteOrNone = ev.type == RTC_EVENT_TYPES.no_event;
+			bool isDeleteOrNone = ev.type == RTC_EVENT_TYPES.RTC_EVENT_NONE;
 
 			bool found = false;
 			for( int i=0; i<lvEvents.Items.Count; i++ )
@@ -972,7 +972,7 @@ namespace PrineLix.PEMultiAmp
 			foreach( int evNum in events.Keys )
 			{
 				RTC_EVENT ev = (RTC_EVENT)events[evNum];
-				if( ev.type != RTC_EVENT_TYPES.no_event )
+				if( ev.type != RTC_EVENT_TYPES.RTC_EVENT_NONE )
 				{
 					string[] evItems = FormatEvent( ev );
 					lvEvents.Items.Add( new ListViewItem( evItems ) );
@@ -1048,18 +1048,18 @@ namespace PrineLix.PEMultiAmp
 			// rebuilt.
 			switch( ev.type )
 			{
-				case RTC_EVENT_TYPES.no_event:
+				case RTC_EVENT_TYPES.RTC_EVENT_NONE:
 					cmbEvntType.SelectedIndex = 0;
 					break;
-				case RTC_EVENT_TYPES.preset_recall_event:
+				case RTC_EVENT_TYPES.RTC_EVENT_PRESET_RECALL:
 					cmbEvntType.SelectedIndex = 1;
 					cmbParam.SelectedIndex = ev.param1<cmbParam.Items.Count?ev.param1:0;
 					break;
-				case RTC_EVENT_TYPES.power_event:
+				case RTC_EVENT_TYPES.RTC_EVENT_POWER_CHANGE:
 					cmbEvntType.SelectedIndex = 2;
 					cmbParam.SelectedIndex = ev.param1<cmbParam.Items.Count?ev.param1:0;
 					break;
-				case RTC_EVENT_TYPES.mute_event:
+				case RTC_EVENT_TYPES.RTC_EVENT_MUTE_CHANGE:
 					cmbEvntType.SelectedIndex = 3;
 					cmbParam.SelectedIndex = (ev.param1==0)?0:1; 
 					if( ev.chanType == (int)RTC_EVENT.chanTypes.chanTypeOutput )
@@ -1083,7 +1083,7 @@ namespace PrineLix.PEMultiAmp
 						cmbChannel.SelectedIndex = ev.chan<cmbChannel.Items.Count?ev.chan:0;
 					}
 					break;
-				case RTC_EVENT_TYPES.source_event:
+				case RTC_EVENT_TYPES.RTC_EVENT_SOURCE_CHANGE:
 					cmbEvntType.SelectedIndex = 4;
 					cmbParam.SelectedIndex = ev.param1==0?0:1; 
 					// For source events cmbChannel holds outputs only, so the channel number is
@@ -1091,7 +1091,7 @@ namespace PrineLix.PEMultiAmp
 					cmbChannel.SelectedIndex = ev.chan<cmbChannel.Items.Count?ev.chan:0;
 					cmbParam2.SelectedIndex = ev.param2<cmbParam2.Items.Count?ev.param2:0;
 					break;
-				case RTC_EVENT_TYPES.wr5_level_event:
+				case RTC_EVENT_TYPES.RTC_EVENT_LEVEL_CHANGE:
 					cmbEvntType.SelectedIndex = 5;
 					if( ev.chanType == (int)RTC_EVENT.chanTypes.chanTypeOutput )
 					{
@@ -1371,7 +1371,7 @@ namespace PrineLix.PEMultiAmp
 				ev.eventNumber = (int)numEvent.Value - 1;
 				ev.name = "Empty";
 				ev.time = new DateTime( 2000, 1, 1, 0, 0, 0 );
-				ev.type = RTC_EVENT_TYPES.no_event;
+				ev.type = RTC_EVENT_TYPES.RTC_EVENT_NONE;
 				ev.param1 = 0;
 				ev.param2 = 0;
 				ev.chan = 0;

@@ -1593,7 +1593,7 @@ namespace PrineLix.PEMultiAmp
                 BeginInvoke(new delegateUIEvent(PEMultiAmpControlSurface_onFilterSettingChange));
                 return;
             }
-            lblHPFValue.Text = _amp.HighPassFilterOptionGet(0).FilterSettings == hpfOption.HPF_FILTER_SETTINGS.HPF_FILTER_80HZ ? "80Hz" : "OFF";
+            lblHPFValue.Text = _amp.HighPassFilterOptionGet(0).FilterSettings == hpfOption.HPF_FILTER_SETTINGS.HPF_80HZ ? "80Hz" : "OFF";
         }
         private void _amp_onGainSettingsChange()
         {
@@ -1606,13 +1606,13 @@ namespace PrineLix.PEMultiAmp
             }
             switch (_amp.AmplifierGain)
             {
-                case PEMultiAmpDevice.AMPGAINSETTINGS.AMP_GAIN_26_db: //26dB
+                case PEMultiAmpDevice.AMPGAINSETTINGS.AMP_GAIN_26DB: //26dB
                     lblSensValue.Text = "26dB";
                     break;
-                case PEMultiAmpDevice.AMPGAINSETTINGS.AMP_GAIN_32_db: //32dB
+                case PEMultiAmpDevice.AMPGAINSETTINGS.AMP_GAIN_32DB: //32dB
                     lblSensValue.Text = "32dB";
                     break;
-                case PEMultiAmpDevice.AMPGAINSETTINGS.AMP_GAIN_1p4V: //1.4V
+                case PEMultiAmpDevice.AMPGAINSETTINGS.AMP_GAIN_1_4V: //1.4V
                     lblSensValue.Text = "1.4V";
                     break;
             }

@@ -846,17 +846,17 @@ namespace PrineLix.PEMultiAmp
                 // An unlisted source leaves the LEDs as they were.
                 default:
                     break;
-                case MClk.MCLK_SOURCES.MCLK_SOURCE_AES3_1:
+                case MClk.MCLK_SOURCES.AES3_MCLK:
                     ledAES3.Active = 1;
                     ledInt.Active = 0;
                     ledNet.Active = 0;
                     break;
-                case MClk.MCLK_SOURCES.MCLK_SOURCE_INT:
+                case MClk.MCLK_SOURCES.INTERNAL_MCLK:
                     ledAES3.Active = 0;
                     ledInt.Active = 1;
                     ledNet.Active = 0;
                     break;
-                case MClk.MCLK_SOURCES.MCLK_SOURCE_NET:
+                case MClk.MCLK_SOURCES.NETWORK_MCLK:
                     ledAES3.Active = 0;
                     ledInt.Active = 0;
                     ledNet.Active = 1;
@@ -875,11 +875,11 @@ namespace PrineLix.PEMultiAmp
             }
             switch (_device.MasterClock.currentSampleFreq)
             {
-                case SAMPLING_FREQ.SAMPLE_48KHZ:
+                case SAMPLING_FREQ.F48K:
                     led48.Active = 1;
                     led96.Active = 0;
                     break;
-                case SAMPLING_FREQ.SAMPLE_96KHZ:
+                case SAMPLING_FREQ.F96K:
                     led48.Active = 0;
                     led96.Active = 1;
                     break;

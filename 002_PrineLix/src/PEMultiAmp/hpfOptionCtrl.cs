@@ -126,15 +126,15 @@ namespace PrineLix.PEMultiAmp
             // A setting other than these three leaves the buttons as they are.
             switch ((hpfOption.HPF_FILTER_SETTINGS) this._hpfOption.FilterSettings)
             {
-                case hpfOption.HPF_FILTER_SETTINGS.p0Hz_80Hz:
+                case hpfOption.HPF_FILTER_SETTINGS.HPF_80HZ:
                     // Checking a button here raises its CheckedChanged, which writes the same
                     // setting back to the device.
                     this.rb80Hz.Checked = true;
                     break;
-                case hpfOption.HPF_FILTER_SETTINGS.p0Hz_0Hz:
+                case hpfOption.HPF_FILTER_SETTINGS.HPF_BYPASS:
                     this.rbBypass.Checked = true;
                     break;
-                case hpfOption.HPF_FILTER_SETTINGS.p0Hz_400Hz:
+                case hpfOption.HPF_FILTER_SETTINGS.HPF_400HZ:
                     this.rb400Hz.Checked = true;
                     break;
             }
@@ -147,7 +147,7 @@ namespace PrineLix.PEMultiAmp
             if ((this._hpfOption != null) &&
                 this.rb80Hz.Checked)
             {
-                this._hpfOption.FilterSettings = hpfOption.HPF_FILTER_SETTINGS.p0Hz_80Hz;
+                this._hpfOption.FilterSettings = hpfOption.HPF_FILTER_SETTINGS.HPF_80HZ;
             }
         }
 
@@ -156,7 +156,7 @@ namespace PrineLix.PEMultiAmp
             if ((this._hpfOption != null) &&
                 this.rbBypass.Checked)
             {
-                this._hpfOption.FilterSettings = hpfOption.HPF_FILTER_SETTINGS.p0Hz_0Hz;
+                this._hpfOption.FilterSettings = hpfOption.HPF_FILTER_SETTINGS.HPF_BYPASS;
             }
         }
 
@@ -165,7 +165,7 @@ namespace PrineLix.PEMultiAmp
             if ((this._hpfOption != null) &&
                 this.rb400Hz.Checked)
             {
-                this._hpfOption.FilterSettings = hpfOption.HPF_FILTER_SETTINGS.p0Hz_400Hz;
+                this._hpfOption.FilterSettings = hpfOption.HPF_FILTER_SETTINGS.HPF_400HZ;
             }
         }
 

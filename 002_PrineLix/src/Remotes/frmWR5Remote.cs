@@ -1338,7 +1338,7 @@ namespace PrineLix.Remotes
                 for (var i = 0; i < (_device as ILogicIO).LogicBlocksAvailable; i++)
                 {
                     // A missing block (null) compares unequal and is skipped instead of throwing.
-                    if ((_device as ILogicIO).getLogicIOBlock(i)?.IOType == LogicIO.LOGIC_IO_TYPE.LOGIC_OUTPUT)
+                    if ((_device as ILogicIO).getLogicIOBlock(i)?.IOType == LogicIO.LOGIC_IO_TYPE.LOGIC_IO_OUTPUT)
                     {
                         for (var j = 0; j < (_device as ILogicIO).LogicPinsPerBlockAvailable; j++)
                         {
@@ -1413,7 +1413,7 @@ namespace PrineLix.Remotes
                 // Under OFF the channel combo stays visible but disabled, showing placeholder text
                 // instead of a choice.
                 case 0:   //OFF
-                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.OFF);
+                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.WR5_FUNC_OFF);
                     cmbWR5ChanBtn.Visible = true;
                     cmbWR5ChanBtn.Text = "Not available";
                     cmbWR5ChanBtn.Enabled = false;
@@ -1426,7 +1426,7 @@ namespace PrineLix.Remotes
                     ckddBtn.Visible = false;
                     break;
                 case 1:     //Preset
-                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.PRESET_RECALL);
+                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_RECALL);
                     updatePresetNames(cmbWR5ChanBtn);
                     cmbWR5ChanBtn.Visible = true;
                     // The preset number is applied only when it indexes an existing preset name.
@@ -1444,7 +1444,7 @@ namespace PrineLix.Remotes
                     ckddBtn.Visible = false;
                     break;
                 case 2:     //Preset Scroll
-                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.PRESET_SCROLL);
+                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_SCROLL);
                     cmbWR5ChanBtn.Visible = true;
                     cmbWR5ChanBtn.Text = "Not available";
                     cmbWR5ChanBtn.Enabled = false;
@@ -1479,7 +1479,7 @@ namespace PrineLix.Remotes
                     ckddBtn.Visible = false;
                     break;
                 case 3:     //Gain Control
-                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.GAIN_CTRL);
+                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.WR5_FUNC_GAIN);
                     cmbWR5ChanBtn.Visible = false;
                     txtBtnLwr.Text = "";
                     txtBtnLwr.Enabled = _device.deviceAccess.Full_Access;
@@ -1565,7 +1565,7 @@ namespace PrineLix.Remotes
                     }
                     break;
                 case 4:     //Chan Engage/Mute
-                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.CHANNEL_ENGAGE_MUTE);
+                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.WR5_FUNC_MUTE);
                     cmbWR5ChanBtn.Visible = false;
                     txtBtnLwr.Text = "Not Available";
                     txtBtnLwr.Enabled = false;
@@ -1614,7 +1614,7 @@ namespace PrineLix.Remotes
                     }
                     break;
                 case 5:     //Zone Source Selection
-                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.ZONE_SOURCE_SELECT);
+                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.WR5_FUNC_SRC_SEL);
                     cmbWR5ChanBtn.Visible = false;
                     txtBtnLwr.Text = "Not Available";
                     txtBtnLwr.Enabled = false;
@@ -1645,7 +1645,7 @@ namespace PrineLix.Remotes
                     }
                     break;
                 case 6:     //Logic Sig High
-                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.LOGIC_SIG_ACTIVE_HI);
+                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_HIGH);
                     updateLogicNames(cmbWR5ChanBtn);
                     cmbWR5ChanBtn.Visible = true;
                     // Logic output buttons reuse the preset-number slot to hold the zero-based
@@ -1664,7 +1664,7 @@ namespace PrineLix.Remotes
                     ckddBtn.Visible = false;
                     break;
                 case 7:     //Logic Sig Low
-                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.LOGIC_SIG_ACTIVE_LO);
+                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_LOW);
                     updateLogicNames(cmbWR5ChanBtn);
                     cmbWR5ChanBtn.Visible = true;
                     if (_WR5.buttonPresetNumber(btn) < cmbWR5ChanBtn.Items.Count &&
@@ -1682,7 +1682,7 @@ namespace PrineLix.Remotes
                 // Matrix mixing uses the same inverted 0..99 range bars as gain control. It does
                 // not reset the limits on a function change, and it lists inputs only.
                 case 8:     //Matrix Mixer
-                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.MATRIX_MIXING);
+                    _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.WR5_FUNC_MATRIX_MIX);
                     cmbWR5ChanBtn.Visible = false;
                     txtBtnLwr.Text = "";
                     txtBtnLwr.Enabled = _device.deviceAccess.Full_Access;
@@ -1784,15 +1784,15 @@ namespace PrineLix.Remotes
 
             switch (_WR5.buttonFunctionType(0))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_SCROLL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_SCROLL:
                     // Preset scroll limits are zero-based preset indexes, but the text shows them
                     // one-based. With 16 presets the bar Maximum is 15, so Value 15 gives index 0
                     // and shows "1: " plus the name of preset 0.
                     txtBtn1Lwr.Text = (vsbBtn1Lwr.Maximum - vsbBtn1Lwr.Value + 1)
                                          + ": " + _device.getPresetName(vsbBtn1Lwr.Maximum - vsbBtn1Lwr.Value);
                     break;
-                case wr5.WR5_FUNCTIONS.GAIN_CTRL:
-                case wr5.WR5_FUNCTIONS.MATRIX_MIXING:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_GAIN:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_MATRIX_MIX:
                     // The bar runs upside down so that pressing up raises the number. The limit is
                     // Maximum minus Value: with Maximum 99, a Value of 79 shows and stores 20.
                     txtBtn1Lwr.Text = (vsbBtn1Lwr.Maximum - vsbBtn1Lwr.Value) + "";
@@ -1810,13 +1810,13 @@ namespace PrineLix.Remotes
                 return;
             switch (_WR5.buttonFunctionType(0))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_SCROLL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_SCROLL:
                     txtBtn1Upr.Text = (vsbBtn1Upr.Maximum - vsbBtn1Upr.Value + 1)
                                          + ": " + _device.getPresetName(vsbBtn1Upr.Maximum - vsbBtn1Upr.Value);
 
                     break;
-                case wr5.WR5_FUNCTIONS.GAIN_CTRL:
-                case wr5.WR5_FUNCTIONS.MATRIX_MIXING:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_GAIN:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_MATRIX_MIX:
                     txtBtn1Upr.Text = (vsbBtn1Upr.Maximum - vsbBtn1Upr.Value) + "";
                     break;
             }
@@ -1830,12 +1830,12 @@ namespace PrineLix.Remotes
 
             switch (_WR5.buttonFunctionType(1))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_SCROLL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_SCROLL:
                     txtBtn2Lwr.Text = (vsbBtn2Lwr.Maximum - vsbBtn2Lwr.Value + 1)
                                          + ": " + _device.getPresetName(vsbBtn2Lwr.Maximum - vsbBtn2Lwr.Value);
                     break;
-                case wr5.WR5_FUNCTIONS.GAIN_CTRL:
-                case wr5.WR5_FUNCTIONS.MATRIX_MIXING:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_GAIN:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_MATRIX_MIX:
                     txtBtn2Lwr.Text = (vsbBtn2Lwr.Maximum - vsbBtn2Lwr.Value) + "";
                     break;
             }
@@ -1848,13 +1848,13 @@ namespace PrineLix.Remotes
                 return;
             switch (_WR5.buttonFunctionType(1))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_SCROLL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_SCROLL:
                     txtBtn2Upr.Text = (vsbBtn2Upr.Maximum - vsbBtn2Upr.Value + 1)
                                          + ": " + _device.getPresetName(vsbBtn2Upr.Maximum - vsbBtn2Upr.Value);
 
                     break;
-                case wr5.WR5_FUNCTIONS.GAIN_CTRL:
-                case wr5.WR5_FUNCTIONS.MATRIX_MIXING:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_GAIN:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_MATRIX_MIX:
                     txtBtn2Upr.Text = (vsbBtn2Upr.Maximum - vsbBtn2Upr.Value) + "";
                     break;
             }
@@ -1868,12 +1868,12 @@ namespace PrineLix.Remotes
 
             switch (_WR5.buttonFunctionType(2))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_SCROLL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_SCROLL:
                     txtBtn3Lwr.Text = (vsbBtn3Lwr.Maximum - vsbBtn3Lwr.Value + 1)
                                          + ": " + _device.getPresetName(vsbBtn3Lwr.Maximum - vsbBtn3Lwr.Value);
                     break;
-                case wr5.WR5_FUNCTIONS.GAIN_CTRL:
-                case wr5.WR5_FUNCTIONS.MATRIX_MIXING:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_GAIN:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_MATRIX_MIX:
                     txtBtn3Lwr.Text = (vsbBtn3Lwr.Maximum - vsbBtn3Lwr.Value) + "";
                     break;
             }
@@ -1886,13 +1886,13 @@ namespace PrineLix.Remotes
                 return;
             switch (_WR5.buttonFunctionType(2))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_SCROLL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_SCROLL:
                     txtBtn3Upr.Text = (vsbBtn3Upr.Maximum - vsbBtn3Upr.Value + 1)
                                          + ": " + _device.getPresetName(vsbBtn3Upr.Maximum - vsbBtn3Upr.Value);
 
                     break;
-                case wr5.WR5_FUNCTIONS.GAIN_CTRL:
-                case wr5.WR5_FUNCTIONS.MATRIX_MIXING:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_GAIN:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_MATRIX_MIX:
                     txtBtn3Upr.Text = (vsbBtn3Upr.Maximum - vsbBtn3Upr.Value) + "";
                     break;
             }
@@ -1906,12 +1906,12 @@ namespace PrineLix.Remotes
 
             switch (_WR5.buttonFunctionType(3))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_SCROLL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_SCROLL:
                     txtBtn4Lwr.Text = (vsbBtn4Lwr.Maximum - vsbBtn4Lwr.Value + 1)
                                          + ": " + _device.getPresetName(vsbBtn4Lwr.Maximum - vsbBtn4Lwr.Value);
                     break;
-                case wr5.WR5_FUNCTIONS.GAIN_CTRL:
-                case wr5.WR5_FUNCTIONS.MATRIX_MIXING:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_GAIN:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_MATRIX_MIX:
                     txtBtn4Lwr.Text = (vsbBtn4Lwr.Maximum - vsbBtn4Lwr.Value) + "";
                     break;
             }
@@ -1924,13 +1924,13 @@ namespace PrineLix.Remotes
                 return;
             switch (_WR5.buttonFunctionType(3))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_SCROLL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_SCROLL:
                     txtBtn4Upr.Text = (vsbBtn4Upr.Maximum - vsbBtn4Upr.Value + 1)
                                          + ": " + _device.getPresetName(vsbBtn4Upr.Maximum - vsbBtn4Upr.Value);
 
                     break;
-                case wr5.WR5_FUNCTIONS.GAIN_CTRL:
-                case wr5.WR5_FUNCTIONS.MATRIX_MIXING:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_GAIN:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_MATRIX_MIX:
                     txtBtn4Upr.Text = (vsbBtn4Upr.Maximum - vsbBtn4Upr.Value) + "";
                     break;
             }
@@ -1944,12 +1944,12 @@ namespace PrineLix.Remotes
 
             switch (_WR5.buttonFunctionType(4))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_SCROLL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_SCROLL:
                     txtBtn5Lwr.Text = (vsbBtn5Lwr.Maximum - vsbBtn5Lwr.Value + 1)
                                          + ": " + _device.getPresetName(vsbBtn5Lwr.Maximum - vsbBtn5Lwr.Value);
                     break;
-                case wr5.WR5_FUNCTIONS.GAIN_CTRL:
-                case wr5.WR5_FUNCTIONS.MATRIX_MIXING:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_GAIN:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_MATRIX_MIX:
                     txtBtn5Lwr.Text = (vsbBtn5Lwr.Maximum - vsbBtn5Lwr.Value) + "";
                     break;
             }
@@ -1962,13 +1962,13 @@ namespace PrineLix.Remotes
                 return;
             switch (_WR5.buttonFunctionType(4))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_SCROLL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_SCROLL:
                     txtBtn5Upr.Text = (vsbBtn5Upr.Maximum - vsbBtn5Upr.Value + 1)
                                          + ": " + _device.getPresetName(vsbBtn5Upr.Maximum - vsbBtn5Upr.Value);
 
                     break;
-                case wr5.WR5_FUNCTIONS.GAIN_CTRL:
-                case wr5.WR5_FUNCTIONS.MATRIX_MIXING:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_GAIN:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_MATRIX_MIX:
                     txtBtn5Upr.Text = (vsbBtn5Upr.Maximum - vsbBtn5Upr.Value) + "";
                     break;
             }
@@ -1982,12 +1982,12 @@ namespace PrineLix.Remotes
 
             switch (_WR5.buttonFunctionType(5))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_SCROLL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_SCROLL:
                     txtBtn6Lwr.Text = (vsbBtn6Lwr.Maximum - vsbBtn6Lwr.Value + 1)
                                          + ": " + _device.getPresetName(vsbBtn6Lwr.Maximum - vsbBtn6Lwr.Value);
                     break;
-                case wr5.WR5_FUNCTIONS.GAIN_CTRL:
-                case wr5.WR5_FUNCTIONS.MATRIX_MIXING:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_GAIN:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_MATRIX_MIX:
                     txtBtn6Lwr.Text = (vsbBtn6Lwr.Maximum - vsbBtn6Lwr.Value) + "";
                     break;
             }
@@ -2000,13 +2000,13 @@ namespace PrineLix.Remotes
                 return;
             switch (_WR5.buttonFunctionType(5))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_SCROLL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_SCROLL:
                     txtBtn6Upr.Text = (vsbBtn6Upr.Maximum - vsbBtn6Upr.Value + 1)
                                          + ": " + _device.getPresetName(vsbBtn6Upr.Maximum - vsbBtn6Upr.Value);
 
                     break;
-                case wr5.WR5_FUNCTIONS.GAIN_CTRL:
-                case wr5.WR5_FUNCTIONS.MATRIX_MIXING:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_GAIN:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_MATRIX_MIX:
                     txtBtn6Upr.Text = (vsbBtn6Upr.Maximum - vsbBtn6Upr.Value) + "";
                     break;
             }
@@ -2019,13 +2019,13 @@ namespace PrineLix.Remotes
                 return;
             switch (_WR5.buttonFunctionType(0))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_RECALL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_RECALL:
                     // For preset recall the combo position is the preset index. A SelectedIndex of
                     // -1 after the combo is cleared is passed on as it is.
                     _WR5.setButtonPresetNumber(0, cmbWR5ChanBtn1.SelectedIndex);
                     break;
-                case wr5.WR5_FUNCTIONS.LOGIC_SIG_ACTIVE_HI:
-                case wr5.WR5_FUNCTIONS.LOGIC_SIG_ACTIVE_LO:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_HIGH:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_LOW:
                     try
                     {
                         // Logic items read "Logic Output N". The prefix is 13 characters, so
@@ -2048,11 +2048,11 @@ namespace PrineLix.Remotes
                 return;
             switch (_WR5.buttonFunctionType(1))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_RECALL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_RECALL:
                     _WR5.setButtonPresetNumber(1, cmbWR5ChanBtn2.SelectedIndex);
                     break;
-                case wr5.WR5_FUNCTIONS.LOGIC_SIG_ACTIVE_HI:
-                case wr5.WR5_FUNCTIONS.LOGIC_SIG_ACTIVE_LO:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_HIGH:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_LOW:
                     try
                     {
                         var indexBtn = ((string) cmbWR5ChanBtn2.SelectedItem).Substring(13);
@@ -2071,11 +2071,11 @@ namespace PrineLix.Remotes
                 return;
             switch (_WR5.buttonFunctionType(2))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_RECALL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_RECALL:
                     _WR5.setButtonPresetNumber(2, cmbWR5ChanBtn3.SelectedIndex);
                     break;
-                case wr5.WR5_FUNCTIONS.LOGIC_SIG_ACTIVE_HI:
-                case wr5.WR5_FUNCTIONS.LOGIC_SIG_ACTIVE_LO:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_HIGH:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_LOW:
                     try
                     {
                         var indexBtn = ((string) cmbWR5ChanBtn3.SelectedItem).Substring(13);
@@ -2094,11 +2094,11 @@ namespace PrineLix.Remotes
                 return;
             switch (_WR5.buttonFunctionType(3))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_RECALL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_RECALL:
                     _WR5.setButtonPresetNumber(3, cmbWR5ChanBtn4.SelectedIndex);
                     break;
-                case wr5.WR5_FUNCTIONS.LOGIC_SIG_ACTIVE_HI:
-                case wr5.WR5_FUNCTIONS.LOGIC_SIG_ACTIVE_LO:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_HIGH:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_LOW:
                     try
                     {
                         var indexBtn = ((string) cmbWR5ChanBtn4.SelectedItem).Substring(13);
@@ -2117,11 +2117,11 @@ namespace PrineLix.Remotes
                 return;
             switch (_WR5.buttonFunctionType(4))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_RECALL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_RECALL:
                     _WR5.setButtonPresetNumber(4, cmbWR5ChanBtn5.SelectedIndex);
                     break;
-                case wr5.WR5_FUNCTIONS.LOGIC_SIG_ACTIVE_HI:
-                case wr5.WR5_FUNCTIONS.LOGIC_SIG_ACTIVE_LO:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_HIGH:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_LOW:
                     try
                     {
                         var indexBtn = ((string) cmbWR5ChanBtn5.SelectedItem).Substring(13);
@@ -2140,11 +2140,11 @@ namespace PrineLix.Remotes
                 return;
             switch (_WR5.buttonFunctionType(5))
             {
-                case wr5.WR5_FUNCTIONS.PRESET_RECALL:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_PRESET_RECALL:
                     _WR5.setButtonPresetNumber(5, cmbWR5ChanBtn6.SelectedIndex);
                     break;
-                case wr5.WR5_FUNCTIONS.LOGIC_SIG_ACTIVE_HI:
-                case wr5.WR5_FUNCTIONS.LOGIC_SIG_ACTIVE_LO:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_HIGH:
+                case wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_LOW:
                     try
                     {
                         var indexBtn = ((string) cmbWR5ChanBtn6.SelectedItem).Substring(13);

@@ -291,15 +291,15 @@ namespace PrineLix.proteaCrossover
             }
 
 
-            mnuFPFullLock.Checked = myDevice.FrontPanelSecurityLevel == CalmeVanConstants.SECURITYSTATUS.STATUS_FULL_LOCK;
-            mnuFPNoLock.Checked = myDevice.FrontPanelSecurityLevel == CalmeVanConstants.SECURITYSTATUS.STATUS_NO_LOCK;
-            mnuFPParamLock.Checked = myDevice.FrontPanelSecurityLevel == CalmeVanConstants.SECURITYSTATUS.STATUS_PARAM_LOCK;
-            mnuFPPresetLock.Checked = myDevice.FrontPanelSecurityLevel == CalmeVanConstants.SECURITYSTATUS.STATUS_PRESET_LOCK;
+            mnuFPFullLock.Checked = myDevice.FrontPanelSecurityLevel == CalmeVanConstants.SECURITYSTATUS.NO_ACCESS;
+            mnuFPNoLock.Checked = myDevice.FrontPanelSecurityLevel == CalmeVanConstants.SECURITYSTATUS.FULL;
+            mnuFPParamLock.Checked = myDevice.FrontPanelSecurityLevel == CalmeVanConstants.SECURITYSTATUS.AUDIO_PARAM_ONLY;
+            mnuFPPresetLock.Checked = myDevice.FrontPanelSecurityLevel == CalmeVanConstants.SECURITYSTATUS.PRESET_RECALL;
 
-            mnuSWFullLock.Checked = myDevice.SoftwareSecurityLevel == CalmeVanConstants.SECURITYSTATUS.STATUS_FULL_LOCK;
-            mnuSWNoLock.Checked = myDevice.SoftwareSecurityLevel == CalmeVanConstants.SECURITYSTATUS.STATUS_NO_LOCK;
-            mnuSWParamLock.Checked = myDevice.SoftwareSecurityLevel == CalmeVanConstants.SECURITYSTATUS.STATUS_PARAM_LOCK;
-            mnuSWPresetLock.Checked = myDevice.SoftwareSecurityLevel == CalmeVanConstants.SECURITYSTATUS.STATUS_PRESET_LOCK;
+            mnuSWFullLock.Checked = myDevice.SoftwareSecurityLevel == CalmeVanConstants.SECURITYSTATUS.NO_ACCESS;
+            mnuSWNoLock.Checked = myDevice.SoftwareSecurityLevel == CalmeVanConstants.SECURITYSTATUS.FULL;
+            mnuSWParamLock.Checked = myDevice.SoftwareSecurityLevel == CalmeVanConstants.SECURITYSTATUS.AUDIO_PARAM_ONLY;
+            mnuSWPresetLock.Checked = myDevice.SoftwareSecurityLevel == CalmeVanConstants.SECURITYSTATUS.PRESET_RECALL;
             // Change is offered only once a password other than the blank one is set; this runs
             // after deviceAccess_AccessChange, so on setter and handle creation this value
             // overwrites the access-based Enabled state.
@@ -459,7 +459,7 @@ namespace PrineLix.proteaCrossover
         {
             if (this.checkPW())
             {
-                this.device.SoftwareSecurityLevel = CalmeVanConstants.SECURITYSTATUS.STATUS_PRESET_LOCK;
+                this.device.SoftwareSecurityLevel = CalmeVanConstants.SECURITYSTATUS.PRESET_RECALL;
                 // Changing the software level ends the login, so the next change asks for the
                 // password again; front-panel changes keep the login.
                 this.device.clearLogin();
@@ -474,7 +474,7 @@ namespace PrineLix.proteaCrossover
         {
             if (this.checkPW())
             {
-                this.device.SoftwareSecurityLevel = CalmeVanConstants.SECURITYSTATUS.STATUS_PARAM_LOCK;
+                this.device.SoftwareSecurityLevel = CalmeVanConstants.SECURITYSTATUS.AUDIO_PARAM_ONLY;
                 this.device.clearLogin();
             }
             else
@@ -488,7 +488,7 @@ namespace PrineLix.proteaCrossover
         {
             if (this.checkPW())
             {
-                this.device.SoftwareSecurityLevel = CalmeVanConstants.SECURITYSTATUS.STATUS_FULL_LOCK;
+                this.device.SoftwareSecurityLevel = CalmeVanConstants.SECURITYSTATUS.NO_ACCESS;
                 this.device.clearLogin();
             }
             else
@@ -502,7 +502,7 @@ namespace PrineLix.proteaCrossover
         {
             if (this.checkPW())
             {
-                this.device.FrontPanelSecurityLevel = CalmeVanConstants.SECURITYSTATUS.STATUS_PRESET_LOCK;
+                this.device.FrontPanelSecurityLevel = CalmeVanConstants.SECURITYSTATUS.PRESET_RECALL;
             }
             else
             {
@@ -515,7 +515,7 @@ namespace PrineLix.proteaCrossover
         {
             if (this.checkPW())
             {
-                this.device.FrontPanelSecurityLevel = CalmeVanConstants.SECURITYSTATUS.STATUS_PARAM_LOCK;
+                this.device.FrontPanelSecurityLevel = CalmeVanConstants.SECURITYSTATUS.AUDIO_PARAM_ONLY;
             }
             else
             {
@@ -527,7 +527,7 @@ namespace PrineLix.proteaCrossover
         {
             if (this.checkPW())
             {
-                this.device.FrontPanelSecurityLevel = CalmeVanConstants.SECURITYSTATUS.STATUS_FULL_LOCK;
+                this.device.FrontPanelSecurityLevel = CalmeVanConstants.SECURITYSTATUS.NO_ACCESS;
             }
             else
             {
@@ -539,7 +539,7 @@ namespace PrineLix.proteaCrossover
         {
             if (this.checkPW())
             {
-                this.device.SoftwareSecurityLevel = CalmeVanConstants.SECURITYSTATUS.STATUS_NO_LOCK;
+                this.device.SoftwareSecurityLevel = CalmeVanConstants.SECURITYSTATUS.FULL;
                 this.device.clearLogin();
             }
             else
@@ -552,7 +552,7 @@ namespace PrineLix.proteaCrossover
         {
             if (this.checkPW())
             {
-                this.device.FrontPanelSecurityLevel = CalmeVanConstants.SECURITYSTATUS.STATUS_NO_LOCK;
+                this.device.FrontPanelSecurityLevel = CalmeVanConstants.SECURITYSTATUS.FULL;
             }
             else
             {

@@ -451,6 +451,8 @@ namespace CalmeVan.Dalvitra_Devices
         /// </summary>
         public struct RTC_EVENT
         {
+            public enum chanTypes { chanTypeOutput = 0, chanTypeInput = 1 }
+
             public int eventNumber;
             public string name;
             public RTC_EVENT_TYPES type;

@@ -1766,7 +1766,7 @@ namespace PrineLix.Amp.DSP
             // 
             // ledAESLock
             // 
-            ledAESLock.Active = TriColorLed.MODE_TYPE.OFF;
+            ledAESLock.Active = (int)TriColorLed.STATE.OFF;
             ledAESLock.BackColor = Color.DimGray;
             ledAESLock.ColorOff = Color.Lavender;
             ledAESLock.ColorOn = Color.Lime;
@@ -1995,7 +1995,7 @@ namespace PrineLix.Amp.DSP
             // 
             // ledStatus13
             // 
-            ledStatus13.Active = TriColorLed.MODE_TYPE.OFF;
+            ledStatus13.Active = (int)TriColorLed.STATE.OFF;
             ledStatus13.BackColor = Color.DimGray;
             ledStatus13.ColorOff = Color.Lavender;
             ledStatus13.ColorOn = Color.Lime;
@@ -2008,7 +2008,7 @@ namespace PrineLix.Amp.DSP
             // 
             // ledSig1
             // 
-            ledSig1.Active = TriColorLed.MODE_TYPE.OFF;
+            ledSig1.Active = (int)TriColorLed.STATE.OFF;
             ledSig1.BackColor = Color.DimGray;
             ledSig1.ColorOff = Color.Lavender;
             ledSig1.ColorOn = Color.Lime;
@@ -2021,7 +2021,7 @@ namespace PrineLix.Amp.DSP
             // 
             // ledSig2
             // 
-            ledSig2.Active = TriColorLed.MODE_TYPE.OFF;
+            ledSig2.Active = (int)TriColorLed.STATE.OFF;
             ledSig2.BackColor = Color.DimGray;
             ledSig2.ColorOff = Color.Lavender;
             ledSig2.ColorOn = Color.Lime;
@@ -2034,7 +2034,7 @@ namespace PrineLix.Amp.DSP
             // 
             // ledSig3
             // 
-            ledSig3.Active = TriColorLed.MODE_TYPE.OFF;
+            ledSig3.Active = (int)TriColorLed.STATE.OFF;
             ledSig3.BackColor = Color.DimGray;
             ledSig3.ColorOff = Color.Lavender;
             ledSig3.ColorOn = Color.Lime;
@@ -2047,7 +2047,7 @@ namespace PrineLix.Amp.DSP
             // 
             // ledSig4
             // 
-            ledSig4.Active = TriColorLed.MODE_TYPE.OFF;
+            ledSig4.Active = (int)TriColorLed.STATE.OFF;
             ledSig4.BackColor = Color.DimGray;
             ledSig4.ColorOff = Color.Lavender;
             ledSig4.ColorOn = Color.Lime;
@@ -2060,7 +2060,7 @@ namespace PrineLix.Amp.DSP
             // 
             // ledSig5
             // 
-            ledSig5.Active = TriColorLed.MODE_TYPE.OFF;
+            ledSig5.Active = (int)TriColorLed.STATE.OFF;
             ledSig5.BackColor = Color.DimGray;
             ledSig5.ColorOff = Color.Lavender;
             ledSig5.ColorOn = Color.Lime;
@@ -2073,7 +2073,7 @@ namespace PrineLix.Amp.DSP
             // 
             // ledSig6
             // 
-            ledSig6.Active = TriColorLed.MODE_TYPE.OFF;
+            ledSig6.Active = (int)TriColorLed.STATE.OFF;
             ledSig6.BackColor = Color.DimGray;
             ledSig6.ColorOff = Color.Lavender;
             ledSig6.ColorOn = Color.Lime;
@@ -3303,7 +3303,7 @@ namespace PrineLix.Amp.DSP
             this.ledStatus12.Active = (amt >= 84.61539f);
             // The top LED has three states: off below 12/13 (about 92.3 percent), GOOD from there
             // up to 99.5 percent, and ERROR at 99.5 percent and above.
-            this.ledStatus13.State = (amt < 92.30769f) ? TriColorLed.STATE.OFF : ((amt < 99.5f) ? TriColorLed.STATE.GOOD : TriColorLed.STATE.ERROR);
+            this.ledStatus13.State = (amt < 92.30769f) ? TriColorLed.STATE.OFF : ((amt < 99.5f) ? TriColorLed.STATE.ON1 : TriColorLed.STATE.ON2);
         }
 
         private void DSP_onInputSourceChange()
@@ -3424,7 +3424,7 @@ namespace PrineLix.Amp.DSP
                 // shows green.
                 if (_amp.AES_Input.AES_Enabled && (_amp.deviceAccess.Connected || _amp.deviceAccess.Misconfigured))
                 {
-                    ledAESLock.State = (_amp.AES_Input.Error) ? TriColorLed.STATE.ERROR : TriColorLed.STATE.GOOD;
+                    ledAESLock.State = (_amp.AES_Input.Error) ? TriColorLed.STATE.ON2 : TriColorLed.STATE.ON1;
                 }
                 else
                 {
