@@ -1319,7 +1319,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn1
             // 
-            this.GateOpenIn1.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn1.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn1.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn1.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn1.ColorOn = System.Drawing.Color.GreenYellow;
@@ -1455,7 +1455,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn2
             // 
-            this.GateOpenIn2.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn2.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn2.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn2.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn2.ColorOn = System.Drawing.Color.GreenYellow;
@@ -1602,7 +1602,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn3
             // 
-            this.GateOpenIn3.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn3.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn3.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn3.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn3.ColorOn = System.Drawing.Color.GreenYellow;
@@ -1637,7 +1637,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn4
             // 
-            this.GateOpenIn4.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn4.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn4.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn4.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn4.ColorOn = System.Drawing.Color.GreenYellow;
@@ -1650,7 +1650,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn5
             // 
-            this.GateOpenIn5.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn5.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn5.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn5.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn5.ColorOn = System.Drawing.Color.GreenYellow;
@@ -1685,7 +1685,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn6
             // 
-            this.GateOpenIn6.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn6.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn6.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn6.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn6.ColorOn = System.Drawing.Color.GreenYellow;
@@ -1698,7 +1698,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn7
             // 
-            this.GateOpenIn7.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn7.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn7.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn7.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn7.ColorOn = System.Drawing.Color.GreenYellow;
@@ -1733,7 +1733,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn8
             // 
-            this.GateOpenIn8.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn8.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn8.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn8.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn8.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2274,7 +2274,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn19
             // 
-            this.GateOpenIn19.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn19.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn19.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn19.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn19.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2287,7 +2287,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn20
             // 
-            this.GateOpenIn20.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn20.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn20.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn20.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn20.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2322,7 +2322,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn17
             // 
-            this.GateOpenIn17.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn17.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn17.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn17.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn17.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2335,7 +2335,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn18
             // 
-            this.GateOpenIn18.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn18.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn18.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn18.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn18.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2578,7 +2578,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn15
             // 
-            this.GateOpenIn15.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn15.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn15.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn15.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn15.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2591,7 +2591,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn16
             // 
-            this.GateOpenIn16.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn16.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn16.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn16.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn16.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2626,7 +2626,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn13
             // 
-            this.GateOpenIn13.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn13.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn13.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn13.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn13.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2639,7 +2639,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn14
             // 
-            this.GateOpenIn14.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn14.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn14.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn14.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn14.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2674,7 +2674,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn11
             // 
-            this.GateOpenIn11.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn11.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn11.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn11.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn11.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2687,7 +2687,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn12
             // 
-            this.GateOpenIn12.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn12.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn12.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn12.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn12.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2722,7 +2722,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn9
             // 
-            this.GateOpenIn9.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn9.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn9.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn9.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn9.ColorOn = System.Drawing.Color.GreenYellow;
@@ -2735,7 +2735,7 @@ namespace PrineLix.NE2424M
             // 
             // GateOpenIn10
             // 
-            this.GateOpenIn10.Active = PrineLix.DisplayControls.(int)TriColorLed.STATE.OFF;
+            this.GateOpenIn10.Active = (int)PrineLix.DisplayControls.TriColorLed.STATE.OFF;
             this.GateOpenIn10.BackColor = System.Drawing.Color.Transparent;
             this.GateOpenIn10.ColorOff = System.Drawing.Color.Lavender;
             this.GateOpenIn10.ColorOn = System.Drawing.Color.GreenYellow;
