@@ -733,7 +733,7 @@ namespace PrineLix
 							case DalvitraConstants.DEVICE_TYPE.TS2424DSP:
 								// All four TS models share proteaCrossover and are told apart by
 								// deviceType.
-								_device = new proteaCrossover("0", deviceType);
+								_device = new CalmeVan.Dalvitra_Devices.ProteaCrossover.proteaCrossover("0", deviceType);
                                 break;
 							case DalvitraConstants.DEVICE_TYPE.PE_AMP_DSP:
 								_device = new CalmeVan.Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.PE2125);
