@@ -245,7 +245,7 @@ namespace PrineLix
 		{
 			// Invoke runs the alert on the thread that owns the tab page's handle and blocks until
 			// the dialog closes.
-			tabControlSurface.Invoke(new Delegates.delegateUIEvent(_securityFailureAlert));
+			tabControlSurface.Invoke(new CalmeVan.Delegates.delegateUIEvent(_securityFailureAlert));
 		}
 
 		protected void _securityFailureAlert()

@@ -177,33 +177,33 @@ namespace PrineLix
                     // Removal works with a new delegate because delegates compare equal by target
                     // and method. Every handler attached in the lower block must be detached here,
                     // or the old device keeps calling this node.
-                    _device.onDeviceNameChange -= new Delegates.delegateUIEvent(_device_onDeviceNameChange);
-                    _device.onDeviceGroupChange -= new Delegates.delegateUIEvent(_device_onDeviceGroupChange);
+                    _device.onDeviceNameChange -= new CalmeVan.Delegates.delegateUIEvent(_device_onDeviceNameChange);
+                    _device.onDeviceGroupChange -= new CalmeVan.Delegates.delegateUIEvent(_device_onDeviceGroupChange);
                     if (_device is AmpDevice)
                     {
-                        ((AmpDevice)_device).onPowerStatusChange -= new Delegates.delegateUIEvent(DalvitraNetworkTreeNode_onPowerStatusChange);
+                        ((AmpDevice)_device).onPowerStatusChange -= new CalmeVan.Delegates.delegateUIEvent(DalvitraNetworkTreeNode_onPowerStatusChange);
                         // Amp devices send access changes through the power-status handler, and
                         // other devices through _device_onStatusChange. Both paths end in
                         // updateIcon.
-                        _device.deviceAccess.AccessChange -= new Delegates.delegateUIEvent(DalvitraNetworkTreeNode_onPowerStatusChange);
+                        _device.deviceAccess.AccessChange -= new CalmeVan.Delegates.delegateUIEvent(DalvitraNetworkTreeNode_onPowerStatusChange);
                         for (int i = 0; i < ((AmpDevice)_device).MAXCHANNELS; i++)
                         {
-                            ((AmpDevice)_device).Channel(i).onProtChange -= new Delegates.delegateUIEvent(DalvitraNetworkTreeNode_onPowerStatusChange);
+                            ((AmpDevice)_device).Channel(i).onProtChange -= new CalmeVan.Delegates.delegateUIEvent(DalvitraNetworkTreeNode_onPowerStatusChange);
                         }
                     }
                     else
                     {
-                        _device.deviceAccess.AccessChange -= new Delegates.delegateUIEvent(_device_onStatusChange);
+                        _device.deviceAccess.AccessChange -= new CalmeVan.Delegates.delegateUIEvent(_device_onStatusChange);
                     }
                     if (_device is IRemotes)
                     {
                         if (((IRemotes)_device).RD8CRemotesSupported)
                         {
-                            ((IRemotes)_device).RD8C.onRd8cPresentChange -= new Delegates.delegateUIEvent(RD8C_onRd8cPresentChange);
+                            ((IRemotes)_device).RD8C.onRd8cPresentChange -= new CalmeVan.Delegates.delegateUIEvent(RD8C_onRd8cPresentChange);
                         }
                         if (((IRemotes)_device).RemotesSupported) // amped only
                         {
-                            ((IRemotes)_device).onWR5CountChange -= new Delegates.delegateUIEvent(_device_onWR5CountChange);
+                            ((IRemotes)_device).onWR5CountChange -= new CalmeVan.Delegates.delegateUIEvent(_device_onWR5CountChange);
                         }
                     }
                 }
@@ -219,23 +219,23 @@ namespace PrineLix
                 {
                     // setup device specific events
                     Text = _device.DeviceName;
-                    this._device.onDeviceNameChange += new Delegates.delegateUIEvent(_device_onDeviceNameChange);
-                    this._device.onDeviceGroupChange += new Delegates.delegateUIEvent(_device_onDeviceGroupChange);
+                    this._device.onDeviceNameChange += new CalmeVan.Delegates.delegateUIEvent(_device_onDeviceNameChange);
+                    this._device.onDeviceGroupChange += new CalmeVan.Delegates.delegateUIEvent(_device_onDeviceGroupChange);
                     if (_device is AmpDevice)
                     {
                         // This runs once immediately so the colours reflect the current power and
                         // protection state before any event arrives.
                         DalvitraNetworkTreeNode_onPowerStatusChange();
-                        ((AmpDevice)_device).onPowerStatusChange += new Delegates.delegateUIEvent(DalvitraNetworkTreeNode_onPowerStatusChange);
-                        _device.deviceAccess.AccessChange += new Delegates.delegateUIEvent(DalvitraNetworkTreeNode_onPowerStatusChange);
+                        ((AmpDevice)_device).onPowerStatusChange += new CalmeVan.Delegates.delegateUIEvent(DalvitraNetworkTreeNode_onPowerStatusChange);
+                        _device.deviceAccess.AccessChange += new CalmeVan.Delegates.delegateUIEvent(DalvitraNetworkTreeNode_onPowerStatusChange);
                         for (int i = 0; i < ((AmpDevice)_device).MAXCHANNELS; i++)
                         {
-                            ((AmpDevice)_device).Channel(i).onProtChange += new Delegates.delegateUIEvent(DalvitraNetworkTreeNode_onPowerStatusChange);
+                            ((AmpDevice)_device).Channel(i).onProtChange += new CalmeVan.Delegates.delegateUIEvent(DalvitraNetworkTreeNode_onPowerStatusChange);
                         }
                     }
                     else
                     {
-                        this._device.deviceAccess.AccessChange += new Delegates.delegateUIEvent(_device_onStatusChange);
+                        this._device.deviceAccess.AccessChange += new CalmeVan.Delegates.delegateUIEvent(_device_onStatusChange);
                     }
 					updateIcon();
 					// add subNodes if they exist
@@ -246,12 +246,12 @@ namespace PrineLix
 							// This call adds any RD8C or remotes already present; the subscription
 							// after it catches later changes.
 							_onRd8cPresentChange(null, null);
-							((IRemotes)_device).RD8C.onRd8cPresentChange += new Delegates.delegateUIEvent(RD8C_onRd8cPresentChange);
+							((IRemotes)_device).RD8C.onRd8cPresentChange += new CalmeVan.Delegates.delegateUIEvent(RD8C_onRd8cPresentChange);
 						}
 						if (((IRemotes)_device).RemotesSupported && _allowSubNodes) // amped only
 						{
 							_onWR5CountChange(null, null);
-							((IRemotes)_device).onWR5CountChange += new Delegates.delegateUIEvent(_device_onWR5CountChange);
+							((IRemotes)_device).onWR5CountChange += new CalmeVan.Delegates.delegateUIEvent(_device_onWR5CountChange);
 						}
 					}
 				}
@@ -532,7 +532,7 @@ namespace PrineLix
                     {
                         // updateIcon takes no arguments, so it matches delegateUIEvent and can be
                         // posted directly.
-                        TreeView.BeginInvoke(new Delegates.delegateUIEvent(updateIcon));
+                        TreeView.BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(updateIcon));
                     }
                     else
                     {
@@ -773,8 +773,8 @@ namespace PrineLix
 						// _device is set directly rather than through the device setter. Only name
 						// and group events are attached, no status events or sub-nodes are set up,
 						// and Text keeps the saved value.
-						_device.onDeviceNameChange += new Delegates.delegateUIEvent(_device_onDeviceNameChange);
-						_device.onDeviceGroupChange += new Delegates.delegateUIEvent(_device_onDeviceGroupChange);
+						_device.onDeviceNameChange += new CalmeVan.Delegates.delegateUIEvent(_device_onDeviceNameChange);
+						_device.onDeviceGroupChange += new CalmeVan.Delegates.delegateUIEvent(_device_onDeviceGroupChange);
 						_device.LoadConfigFromXml(xmlIn, SaveToDevice);
 					}
 					else

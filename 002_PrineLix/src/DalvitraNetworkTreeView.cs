@@ -628,7 +628,7 @@ namespace PrineLix
       // the rebuild runs later.
       if(this.InvokeRequired)
       {
-        this.BeginInvoke(new Delegates.delegateUIEvent(this.updateDeviceList));
+        this.BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(this.updateDeviceList));
       }
       else
       {
@@ -842,7 +842,7 @@ namespace PrineLix
       // control's thread.
       if (InvokeRequired)
       {
-        BeginInvoke(new Delegates.delegateUIEvent(_updateList));
+        BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(_updateList));
       }
       else
       {

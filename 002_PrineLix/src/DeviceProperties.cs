@@ -1036,15 +1036,15 @@ namespace PrineLix
             {
                 if (myDevice != null)
                 {
-                    myDevice.onDeviceGroupChange -= new Delegates.delegateUIEvent(myDevice_onDeviceGroupChange);
-                    myDevice.onBroadcastAddressChange -= new Delegates.delegateUIEvent(myDevice_onBroadcastAddressChange);
-                    myDevice.onDeviceNameChange -= new Delegates.delegateUIEvent(myDevice_onDeviceNameChange);
-                    myDevice.onDHCPChange -= new Delegates.delegateUIEvent(myDevice_onDHCPChange);
-                    myDevice.onGatewayAddressChange -= new Delegates.delegateUIEvent(myDevice_onGatewayAddressChange);
-                    myDevice.onIPAddressChange -= new Delegates.delegateUIEvent(myDevice_onIPAddressChange);
-                    myDevice.onSubnetAddressChange -= new Delegates.delegateUIEvent(myDevice_onSubnetAddressChange);
-                    myDevice.deviceAccess.AccessChange -= new Delegates.delegateUIEvent(myDevice_onAccessChange);
-                    myDevice.onAccessParamChange -= new Delegates.delegateUIEvent(myDevice_onAccessParamChange);
+                    myDevice.onDeviceGroupChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onDeviceGroupChange);
+                    myDevice.onBroadcastAddressChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onBroadcastAddressChange);
+                    myDevice.onDeviceNameChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onDeviceNameChange);
+                    myDevice.onDHCPChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onDHCPChange);
+                    myDevice.onGatewayAddressChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onGatewayAddressChange);
+                    myDevice.onIPAddressChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onIPAddressChange);
+                    myDevice.onSubnetAddressChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onSubnetAddressChange);
+                    myDevice.deviceAccess.AccessChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onAccessChange);
+                    myDevice.onAccessParamChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onAccessParamChange);
                   
                 }
                 myDevice = value;
@@ -1074,20 +1074,20 @@ namespace PrineLix
                 */
                _onAccessParamChange(null,null); //change these in case the values have yet to update, try it just to be sure
 
-               myDevice.onBroadcastAddressChange += new Delegates.delegateUIEvent(myDevice_onBroadcastAddressChange);
+               myDevice.onBroadcastAddressChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onBroadcastAddressChange);
 
-               myDevice.onDeviceGroupChange += new Delegates.delegateUIEvent(myDevice_onDeviceGroupChange);
-                myDevice.onDeviceNameChange += new Delegates.delegateUIEvent(myDevice_onDeviceNameChange);
+               myDevice.onDeviceGroupChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onDeviceGroupChange);
+                myDevice.onDeviceNameChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onDeviceNameChange);
 
-                myDevice.onDHCPChange += new Delegates.delegateUIEvent(myDevice_onDHCPChange);
-                myDevice.onGatewayAddressChange += new Delegates.delegateUIEvent(myDevice_onGatewayAddressChange);
+                myDevice.onDHCPChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onDHCPChange);
+                myDevice.onGatewayAddressChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onGatewayAddressChange);
 
-                myDevice.onIPAddressChange += new Delegates.delegateUIEvent(myDevice_onIPAddressChange);
-                myDevice.onSubnetAddressChange += new Delegates.delegateUIEvent(myDevice_onSubnetAddressChange);
-                myDevice.deviceAccess.AccessChange += new Delegates.delegateUIEvent(myDevice_onAccessChange);
+                myDevice.onIPAddressChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onIPAddressChange);
+                myDevice.onSubnetAddressChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onSubnetAddressChange);
+                myDevice.deviceAccess.AccessChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onAccessChange);
                 
                 
-                myDevice.onAccessParamChange += new Delegates.delegateUIEvent(myDevice_onAccessParamChange);
+                myDevice.onAccessParamChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onAccessParamChange);
             }
 
             
@@ -1284,7 +1284,7 @@ namespace PrineLix
             if (InvokeRequired)
             {
                 
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onDHCPChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onDHCPChange));
                 return;
             }
 
@@ -1301,7 +1301,7 @@ namespace PrineLix
 
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onDeviceNameChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onDeviceNameChange));
                 return;
             }
             // The name is trimmed for display, so leaving the box with untrimmed device text
@@ -1314,7 +1314,7 @@ namespace PrineLix
                 return;
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onIPAddressChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onIPAddressChange));
                 return;
             }
             txtIPAddr.Text = myDevice.IpAddress.ToString();
@@ -1325,7 +1325,7 @@ namespace PrineLix
                 return;
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onSubnetAddressChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onSubnetAddressChange));
                 return;
             }
             txtSubnet.Text = myDevice.SubnetMask.ToString();
@@ -1336,7 +1336,7 @@ namespace PrineLix
                 return;
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onGatewayAddressChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onGatewayAddressChange));
                 return;
             }
             txtGateway.Text = myDevice.Gateway.ToString();
@@ -1348,7 +1348,7 @@ namespace PrineLix
 
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onBroadcastAddressChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onBroadcastAddressChange));
                 return;
             }
             txtBroadcast.Text = myDevice.Broadcast.ToString();
@@ -1360,7 +1360,7 @@ namespace PrineLix
 
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onDeviceGroupChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onDeviceGroupChange));
                 return;
             }
             txtDeviceGroup.Text = myDevice.DeviceGroup;
@@ -1380,7 +1380,7 @@ namespace PrineLix
                 return;
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onAccessChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onAccessChange));
                 return;
             }
 

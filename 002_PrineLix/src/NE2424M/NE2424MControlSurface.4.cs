@@ -154,7 +154,7 @@ namespace PrineLix.NE2424M
             // was disposed in between.
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(NE2424MControlSurface_blockChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(NE2424MControlSurface_blockChange));
                 return;
             }            
 
@@ -195,7 +195,7 @@ namespace PrineLix.NE2424M
 
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(NE2424MControlSurface_onSubPresetSelectedChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(NE2424MControlSurface_onSubPresetSelectedChange));
                 return;
             }
 
@@ -623,7 +623,7 @@ namespace PrineLix.NE2424M
             // on the UI thread.
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(NE2424MControlSurface_onInputEnabledChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(NE2424MControlSurface_onInputEnabledChange));
                 return;
             }
 

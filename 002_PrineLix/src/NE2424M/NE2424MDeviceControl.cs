@@ -279,10 +279,10 @@ namespace PrineLix.NE2424M
             // needs a handle, so the check comes before InvokeRequired.
             if (!IsHandleCreated || myDevice == null || IsDisposed)
             {
-                Debug.WriteLine("myDevice_onInstalledOptionsChange " + String.Format("{0:0000}", Core.frameCounter) + " skipped " + (myDevice == null));
+                Debug.WriteLine("myDevice_onInstalledOptionsChange " + String.Format("{0:0000}", Environment.TickCount) + " skipped " + (myDevice == null));
                 return;
             }
-            Debug.WriteLine("myDevice_onInstalledOptionsChange " + String.Format("{0:0000}", Core.frameCounter) + " ");
+            Debug.WriteLine("myDevice_onInstalledOptionsChange " + String.Format("{0:0000}", Environment.TickCount) + " ");
             // Device events may be raised off the UI thread. The call is queued on the UI thread
             // and returns at once.
             if (InvokeRequired)
@@ -471,10 +471,10 @@ namespace PrineLix.NE2424M
         {
             if (myDevice == null || !IsHandleCreated || IsDisposed)
             {
-                Debug.WriteLine("deviceAccess_AccessChange " + String.Format("{0:0000}", Core.frameCounter) + " skipped " + (myDevice == null));
+                Debug.WriteLine("deviceAccess_AccessChange " + String.Format("{0:0000}", Environment.TickCount) + " skipped " + (myDevice == null));
                 return;
             }
-            Debug.WriteLine("deviceAccess_AccessChange " + String.Format("{0:0000}", Core.frameCounter) + " ");
+            Debug.WriteLine("deviceAccess_AccessChange " + String.Format("{0:0000}", Environment.TickCount) + " ");
 
             if (InvokeRequired)
             {

@@ -211,7 +211,7 @@ namespace PrineLix.NERackmount
                         int rad = 5;
                         // The input area shades from _color3 to _color2 left to right. The output
                         // area below uses the reverse order, so the two areas mirror each other.
-                        using (LinearGradientBrush lgbIn = new LinearGradientBrush(new System.Drawing.Rectangle(x, inTop, inRight, inHeight), _color3, _color2, 0))
+                        using (LinearGradientBrush lgbIn = new LinearGradientBrush(new System.Drawing.Rectangle(x, inTop, inRight, inHeight), _color3, _color2, 0f))
                         {
                             g.FillRoundRectangle(lgbIn, x, inTop, inRight, inHeight, rad);
                             g.DrawRoundRectangle(myPen, x, inTop, inRight, inHeight, rad);
@@ -224,7 +224,7 @@ namespace PrineLix.NERackmount
                                 g.DrawRoundRectangle(myPen, x, inTop2, inRight, inHeight, rad);
                             }
                         }
-                        using (LinearGradientBrush lgbOut = new LinearGradientBrush(new System.Drawing.Rectangle(inLeft, inTop, inRight, inHeight), _color2, _color3, 0))
+                        using (LinearGradientBrush lgbOut = new LinearGradientBrush(new System.Drawing.Rectangle(inLeft, inTop, inRight, inHeight), _color2, _color3, 0f))
                         {
                             // The output area is drawn 5 pixels narrower than the input area.
                             g.FillRoundRectangle(lgbOut, inLeft, inTop, inRight - 5, inHeight, rad);

@@ -1420,7 +1420,7 @@ namespace PrineLix.PEMultiAmp
 							// or a positive value does the reverse. Example: -7.6 dB shows 7 on
 							// the reduction meter and 0 on the gain meter; +12.9 dB shows 12 on
 							// the gain meter. The int cast truncates toward zero.
-							float meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							float meter_gain_dB = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedIn1.Value = (int)(-meter_gain_dB);
@@ -1431,7 +1431,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn1.Value = 0;
 								this.indAutoLevGainIn1.Value = (int)meter_gain_dB;
 							}
-							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedIn2.Value = (int)(-meter_gain_dB);
@@ -1442,7 +1442,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn2.Value = 0;
 								this.indAutoLevGainIn2.Value = (int)meter_gain_dB;
 							}
-							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedIn3.Value = (int)(-meter_gain_dB);
@@ -1453,7 +1453,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn3.Value = 0;
 								this.indAutoLevGainIn3.Value = (int)meter_gain_dB;
 							}
-							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedIn4.Value = (int)(-meter_gain_dB);
@@ -1464,7 +1464,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn4.Value = 0;
 								this.indAutoLevGainIn4.Value = (int)meter_gain_dB;
 							}
-							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP.getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedOut1.Value = (int)(-meter_gain_dB);
@@ -1475,7 +1475,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedOut1.Value = 0;
 								this.indAutoLevGainOut1.Value = (int)meter_gain_dB;
 							}
-							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP.getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedOut2.Value = (int)(-meter_gain_dB);
@@ -1486,7 +1486,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedOut2.Value = 0;
 								this.indAutoLevGainOut2.Value = (int)meter_gain_dB;
 							}
-							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP.getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedOut3.Value = (int)(-meter_gain_dB);
@@ -1497,7 +1497,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedOut3.Value = 0;
 								this.indAutoLevGainOut3.Value = (int)meter_gain_dB;
 							}
-							meter_gain_dB = ((DSP_Functions.autoLevelerFunc)dSP.getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP.getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB < 0f)
 							{
 								this.rindAutoLevRedOut4.Value = (int)(-meter_gain_dB);
@@ -1512,7 +1512,7 @@ namespace PrineLix.PEMultiAmp
 						if (this._device.dsp2Installed)
 						{
 							DalvitraDSP dSP2 = this._device.getDSP(1);
-							float meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							float meter_gain_dB2 = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP2.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedIn5.Value = (int)(-meter_gain_dB2);
@@ -1523,7 +1523,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn5.Value = 0;
 								this.indAutoLevGainIn5.Value = (int)meter_gain_dB2;
 							}
-							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB2 = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP2.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedIn6.Value = (int)(-meter_gain_dB2);
@@ -1534,7 +1534,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn6.Value = 0;
 								this.indAutoLevGainIn6.Value = (int)meter_gain_dB2;
 							}
-							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB2 = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP2.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedIn7.Value = (int)(-meter_gain_dB2);
@@ -1545,7 +1545,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn7.Value = 0;
 								this.indAutoLevGainIn7.Value = (int)meter_gain_dB2;
 							}
-							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB2 = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP2.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedIn8.Value = (int)(-meter_gain_dB2);
@@ -1556,7 +1556,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedIn8.Value = 0;
 								this.indAutoLevGainIn8.Value = (int)meter_gain_dB2;
 							}
-							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB2 = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP2.getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedOut5.Value = (int)(-meter_gain_dB2);
@@ -1567,7 +1567,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedOut5.Value = 0;
 								this.indAutoLevGainOut5.Value = (int)meter_gain_dB2;
 							}
-							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB2 = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP2.getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedOut6.Value = (int)(-meter_gain_dB2);
@@ -1578,7 +1578,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedOut6.Value = 0;
 								this.indAutoLevGainOut6.Value = (int)meter_gain_dB2;
 							}
-							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB2 = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP2.getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedOut7.Value = (int)(-meter_gain_dB2);
@@ -1589,7 +1589,7 @@ namespace PrineLix.PEMultiAmp
 								this.rindAutoLevRedOut7.Value = 0;
 								this.indAutoLevGainOut7.Value = (int)meter_gain_dB2;
 							}
-							meter_gain_dB2 = ((DSP_Functions.autoLevelerFunc)dSP2.getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
+							meter_gain_dB2 = ((CalmeVan.Dalvitra_Devices.DSP_Functions.autoLevelerFunc)dSP2.getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.AutolevForceMeters)).Meter_gain_dB;
 							if (meter_gain_dB2 < 0f)
 							{
 								this.rindAutoLevRedOut8.Value = (int)(-meter_gain_dB2);

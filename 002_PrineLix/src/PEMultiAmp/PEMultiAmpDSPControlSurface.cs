@@ -209,14 +209,14 @@ namespace PrineLix.PEMultiAmp
         private PrineLix.DisplayControls.audioMatrix audioMatrix1;
 
         private System.Windows.Forms.TextBox txtUsagePercent2;
-        private DSPBlocks.mixerBlock mixerBlock1;
-        private DSPBlocks.mixerBlock mixerBlock2;
-        private DSPBlocks.mixerBlock mixerBlock3;
-        private DSPBlocks.mixerBlock mixerBlock4;
-        private DSPBlocks.mixerBlock mixerBlock5;
-        private DSPBlocks.mixerBlock mixerBlock6;
-        private DSPBlocks.mixerBlock mixerBlock7;
-        private DSPBlocks.mixerBlock mixerBlock8;
+        private PrineLix.DSPControls.DSPBlocks.mixerBlock mixerBlock1;
+        private PrineLix.DSPControls.DSPBlocks.mixerBlock mixerBlock2;
+        private PrineLix.DSPControls.DSPBlocks.mixerBlock mixerBlock3;
+        private PrineLix.DSPControls.DSPBlocks.mixerBlock mixerBlock4;
+        private PrineLix.DSPControls.DSPBlocks.mixerBlock mixerBlock5;
+        private PrineLix.DSPControls.DSPBlocks.mixerBlock mixerBlock6;
+        private PrineLix.DSPControls.DSPBlocks.mixerBlock mixerBlock7;
+        private PrineLix.DSPControls.DSPBlocks.mixerBlock mixerBlock8;
         private DisplayControls.TriColorLed ledAES3;
         private DisplayControls.TriColorLed ledNet;
         private DisplayControls.TriColorLed ledInt;

@@ -1630,7 +1630,7 @@ namespace PrineLix.PEMultiAmp
             }
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(_device_onInstalledOptionsChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(_device_onInstalledOptionsChange));
                 return;
             }
 
@@ -1752,7 +1752,7 @@ namespace PrineLix.PEMultiAmp
             }
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(_dsp_blockChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(_dsp_blockChange));
                 return;
             }
 

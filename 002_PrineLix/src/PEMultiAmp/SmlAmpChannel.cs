@@ -14,6 +14,7 @@ namespace PrineLix.PEMultiAmp
    /// </summary>
    internal class SmlAmpChannel : AmpChannelCtrl
    {
+      private const int FontSz = 10;
 
 
 
