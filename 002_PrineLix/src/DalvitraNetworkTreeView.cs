@@ -566,6 +566,33 @@ namespace PrineLix
     }
 
     /// <summary>
+    /// Prints the right-clicked device's settings pages through the print dialog, using the
+    /// tree's PrinterSettings when set. Each run starts again from the device's first page.
+    /// </summary>
+    private void printClick(object Sender, EventArgs e)
+    {
+      if (_rightNode == null || _rightNode.device == null)
+        return;
+      DalvitraDevice dev = _rightNode.device;
+      using (PrintDocument doc = new PrintDocument())
+      using (PrintDialog dlg = new PrintDialog())
+      {
+        if (PrinterSettings != null)
+          doc.PrinterSettings = PrinterSettings;
+        doc.DocumentName = dev.DeviceName;
+        doc.BeginPrint += (s, a) => dev.resetPrintPage();
+        doc.PrintPage += dev.PrintPage;
+        dlg.Document = doc;
+        dlg.UseEXDialog = true;
+        if (dlg.ShowDialog(this) == DialogResult.OK)
+        {
+          PrinterSettings = doc.PrinterSettings;
+          doc.Print();
+        }
+      }
+    }
+
+    /// <summary>
     /// the saveclick saves the device configuration to a file
     /// </summary>
     /// <param name="Sender">Sender</param>
@@ -764,10 +791,10 @@ namespace PrineLix
     private void DalvitraTreeView_DragDrop(object sender, DragEventArgs e)
     {
       // Only data stored under this exact format name is accepted; other drops do nothing.
-      if (e.Data.GetDataPresent("DSPControls.DalvitraNetworkTreeNode", false) == true)
+      if (e.Data.GetDataPresent("PrineLix.DalvitraNetworkTreeNode", false) == true)
       {
         //get data from event
-        DalvitraNetworkTreeNode node = (DalvitraNetworkTreeNode)e.Data.GetData("DSPControls.DalvitraNetworkTreeNode");
+        DalvitraNetworkTreeNode node = (DalvitraNetworkTreeNode)e.Data.GetData("PrineLix.DalvitraNetworkTreeNode");
         //pass point
         System.Drawing.Point pt = this.PointToClient(new Point(e.X, e.Y));
         DalvitraNetworkTreeNode targetNode = (DalvitraNetworkTreeNode)this.GetNodeAt(pt);

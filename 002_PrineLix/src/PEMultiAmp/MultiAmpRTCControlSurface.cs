@@ -1361,6 +1361,60 @@ namespace PrineLix.PEMultiAmp
 			}
 		}
 		
+		/// <summary>
+		/// Saves the editor's fields as the event numbered in numEvent; the mapping is the reverse
+		/// of the one that loads an event into the editor.
+		/// </summary>
+		private void UpdateBtn_Click(object sender, System.EventArgs e)
+		{
+			if( this._device == null || numEvent.Value <= 0 ) return;
+			RTC_EVENT ev = new RTC_EVENT();
+			ev.eventNumber = (int)numEvent.Value - 1;
+			ev.name = txtEvntName.Text;
+			ev.time = dtEvntStartTime.Value;
+			int inputs = _device.numberInputChannels();
+			switch( cmbEvntType.SelectedIndex )
+			{
+				case 1:
+					ev.type = RTC_EVENT_TYPES.RTC_EVENT_PRESET_RECALL;
+					ev.param1 = Math.Max( 0, cmbParam.SelectedIndex );
+					break;
+				case 2:
+					ev.type = RTC_EVENT_TYPES.RTC_EVENT_POWER_CHANGE;
+					ev.param1 = cmbParam.SelectedIndex == 1 ? (int)powerEvent.ponStandby : (int)powerEvent.ponOn;
+					break;
+				case 3:
+				case 5:
+					ev.type = cmbEvntType.SelectedIndex == 3 ? RTC_EVENT_TYPES.RTC_EVENT_MUTE_CHANGE : RTC_EVENT_TYPES.RTC_EVENT_LEVEL_CHANGE;
+					int ch = Math.Max( 0, cmbChannel.SelectedIndex );
+					ev.chanType = (int)( ch < inputs ? RTC_EVENT.chanTypes.chanTypeInput : RTC_EVENT.chanTypes.chanTypeOutput );
+					ev.chan = ch < inputs ? ch : ch - inputs;
+					if( cmbEvntType.SelectedIndex == 3 )
+						ev.param1 = cmbParam.SelectedIndex == 1 ? 1 : 0;
+					else
+						ev.param2 = -1 * vsbParam2.Value;
+					break;
+				case 4:
+					ev.type = RTC_EVENT_TYPES.RTC_EVENT_SOURCE_CHANGE;
+					ev.chanType = (int)RTC_EVENT.chanTypes.chanTypeOutput;
+					ev.chan = Math.Max( 0, cmbChannel.SelectedIndex );
+					ev.param1 = cmbParam.SelectedIndex == 1 ? 1 : 0;
+					ev.param2 = Math.Max( 0, cmbParam2.SelectedIndex );
+					break;
+				default:
+					ev.type = RTC_EVENT_TYPES.RTC_EVENT_NONE;
+					break;
+			}
+			ev.runOnMonday = ckMon.Checked;
+			ev.runOnTuesday = ckTue.Checked;
+			ev.runOnWednesday = ckWed.Checked;
+			ev.runOnThursday = ckThu.Checked;
+			ev.runOnFriday = ckFri.Checked;
+			ev.runOnSaturday = ckSat.Checked;
+			ev.runOnSunday = ckSun.Checked;
+			((rtcEventDevice)this._device).rtcEvents.saveEvent( ev );
+		}
+
 		private void DeleteBtn_Click(object sender, System.EventArgs e)
 		{
 			if( this._device != null )
