@@ -1402,7 +1402,7 @@ namespace PrineLix
                 case CalmeVanConstants.STATUSTYPES.UNCONFIGURED:
                         lblStatus.Text = "Unconfigured";
                     break;
-                case CalmeVanConstants.STATUSTYPES.CONNECTEDCOBRANET:
+                case CalmeVanConstants.STATUSTYPES.CONNECTED_COBRANET:
                         lblStatus.Text = "Connected (CobraNet)";
                         break;
 

@@ -328,7 +328,8 @@ namespace CalmeVan
             FAILED =                        2,
             MISCONFIGURED =                 3,
             UNCONFIGURED =                  4,
-            CONNECTED_COBRANET =            5
+            CONNECTED_COBRANET =            5,
+            MUTED =                         6
         }
 
         #endregion

@@ -1163,7 +1163,7 @@ namespace PrineLix.NERackmount
 			}
 		}
 
-		public override CalmeVan.clipboard Clipboard
+		public override PrineLix.clipboard Clipboard
 		{
 			get
 			{
