@@ -14,7 +14,11 @@ namespace Tests
     public class PrineLixWindowTests
     {
         static T Find<T>(Control c) where T : Control => c.Controls.OfType<T>().First();
-        static Button Ok(Control c) => c.Controls.OfType<Button>().First(b => b.Text == "OK");
+        static Button Ok(Form f)
+        {
+            f.Show();
+            return f.Controls.OfType<Button>().First(b => b.Text == "OK");
+        }
 
         [Fact]
         public void UnmuteDelayDialogSetsDeviceDelay()
