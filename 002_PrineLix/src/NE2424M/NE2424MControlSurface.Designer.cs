@@ -11,7 +11,8 @@ namespace PrineLix.NE2424M
         /// Plain code layout of the declared controls: 20 input rows on the left (select button, name,
         /// mute, signal light, nine block panels), the mixer matrix in the middle, and 20 output rows on
         /// the right (mixer panel, seven block panels, signal light, mute, name, select button). Rows
-        /// line up with the matrix end points: 35 pixels apart, 8 more between groups of four.
+        /// line up with the matrix end points: 35 pixels apart, 8 more between groups of four; the
+        /// matrix sits where the signal-generator layout code expects it (right edge at 553).
         /// </summary>
         private void InitializeComponent()
         {
@@ -137,20 +138,20 @@ namespace PrineLix.NE2424M
             for (int i = 0; i < 20; i++)
             {
                 int ch = i;
-                int y = 8 + i * 35 + (i / 4) * 8;
-                place(bIn[i], 10, y, 28, 26, (i + 1).ToString());
-                place(tIn[i], 40, y + 2, 90, 22, "");
-                place(mIn[i], 134, y + 3, 20, 20, "");
-                place(lIn[i], 156, y + 4, 17, 17, "");
+                int y = i * 35 + (i / 4) * 8;
+                place(bIn[i], 4, y, 26, 26, (i + 1).ToString());
+                place(tIn[i], 32, y + 2, 78, 22, "");
+                place(mIn[i], 112, y + 3, 18, 20, "");
+                place(lIn[i], 132, y + 4, 17, 17, "");
                 for (int b = 0; b < 9; b++)
-                    place(pIn[i][b], 178 + b * 34, y, 32, 26, "");
-                place(pMix[i], 612, y, 32, 26, "");
+                    place(pIn[i][b], 152 + b * 34, y, 32, 26, "");
+                place(pMix[i], 557, y, 32, 26, "");
                 for (int b = 0; b < 7; b++)
-                    place(pOut[i][b], 648 + b * 34, y, 32, 26, "");
-                place(lOut[i], 888, y + 4, 17, 17, "");
-                place(mOut[i], 908, y + 3, 20, 20, "");
-                place(tOut[i], 930, y + 2, 90, 22, "");
-                place(bOut[i], 1024, y, 28, 26, (i + 1).ToString());
+                    place(pOut[i][b], 591 + b * 34, y, 32, 26, "");
+                place(lOut[i], 831, y + 4, 17, 17, "");
+                place(mOut[i], 851, y + 3, 18, 20, "");
+                place(tOut[i], 871, y + 2, 78, 22, "");
+                place(bOut[i], 951, y, 26, 26, (i + 1).ToString());
                 tIn[i].Leave += leaveIn[i];
                 tIn[i].KeyDown += keyIn[i];
                 tOut[i].Leave += leaveOut[i];
@@ -160,10 +161,10 @@ namespace PrineLix.NE2424M
                 mIn[i].CheckedChanged += (s, e) => onMuteCheckedChanged(s, e, true, ch);
                 mOut[i].CheckedChanged += (s, e) => onMuteCheckedChanged(s, e, false, ch);
             }
-            place(audioMatrix1, 488, 10, 120, 730, "");
+            place(audioMatrix1, 431, 0, 122, 724, "");
             audioMatrix1.Name = "audioMatrix1";
             audioMatrix1.connectionChanged += audioMatrix1_connectionChanged;
-            AutoScrollMinSize = new Size(1060, 760);
+            AutoScrollMinSize = new Size(985, 735);
             Name = "NE2424MControlSurface";
             ResumeLayout(false);
         }
