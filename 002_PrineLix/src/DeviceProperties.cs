@@ -246,10 +246,10 @@ namespace PrineLix
 
                     switch (ner.Model)
                     {
-                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.NE4400: model = "ne4400"; break;
-                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.NE4800: model = "ne4800"; break;
-                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.NE8800: model = "ne8800"; break;
-                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.TQP48:  model = "TQP-48"; break;
+                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_4x4: model = "ne4400"; break;
+                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_4x8: model = "ne4800"; break;
+                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_8x8: model = "ne8800"; break;
+                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_TQP48: model = "TQP-48"; break;
                     }
 
                     UpdateModelAndImages(model);

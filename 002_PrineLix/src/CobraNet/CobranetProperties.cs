@@ -932,10 +932,10 @@ namespace PrineLix.CobraNet
 
 			switch (_cobranet.model)
 			{
-				case CalmeVanConstants.CN_MODEL.PE_INPUT_MODULE:
+				case CalmeVanConstants.CN_MODEL.PE_CN_INPUT:
 					lblModelValue.Text = "PE Cobranet Input";
 					break;
-				case CalmeVanConstants.CN_MODEL.CNM2:
+				case CalmeVanConstants.CN_MODEL.CMN2:
 					lblModelValue.Text = "CNM-2";
 					break;
 				default:

@@ -3317,7 +3317,7 @@ namespace PrineLix.Amp.DSP
             if (_amp != null)
             {
                 // Any input type other than analog lights the digital LED.
-                bool isAnalog = (_amp.DSP.inputType == DSP_INPUT_TYPES.ANALOG_INPUT);
+                bool isAnalog = (_amp.DSP.inputType == DSP_INPUT_TYPES.ANALOG);
                 this.ledAnalogInput.Active = isAnalog;
                 this.ledDigitalInput.Active = !isAnalog;
             }
