@@ -4,9 +4,7 @@ using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.Dalvitra_Devices.NE2424M;
-using CalmeVan.CalmeVanConstants;
-using CalmeVan.Devices;
-using CalmeVan.Versions;
+using static CalmeVan.CalmeVanConstants;
 using ImageLibrary;
 
 namespace PrineLix.NE2424M
@@ -156,7 +154,7 @@ namespace PrineLix.NE2424M
             // was disposed in between.
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(NE2424MControlSurface_blockChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(NE2424MControlSurface_blockChange));
                 return;
             }            
 
@@ -197,7 +195,7 @@ namespace PrineLix.NE2424M
 
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(NE2424MControlSurface_onSubPresetSelectedChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(NE2424MControlSurface_onSubPresetSelectedChange));
                 return;
             }
 
@@ -625,7 +623,7 @@ namespace PrineLix.NE2424M
             // on the UI thread.
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(NE2424MControlSurface_onInputEnabledChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(NE2424MControlSurface_onInputEnabledChange));
                 return;
             }
 
