@@ -272,11 +272,7 @@ namespace PrineLix
                     break;
                 }
                
-<<<<<<< HEAD
-                case (byte)CalmeVanConstants.DEVICE_TYPE.FADER_REMOTE_ETH:
-=======
-                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.RD16M:
->>>>>>> g002win
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.FADER_REMOTE_ETH:
                 {
                     // this is always 8 or 16
                     int size = ((neRD16MEthDevice)myDevice).FadersPresent <= 9 ? 8 : 16;
@@ -290,11 +286,7 @@ namespace PrineLix
                     break;
                 }
 
-<<<<<<< HEAD
-                case (byte)CalmeVanConstants.DEVICE_TYPE.WR5_ETH:
-=======
-                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.wr5M:
->>>>>>> g002win
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.WR5_ETH:
                 {
                     lblDeviceType.Text = "neWR5";
 
@@ -306,19 +298,11 @@ namespace PrineLix
                     break;
                 }
 
-<<<<<<< HEAD
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE_MULTI_AMP:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE260:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE800:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE1400:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE_ZONEMIXER:
-=======
-                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.neMulti:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE_MULTI_AMP:
                 case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE260:
                 case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE800:
                 case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE1400:
-                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.neZoneMixer:
->>>>>>> g002win
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE_ZONEMIXER:
                 {
                     lblDeviceType.Text = "NE Series Amplifier";
 
