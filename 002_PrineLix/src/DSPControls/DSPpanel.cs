@@ -42,8 +42,8 @@ namespace PrineLix.DSPControls
         private DalvitraDSP[]                      _dsps;
         private DalvitraLinkManager                _linkManager;
         private DSP_Functions.vcaLevels         _vcas;
-        private Remotes.rd8c                    _rd8c;
-        private Remotes.remoteLevel             _remoteLevel;
+        private CalmeVan.Dalvitra_Devices.Remotes.rd8c                    _rd8c;
+        private CalmeVan.Dalvitra_Devices.Remotes.remoteLevel             _remoteLevel;
         private DalvitraDevice                     _dev;
         private dspFunc                         _func;
         private int                             _channel;
@@ -743,12 +743,12 @@ namespace PrineLix.DSPControls
             get { return _vcas; }
             set { _vcas = value; }
         }
-        public Remotes.rd8c RD8C
+        public CalmeVan.Dalvitra_Devices.Remotes.rd8c RD8C
         {
             get { return _rd8c; }
             set { _rd8c = value; }
         }
-        public Remotes.remoteLevel RemoteLevel
+        public CalmeVan.Dalvitra_Devices.Remotes.remoteLevel RemoteLevel
         {
             get { return _remoteLevel; }
             set { _remoteLevel = value; }
@@ -1169,13 +1169,13 @@ namespace PrineLix.DSPControls
                     case DSPServerConstants.DSPFUNCTIONTYPES.DSP_FBS_FUNC:
                     {
 
-                        fbsBlock f = new fbsBlock();
-                        f.MDI_Parent = MDI_Parent;
-                        f.Access = _access;
-                        f.Clipboard = _clipboard;
-                        f.fbsFunc = (DSP_Functions.fbsFunc)Func;
-                        f.linkManager = _linkManager;
-                        this.Controls.Add(f);
+                        fbsBlock fb = new fbsBlock();
+                        fb.MDI_Parent = MDI_Parent;
+                        fb.Access = _access;
+                        fb.Clipboard = _clipboard;
+                        fb.fbsFunc = (DSP_Functions.fbsFunc)Func;
+                        fb.linkManager = _linkManager;
+                        this.Controls.Add(fb);
                     }
                     break;
                     case DSPServerConstants.DSPFUNCTIONTYPES.DSP_FIR_FUNC:

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using CalmeVan.Dalvitra_Devices;
-using DSP_Functions = CalmeVan.Dalvitra_Devices.DSP_Functions;
 
 using PrineLix.DisplayControls;
 using CalmeVan.Dalvitra_Devices.PEMultiAmp;
