@@ -330,6 +330,22 @@ namespace PrineLix.AudioControls
 			// frmSignalGen
             // 
             resources.ApplyResources(this, "$this");
+            // The layout lived only in the lost .resx; the SDK's resgen builds only its strings
+            // (the texts) for net48, so the positions are set here.
+            this.chkSubPreset.SetBounds(12, 12, 170, 20);
+            this.ledselectBtn1.SetBounds(206, 10, 72, 24);
+            this.ledselectBtn1.Appearance = System.Windows.Forms.Appearance.Button;
+            this.label1.SetBounds(72, 50, 150, 16);
+            this.rbPinkNoise.SetBounds(72, 70, 200, 18);
+            this.rbWhiteNoise.SetBounds(72, 88, 200, 18);
+            this.rbSinWave.SetBounds(72, 106, 200, 18);
+            this.lblGate.SetBounds(12, 128, 200, 16);
+            this.textFreq.SetBounds(100, 162, 70, 20);
+            this.vScrollBar2.SetBounds(172, 162, 16, 20);
+            this.avFader1.SetBounds(34, 50, 32, 220);
+            this.txtGain.SetBounds(20, 276, 60, 20);
+            this.dalvitraLogo1.SetBounds(150, 272, 127, 24);
+            this.ClientSize = new System.Drawing.Size(290, 306);
 			this.Controls.Add(this.label1);
 			this.Controls.Add(this.lblGate);
 			this.Controls.Add(this.ledselectBtn1);

@@ -372,6 +372,25 @@ namespace PrineLix.AudioControls
             // frmVCAControls
             // 
             resources.ApplyResources(this, "$this");
+            // The layout lived only in the lost .resx; the SDK's resgen builds only its strings
+            // (the texts) for net48, so the positions are set here: one column per VCA, the
+            // fader scales painted between the faders of each pair.
+            int vcaColumn = 0;
+            foreach (System.Windows.Forms.Control[] col in new System.Windows.Forms.Control[][] {
+                new System.Windows.Forms.Control[] { txtVCAName1, fdrVCA1, txtLevel1, btnMute1, cmbLinkGroup1 },
+                new System.Windows.Forms.Control[] { txtVCAName2, fdrVCA2, txtLevel2, btnMute2, cmbLinkGroup2 },
+                new System.Windows.Forms.Control[] { txtVCAName3, fdrVCA3, txtLevel3, btnMute3, cmbLinkGroup3 },
+                new System.Windows.Forms.Control[] { txtVCAName4, fdrVCA4, txtLevel4, btnMute4, cmbLinkGroup4 } })
+            {
+                int x0 = 30 + 76 * vcaColumn++;
+                col[0].SetBounds(x0 - 14, 10, 60, 20);
+                col[1].SetBounds(x0, 40, 32, 250);
+                col[2].SetBounds(x0 - 14, 296, 60, 20);
+                col[3].SetBounds(x0 - 14, 320, 60, 24);
+                col[4].SetBounds(x0 - 14, 348, 60, 21);
+                ((PrineLix.DisplayControls.ledselectBtn)col[3]).Appearance = System.Windows.Forms.Appearance.Button;
+            }
+            this.ClientSize = new System.Drawing.Size(320, 380);
             this.Controls.Add(this.txtVCAName4);
             this.Controls.Add(this.txtVCAName3);
             this.Controls.Add(this.txtVCAName2);
