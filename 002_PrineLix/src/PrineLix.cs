@@ -305,7 +305,7 @@ namespace PrineLix
                     // Crossover and Linkwitz-Riley functions can be grouped across channels. Each
                     // displacement is added to this function's channel, and both filter types on
                     // that channel are removed, so the whole group is deleted together.
-                    if (_func.type == CalmeVanConstants.DSPFUNCTIONTYPES.BK_FnCrossover || _func.type == CalmeVanConstants.DSPFUNCTIONTYPES.BK_FnLinkwitzRiley)
+                    if (_func.type == CalmeVanConstants.DSPFUNCTIONTYPES.HPF || _func.type == CalmeVanConstants.DSPFUNCTIONTYPES.LPF)
                     {
                         int startChan = _func.channel;
                         hpflpfFunc func = (hpflpfFunc)_func;
@@ -314,12 +314,12 @@ namespace PrineLix
                         {
                             foreach (int disp in displacements)
                             {
-                                hpflpfFunc f = _func.DSP.getFunction(startChan + disp, CalmeVanConstants.DSPFUNCTIONTYPES.BK_FnLinkwitzRiley) as hpflpfFunc;
+                                hpflpfFunc f = _func.DSP.getFunction(startChan + disp, CalmeVanConstants.DSPFUNCTIONTYPES.LPF) as hpflpfFunc;
                                 if (f != null)
                                 {
                                     f.block = -1;
                                 }
-                                f = _func.DSP.getFunction(startChan + disp, CalmeVanConstants.DSPFUNCTIONTYPES.BK_FnCrossover) as hpflpfFunc;
+                                f = _func.DSP.getFunction(startChan + disp, CalmeVanConstants.DSPFUNCTIONTYPES.HPF) as hpflpfFunc;
                                 if (f != null)
                                 {
                                     f.block = -1;

@@ -430,7 +430,22 @@ namespace CalmeVan
             PREAMP = FUNC_PREAMP,
             FBS = FUNC_FBS_CTRL,
             FIR = FUNC_FIR,
-            UNKNOWN = 0xfe
+            UNKNOWN = 0xfe,
+            // Types the DSP panels and editors name that no function of these devices has.
+            DSP_UNKNOWN_FUNC = 0x100,
+            DSP_UNKNOWN_COMPRESS_FUNC = 0x101,
+            DSP_SECTION_FIXED_FUNC = 0x102,
+            DSP_SECTION_FUNC = 0x103,
+            DSP_DLYGAIN_FUNC = 0x104,
+            DSP_PEQ60_FUNC = 0x105,
+            DSP_PEQ30_FUNC = 0x106,
+            DSP_XOVER60_FUNC = 0x107,
+            DSP_VCALEVEL_FUNC = 0x108,
+            DSP_DETECT_FUNC = 0x109,
+            DSP_MIXER64_FUNC = 0x10a,
+            DSPFUNCTIONTYPEDELAYAUTOMUTE = 0x10b,
+            BK_FnSpeakerSwitcher = 0x10c,
+            BK_FnSendReturn = 0x10d
         }
 
         internal const byte DSP_FUNC = 0;

@@ -548,7 +548,7 @@ namespace PrineLix.AudioControls {
 				if (_delayFunc != null) {
 					// The title pair depends on which type is shown on top; the other type is
 					// shown in the lower, detailed area.
-					if (_delayFunc.type == CalmeVanConstants.DSPFUNCTIONTYPES.FUNCTION_DELAYSHORT) {
+					if (_delayFunc.type == CalmeVanConstants.DSPFUNCTIONTYPES.DELAYBASE) {
 						typeTop = "Speaker Delay";
 						typeBottom = "Delay";
 					} else {
@@ -702,15 +702,15 @@ namespace PrineLix.AudioControls {
 			DelayFunc1 = null;
 			// DelayFunc and _dsp are used without a null check, so the DSP must be set after
 			// DelayFunc.
-			if (DelayFunc.type == CalmeVanConstants.DSPFUNCTIONTYPES.FUNCTION_DELAYSHORT) {
+			if (DelayFunc.type == CalmeVanConstants.DSPFUNCTIONTYPES.DELAYBASE) {
 				if (_dsp.delayLongSupported) {
-					if (_dsp.getFunction(DelayFunc.channel, CalmeVanConstants.DSPFUNCTIONTYPES.FUNCTION_DELAYLONG).block != -1) {
-						DelayFunc1 = (delayFunc)_dsp.getFunction(DelayFunc.channel, CalmeVanConstants.DSPFUNCTIONTYPES.FUNCTION_DELAYLONG);
+					if (_dsp.getFunction(DelayFunc.channel, CalmeVanConstants.DSPFUNCTIONTYPES.DELAYEXTRA).block != -1) {
+						DelayFunc1 = (delayFunc)_dsp.getFunction(DelayFunc.channel, CalmeVanConstants.DSPFUNCTIONTYPES.DELAYEXTRA);
 					}
 				}
 			} else if (_dsp.delayShortSupported) {
-				if (_dsp.getFunction(DelayFunc.channel, CalmeVanConstants.DSPFUNCTIONTYPES.FUNCTION_DELAYSHORT).block != -1) {
-					DelayFunc1 = (delayFunc)_dsp.getFunction(DelayFunc.channel, CalmeVanConstants.DSPFUNCTIONTYPES.FUNCTION_DELAYSHORT);
+				if (_dsp.getFunction(DelayFunc.channel, CalmeVanConstants.DSPFUNCTIONTYPES.DELAYBASE).block != -1) {
+					DelayFunc1 = (delayFunc)_dsp.getFunction(DelayFunc.channel, CalmeVanConstants.DSPFUNCTIONTYPES.DELAYBASE);
 				}
 			}
 		}

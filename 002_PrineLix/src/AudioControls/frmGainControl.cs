@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using CalmeVan;
 using CalmeVan.Delegates;
-using CalmeVan.CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 

@@ -1134,9 +1134,9 @@ namespace PrineLix.AudioControls
 			}
 			// Choosing visible channels is allowed only for individual crossover types.
 			if (_hpf != null)
-				checkedListBox1.Enabled = _hpf.xType == HPFLPF_CROSSOVER_TYPES.INDIVIDUAL;
+				checkedListBox1.Enabled = _hpf.xType == HPFLPF_CROSSOVER_TYPES.NONE;
 			else if (_lpf != null)
-				checkedListBox1.Enabled = _lpf.xType == HPFLPF_CROSSOVER_TYPES.INDIVIDUAL;
+				checkedListBox1.Enabled = _lpf.xType == HPFLPF_CROSSOVER_TYPES.NONE;
 
 			updateingShowChannels = false;
 			// Sorting runs after the list is built, so _showChannelsIndexs may no longer match row

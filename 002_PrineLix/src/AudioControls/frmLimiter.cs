@@ -10,7 +10,7 @@ using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.EventArguments;
 using CalmeVan.Packets;
 using CalmeVan.Services;
-using CalmeVan.CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 
 
 
@@ -206,7 +206,7 @@ namespace PrineLix.AudioControls
                     }
                     // The setter ignores its stored value and only sets visibility. Clipper mode
                     // hides the attenuation bus and ratio and turns off the detector.
-                    clipLimiter = _limiterFunc.type == DSPFUNCTIONTYPES.TYPE_CLIPPER;
+                    clipLimiter = _limiterFunc.type == DSPFUNCTIONTYPES.CLIPLIM;
                     if(clipLimiter)
                     {
 
@@ -412,7 +412,7 @@ namespace PrineLix.AudioControls
                 {
                     return false;
                 }
-                return obj.type == DSPFUNCTIONTYPES.TYPE_CLIPPER;                
+                return obj.type == DSPFUNCTIONTYPES.CLIPLIM;                
             }
             set 
             {
@@ -1344,7 +1344,7 @@ namespace PrineLix.AudioControls
                     }
                     using (var titleFont = new Font("Microsoft Sans Serif", 18, FontStyle.Bold, GraphicsUnit.Pixel))
                     {
-                        e.Graphics.DrawString(_limiterFunc != null ? (_limiterFunc.type == DSPFUNCTIONTYPES.TYPE_COMPRESSOR ? "Compressor" : "Limiter") : "", titleFont, labelBrush, 120, 10);
+                        e.Graphics.DrawString(_limiterFunc != null ? (_limiterFunc.type == DSPFUNCTIONTYPES.LIMITER ? "Compressor" : "Limiter") : "", titleFont, labelBrush, 120, 10);
                     }
 
                     int leftOff = 10;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.Delegates;
-using CalmeVan.CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 
 namespace PrineLix.AudioControls
 {

@@ -161,7 +161,7 @@ namespace PrineLix.DSPControls
                 }
 
                 // Draw a Link group if this block has one
-                bool checkForVca = (Func.type == DSPServerConstants.DSPFUNCTIONTYPES.DSP_GAIN_FUNC &&
+                bool checkForVca = (Func.type == DSPServerConstants.DSPFUNCTIONTYPES.GAIN &&
                                     ((gainFunc)Func).vcasEnabled == true);
                 // A link group is drawn only when its index lies in 0 .. NumberLinkGroups - 1. A
                 // negative value, such as -1, means the block is in no group.
@@ -287,7 +287,7 @@ namespace PrineLix.DSPControls
                          : !isUsed;
             // Crossover entries pass DSP_OFF_FUNC, so they never count as a clipboard match and
             // never set the paste icon.
-            if (funcType != DSPServerConstants.DSPFUNCTIONTYPES.DSP_OFF_FUNC &&
+            if (funcType != DSPServerConstants.DSPFUNCTIONTYPES.NONE &&
                     item.Enabled &&
                     f != null &&
                     _clipboardFuncType == f.type)
@@ -323,7 +323,7 @@ namespace PrineLix.DSPControls
         {
             // A feedback suppressor is refused while the peer output channel has a FIR placed.
             // NERackmount devices skip this check.
-            return (Device is NERackmountDevice) || !outputPeerChannelHas(DSPServerConstants.DSPFUNCTIONTYPES.DSP_FIR_FUNC);
+            return (Device is NERackmountDevice) || !outputPeerChannelHas(DSPServerConstants.DSPFUNCTIONTYPES.FIR);
         }
 
         private bool outputPeerChannelHas(DSPServerConstants.DSPFUNCTIONTYPES Func)
@@ -346,7 +346,7 @@ namespace PrineLix.DSPControls
         /// </summary>
         private bool canHaveFIR()
         {
-            return (Device is NERackmountDevice) || !inputPeerChannelHas(DSPServerConstants.DSPFUNCTIONTYPES.DSP_FBS_FUNC);
+            return (Device is NERackmountDevice) || !inputPeerChannelHas(DSPServerConstants.DSPFUNCTIONTYPES.FBS);
         }
 
         private bool inputPeerChannelHas(DSPServerConstants.DSPFUNCTIONTYPES Func)
@@ -394,7 +394,7 @@ namespace PrineLix.DSPControls
                     {
                         // If the type name does not parse, DSP_OFF_FUNC is used. No entry then
                         // matches, so Paste stays hidden.
-                        _clipboardFuncType = DSPServerConstants.DSPFUNCTIONTYPES.DSP_OFF_FUNC;
+                        _clipboardFuncType = DSPServerConstants.DSPFUNCTIONTYPES.NONE;
                     }
                 }
 
@@ -410,33 +410,33 @@ namespace PrineLix.DSPControls
                 // Dynamics Functions
                 showMenu |= dsp.clipLimiterSupported && 
                             DSPMenuItem(dyn,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_CLIPLIM_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.CLIPLIM,
                                         "Clip (Brick Wall) Limiter",
                                         ImageLibrary.Images.getClipLim());
                 showMenu |= dsp.limiterSupported && 
                             DSPMenuItem(dyn,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_LIMITER_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.LIMITER,
                                         "Compressor",
                                         ImageLibrary.Images.getLimiterComp());
                 showMenu |= dsp.autoLevSupported &&
                             DSPMenuItem(dyn,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_AUTOLEVELER_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.AUTOLEVELER,
                                         "AutoLeveler",
                                         ImageLibrary.Images.getAutoLev());
                 showMenu |= dsp.ancSupported &&
                             dsp.dspChanType(channel) == CHANNEL_TYPE.INPUT &&
                             DSPMenuItem(dyn,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_ANC_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.ANC,
                                         "Ambient Noise Compensator",
                                         ImageLibrary.Images.getANC());
                 showMenu |= dsp.duckerSupported &&
                             DSPMenuItem(dyn,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_DUCKER_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.DUCKER,
                                         "Ducker",
                                         ImageLibrary.Images.getDucker());
                 showMenu |= dsp.gateSupported &&
                             DSPMenuItem(dyn,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_GATE_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.GATE,
                                         "Gate",
                                         ImageLibrary.Images.getGate());
 
@@ -444,17 +444,17 @@ namespace PrineLix.DSPControls
                 if (dsp.gainSupported)
                 {
                     showMenu |= DSPMenuItem(gainMenu,
-                                            DSPServerConstants.DSPFUNCTIONTYPES.DSP_GAIN_FUNC,
+                                            DSPServerConstants.DSPFUNCTIONTYPES.GAIN,
                                             "Gain",
                                             ImageLibrary.Images.getGain(),
                                             delegate(object sender, EventArgs args)
                                              {
                                                 if (_dsp != null)
                                                 {
-                                                    _dsp.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.DSP_GAIN_FUNC
+                                                    _dsp.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.GAIN
                                                                 , _channel
                                                                 , _block);
-                                                    ((gainFunc)(_dsp.getFunction(channel,DSPServerConstants.DSPFUNCTIONTYPES.DSP_GAIN_FUNC))).vcasEnabled = false;
+                                                    ((gainFunc)(_dsp.getFunction(channel,DSPServerConstants.DSPFUNCTIONTYPES.GAIN))).vcasEnabled = false;
                                                 }
                                              },
                                                 null);
@@ -462,30 +462,30 @@ namespace PrineLix.DSPControls
                     // together. Only vcasEnabled, set after placement, tells them apart.
                     showMenu |= dsp.vcaLevelSupported &&
                                 DSPMenuItem(gainMenu,
-                                            DSPServerConstants.DSPFUNCTIONTYPES.DSP_GAIN_FUNC,
+                                            DSPServerConstants.DSPFUNCTIONTYPES.GAIN,
                                             "Gain w/ VCA",
                                             ImageLibrary.Images.getdvca(),
                                             delegate(object sender, EventArgs args)
                                                 {
                                                     if (_dsp != null)
                                                     {
-                                                        _dsp.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.DSP_GAIN_FUNC
+                                                        _dsp.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.GAIN
                                                                     , _channel
                                                                     , _block);
                                                         ((gainFunc)(_dsp.getFunction(channel,
-                                                                    DSPServerConstants.DSPFUNCTIONTYPES.DSP_GAIN_FUNC))).vcasEnabled = true;
+                                                                    DSPServerConstants.DSPFUNCTIONTYPES.GAIN))).vcasEnabled = true;
                                                     }
                                                 },
                                         null, false);
                 }
                 showMenu |= dsp.remoteGainSupported &&
                             DSPMenuItem(gainMenu,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_REMOTE_GAIN_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.REMOTEGAIN,
                                         "Remote Gain",
                                         ImageLibrary.Images.getRemoteGain());
                 showMenu |= dsp.wr5AttenSupported &&
                             DSPMenuItem(gainMenu,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_WR5ATTEN_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.WR5ATTEN,
                                         "(ne)WR5 Remote Gain",
                                         ImageLibrary.Images.getWR5Atten());
 
@@ -493,12 +493,12 @@ namespace PrineLix.DSPControls
                 showMenu |= dsp.fbsSupported &&
                             dsp.dspChanType(channel) == CHANNEL_TYPE.OUTPUT && 
                             DSPMenuItem(eqMenu,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_FBS_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.FBS,
                                         "Feedback Suppressor",
                                         ImageLibrary.Images.getFBS(),
                                         delegate(object sender, EventArgs args)
                                      {
-                                         _dsp?.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.DSP_FBS_FUNC
+                                         _dsp?.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.FBS
                                                          , _channel
                                                          , _block);
                                      },
@@ -506,14 +506,14 @@ namespace PrineLix.DSPControls
                 showMenu |= dsp.firSupported &&
                             dsp.dspChanType(channel) == CHANNEL_TYPE.INPUT &&
                             DSPMenuItem(eqMenu,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_FIR_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.FIR,
                                         "FIR Filter",
                                         ImageLibrary.Images.getFIR(),
                                         delegate(object sender, EventArgs args)
                                         {
                                             if (_dsp != null)
                                             {
-                                                _dsp.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.DSP_FIR_FUNC,
+                                                _dsp.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.FIR,
                                                                     _channel,
                                                                     _block);
                                                 NERackmountDevice device = _dev as NERackmountDevice;
@@ -522,7 +522,7 @@ namespace PrineLix.DSPControls
                                                     // Fulcrum devices ask for a filter file straight
                                                     // away and un-bypass the FIR so the new filter is
                                                     // shown.
-                                                    firFunc F = _dsp.getFunction(channel, DSPServerConstants.DSPFUNCTIONTYPES.DSP_FIR_FUNC) as firFunc;
+                                                    firFunc F = _dsp.getFunction(channel, DSPServerConstants.DSPFUNCTIONTYPES.FIR) as firFunc;
                                                     F.SelectFile(false);
                                                     // Show it
                                                     F.Bypass = false;
@@ -532,45 +532,45 @@ namespace PrineLix.DSPControls
                                         new DSPMenuItemPredicate(canHaveFIR));
                 showMenu |= dsp.geq28Supported &&
                             DSPMenuItem(eqMenu,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_GEQ28_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.GEQ28,
                                         "Graphic 28",
                                         ImageLibrary.Images.getGeq28());
                 showMenu |= dsp.geq31Supported && 
                             DSPMenuItem(eqMenu,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_GEQ31_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.GEQ31,
                                         "Graphic 31",
                                         ImageLibrary.Images.getGeq31());
                 showMenu |= dsp.peq10Supported &&
                             DSPMenuItem(eqMenu,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_PEQ10_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.PEQ10,
                                         "Parametric 10",
                                         ImageLibrary.Images.getPeq10());
                 showMenu |= dsp.peq6Supported &&
                             DSPMenuItem(eqMenu,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_PEQ6_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.PEQ6,
                                         "Parametric 6",
                                         ImageLibrary.Images.getPeq6());
                 showMenu |= dsp.peq4Supported &&
                             DSPMenuItem(eqMenu,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_PEQ4_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.PEQ4,
                                         "Parametric 4",
                                         ImageLibrary.Images.getPeq4());
                 showMenu |= dsp.peq2Supported &&
                             DSPMenuItem(eqMenu,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_PEQ2_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.PEQ2,
                                         "Parametric 2",
                                         ImageLibrary.Images.getPeq2());
 
                 // Crossover Functions
                 DSPMenuItem(xover,
-                            DSPServerConstants.DSPFUNCTIONTYPES.DSP_OFF_FUNC, 
+                            DSPServerConstants.DSPFUNCTIONTYPES.NONE, 
                             "4 Way Crossover", 
                             ImageLibrary.Images.getX4(), 
                             delegate(object sender, EventArgs args)
                              {
                                  if (_dsp != null)
                                  {
-                                     addHpfLpfSequence(channel, _block, HPFLPF_CROSSOVER_TYPES.FOURWAY);
+                                     addHpfLpfSequence(channel, _block, HPFLPF_CROSSOVER_TYPES.CROSSOVER4);
                                  }
                              },
                              delegate()
@@ -583,14 +583,14 @@ namespace PrineLix.DSPControls
                                      && dsp.areSlotsClear(channel, channel + 3, _block, _block + 1);
                              });
                 DSPMenuItem(xover, 
-                            DSPServerConstants.DSPFUNCTIONTYPES.DSP_OFF_FUNC, 
+                            DSPServerConstants.DSPFUNCTIONTYPES.NONE, 
                             "3 Way Crossover", 
                             ImageLibrary.Images.getX3(), 
                             delegate(object sender, EventArgs args)
                              {
                                  if (_dsp != null)
                                  {
-                                     addHpfLpfSequence(channel, _block, HPFLPF_CROSSOVER_TYPES.THREEWAY);
+                                     addHpfLpfSequence(channel, _block, HPFLPF_CROSSOVER_TYPES.CROSSOVER3);
                                  }
                              },
                              delegate()
@@ -600,14 +600,14 @@ namespace PrineLix.DSPControls
                                      && dsp.areSlotsClear(channel, channel + 2, _block, _block + 1);
                              });
                 DSPMenuItem(xover,
-                            DSPServerConstants.DSPFUNCTIONTYPES.DSP_OFF_FUNC, 
+                            DSPServerConstants.DSPFUNCTIONTYPES.NONE, 
                             "2 Way Crossover", 
                             ImageLibrary.Images.getX2(),
                             delegate(object sender, EventArgs args)
                              {
                                  if (_dsp != null)
                                  {
-                                     addHpfLpfSequence(channel, _block, HPFLPF_CROSSOVER_TYPES.TWOWAY);
+                                     addHpfLpfSequence(channel, _block, HPFLPF_CROSSOVER_TYPES.CROSSOVER2);
                                  }
                              },
                              delegate()
@@ -618,13 +618,13 @@ namespace PrineLix.DSPControls
                              });
                 showMenu |= dsp.hpfSupported &&
                             DSPMenuItem(xover,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_HPF_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.HPF,
                                         "HPF",
                                         ImageLibrary.Images.getHpf(),
                                         hpf_Click);
                 showMenu |= dsp.lpfSupported &&
                             DSPMenuItem(xover,
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_LPF_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.LPF,
                                         "LPF",
                                         ImageLibrary.Images.getLpf(),
                                         lpf_Click);
@@ -632,24 +632,24 @@ namespace PrineLix.DSPControls
                 // Delay Functions
                 showMenu |= dsp.delayShortSupported &&
                             DSPMenuItem(dlys, 
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_DELAY_SHORT_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.DELAYBASE,
                                         "Speaker Delay",
                                         ImageLibrary.Images.getBaseDelay());
                 showMenu |= dsp.delayLongSupported &&
                             DSPMenuItem(dlys, 
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_DELAY_LONG_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.DELAYEXTRA,
                                         "Delay",
                                         ImageLibrary.Images.getXtraDelay());
 
                 // Tools / Accessory functions
                 showMenu |= dsp.meterSupported &&
                             DSPMenuItem(tools, 
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_METER_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.METER,
                                         "Audio Meter",
                                         ImageLibrary.Images.getMeter());
                 showMenu |= dsp.sigGenSupported &&
                             DSPMenuItem(tools, 
-                                        DSPServerConstants.DSPFUNCTIONTYPES.DSP_SIGGEN_FUNC,
+                                        DSPServerConstants.DSPFUNCTIONTYPES.SIGNALGEN,
                                         "Signal Generator",
                                         ImageLibrary.Images.getSigGen());
                
@@ -832,7 +832,7 @@ namespace PrineLix.DSPControls
             // A mixer panel finds its function by type on the channel, not by block position.
             if (_mixerPanel)
             {
-                f = dsp.getFunction(_channel, DSPServerConstants.DSPFUNCTIONTYPES.DSP_MIXER_FUNC);
+                f = dsp.getFunction(_channel, DSPServerConstants.DSPFUNCTIONTYPES.MIXER);
             }
             else
             {
@@ -851,8 +851,8 @@ namespace PrineLix.DSPControls
                         if (c is dspBlock)
                             ((dspBlock)c).Disabled = this._disabled || funcDisabled;
                     }
-                    if ((f.type != DSPServerConstants.DSPFUNCTIONTYPES.DSP_HPF_FUNC) &&
-                        (f.type != DSPServerConstants.DSPFUNCTIONTYPES.DSP_LPF_FUNC))
+                    if ((f.type != DSPServerConstants.DSPFUNCTIONTYPES.HPF) &&
+                        (f.type != DSPServerConstants.DSPFUNCTIONTYPES.LPF))
                         return;
                 }
             }
@@ -883,7 +883,7 @@ namespace PrineLix.DSPControls
                 int x = 0;
 				switch(Func.type)
                 {
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_MIXER_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.MIXER:
                     case DSPServerConstants.DSPFUNCTIONTYPES.DSP_MIXER64_FUNC:
                         {
                             mixerBlock m = new mixerBlock();
@@ -896,7 +896,7 @@ namespace PrineLix.DSPControls
                             this.Controls.Add(m);
                         }
                         break;
-                    case (DSPServerConstants.DSPFUNCTIONTYPES.DSP_PREAMP_FUNC):
+                    case (DSPServerConstants.DSPFUNCTIONTYPES.PREAMP):
                         {
                             preampBlock p = new preampBlock();
                             p.MDI_Parent = this.MDI_Parent;
@@ -908,7 +908,7 @@ namespace PrineLix.DSPControls
                         }
                         break;
                     // ANC
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_ANC_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.ANC:
                         {
                             ancBlock b = new ancBlock();
                             b.MDI_Parent = this.MDI_Parent;
@@ -921,7 +921,7 @@ namespace PrineLix.DSPControls
                         }
                         break;
                     // AUTOLEV
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_AUTOLEVELER_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.AUTOLEVELER:
                         {
                             autoLevBlock a = new autoLevBlock();
                             a.MDI_Parent = this.MDI_Parent;
@@ -933,7 +933,7 @@ namespace PrineLix.DSPControls
                         }
                         break;
                     // DUCKER
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_DUCKER_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.DUCKER:
                         {
                             duckerBlock d = new duckerBlock();
                             d.MDI_Parent = this.MDI_Parent;
@@ -944,7 +944,7 @@ namespace PrineLix.DSPControls
                             this.Controls.Add(d);
                         }
                         break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_GAIN_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.GAIN:
                     {
                         gainBlock g = new gainBlock();
                         g.MDI_Parent = this.MDI_Parent;
@@ -956,7 +956,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(g);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_GATE_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.GATE:
                         {
                             gateBlock g = new gateBlock();
                             g.MDI_Parent = this.MDI_Parent;
@@ -967,7 +967,7 @@ namespace PrineLix.DSPControls
                             this.Controls.Add(g);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_GEQ28_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.GEQ28:
                     {
                         geq28Block g = new geq28Block();
                         g.MDI_Parent = this.MDI_Parent;
@@ -978,7 +978,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(g);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_GEQ31_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.GEQ31:
                     {
                         geq31Block g = new geq31Block();
                         g.MDI_Parent = this.MDI_Parent;
@@ -989,7 +989,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(g);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_CLIPLIM_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.CLIPLIM:
                         {
                             clipLimBlock l = new clipLimBlock();
                             l.MDI_Parent = this.MDI_Parent;
@@ -1000,7 +1000,7 @@ namespace PrineLix.DSPControls
                             this.Controls.Add(l);
                         }
                         break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_LIMITER_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.LIMITER:
                         {
                             limiterBlock l = new limiterBlock();
                             l.MDI_Parent = this.MDI_Parent;
@@ -1011,7 +1011,7 @@ namespace PrineLix.DSPControls
                             this.Controls.Add(l);
                         }
                         break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_PEQ15_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.PEQ15:
                     {
                         peq15Block p = new peq15Block();
                         p.MDI_Parent = this.MDI_Parent;
@@ -1022,7 +1022,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(p);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_PEQ4_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.PEQ4:
                     {
                         peq4Block p = new peq4Block();
                         p.MDI_Parent = this.MDI_Parent;
@@ -1033,7 +1033,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(p);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_PEQ6_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.PEQ6:
                     {
                         peq6Block p = new peq6Block();
                         p.MDI_Parent = this.MDI_Parent;
@@ -1044,7 +1044,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(p);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_PEQ10_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.PEQ10:
                     {
                         peq10Block p = new peq10Block();
                         p.MDI_Parent = this.MDI_Parent;
@@ -1055,7 +1055,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(p);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_PEQ2_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.PEQ2:
                     {
                         peq2Block p = new peq2Block();
                         p.MDI_Parent = this.MDI_Parent;
@@ -1066,7 +1066,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(p);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_HPF_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.HPF:
                     {
                         hpfBlock p = new hpfBlock();
                         p.MDI_Parent = MDI_Parent;
@@ -1079,7 +1079,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(p);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_LPF_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.LPF:
                     {
                         lpfBlock p = new lpfBlock();
                         p.MDI_Parent = MDI_Parent;
@@ -1092,7 +1092,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(p);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_DELAY_SHORT_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.DELAYBASE:
                     {
                         delayShortBlock d = new delayShortBlock();
                         d.MDI_Parent = MDI_Parent;
@@ -1104,7 +1104,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(d);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_DELAY_LONG_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.DELAYEXTRA:
                     {
                         delayLongBlock d = new delayLongBlock();
                         d.MDI_Parent = MDI_Parent;
@@ -1116,7 +1116,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(d);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_METER_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.METER:
                     {
                         meterBlock m = new meterBlock();
                         m.MDI_Parent = MDI_Parent;
@@ -1127,7 +1127,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(m);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_SIGGEN_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.SIGNALGEN:
                     {
                         signalGenBlock s = new signalGenBlock();
                         s.MDI_Parent = MDI_Parent;
@@ -1138,7 +1138,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(s);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_REMOTE_GAIN_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.REMOTEGAIN:
                     {
                         remoteGainBlock m = new remoteGainBlock();
                         m.MDI_Parent = MDI_Parent;
@@ -1151,7 +1151,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(m);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_WR5ATTEN_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.WR5ATTEN:
                     {
                         wr5AttenBlock p = new wr5AttenBlock();
                         p.MDI_Parent = MDI_Parent;
@@ -1164,9 +1164,9 @@ namespace PrineLix.DSPControls
                     break;
                     // These types have no editor. The panel stays empty, but Func is still set, so
                     // bypass and link markers are still drawn.
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_MULTILIM_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.MUTLILIM:
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_FBS_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.FBS:
                     {
 
                         fbsBlock fb = new fbsBlock();
@@ -1178,7 +1178,7 @@ namespace PrineLix.DSPControls
                         this.Controls.Add(fb);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_FIR_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.FIR:
                     {
 
                         firBlock fb = new firBlock();
@@ -1195,17 +1195,17 @@ namespace PrineLix.DSPControls
                     case DSPServerConstants.DSPFUNCTIONTYPES.DSP_UNKNOWN_FUNC:
                     break;
 
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_UNKNOWN_READ_ONLY_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.UNKNOWN:
                     {
                         unknownBlock p = new unknownBlock();
                         p.unknownFunc = (DSP_Functions.unknownFunc)Func;
                         this.Controls.Add(p);
                     }
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_OFF_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.NONE:
                         // Nothing here for off blocks
                     break;
-                    case DSPServerConstants.DSPFUNCTIONTYPES.DSP_OCEQ_FUNC:
+                    case DSPServerConstants.DSPFUNCTIONTYPES.CSEQ:
                     break;
                     case DSPServerConstants.DSPFUNCTIONTYPES.DSP_UNKNOWN_COMPRESS_FUNC:
                         // This one doesn't exist in NEDSP
@@ -1287,12 +1287,12 @@ namespace PrineLix.DSPControls
 
         private void multiLim_Click(object sender, EventArgs e)
         {
-            _dsp?.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.DSP_MULTILIM_FUNC, _channel, _block);
+            _dsp?.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.MUTLILIM, _channel, _block);
         }
 
         private void cseq_Click(object sender, EventArgs e)
         {
-            _dsp?.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.DSP_OCEQ_FUNC, _channel, _block);
+            _dsp?.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.CSEQ, _channel, _block);
         }
         /// <summary>
         /// One crossover band on one channel: HPF at the given block and LPF at the next. Both get
@@ -1301,14 +1301,14 @@ namespace PrineLix.DSPControls
         private void addHpfLpfPair(int channel, int block, HPFLPF_CROSSOVER_TYPES xtype, int sequence)
         {
             // add hpf
-            _dsp.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.DSP_HPF_FUNC, channel, block);
-            hpfFunc h = (hpfFunc)_dsp.getFunction(channel, DSPServerConstants.DSPFUNCTIONTYPES.DSP_HPF_FUNC);
+            _dsp.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.HPF, channel, block);
+            hpfFunc h = (hpfFunc)_dsp.getFunction(channel, DSPServerConstants.DSPFUNCTIONTYPES.HPF);
             h.xType = xtype;
             h.PresetNumber = sequence;
 
             // add lpf
-            _dsp.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.DSP_LPF_FUNC, channel, block +1);
-            lpfFunc l = (lpfFunc)_dsp.getFunction(channel, DSPServerConstants.DSPFUNCTIONTYPES.DSP_LPF_FUNC);
+            _dsp.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.LPF, channel, block +1);
+            lpfFunc l = (lpfFunc)_dsp.getFunction(channel, DSPServerConstants.DSPFUNCTIONTYPES.LPF);
             l.xType = xtype;
             l.PresetNumber = sequence;
         }
@@ -1323,13 +1323,13 @@ namespace PrineLix.DSPControls
             int numberChannels;
             switch(xtype)
             {
-                case HPFLPF_CROSSOVER_TYPES.TWOWAY:
+                case HPFLPF_CROSSOVER_TYPES.CROSSOVER2:
                     numberChannels = 2;
                     break;
-                case HPFLPF_CROSSOVER_TYPES.THREEWAY:
+                case HPFLPF_CROSSOVER_TYPES.CROSSOVER3:
                     numberChannels = 3;
                     break;
-                case HPFLPF_CROSSOVER_TYPES.FOURWAY:
+                case HPFLPF_CROSSOVER_TYPES.CROSSOVER4:
                     numberChannels = 4;
                     break;
                 default:
@@ -1355,10 +1355,10 @@ namespace PrineLix.DSPControls
             if (_dsp != null)
             {
                 // Get new xtype, clear out HPF xtype and preset
-                h = (hpfFunc)_dsp.getFunction(_channel, DSPServerConstants.DSPFUNCTIONTYPES.DSP_HPF_FUNC);
+                h = (hpfFunc)_dsp.getFunction(_channel, DSPServerConstants.DSPFUNCTIONTYPES.HPF);
                 h.xType = HPFLPF_CROSSOVER_TYPES.NONE;
 
-                l = (lpfFunc)_dsp.getFunction(_channel, DSPServerConstants.DSPFUNCTIONTYPES.DSP_LPF_FUNC);
+                l = (lpfFunc)_dsp.getFunction(_channel, DSPServerConstants.DSPFUNCTIONTYPES.LPF);
                 if (l.block != -1)
                 {
                     h.ShowChannelsArray = l.ShowChannelsArray;
@@ -1367,7 +1367,7 @@ namespace PrineLix.DSPControls
                 {
                     h.PresetNumber = 0; // manual
                 }
-                _dsp.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.DSP_HPF_FUNC, _channel, _block);
+                _dsp.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.HPF, _channel, _block);
             }
         }
 
@@ -1382,11 +1382,11 @@ namespace PrineLix.DSPControls
 
             if (_dsp != null)
             {
-                l = (lpfFunc)_dsp.getFunction(_channel, DSPServerConstants.DSPFUNCTIONTYPES.DSP_LPF_FUNC);
+                l = (lpfFunc)_dsp.getFunction(_channel, DSPServerConstants.DSPFUNCTIONTYPES.LPF);
                 l.xType = HPFLPF_CROSSOVER_TYPES.NONE;
 
                 // Check is the other filter present
-                h = (hpfFunc)_dsp.getFunction(_channel, DSPServerConstants.DSPFUNCTIONTYPES.DSP_HPF_FUNC);
+                h = (hpfFunc)_dsp.getFunction(_channel, DSPServerConstants.DSPFUNCTIONTYPES.HPF);
                 if (h.block != -1)
                 {
                     l.ShowChannelsArray = h.ShowChannelsArray;
@@ -1395,7 +1395,7 @@ namespace PrineLix.DSPControls
                 {
                     l.PresetNumber = 0; // manual
                 }
-                _dsp.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.DSP_LPF_FUNC, _channel, _block);
+                _dsp.setFunction(DSPServerConstants.DSPFUNCTIONTYPES.LPF, _channel, _block);
             }
         }
   

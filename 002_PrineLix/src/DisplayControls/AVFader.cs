@@ -196,6 +196,10 @@ namespace PrineLix.DisplayControls
 			set { _selected = value; Invalidate(); }
 		}
 
+		[Description("The mixer input this fader sets")]
+		[Category("Dalvitra")]
+		public int Channel { get; set; }
+
 		[Category("Dalvitra")]
 		public event EventHandler ValueChanged;
 

@@ -107,13 +107,13 @@ namespace PrineLix.DSPControls.DSPBlocks
                         case CalmeVan.Dalvitra_Devices.DSP_Functions.HPFLPF_CROSSOVER_TYPES.NONE:
                             this.BackgroundImage = ImageLibrary.Images.getHpf();
                             break;
-                        case CalmeVan.Dalvitra_Devices.DSP_Functions.HPFLPF_CROSSOVER_TYPES.X2:
+                        case CalmeVan.Dalvitra_Devices.DSP_Functions.HPFLPF_CROSSOVER_TYPES.CROSSOVER2:
                             this.BackgroundImage = ImageLibrary.Images.getX2();
                             break;
-                        case CalmeVan.Dalvitra_Devices.DSP_Functions.HPFLPF_CROSSOVER_TYPES.X3:
+                        case CalmeVan.Dalvitra_Devices.DSP_Functions.HPFLPF_CROSSOVER_TYPES.CROSSOVER3:
                             this.BackgroundImage = ImageLibrary.Images.getX3();
                             break;
-                        case CalmeVan.Dalvitra_Devices.DSP_Functions.HPFLPF_CROSSOVER_TYPES.X4:
+                        case CalmeVan.Dalvitra_Devices.DSP_Functions.HPFLPF_CROSSOVER_TYPES.CROSSOVER4:
                             this.BackgroundImage = ImageLibrary.Images.getX4();
                             break;
                         // Any other crossover type leaves the current icon as it is.
@@ -151,11 +151,11 @@ namespace PrineLix.DSPControls.DSPBlocks
                 // window; only an already bound window is restored from minimised.
                 bool wasnull = false;
                 if( ( (PrineLix.AudioControls.frmHPFLPF)hpflpfFunc.ControlWindow ).Hpf == null ) {
-                    ( (PrineLix.AudioControls.frmHPFLPF)hpflpfFunc.ControlWindow ).Hpf = (hpfFunc)hpflpfFunc.DSP.getFunction( hpflpfFunc.channel, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.HPF1 );
+                    ( (PrineLix.AudioControls.frmHPFLPF)hpflpfFunc.ControlWindow ).Hpf = (hpfFunc)hpflpfFunc.DSP.getFunction( hpflpfFunc.channel, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.HPF );
                     wasnull = true;
                 }
                 if( ( (PrineLix.AudioControls.frmHPFLPF)hpflpfFunc.ControlWindow ).Lpf == null ) {
-                    ( (PrineLix.AudioControls.frmHPFLPF)hpflpfFunc.ControlWindow ).Lpf = (lpfFunc)hpflpfFunc.DSP.getFunction( hpflpfFunc.channel, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.LPF1 );
+                    ( (PrineLix.AudioControls.frmHPFLPF)hpflpfFunc.ControlWindow ).Lpf = (lpfFunc)hpflpfFunc.DSP.getFunction( hpflpfFunc.channel, CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.LPF );
                     wasnull = true;
                 }
                 if( !wasnull ) {
