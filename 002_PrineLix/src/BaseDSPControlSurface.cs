@@ -57,7 +57,7 @@ namespace PrineLix
                         micPreInstalled,
                         device.aes3InputsInstalled,
                         device.NetworkAudioInstalled,
-                        firstFourInputs ? INPUT_SRC.INPUT_SRC_MICPRE_SP_MIC: INPUT_SRC.INPUT_SRC_ST,
+                        firstFourInputs ? INPUT_SRC.INPUT_SRC_MICPRE_SP_MIC: INPUT_SRC.INPUT_SRC_ANALOG,
                         device.DanteInstalled);
         }
         
@@ -79,9 +79,9 @@ namespace PrineLix
 
             if (analogInstalled)
             {
-                this.Add("Analog", INPUT_SRC.INPUT_SRC_ST);
+                this.Add("Analog", INPUT_SRC.INPUT_SRC_ANALOG);
                 tempSource.Add ("Analog");
-                _autoIsReally = INPUT_SRC.INPUT_SRC_ST;
+                _autoIsReally = INPUT_SRC.INPUT_SRC_ANALOG;
             }
 
             if (micPreInstalled)
@@ -94,10 +94,10 @@ namespace PrineLix
             }
             if (aes3InputsInstalled)
             {
-                this.Add("AES/EBU", INPUT_SRC.INPUT_SRC_AES3);
-                this.Add("AES/EBU w/ Analog Backup", INPUT_SRC.INPUT_SRC_AES3_STBAK);
+                this.Add("AES/EBU", INPUT_SRC.INPUT_SRC_AES);
+                this.Add("AES/EBU w/ Analog Backup", INPUT_SRC.INPUT_SRC_AES_W_BACKUP);
                 tempSource.Insert(0, "AES");
-                _autoIsReally = INPUT_SRC.INPUT_SRC_AES3_STBAK;
+                _autoIsReally = INPUT_SRC.INPUT_SRC_AES_W_BACKUP;
                 numAutoSrcs++;
             }
             if ( networkAudioInstalled)
@@ -105,13 +105,13 @@ namespace PrineLix
                 if (networkAudioIsDante)
                 {
                     // Dante neither joins the Auto label nor counts toward Auto.
-                    this.Add("Network", INPUT_SRC.INPUT_SRC_DANTE);
+                    this.Add("Network", INPUT_SRC.INPUT_SRC_NETWORK);
                 }
                 else 
                 { 
-                    this.Add("Network w/Analog Backup", INPUT_SRC.INPUT_SRC_NET_WITH_ANALOG);
+                    this.Add("Network w/Analog Backup", INPUT_SRC.INPUT_SRC_NETWORK_W_BACKUP);
                     tempSource.Insert(0, "Net");
-                    _autoIsReally = INPUT_SRC.INPUT_SRC_NET_WITH_ANALOG;
+                    _autoIsReally = INPUT_SRC.INPUT_SRC_NETWORK_W_BACKUP;
                     numAutoSrcs++;
                 }
             }

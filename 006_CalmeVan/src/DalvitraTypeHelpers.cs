@@ -250,7 +250,13 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
         LOWPASS = 6,
         HIGHPASS = 7,
         NOTCH = 8,
-        BANDPASS = 9
+        BANDPASS = 9,
+        // Types PEQWindow names that no filter of these devices has.
+        BE = 10,
+        LEVEL = 11,
+        NOTCH_PRO = 12,
+        RESERVED = 13,
+        DELAY = 14
     }
 
     // <summary>HPF/LPF TYPES</summary>

@@ -264,7 +264,7 @@ namespace PrineLix.AudioControls
                     var actFilt = _Peq.getFilter(_selectedFilter);
                     // A PASS filter plots flat at 0 dB, and its selection is drawn as a vertical
                     // line further down.
-                    if (actFilt.filterType == FILTERTYPE.PASS)
+                    if (actFilt.filterType == FILTERTYPE.ALLPASS)
                     {
                         for (int i = 0; i < wValues.Length; i++)
                         {
@@ -300,7 +300,7 @@ namespace PrineLix.AudioControls
                         double y;
                         // These types have no gain, so their node sits on the 0 dB line and only
                         // its x position carries meaning.
-                        if (f.filterType == FILTERTYPE.PASS || f.filterType == FILTERTYPE.BE || f.filterType == FILTERTYPE.LEVEL || f.filterType == FILTERTYPE.NOTCH_PRO || f.filterType == FILTERTYPE.RESERVED)
+                        if (f.filterType == FILTERTYPE.ALLPASS || f.filterType == FILTERTYPE.BE || f.filterType == FILTERTYPE.LEVEL || f.filterType == FILTERTYPE.NOTCH_PRO || f.filterType == FILTERTYPE.RESERVED)
                         {
                             y = Height / divs;
                         }
@@ -346,7 +346,7 @@ namespace PrineLix.AudioControls
 
                     using (var selectedPen = new Pen(_selectedFilterHighlightColor, 2))
                     {
-                        if (actFilt.filterType == FILTERTYPE.PASS)
+                        if (actFilt.filterType == FILTERTYPE.ALLPASS)
                         {
                             g2.DrawLine(selectedPen, xx, 0, xx, Height);
                         }
@@ -574,7 +574,7 @@ namespace PrineLix.AudioControls
                                         fnum = i;
                                         dragFilt = true;
                                         dragQ = false;
-                                        Cursor = f.filterType == FILTERTYPE.PASS || f.filterType == FILTERTYPE.BE ? Cursors.VSplit : Cursors.Cross;
+                                        Cursor = f.filterType == FILTERTYPE.ALLPASS || f.filterType == FILTERTYPE.BE ? Cursors.VSplit : Cursors.Cross;
                                         return;
                                     }
                             }
@@ -630,7 +630,7 @@ namespace PrineLix.AudioControls
                         // With Width 600 over 3 decades from 20 Hz, x = 200 gives 200 Hz and x =
                         // 400 gives 2000 Hz.
                         var x = _startingFreq * Math.Pow(10, (double)e.X / (Width / _decades));
-                        if (actFilt.filterType != FILTERTYPE.PASS)
+                        if (actFilt.filterType != FILTERTYPE.ALLPASS)
                         {
                             // This inverts the node placement in OnPaint: the 0 dB line sits at
                             // Height / divs and each pixel is dBRange / Height dB. With Height 180
@@ -728,7 +728,7 @@ namespace PrineLix.AudioControls
                         var x = _startingFreq * Math.Pow(10, (double)e.X / (Width / _decades));
 
                         current.deviceUpdatesEnabled = false;
-                        if (current.filterType != FILTERTYPE.PASS)
+                        if (current.filterType != FILTERTYPE.ALLPASS)
                         {
                             y = -(dBRange / Height) * (e.Y - Height / divs);
                         }

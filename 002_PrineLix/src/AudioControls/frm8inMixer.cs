@@ -2793,7 +2793,7 @@ namespace PrineLix.AudioControls
             }
             else
             {
-				panel1.Enabled = _device.deviceAccess.Chan_Control(CHANNEL_TYPE.IN);
+				panel1.Enabled = _device.deviceAccess.Chan_Control(CHANNEL_TYPE.INPUT);
 
 				ckAssignRD8C.Enabled = _device.deviceAccess.Audio_Only_Access;
 				cmbLinkGroup.Enabled = _device.deviceAccess.Audio_Only_Access;

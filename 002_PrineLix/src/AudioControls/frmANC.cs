@@ -524,17 +524,17 @@ namespace PrineLix.AudioControls {
 			vsbNoiseThr.Value = (int)(-1 * _anc.NoiseThreshold);
 
 			switch( _anc.MeterType ) {
-				case CalmeVanConstants.METER_TYPES.TYPE_DBU:
+				case CalmeVanConstants.METER_TYPES.METER_TYPE_DBU:
 				// The offsets convert from dBFS: dBu adds 20 and VU adds 24. For example, -30 dBFS
 				// shows as -10 dBu, or as -6 VU.
 				txtNoiseThr.Text = (_anc.NoiseThreshold + 20) + " dBu";
 				break;
 				
-				case CalmeVanConstants.METER_TYPES.TYPE_DBFS:
+				case CalmeVanConstants.METER_TYPES.METER_TYPE_FS:
 				txtNoiseThr.Text = _anc.NoiseThreshold + " dBFS";
 				break;
 				
-				case CalmeVanConstants.METER_TYPES.TYPE_VU:
+				case CalmeVanConstants.METER_TYPES.METER_TYPE_VU:
 				txtNoiseThr.Text = (_anc.NoiseThreshold + 24) + " VU";
 				break;
 			}
@@ -954,7 +954,7 @@ namespace PrineLix.AudioControls {
 				}
 
 				switch( _anc.MeterType ) {
-					case CalmeVanConstants.METER_TYPES.TYPE_DBU:
+					case CalmeVanConstants.METER_TYPES.METER_TYPE_DBU:
 					e.Graphics.DrawString( "Level (dBu)", ImageLibrary.Images.AXIS_LABEL_FONT, labelBrush,
 							indInputLev.Location.X-10, indInputLev.Location.Y-10 );
 	
@@ -977,7 +977,7 @@ namespace PrineLix.AudioControls {
 							indInputLev.Location.X+indInputLev.Width+2, indInputLev.Location.Y + 120 );
 					break;
 					
-					case CalmeVanConstants.METER_TYPES.TYPE_DBFS:
+					case CalmeVanConstants.METER_TYPES.METER_TYPE_FS:
 					e.Graphics.DrawString( "Level (dBFS)", ImageLibrary.Images.AXIS_LABEL_FONT, labelBrush,
 							indInputLev.Location.X-10, indInputLev.Location.Y-10 );
 	
@@ -997,7 +997,7 @@ namespace PrineLix.AudioControls {
 							indInputLev.Location.X+indInputLev.Width+2, indInputLev.Location.Y + 120 );
 					break;
 					
-					case CalmeVanConstants.METER_TYPES.TYPE_VU:
+					case CalmeVanConstants.METER_TYPES.METER_TYPE_VU:
 					e.Graphics.DrawString( "Level (VU)", ImageLibrary.Images.AXIS_LABEL_FONT, labelBrush,
 							indInputLev.Location.X-10, indInputLev.Location.Y-10 );
 	
@@ -1030,7 +1030,7 @@ namespace PrineLix.AudioControls {
 						cmbMixInput.Location.Y-33 );
 					
 				switch( _anc.MeterType ) {
-					case CalmeVanConstants.METER_TYPES.TYPE_DBU:
+					case CalmeVanConstants.METER_TYPES.METER_TYPE_DBU:
 					e.Graphics.DrawString( "Avg. Noise (dBu)", ImageLibrary.Images.AXIS_LABEL_FONT, labelBrush,
 							indMixerChan.Location.X-10, indMixerChan.Location.Y-10 );
 	
@@ -1050,7 +1050,7 @@ namespace PrineLix.AudioControls {
 							indMixerChan.Location.X+indMixerChan.Width+2, indMixerChan.Location.Y + 120 );
 					break;
 					
-					case CalmeVanConstants.METER_TYPES.TYPE_DBFS:
+					case CalmeVanConstants.METER_TYPES.METER_TYPE_FS:
 					e.Graphics.DrawString( "Avg. Noise (dBFS)", ImageLibrary.Images.AXIS_LABEL_FONT, labelBrush,
 							indMixerChan.Location.X-10, indMixerChan.Location.Y-10 );
 
@@ -1070,7 +1070,7 @@ namespace PrineLix.AudioControls {
 							indMixerChan.Location.X+indMixerChan.Width+2, indMixerChan.Location.Y + 120 );
 					break;
 					
-					case CalmeVanConstants.METER_TYPES.TYPE_VU:
+					case CalmeVanConstants.METER_TYPES.METER_TYPE_VU:
 					e.Graphics.DrawString( "Avg. Noise (VU)", ImageLibrary.Images.AXIS_LABEL_FONT, labelBrush,
 							indMixerChan.Location.X-10, indMixerChan.Location.Y-10 );
 	

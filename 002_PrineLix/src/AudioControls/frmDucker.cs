@@ -217,7 +217,7 @@ namespace PrineLix.AudioControls
                         {
                             default:
                                 break;
-                            case CalmeVanConstants.METER_TYPES.METER_DBU:
+                            case CalmeVanConstants.METER_TYPES.METER_TYPE_DBU:
                                 e.Graphics.DrawString("Input",reg,black,(float)indInput.Location.X-5,(float)indInput.Location.Y-16);
                                 // Each step is (Height/10)*2 pixels, using integer division. At
                                 // the designer height of 212 that is 21*2 = 42 px per label. The
@@ -232,7 +232,7 @@ namespace PrineLix.AudioControls
                                 break;
                             // The dBFS labels are the dBu scale shifted down by 20. The threshold
                             // text uses the same shift (Threshold-20).
-                            case CalmeVanConstants.METER_TYPES.METER_SIX18:
+                            case CalmeVanConstants.METER_TYPES.METER_TYPE_FS:
                                 e.Graphics.DrawString("Input",reg,black,(float)indInput.Location.X-5,(float)indInput.Location.Y-16);
                                 e.Graphics.DrawString("  0",reg,black,(float)indInput.Right+2,(float)indInput.Top+(((indInput.Height/10)*0)*(2))+4);
 							    e.Graphics.DrawString("-20",reg,black,(float)indInput.Right+2,(float)indInput.Top+(((indInput.Height/10)*(1))*(2))+2);
@@ -243,7 +243,7 @@ namespace PrineLix.AudioControls
                                 break;
                             // The VU labels are the dBu scale shifted down by 4, matching the
                             // threshold text (Threshold-4).
-                            case CalmeVanConstants.METER_TYPES.METER_VU:
+                            case CalmeVanConstants.METER_TYPES.METER_TYPE_VU:
                                 e.Graphics.DrawString("Input",reg,black,(float)indInput.Location.X-5,(float)indInput.Location.Y-16);
                                 e.Graphics.DrawString("+16",reg,black,(float)indInput.Right+2,(float)indInput.Top+(((indInput.Height/10)*0)*(2))+4);
 							    e.Graphics.DrawString(" -4",reg,black,(float)indInput.Right+2,(float)indInput.Top+(((indInput.Height/10)*(1))*(2))+2);
@@ -458,7 +458,7 @@ namespace PrineLix.AudioControls
                 {
                     // Checking a radio button raises its CheckedChanged, which writes the same
                     // type back to the ducker.
-                    case duckerFunc.DUCKERTYPE.DUCKER_HIGH:					
+                    case duckerFunc.DUCKERTYPE.HIGHPRIORITY:					
                         rbtnHighPriority.Checked	= true;
                         vsbDepth.Enabled 				= false;
                         txtDepth.Enabled				= false;
@@ -467,7 +467,7 @@ namespace PrineLix.AudioControls
                         vsbTrigger.Enabled				= true;
                         txtTrigger.Enabled			= true;
                         break;
-                    case duckerFunc.DUCKERTYPE.DUCKER_LOW:
+                    case duckerFunc.DUCKERTYPE.LOWPRIORITY:
                         rbtnLowPriority.Checked		= true;
                         vsbDepth.Enabled 				= false;
                         txtDepth.Enabled				= false;
@@ -476,7 +476,7 @@ namespace PrineLix.AudioControls
                         vsbTrigger.Enabled			= true;
                         txtTrigger.Enabled				= true;
                         break;
-                    case duckerFunc.DUCKERTYPE.DUCKER_FILIBUSTER:
+                    case duckerFunc.DUCKERTYPE.FILIBUSTER:
                         rbtnFilibuster.Checked		= true;
                         vsbDepth.Enabled 				= false;
                         txtDepth.Enabled				= false;
@@ -485,7 +485,7 @@ namespace PrineLix.AudioControls
                         vsbTrigger.Enabled			= true;
                         txtTrigger.Enabled			= true;
                         break;
-                    case duckerFunc.DUCKERTYPE.DUCKER_PROGRAM:
+                    case duckerFunc.DUCKERTYPE.PROGRAM:
                         rbtnProgram.Checked			= true;
                         vsbDepth.Enabled 				= true;
                         txtDepth.Enabled				= true;
@@ -543,13 +543,13 @@ namespace PrineLix.AudioControls
             // text unchanged.
             switch(_ducker.MeterType)
             {
-                case CalmeVanConstants.METER_TYPES.METER_DBU:
+                case CalmeVanConstants.METER_TYPES.METER_TYPE_DBU:
                     txtTrigger.Text = _ducker.Threshold + " dBu";
                     break;
-                case CalmeVanConstants.METER_TYPES.METER_SIX18:
+                case CalmeVanConstants.METER_TYPES.METER_TYPE_FS:
                     txtTrigger.Text = (_ducker.Threshold-20) + "dBFS";
                     break;
-                case CalmeVanConstants.METER_TYPES.METER_VU:
+                case CalmeVanConstants.METER_TYPES.METER_TYPE_VU:
                     txtTrigger.Text = (_ducker.Threshold-4) + " VU";
                     break;
             }
@@ -709,22 +709,22 @@ namespace PrineLix.AudioControls
             // CheckedChanged also fires on the button being unchecked. Only the newly checked
             // button writes the type.
             if(_ducker != null && rbtnHighPriority.Checked) 
-                _ducker.duckerType = duckerFunc.DUCKERTYPE.DUCKER_HIGH;
+                _ducker.duckerType = duckerFunc.DUCKERTYPE.HIGHPRIORITY;
         }
         private void rbtnLowPriority_CheckedChanged(object sender, System.EventArgs e)
         {
             if(_ducker != null && rbtnLowPriority.Checked) 
-                _ducker.duckerType = duckerFunc.DUCKERTYPE.DUCKER_LOW;
+                _ducker.duckerType = duckerFunc.DUCKERTYPE.LOWPRIORITY;
         }
         private void rbtnFilibuster_CheckedChanged(object sender, System.EventArgs e)
         {
             if(_ducker != null && rbtnFilibuster.Checked) 
-                _ducker.duckerType= duckerFunc.DUCKERTYPE.DUCKER_FILIBUSTER;
+                _ducker.duckerType= duckerFunc.DUCKERTYPE.FILIBUSTER;
         }
         private void rbtnProgram_CheckedChanged(object sender, System.EventArgs e)
         {
             if(_ducker != null && rbtnProgram.Checked) 
-                _ducker.duckerType = duckerFunc.DUCKERTYPE.DUCKER_PROGRAM;
+                _ducker.duckerType = duckerFunc.DUCKERTYPE.PROGRAM;
         }
         private void txtTrigger_Leave(object sender, System.EventArgs e)
         {
@@ -747,12 +747,12 @@ namespace PrineLix.AudioControls
                     int value = int.Parse(strTrigger);
                     switch(_ducker.MeterType)
                     {
-                        case CalmeVanConstants.METER_TYPES.METER_SIX18:
+                        case CalmeVanConstants.METER_TYPES.METER_TYPE_FS:
                             // The entered number is in the shown units and is converted back to
                             // dBu. For example, "-30dBFS" stores -10 and "-14 VU" stores -10.
                             value += 20;
                             break;
-                        case CalmeVanConstants.METER_TYPES.METER_VU:
+                        case CalmeVanConstants.METER_TYPES.METER_TYPE_VU:
                             value += 4;
                             break;
                     }

@@ -251,15 +251,15 @@ namespace PrineLix.AudioControls
             // Only the selected filter's mode is shown. frmPEQ_onActiveFilterChange calls this
             // again on each filter switch.
             switch (_fbsFunc.filterModeGet(_selectedFilter)) {
-                case fbsFunc.FBS_FILTER_MODE.FLOATING: {
+                case fbsFunc.FBS_FILTER_MODE.FBS_FILTER_MODE_FLOATING: {
                         cmbMode.SelectedItem = "Floating";
                         break;
                     }
-                case fbsFunc.FBS_FILTER_MODE.RESTRICTED: {
+                case fbsFunc.FBS_FILTER_MODE.FBS_FILTER_MODE_RESTRICTED: {
                         cmbMode.SelectedItem = "Restricted";
                         break;
                     }
-                case fbsFunc.FBS_FILTER_MODE.MANUAL: {
+                case fbsFunc.FBS_FILTER_MODE.FBS_FILTER_MODE_MANUAL: {
                         cmbMode.SelectedItem = "Manual";
                         break;
                     }
@@ -272,35 +272,35 @@ namespace PrineLix.AudioControls
             
             // The texts must match the cmbFloatTime items, or SelectedItem will not change.
             switch (_fbsFunc.filtersTimeout) {
-                case fbsFunc.FBS_FILTER_TIMEOUT.SEC_15: {
+                case fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_15_SEC: {
                         cmbFloatTime.SelectedItem = "15 Seconds";
                         break;
                     }
-                case fbsFunc.FBS_FILTER_TIMEOUT.SEC_5: {
+                case fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_5_SEC: {
                         cmbFloatTime.SelectedItem = "5 Seconds";
                         break;
                     }
-                case fbsFunc.FBS_FILTER_TIMEOUT.MIN_1: {
+                case fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_1_MIN: {
                         cmbFloatTime.SelectedItem = "1 Minute";
                         break;
                     }
-                case fbsFunc.FBS_FILTER_TIMEOUT.MIN_5: {
+                case fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_5_MIN: {
                         cmbFloatTime.SelectedItem = "5 Minutes";
                         break;
                     }
-                case fbsFunc.FBS_FILTER_TIMEOUT.MIN_15: {
+                case fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_15_MIN: {
                         cmbFloatTime.SelectedItem = "15 Minutes";
                         break;
                     }
-                case fbsFunc.FBS_FILTER_TIMEOUT.HOUR_1: {
+                case fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_1_HR: {
                         cmbFloatTime.SelectedItem = "1 Hour";
                         break;
                     }
-                case fbsFunc.FBS_FILTER_TIMEOUT.HOUR_4: {
+                case fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_4_HR: {
                         cmbFloatTime.SelectedItem = "4 Hours";
                         break;
                     }
-                case fbsFunc.FBS_FILTER_TIMEOUT.HOUR_24: {
+                case fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_24_HR: {
                         cmbFloatTime.SelectedItem = "24 Hours";
                         break;
                     }
@@ -362,7 +362,7 @@ namespace PrineLix.AudioControls
                 vsbLevel.Enabled = false;
                 // A filter without a level shows "-Inf" when it is an inverted notch and "N/A"
                 // otherwise.
-                txtLevel.Text = type == FILTERTYPE.INVERTED_NOTCH ? "-Inf" : "N/A";
+                txtLevel.Text = type == FILTERTYPE.NOTCH ? "-Inf" : "N/A";
             }
 
             if (filter.bwQSupported) {
@@ -750,7 +750,7 @@ namespace PrineLix.AudioControls
             {
                 FILTERTYPE type = _fbsFunc.getFilter(this._selectedFilter).filterType;
                 // Shelf filters always show "Q Value", even when bandwidth display is chosen.
-                lblBQW.Text = _fbsFunc.ShowQ || type == FILTERTYPE.LOW_SHELF || type == FILTERTYPE.HIGH_SHELF ? "Q Value" : "Bandwidth";
+                lblBQW.Text = _fbsFunc.ShowQ || type == FILTERTYPE.LOWSHELF12 || type == FILTERTYPE.HIGHSHELF12 ? "Q Value" : "Bandwidth";
             }
             else
             {
@@ -1148,42 +1148,42 @@ namespace PrineLix.AudioControls
             {
                 case "5 Seconds":
                     {
-                        _fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.SEC_5;
+                        _fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_5_SEC;
                         break;
                     }
                 case "15 Seconds":
                     {
-                        this._fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.SEC_15;
+                        this._fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_15_SEC;
                         break;
                     }
                 case "1 Minute":
                     {
-                        _fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.MIN_1;
+                        _fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_1_MIN;
                         break;
                     }
                 case "5 Minutes":
                     {
-                        _fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.MIN_5;
+                        _fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_5_MIN;
                         break;
                     }
                 case "15 Minutes":
                     {
-                        _fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.MIN_15;
+                        _fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_15_MIN;
                         break;
                     }
                 case "1 Hour":
                     {
-                        _fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.HOUR_1;
+                        _fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_1_HR;
                         break;
                     }
                 case "4 Hours":
                     {
-                        _fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.HOUR_4;
+                        _fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_4_HR;
                         break;
                     }
                 case "24 Hours":
                     {
-                        _fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.HOUR_24;
+                        _fbsFunc.filtersTimeout = fbsFunc.FBS_FILTER_TIMEOUT.FBS_FILTER_MODE_TIMEOUT_24_HR;
                         break;
                     }
             }
@@ -1250,17 +1250,17 @@ namespace PrineLix.AudioControls
                 {
                     case "Floating":
                         {
-                            _fbsFunc.filterModeSet(_selectedFilter, fbsFunc.FBS_FILTER_MODE.FLOATING);
+                            _fbsFunc.filterModeSet(_selectedFilter, fbsFunc.FBS_FILTER_MODE.FBS_FILTER_MODE_FLOATING);
                             break;
                         }
                     case "Restricted":
                         {
-                            _fbsFunc.filterModeSet(_selectedFilter, fbsFunc.FBS_FILTER_MODE.RESTRICTED);
+                            _fbsFunc.filterModeSet(_selectedFilter, fbsFunc.FBS_FILTER_MODE.FBS_FILTER_MODE_RESTRICTED);
                             break;
                         }
                     case "Manual":
                         {
-                            _fbsFunc.filterModeSet(_selectedFilter, fbsFunc.FBS_FILTER_MODE.MANUAL);
+                            _fbsFunc.filterModeSet(_selectedFilter, fbsFunc.FBS_FILTER_MODE.FBS_FILTER_MODE_MANUAL);
                             break;
                         }
                 }
@@ -1324,7 +1324,7 @@ namespace PrineLix.AudioControls
                 }
                 else
                 {
-                    txtLevel.Text = _fbsFunc.getFilter(_selectedFilter).filterType == FILTERTYPE.INVERTED_NOTCH ? "-Inf" : "N/A";
+                    txtLevel.Text = _fbsFunc.getFilter(_selectedFilter).filterType == FILTERTYPE.NOTCH ? "-Inf" : "N/A";
                 }
             }
         }
@@ -1460,7 +1460,7 @@ namespace PrineLix.AudioControls
         private void btnFloating_Click(object sender, EventArgs e) {
             if(_fbsFunc != null) {
                 for(int i = 0; i < _fbsFunc.Filters; i++) {
-                    _fbsFunc.filterModeSet(i, fbsFunc.FBS_FILTER_MODE.FLOATING);
+                    _fbsFunc.filterModeSet(i, fbsFunc.FBS_FILTER_MODE.FBS_FILTER_MODE_FLOATING);
                 }
             }
         }
@@ -1468,7 +1468,7 @@ namespace PrineLix.AudioControls
         private void btnRestricted_Click(object sender, EventArgs e) {
             if(_fbsFunc != null) {
                 for(int i = 0; i < _fbsFunc.Filters; i++) {
-                    _fbsFunc.filterModeSet(i, fbsFunc.FBS_FILTER_MODE.RESTRICTED);
+                    _fbsFunc.filterModeSet(i, fbsFunc.FBS_FILTER_MODE.FBS_FILTER_MODE_RESTRICTED);
                 }
             }
         }
@@ -1476,7 +1476,7 @@ namespace PrineLix.AudioControls
         private void btnManual_Click(object sender, EventArgs e) {
             if(_fbsFunc != null) {
                 for(int i = 0; i < _fbsFunc.Filters; i++) {
-                    _fbsFunc.filterModeSet(i, fbsFunc.FBS_FILTER_MODE.MANUAL);
+                    _fbsFunc.filterModeSet(i, fbsFunc.FBS_FILTER_MODE.FBS_FILTER_MODE_MANUAL);
                 }
             }
         }

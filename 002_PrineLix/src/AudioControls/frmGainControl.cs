@@ -939,7 +939,7 @@ namespace PrineLix.AudioControls
 				return;
 			}
 			
-			if(_gain.phase == PHASE.normal)
+			if(_gain.phase == PHASE.NORMAL)
 				this.rbNormal.Checked = true;
 			else
 				this.rbInverted.Checked = true;
@@ -1322,7 +1322,7 @@ namespace PrineLix.AudioControls
 		{
 			if(_gain != null)
 			{
-				_gain.phase = this.rbNormal.Checked?PHASE.normal:PHASE.reverse;
+				_gain.phase = this.rbNormal.Checked?PHASE.NORMAL:PHASE.INVERTED;
 			}
 		}
 

@@ -7,9 +7,7 @@ using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using PrineLix.DisplayControls;
-using CalmeVan.Dalvitra_Devices.XML;
 using CalmeVan.Delegates;
-using CalmeVan.File;
 using METER_TYPES = CalmeVan.CalmeVanConstants.METER_TYPES;
 
 namespace PrineLix.AudioControls
@@ -1131,16 +1129,16 @@ namespace PrineLix.AudioControls
 			{
 				switch (_gateFunc.MeterType)
 				{
-					case METER_TYPES.VU:
+					case METER_TYPES.METER_TYPE_VU:
 						// Threshold is stored in dBu. VU display subtracts 4 and dBFS display
 						// subtracts 20, so 0 dBu reads -4 VU or -20 dBFS. txtThreshold_Leave adds
 						// the same offsets back.
 						this.txtThreshold.Text = (_gateFunc.Threshold - 4).ToString() + " VU";
 						break;
-					case METER_TYPES.dBu:
+					case METER_TYPES.METER_TYPE_DBU:
 						this.txtThreshold.Text = (_gateFunc.Threshold).ToString() + " dBu";
 						break;
-					case METER_TYPES.dBFS:
+					case METER_TYPES.METER_TYPE_FS:
 						this.txtThreshold.Text = (_gateFunc.Threshold - 20).ToString() + " dBFS";
 						break;
 				}
@@ -1303,7 +1301,7 @@ namespace PrineLix.AudioControls
 				// Output level indicator
 				switch (_gateFunc.MeterType)
 				{
-					case METER_TYPES.VU:
+					case METER_TYPES.METER_TYPE_VU:
 						// vertical, 1st column of labels
 						e.Graphics.DrawString("+16", this.axisFont, this.axisBrush, vertXPos, vertYPos);
 						e.Graphics.DrawString("+6 ", this.axisFont, this.axisBrush, vertXPos, vertYPos + spacing);
@@ -1336,7 +1334,7 @@ namespace PrineLix.AudioControls
 						e.Graphics.DrawString("(VU)", this.labelFont, this.labelBrush, 10, 25);
 						break;
 
-					case METER_TYPES.dBu:
+					case METER_TYPES.METER_TYPE_DBU:
 						// vertical, 1st column of labels
 						e.Graphics.DrawString("+20", this.axisFont, this.axisBrush, vertXPos, vertYPos);
 						e.Graphics.DrawString("+10", this.axisFont, this.axisBrush, vertXPos, vertYPos + spacing);
@@ -1369,7 +1367,7 @@ namespace PrineLix.AudioControls
 						e.Graphics.DrawString("(dBu)", this.labelFont, this.labelBrush, 10, 25);
 						break;
 
-					case METER_TYPES.dBFS:
+					case METER_TYPES.METER_TYPE_FS:
 						// vertical, 1st column of labels
 						e.Graphics.DrawString("  0", this.axisFont, this.axisBrush, vertXPos, vertYPos);
 						e.Graphics.DrawString("-10", this.axisFont, this.axisBrush, vertXPos, vertYPos + spacing);
@@ -1456,7 +1454,7 @@ namespace PrineLix.AudioControls
 					// Labels for the selected meter units
 					switch (_gateFunc.MeterType)
 					{
-						case METER_TYPES.VU:
+						case METER_TYPES.METER_TYPE_VU:
 							e.Graphics.DrawString("+16", f, b, indInput.Right + 2, indInput.Top + ((indInput.Height / 10) * 0 * 2) + 4);
 							e.Graphics.DrawString(" -4", f, b, indInput.Right + 2, indInput.Top + ((indInput.Height / 10) * 1 * 2) + 2);
 							e.Graphics.DrawString("-24", f, b, indInput.Right + 2, indInput.Top + ((indInput.Height / 10) * 2 * 2));
@@ -1465,7 +1463,7 @@ namespace PrineLix.AudioControls
 							e.Graphics.DrawString("-84", f, b, indInput.Right + 2, indInput.Top + ((indInput.Height / 10) * 5 * 2) - 6);
 							break;
 
-						case METER_TYPES.dBu:
+						case METER_TYPES.METER_TYPE_DBU:
 							e.Graphics.DrawString("+20", f, b, indInput.Right + 2, indInput.Top + ((indInput.Height / 10) * 0 * 2) + 4);
 							e.Graphics.DrawString("  0", f, b, indInput.Right + 2, indInput.Top + ((indInput.Height / 10) * 1 * 2) + 2);
 							e.Graphics.DrawString("-20", f, b, indInput.Right + 2, indInput.Top + ((indInput.Height / 10) * 2 * 2));
@@ -1474,7 +1472,7 @@ namespace PrineLix.AudioControls
 							e.Graphics.DrawString("-80", f, b, indInput.Right + 2, indInput.Top + ((indInput.Height / 10) * 5 * 2) - 6);
 							break;
 
-						case METER_TYPES.dBFS:
+						case METER_TYPES.METER_TYPE_FS:
 							e.Graphics.DrawString("  0", f, b, indInput.Right + 2, indInput.Top + ((indInput.Height / 10) * 0 * 2) + 4);
 							e.Graphics.DrawString("-20", f, b, indInput.Right + 2, indInput.Top + ((indInput.Height / 10) * 1 * 2) + 2);
 							e.Graphics.DrawString("-40", f, b, indInput.Right + 2, indInput.Top + ((indInput.Height / 10) * 2 * 2));
@@ -1554,13 +1552,13 @@ namespace PrineLix.AudioControls
 					int newThres = (int)float.Parse(s);
 					switch (_gateFunc.MeterType)
 					{
-						case METER_TYPES.VU:
+						case METER_TYPES.METER_TYPE_VU:
 							this._gateFunc.Threshold = newThres + 4;
 							break;
-						case METER_TYPES.dBu:
+						case METER_TYPES.METER_TYPE_DBU:
 							this._gateFunc.Threshold = newThres;
 							break;
-						case METER_TYPES.dBFS:
+						case METER_TYPES.METER_TYPE_FS:
 							this._gateFunc.Threshold = newThres + 20;
 							break;
 					}

@@ -1076,7 +1076,7 @@ namespace PrineLix.AudioControls
 			_showChannelsIndexs.Clear();
 			// The input channel type is the default when neither filter is set. Only channels of
 			// the same type as the edited filter are listed.
-			CHANNEL_TYPE chanType = CHANNEL_TYPE.INPUT_CHANNEL;
+			CHANNEL_TYPE chanType = CHANNEL_TYPE.INPUT;
 			if (_lpf != null)
 				chanType = _lpf.ChannelType;
 			else if (_hpf != null)
@@ -1149,7 +1149,7 @@ namespace PrineLix.AudioControls
 		{
 			int hpfLpfIndex = 0;
 			int dspIndex = 0;
-			CHANNEL_TYPE chanType = CHANNEL_TYPE.INPUT_CHANNEL;
+			CHANNEL_TYPE chanType = CHANNEL_TYPE.INPUT;
 			if (_lpf != null)
 				chanType = _lpf.ChannelType;
 			else if (_hpf != null)

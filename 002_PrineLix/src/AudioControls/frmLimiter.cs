@@ -7,9 +7,6 @@ using ImageLibrary;
 using CalmeVan.Delegates;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
-using CalmeVan.EventArguments;
-using CalmeVan.Packets;
-using CalmeVan.Services;
 using static CalmeVan.CalmeVanConstants;
 
 
@@ -1100,17 +1097,17 @@ namespace PrineLix.AudioControls
             {
                 switch (_limiterFunc.MeterType)
                 {
-                    case METER_TYPES.VU:
+                    case METER_TYPES.METER_TYPE_VU:
                         // VU readings are shown 4 below the dBu value, so a +4 dBu threshold reads
                         // 0 VU.
                         txtThreshold.Text = (_limiterFunc.Threshold - 4) + " VU";
                         break;
-                    case METER_TYPES.dBFS:
+                    case METER_TYPES.METER_TYPE_FS:
                         // The dBFS reading is the dBu value less 20, so a +20 dBu threshold reads
                         // 0 dBFS.
                         txtThreshold.Text = (_limiterFunc.Threshold - 20) + "dBFS";
                         break;
-                    case METER_TYPES.dBu:
+                    case METER_TYPES.METER_TYPE_DBU:
                         txtThreshold.Text = _limiterFunc.Threshold + " dBu";
                         break;
                 }
@@ -1266,11 +1263,11 @@ namespace PrineLix.AudioControls
                 if (_limiterFunc != null)
                 {
                     string s;
-                    if ((unitsInVu && !_limiterFunc.SupportsDBFS) || (_limiterFunc.SupportsDBFS && _limiterFunc.MeterType == METER_TYPES.VU))
+                    if ((unitsInVu && !_limiterFunc.SupportsDBFS) || (_limiterFunc.SupportsDBFS && _limiterFunc.MeterType == METER_TYPES.METER_TYPE_VU))
                     {
                         s = "(VU)";
                     }
-                    else if (_limiterFunc.SupportsDBFS && _limiterFunc.MeterType == METER_TYPES.dBFS)
+                    else if (_limiterFunc.SupportsDBFS && _limiterFunc.MeterType == METER_TYPES.METER_TYPE_FS)
                     {
                         s = "(dBFS)";
                     }
@@ -1290,14 +1287,14 @@ namespace PrineLix.AudioControls
                         for (int x = 0; x <= divisions; x++)
                         {
                             int data;
-                            if ((unitsInVu && !_limiterFunc.SupportsDBFS) || (_limiterFunc.SupportsDBFS && _limiterFunc.MeterType == METER_TYPES.VU))
+                            if ((unitsInVu && !_limiterFunc.SupportsDBFS) || (_limiterFunc.SupportsDBFS && _limiterFunc.MeterType == METER_TYPES.METER_TYPE_VU))
                             {
                                 // Scale labels go down in 5s from +20 dBu, or from 16 VU or 0
                                 // dBFS. Row 12 reads -40 dBu.
                                 data = 20 - x * 5 - 4;
                                 s = "(VU)";
                             }
-                            else if (_limiterFunc.SupportsDBFS && _limiterFunc.MeterType == METER_TYPES.dBFS)
+                            else if (_limiterFunc.SupportsDBFS && _limiterFunc.MeterType == METER_TYPES.METER_TYPE_FS)
                             {
                                 data = 0 - x * 5;
                                 s = "(dBFS)";
@@ -1356,7 +1353,7 @@ namespace PrineLix.AudioControls
                     // Axis labels are fixed strings 40 pixels apart, 10 dB per step, for each
                     // unit. VU is dBu less 4 and dBFS is dBu less 20, which matches the threshold
                     // text.
-                    if (((unitsInVu) && !_limiterFunc.SupportsDBFS) || (_limiterFunc.SupportsDBFS && _limiterFunc.MeterType == METER_TYPES.VU))
+                    if (((unitsInVu) && !_limiterFunc.SupportsDBFS) || (_limiterFunc.SupportsDBFS && _limiterFunc.MeterType == METER_TYPES.METER_TYPE_VU))
                     {
 
                         e.Graphics.DrawString("+16", axisFont, axisBrush, leftOff, vTop);
@@ -1378,7 +1375,7 @@ namespace PrineLix.AudioControls
                         e.Graphics.DrawString("Output (VU)", labelFont, labelBrush, 16, 32);
                         e.Graphics.DrawString("Input Signal (VU)", labelFont, labelBrush, 130, 328);
                     }
-                    else if (_limiterFunc.SupportsDBFS && _limiterFunc.MeterType == METER_TYPES.dBFS)
+                    else if (_limiterFunc.SupportsDBFS && _limiterFunc.MeterType == METER_TYPES.METER_TYPE_FS)
                     {
                         e.Graphics.DrawString("  0", axisFont, axisBrush, leftOff, vTop);
                         e.Graphics.DrawString("-10 ", axisFont, axisBrush, leftOff, vTop + 1 * spacer);

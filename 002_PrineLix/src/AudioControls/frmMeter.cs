@@ -214,7 +214,7 @@ namespace PrineLix.AudioControls
             // Spacing between ticks: (168 - 5) / 8 = 20 pixels with the designer size, giving nine
             // ticks (0..8) down the bar.
             Int32 clickHeightSpacing = (indicator1.Height - clickHeight) / clickWidth;
-            CalmeVan.CalmeVanConstants.METER_TYPES meterType = CalmeVan.CalmeVanConstants.METER_TYPES.DBU;
+            CalmeVan.CalmeVanConstants.METER_TYPES meterType = CalmeVan.CalmeVanConstants.METER_TYPES.METER_TYPE_DBU;
             // Without dBFS support the scale always stays dBu, whatever MeterType holds.
             if (_meterFunc != null)
             {
@@ -233,15 +233,15 @@ namespace PrineLix.AudioControls
                         string meterStr = " dBu";
                         switch (meterType)
                         {
-                            case CalmeVan.CalmeVanConstants.METER_TYPES.DBU:
+                            case CalmeVan.CalmeVanConstants.METER_TYPES.METER_TYPE_DBU:
                                 meterValue = 20;
                                 meterStr = " dBu";
                                 break;
-                            case CalmeVan.CalmeVanConstants.METER_TYPES.VU:
+                            case CalmeVan.CalmeVanConstants.METER_TYPES.METER_TYPE_VU:
                                 meterValue = 16;
                                 meterStr = " VU ";
                                 break;
-                            case CalmeVan.CalmeVanConstants.METER_TYPES.DBFS:
+                            case CalmeVan.CalmeVanConstants.METER_TYPES.METER_TYPE_FS:
                                 meterValue = 0;
                                 meterStr = "dBFS";
                                 break;

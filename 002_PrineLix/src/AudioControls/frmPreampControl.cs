@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using PrineLix.DisplayControls;
 using CalmeVan.Dalvitra_Devices;
-using CalmeVan.Common;
 
 namespace PrineLix.AudioControls
 {
@@ -267,7 +266,7 @@ namespace PrineLix.AudioControls
                     // as "Logic Input 7" (4 + 2 + 1).
                     for (int i = 0; i < this._logicBlocks.Count; i++)
                     {
-                        if (this._logicBlocks[i].IOType == LogicIO.LOGIC_IO_TYPE.LOGIC_IN)
+                        if (this._logicBlocks[i].IOType == LogicIO.LOGIC_IO_TYPE.LOGIC_IO_INPUT)
                         {
                             for (int j = 0; j < this._logicBlocks[i].numberPins; j++)
                             {
@@ -643,22 +642,22 @@ namespace PrineLix.AudioControls
             // A gain value outside these four cases leaves the radio buttons unchanged.
             switch (_preamp.gain)
             {
-                case DSP_Functions.preampFunc.PREAMP_LEVEL.LOW:
+                case DSP_Functions.preampFunc.PREAMP_LEVEL.PREAMP_0DB:
 
                     rbGain0.Checked = true;
                     break;
 
-                case DSP_Functions.preampFunc.PREAMP_LEVEL.LEVEL_20:
+                case DSP_Functions.preampFunc.PREAMP_LEVEL.PREAMP_20DB:
 
                     rbGain20.Checked = true;
                     break;
 
-                case DSP_Functions.preampFunc.PREAMP_LEVEL.LEVEL_40:
+                case DSP_Functions.preampFunc.PREAMP_LEVEL.PREAMP_40DB:
 
                     rbGain40.Checked = true;
                     break;
 
-                case DSP_Functions.preampFunc.PREAMP_LEVEL.LEVEL_60:
+                case DSP_Functions.preampFunc.PREAMP_LEVEL.PREAMP_60DB:
 
                     rbGain60.Checked = true;
                     break;
@@ -846,25 +845,25 @@ namespace PrineLix.AudioControls
         private void rbGain0_CheckedChanged(object sender, EventArgs e)
         {
             if (_preamp != null && rbGain0.Checked)
-                _preamp.gain = DSP_Functions.preampFunc.PREAMP_LEVEL.LOW;
+                _preamp.gain = DSP_Functions.preampFunc.PREAMP_LEVEL.PREAMP_0DB;
         }
 
         private void rbGain20_CheckedChanged(object sender, EventArgs e)
         {
             if (_preamp != null && rbGain20.Checked)
-                _preamp.gain = DSP_Functions.preampFunc.PREAMP_LEVEL.LEVEL_20;
+                _preamp.gain = DSP_Functions.preampFunc.PREAMP_LEVEL.PREAMP_20DB;
         }
 
         private void rbGain40_CheckedChanged(object sender, EventArgs e)
         {
             if (_preamp != null && rbGain40.Checked)
-                _preamp.gain = DSP_Functions.preampFunc.PREAMP_LEVEL.LEVEL_40;
+                _preamp.gain = DSP_Functions.preampFunc.PREAMP_LEVEL.PREAMP_40DB;
         }
 
         private void rbGain60_CheckedChanged(object sender, EventArgs e)
         {
             if (_preamp != null && rbGain60.Checked)
-                _preamp.gain = DSP_Functions.preampFunc.PREAMP_LEVEL.LEVEL_60;
+                _preamp.gain = DSP_Functions.preampFunc.PREAMP_LEVEL.PREAMP_60DB;
         }
 
         private void cmbLinkGroup_KeyDown(object sender, KeyEventArgs e)

@@ -211,21 +211,21 @@ namespace PrineLix.AudioControls
             if (_device != null)
             {
                 if (rbAnalog48K.Checked)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_ANALOG_48K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.ANALOG_48K;
                 else if (rbAnalog96k.Checked)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_ANALOG_96K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.ANALOG_96K;
                 else if (rbDigital441k.Checked)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_441K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.AES_44_1K;
                 else if (rbDigital48k.Checked)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_48K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.AES_48K;
                 else if (rbDigital882k.Checked)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_882K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.AES_88_2K;
                 else if (rbdigital96k.Checked)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_96K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.AES_96K;
                 else if (rbdigiWAna48k.Checked)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_ANALOG_BACKUP_48K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.AES_W_ANA_48K;
                 else if (rbDigiWAna96k.Checked)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_ANALOG_BACKUP_96K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.AES_W_ANA_96K;
             }
         }
 
@@ -239,28 +239,28 @@ namespace PrineLix.AudioControls
             {
                 switch (_device.InputSource)
                 {
-                    case AmpDSPDevice.INPUT_SOURCES.INPUT_ANALOG_48K:
+                    case AmpDSPDevice.INPUT_SOURCES.ANALOG_48K:
                         rbAnalog48K.Checked = true;
                         break;
-                    case AmpDSPDevice.INPUT_SOURCES.INPUT_ANALOG_96K:
+                    case AmpDSPDevice.INPUT_SOURCES.ANALOG_96K:
                         rbAnalog96k.Checked = true;
                         break;
-                    case AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_441K:
+                    case AmpDSPDevice.INPUT_SOURCES.AES_44_1K:
                         rbDigital441k.Checked = true;
                         break;
-                    case AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_48K:
+                    case AmpDSPDevice.INPUT_SOURCES.AES_48K:
                         rbDigital48k.Checked = true;
                         break;
-                    case AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_882K:
+                    case AmpDSPDevice.INPUT_SOURCES.AES_88_2K:
                         rbDigital882k.Checked = true;
                         break;
-                    case AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_96K:
+                    case AmpDSPDevice.INPUT_SOURCES.AES_96K:
                         rbdigital96k.Checked = true;
                         break;
-                    case AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_ANALOG_BACKUP_48K:
+                    case AmpDSPDevice.INPUT_SOURCES.AES_W_ANA_48K:
                         rbdigiWAna48k.Checked = true;
                         break;
-                    case AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_ANALOG_BACKUP_96K:
+                    case AmpDSPDevice.INPUT_SOURCES.AES_W_ANA_96K:
                         rbDigiWAna96k.Checked = true;
                         break;
                     // An input source with no button here clears every button, so no stale choice
@@ -332,21 +332,21 @@ namespace PrineLix.AudioControls
                 // All eight buttons share this handler, so the sender is matched by its Name to
                 // pick the matching input source.
                 if (rbAnalog48K.Name == senderName)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_ANALOG_48K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.ANALOG_48K;
                 else if (rbAnalog96k.Name == senderName)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_ANALOG_96K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.ANALOG_96K;
                 else if (rbDigital441k.Name == senderName)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_441K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.AES_44_1K;
                 else if (rbDigital48k.Name == senderName)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_48K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.AES_48K;
                 else if (rbDigital882k.Name == senderName)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_882K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.AES_88_2K;
                 else if (rbdigital96k.Name == senderName)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_96K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.AES_96K;
                 else if (rbdigiWAna48k.Name == senderName)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_ANALOG_BACKUP_48K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.AES_W_ANA_48K;
                 else if (rbDigiWAna96k.Name == senderName)
-                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.INPUT_DIGITAL_ANALOG_BACKUP_96K;
+                    _device.InputSource = AmpDSPDevice.INPUT_SOURCES.AES_W_ANA_96K;
             }
             // Re-reading the device after every click makes the buttons show what the device
             // actually holds, not just what was clicked.

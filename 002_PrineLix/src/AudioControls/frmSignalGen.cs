@@ -8,7 +8,6 @@ using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.Delegates;
-using PrineLix.Types;
 using ImageLibrary;
 
 namespace PrineLix.AudioControls
@@ -545,7 +544,7 @@ namespace PrineLix.AudioControls
 		{
 			if (this._sigGen != null)
 			{
-				if (this._sigGen.Mode == SIGNAL_GENERATOR_MODE.SIGNAL_GENERATOR_SINE)
+				if (this._sigGen.Mode == SIGNAL_GENERATOR_MODE.SINEWAVE)
 				{
 					this.textFreq.Text = this._sigGen.Frequency + " Hz";
 					// The scroll bar range is negated (Minimum -12000, Maximum -20) so that
@@ -579,19 +578,19 @@ namespace PrineLix.AudioControls
 				}
                 switch (this._sigGen.Mode)
                 {
-                    case SIGNAL_GENERATOR_MODE.SIGNAL_GENERATOR_WHITE_NOISE:
+                    case SIGNAL_GENERATOR_MODE.WHITE_NOISE:
                         this.rbWhiteNoise.Checked = true;
                         this.rbPinkNoise.Checked = false;
                         this.rbSinWave.Checked = false;
                         this.onFrequencyChangeGUI();
                         break;
-                    case SIGNAL_GENERATOR_MODE.SIGNAL_GENERATOR_PINK_NOISE:
+                    case SIGNAL_GENERATOR_MODE.PINK_NOISE:
                         this.rbWhiteNoise.Checked = false;
                         this.rbPinkNoise.Checked = true;
                         this.rbSinWave.Checked = false;
                         this.onFrequencyChangeGUI();
                         break;
-                    case SIGNAL_GENERATOR_MODE.SIGNAL_GENERATOR_SINE:
+                    case SIGNAL_GENERATOR_MODE.SINEWAVE:
                         this.rbWhiteNoise.Checked = false;
                         this.rbPinkNoise.Checked = false;
                         this.rbSinWave.Checked = true;
@@ -637,17 +636,17 @@ namespace PrineLix.AudioControls
 		private SIGNAL_GENERATOR_MODE getModeFromRb(RadioButton rb)
 		{
 			// Unknown names fall back to pink noise.
-			SIGNAL_GENERATOR_MODE mode = SIGNAL_GENERATOR_MODE.SIGNAL_GENERATOR_PINK_NOISE;
+			SIGNAL_GENERATOR_MODE mode = SIGNAL_GENERATOR_MODE.PINK_NOISE;
 			switch(rb.Name)
 			{
 				case "rbSinWave":
-					mode = SIGNAL_GENERATOR_MODE.SIGNAL_GENERATOR_SINE;
+					mode = SIGNAL_GENERATOR_MODE.SINEWAVE;
 					break;
 				case "rbWhiteNoise":
-					mode = SIGNAL_GENERATOR_MODE.SIGNAL_GENERATOR_WHITE_NOISE;
+					mode = SIGNAL_GENERATOR_MODE.WHITE_NOISE;
 					break;
 				case "rbPinkNoise":
-					mode = SIGNAL_GENERATOR_MODE.SIGNAL_GENERATOR_PINK_NOISE;
+					mode = SIGNAL_GENERATOR_MODE.PINK_NOISE;
 					break;
 			}
 			return mode;
@@ -682,12 +681,12 @@ namespace PrineLix.AudioControls
 					rbWhiteNoise.Location = new Point(12, 88);
 					rbSinWave.Location = new Point(12, 106);
 					lblGate.Visible = !this._sigGen.Bypass;
-					if (_sigGen.MeterType == CalmeVanConstants.METER_TYPES.METER_TYPE_DIN)
+					if (_sigGen.MeterType == CalmeVanConstants.METER_TYPES.METER_TYPE_DBU)
 					{
 						rbPinkNoise.Text = "Pink Noise (0 dBu)";
 						rbWhiteNoise.Text = "White Noise (0dBu)";
 					}
-					else if (SigGen.MeterType == CalmeVanConstants.METER_TYPES.METER_TYPE_DIGITAL)
+					else if (SigGen.MeterType == CalmeVanConstants.METER_TYPES.METER_TYPE_FS)
 					{
 						rbPinkNoise.Text = "Pink Noise (-20 dBFS)";
 						rbWhiteNoise.Text = "White Noise (-20dBFS)";
@@ -840,7 +839,7 @@ namespace PrineLix.AudioControls
 
 		private void vScrollBar2_ValueChanged(object sender, EventArgs e)
 		{
-			if (_sigGen.Mode == SIGNAL_GENERATOR_MODE.SIGNAL_GENERATOR_SINE)
+			if (_sigGen.Mode == SIGNAL_GENERATOR_MODE.SINEWAVE)
 			{
 				_localUpdate = true;
 				// Negates the bar value back to Hz. For example, Value -1000 gives 1000 Hz.

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Timers;
 
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
-using CalmeVan.XmlStructs;
 using CalmeVan.Delegates;
 
 namespace PrineLix.AudioControls

@@ -204,7 +204,7 @@ namespace CalmeVan.Dalvitra_Devices
         /// block fields are written. Setting the same type that already occupies the slot returns
         /// at once, with no change and no update.
         /// </summary>
-        public virtual void setFunction(DSPFUNCTIONTYPES type, int channel, int block, bool fromNetwork)
+        public virtual void setFunction(DSPFUNCTIONTYPES type, int channel, int block, bool fromNetwork = false)
         {
             bool flag = false;
             CalmeVan.Dalvitra_Devices.DSP_Functions.dspFunc[] array = null;
