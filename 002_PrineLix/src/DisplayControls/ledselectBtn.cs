@@ -14,6 +14,12 @@ namespace PrineLix.DisplayControls
 		private Color _uncheckedColor = Color.White;
 		private bool _isBypassButton = true;
 
+		public ledselectBtn()
+		{
+			// Room for the LED left of the text.
+			this.Padding = new Padding(14, 0, 0, 0);
+		}
+
 		[Category("Dalvitra")]
 		public Color checkedColor
 		{
