@@ -10,9 +10,9 @@ namespace PrineLix.DisplayControls
 {
 	/// <summary>
 	/// Routing matrix: inputs (left end points) are joined to outputs (right end points) by
-	/// lines. Drag from one end point to one on the other side to add a route, click a route to
-	/// select it and press Delete to remove it. connectionChanged fires on every change the user
-	/// makes and on addRoute.
+	/// lines; a route names its ends by their index in the order they were added. Drag from one
+	/// end point to one on the other side to add a route, click a route to select it and press
+	/// Delete to remove it. connectionChanged fires on every change the user makes and on addRoute.
 	/// </summary>
 	public class audioMatrix : UserControl
 	{
@@ -68,14 +68,18 @@ namespace PrineLix.DisplayControls
 			Invalidate();
 		}
 
-		public matrixEndPoint getLeftEndPoint(int index)
+		/// <summary>
+		/// The left end point with this Channel number (null if none); routes, unlike this, name
+		/// end points by their place in the order they were added.
+		/// </summary>
+		public matrixEndPoint getLeftEndPoint(int channel)
 		{
-			return _left[index];
+			return _left.Find(ep => ep.Channel == channel);
 		}
 
-		public matrixEndPoint getRightEndPoint(int index)
+		public matrixEndPoint getRightEndPoint(int channel)
 		{
-			return _right[index];
+			return _right.Find(ep => ep.Channel == channel);
 		}
 
 		private Point leftCentre(int index)
