@@ -12,7 +12,6 @@ namespace CalmeVan.Dalvitra_Devices.ProteaCrossover
     public partial class proteaCrossover : DalvitraUSBDevice
     {
         public event Delegates.delegateUIEvent onSecSettingsChange;
-        public proteaCrossoverDSP DSP { get; }
 
         #region constant / Enum definitions
         private const byte ModelID = 18;
