@@ -256,7 +256,7 @@ namespace CalmeVan
                 int received = 0;
 
                 // A reply counts as a NAK when any of its first 10 bytes differ from the request.
-                var reply = socketService.SendGetMessage(msg, device, out received, waitForReply: true, _ValidateSent: (reply_msg => {
+                var reply = socketService.SendGetMessage(msg, device, out received, singleResponse: true, processAck: (reply_msg => {
                     bool bNAK = false;
                     for (int i = 0; i < 10; ++i)
                         if (reply_msg[i] != msg[i])
@@ -301,7 +301,7 @@ namespace CalmeVan
 
                     // Set replies must echo the first 28 bytes of the request and carry a nonzero
                     // status in byte 28. Otherwise the reply is treated as a NAK.
-                    socketService.SendSetMessage(msg.ToArray(), device, out received, waitForReply: true, _ValidateSent: (reply_msg => {
+                    socketService.SendSetMessage(msg.ToArray(), device, out received, singleResponse: true, processAck: (reply_msg => {
                         bool bNAK = false;
                         for (int i = 0; i < 28; ++i)
                         {

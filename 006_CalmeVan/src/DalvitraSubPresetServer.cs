@@ -36,8 +36,8 @@ namespace CalmeVan
                 message,
                 device,
                 out received,
-                waitForReply: false,
-                _ReceiveAction: (reply, recvd)=> { opts.AddRange(DalvitraIPServer.ExtractOptions(reply, 30, recvd)); });
+                singleResponse: false,
+                processOptions: (reply, recvd)=> { opts.AddRange(DalvitraIPServer.ExtractOptions(reply, 30, recvd)); });
 
             return opts;
         }
@@ -57,8 +57,8 @@ namespace CalmeVan
                     message,
                     device,
                     out received,
-                    waitForReply: true,
-                    _ValidateSent: (byte[] reply)=> {
+                    singleResponse: true,
+                    processAck: (byte[] reply)=> {
                         bool bNAK = false;
                         for (int i = 0; i < 10; ++i)
                             if (reply[i] != message[i])
@@ -71,7 +71,7 @@ namespace CalmeVan
                 {
                     if (device.deviceAccess.status == STATUSTYPES.FAILED)
                         device.deviceAccess.status = STATUSTYPES.CONNECTED;
-                    device.processOptions(DalvitraIPServer.ExtractOptions(response, 14, received), sendCallback: false);
+                    device.processOptions(DalvitraIPServer.ExtractOptions(response, 14, received), meter: false);
                 }
             }
         }
@@ -87,7 +87,7 @@ namespace CalmeVan
 
             foreach(byte[] message in _createMessages(device, opts, messageNum, false, presetNumber))
             {
-                byte[] response = socketService.SendSetMessage(message, device, out received, waitForReply:true, _ValidateSent: delegate (byte[] reply)
+                byte[] response = socketService.SendSetMessage(message, device, out received, singleResponse: true, processAck: delegate (byte[] reply)
                 {
                     bool bNAK = false;
                     for (int i = 0; i < 10; ++i)
@@ -101,7 +101,7 @@ namespace CalmeVan
                 {
                     if (device.deviceAccess.status == STATUSTYPES.FAILED)
                         device.deviceAccess.status = STATUSTYPES.CONNECTED;
-                    device.processOptions(DalvitraIPServer.ExtractOptions(response, 14, received), sendCallback: false);
+                    device.processOptions(DalvitraIPServer.ExtractOptions(response, 14, received), meter: false);
                 }
             }
         }

@@ -1,5 +1,5 @@
 using GalraZo;
-using CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 using System.Collections.Generic;
 using System.Linq;
 

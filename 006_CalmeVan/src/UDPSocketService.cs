@@ -1,5 +1,5 @@
 using CalmeVan.Dalvitra_Devices;
-using CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 using System;
 using System.Collections.Generic;
 using System.Linq;

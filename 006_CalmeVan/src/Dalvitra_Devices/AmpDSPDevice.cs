@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Collections;
 
-using CalmeVan.Dalvitra_Netowrk;
 using CalmeVan.Delegates;
 using CalmeVan.CanvasControls;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;

@@ -1,7 +1,5 @@
-using CalmeVan.ProxySocket;
 using CalmeVan.Delegates;
 using CalmeVan.Users;
-using CalmeVan.DSP;
 using CalmeVan.Dalvitra_Devices;
 using System;
 

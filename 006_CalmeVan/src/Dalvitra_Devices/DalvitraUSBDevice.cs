@@ -3,7 +3,6 @@ using System.Xml;
 using System.Windows.Forms;
 
 using CalmeVan.Dalvitra_Devices.Amp;
-using DalvitraNetworking;
 
 
 namespace CalmeVan.Dalvitra_Devices {

@@ -5,7 +5,6 @@ using System.Xml;
 using System.IO;
 using System.Drawing;
 using CalmeVan.Dalvitra_Devices.Amp;
-using DalvitraNetworking;
 
 namespace CalmeVan.Dalvitra_Devices {
   /// <summary>

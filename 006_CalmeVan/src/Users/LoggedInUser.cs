@@ -1,6 +1,5 @@
 using System.Xml;
 using CalmeVan.Delegates;
-using CalmeVan.ProxySocket;
 
 
 namespace CalmeVan.Users

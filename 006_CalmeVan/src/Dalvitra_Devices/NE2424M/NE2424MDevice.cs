@@ -4,9 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using GalraZo;
 using ImageLibrary;
-using ImageLibrary.Flash;
 using CalmeVan.Dalvitra_Devices;
-using CalmeVan.Dalvitra_Devices.ethernet;
 using CalmeVan.Delegates;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.Dalvitra_Devices.Remotes;
@@ -14,7 +12,6 @@ using CalmeVan.Dalvitra_Devices.EthRemotes.WR5Eth;
 using System.Windows.Forms;
 using System.Net.NetworkInformation;
 using System.Xml;
-using CalmeVan.Forms;
 using System.Drawing.Printing;
 using CalmeVan.CanvasControls;
 

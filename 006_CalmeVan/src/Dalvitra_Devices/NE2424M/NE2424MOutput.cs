@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
-using deviceAccess = GalraZo.deviceAccess;
+using deviceAccess = CalmeVan.Dalvitra_Devices.deviceAccess;
 
 namespace CalmeVan.Dalvitra_Devices.NE2424M
 {

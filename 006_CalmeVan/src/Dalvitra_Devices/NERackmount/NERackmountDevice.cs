@@ -14,7 +14,7 @@ using CalmeVan.Dalvitra_Devices.Remotes;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.Dalvitra_Devices.EthRemotes.WR5Eth;
 using CalmeVan.Dalvitra_Devices.Ethersound;
-using CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 
 namespace CalmeVan.Dalvitra_Devices.NERackmount
 {

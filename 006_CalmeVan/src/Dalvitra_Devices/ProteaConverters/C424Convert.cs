@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.Dalvitra_Devices.ProteaCrossover;
 using static CalmeVan.Dalvitra_Devices.PEMultiAmp.PEMultiAmpDSP;
-using static CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 
 namespace CalmeVan.Dalvitra_Devices.ProteaConverters
 {

@@ -1,8 +1,6 @@
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
-using CalmeVanConstants;
-using CalmeVan.USBComm;
+using static CalmeVan.CalmeVanConstants;
 using CalmeVan.Delegates;
-using CalmeVan.Vistas;
 
 namespace CalmeVan.Dalvitra_Devices.ProteaCrossover
 {

@@ -1,5 +1,5 @@
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
-using CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 using System;
 namespace CalmeVan.Dalvitra_Devices.ProteaCrossover
 {

@@ -3,7 +3,6 @@ using System.IO.Ports;
 using System.Windows.Forms;
 using FTD2XX_NET;
 using System.Timers;
-using CalmeVan.Logging;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.Dalvitra_Devices.ProteaCrossover;
 

@@ -2,7 +2,7 @@ using GalraZo;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.Delegates;
 using System;
-using CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 using delayFunc = CalmeVan.Dalvitra_Devices.DSP_Functions.delayFunc;
 using lpfFunc = CalmeVan.Dalvitra_Devices.DSP_Functions.lpfFunc;
 using hpfFunc = CalmeVan.Dalvitra_Devices.DSP_Functions.hpfFunc;

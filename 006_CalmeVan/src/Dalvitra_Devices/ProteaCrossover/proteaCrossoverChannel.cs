@@ -1,9 +1,6 @@
 using System;
-using CalmeVan.Server;
-using CalmeVan.GlobalConstants;
 using System.Xml;
 using System.Xml.Xsl;
-using CalmeVan.Xml_Dom;
 
 namespace CalmeVan.Dalvitra_Devices.ProteaCrossover
 {

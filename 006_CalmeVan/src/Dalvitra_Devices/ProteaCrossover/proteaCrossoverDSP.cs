@@ -1,14 +1,5 @@
-using CalmeVan.Dalvitra_Devices.DSP0;
-using CalmeVan.Devices;
-using CalmeVan.Dalvitra_Devices.GEQ_Functions;
-using CalmeVan.Dalvitra_Devices.PEQ_Functions;
-using CalmeVan.Dalvitra_Devices.Delay_Functions;
-using CalmeVan.GlobalConstants;
-using CalmeVan.Dalvitra_Devices.DucksActive;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.Dalvitra_Devices.DSP_Functions.dspCycles;
-using CalmeVan.Dalvitra_Devices.Preamp_Functions;
-using CalmeVan.Xml_Dom;
 using System.Xml.Xsl;
 
 namespace CalmeVan.Dalvitra_Devices.ProteaCrossover {

@@ -7,7 +7,7 @@ using System.Text;
 using CalmeVan.Users;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.EthRemotes;
-using CalmeVanConstants;
+using static CalmeVan.CalmeVanConstants;
 
 namespace CalmeVan.Dalvitra_Devices.EthRemotes.neRD16M
 {
