@@ -13,7 +13,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
     /// receive mapping (receiver plus sub channel). Outgoing messages carry 1 in byte 2, which
     /// marks an input.
     /// </summary>
-    public class NERackmountInput : CalmeVan.DalvitraChannel
+    public class NERackmountInput : CalmeVan.Dalvitra_Devices.DalvitraChannel
     {
         #region Fields
         /// <summary>
@@ -257,7 +257,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                                 data[i + 4] = 0;
                             }
                         }
-                        this._updateDevice(data, CalmeVan.UpdatePriority.Normal);
+                        this._updateDevice(data, CalmeVan.Dalvitra_Devices.UpdatePriority.Normal);
                     }
                 }
             }
@@ -310,7 +310,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                         {
                             data[4] = 0;
                         }
-                        this._updateDevice(data, CalmeVan.UpdatePriority.Normal);
+                        this._updateDevice(data, CalmeVan.Dalvitra_Devices.UpdatePriority.Normal);
                     }
                     base.Mute = value;
                 }
@@ -363,7 +363,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
 
                     if (this._updateDevice != null && !no_device_update)
                     {
-                        _updateDevice(getInputSourceOption(), CalmeVan.UpdatePriority.Normal);
+                        _updateDevice(getInputSourceOption(), CalmeVan.Dalvitra_Devices.UpdatePriority.Normal);
                     }
                 }
             }
@@ -456,7 +456,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                 setSubChannel(subChannel);
                 if (this.updateDevice != null && !no_device_update)
                 {
-                    this.updateDevice(getRxMapOption(), CalmeVan.UpdatePriority.Normal);
+                    this.updateDevice(getRxMapOption(), CalmeVan.Dalvitra_Devices.UpdatePriority.Normal);
                 }
             }
         }

@@ -23,7 +23,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
 
         private Boolean initilized;
 
-        public NERackmountOutDSP(CalmeVan.Dalvitra_Devices.DalvitraDevice containingDevice, int numVCAs, int starChan)
+        public NERackmountOutDSP(CalmeVan.DalvitraDevice containingDevice, int numVCAs, int starChan)
             : base(containingDevice, numVCAs, starChan, dspCycles.DspFamily.NeRackMount)
         {
         }

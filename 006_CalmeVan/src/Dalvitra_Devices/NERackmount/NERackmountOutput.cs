@@ -11,7 +11,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
     /// (transmitter plus sub channel), and builds or parses the control messages for them. Outgoing
     /// messages carry 0 in byte 2, which marks an output.
     /// </summary>
-    public class NERackmountOutput : CalmeVan.DalvitraChannel
+    public class NERackmountOutput : CalmeVan.Dalvitra_Devices.DalvitraChannel
     {
         #region Fields
         /// <summary>
@@ -218,7 +218,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                             }
                         }
 
-                        _updateDevice(data, CalmeVan.UpdatePriority.Normal);
+                        _updateDevice(data, CalmeVan.Dalvitra_Devices.UpdatePriority.Normal);
                     }
                 }
             }
@@ -260,7 +260,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                         {
                             data[4 + i] = (byte)_comment[i];
                         }
-                        this._updateDevice(data, CalmeVan.UpdatePriority.Normal);
+                        this._updateDevice(data, CalmeVan.Dalvitra_Devices.UpdatePriority.Normal);
                     }
                 }
             }
@@ -303,7 +303,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                         {
                             data[4] = 0;
                         }
-                        this._updateDevice(data, CalmeVan.UpdatePriority.Normal);
+                        this._updateDevice(data, CalmeVan.Dalvitra_Devices.UpdatePriority.Normal);
                     }
                     base.Mute = value;
                 }
@@ -374,7 +374,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                 setTransmitter(transmitter);
                 setSubChannel(subChannel);
                 if (this.updateDevice != null) {
-                    this.updateDevice(getTxMapOption(), CalmeVan.UpdatePriority.Normal);
+                    this.updateDevice(getTxMapOption(), CalmeVan.Dalvitra_Devices.UpdatePriority.Normal);
                 }
             }
         }
