@@ -2,7 +2,7 @@ using System.ComponentModel;
 
 namespace CalmeVan
 {
-    public abstract class CalmeVanConstants
+    public abstract partial class CalmeVanConstants
     {
 
         #region Public Members

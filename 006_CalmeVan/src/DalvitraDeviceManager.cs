@@ -6,7 +6,7 @@ using System.Xml;
 using System.Threading;
 using System.Net.Sockets;
 using System.Net;
-using GalraZo.DalvitraConstants;
+using static GalraZo.DalvitraConstants;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.Amp;
 using CalmeVan.Delegates;
@@ -141,29 +141,29 @@ namespace CalmeVan
 
             switch (type)
             {
-                case CalmeVanConstants.DSP_PEA:
+                case (int)DEVICE_TYPE.AMP:
                     con = new Dalvitra_Devices.AmpDevice(mac, CalmeVanConstants.AMP_MODEL.Unconfigured);
                     con.DeviceName = "Demo PE Amp";
                     break;
 
-                case CalmeVanConstants.DSP_PEADSP:
+                case (int)DEVICE_TYPE.AMP_DSP:
                     con = new Dalvitra_Devices.AmpDSPDevice(mac, CalmeVanConstants.AMP_MODEL.Unconfigured);
                     con.DeviceName = "Demo PE Amp DSP";
                     break;
 
-                case CalmeVanConstants.DSP_PEACOBRA:
+                case (int)DEVICE_TYPE.AMP_COBRANET:
                     con = new Dalvitra_Devices.AmpCobranetDevice(mac, CalmeVanConstants.AMP_MODEL.Unconfigured);
                     con.DeviceName = "Demo PE Amp Cobranet";
                     break;
 
-                case CalmeVanConstants.DSP_NERACK:
+                case (int)DEVICE_TYPE.NE_RACKMOUNT:
                     con = new Dalvitra_Devices.NERackmount.NERackmountDevice(mac, CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_8x8);
                     con.DeviceName = "Demo ne8800";
                     ((Dalvitra_Devices.NERackmount.NERackmountDevice)con).cobranetInstalled = true;
                     ((Dalvitra_Devices.NERackmount.NERackmountDevice)con).aes3InputsInstalled = true;
                     break;
 
-                case CalmeVanConstants.DSP_PEMULTIAMP:
+                case (int)DEVICE_TYPE.NE_MULTI_AMP:
                     con = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(mac, CalmeVanConstants.AMP_MODEL.MULTIAMP8250);
                     con.DeviceName = "Demo ne8250";
                     ((Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice)con).dsp1Installed = true;
@@ -172,7 +172,7 @@ namespace CalmeVan
                     ((Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice)con).aes3InputsInstalled = true;
                     break;
 
-                case CalmeVanConstants.DSP_ZONEMIXER:
+                case (int)DEVICE_TYPE.NE_ZONEMIXER:
                     con = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(mac, CalmeVanConstants.AMP_MODEL.ZONEMIXER8250);
                     con.DeviceName = "Demo PEMA";
                     ((Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice)con).dsp1Installed = true;
@@ -182,7 +182,7 @@ namespace CalmeVan
 
                     break;
 
-                case CalmeVanConstants.DSP_NX75_4:
+                case (int)DEVICE_TYPE.NX_PLATFORM_A:
                     con = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(mac, CalmeVanConstants.AMP_MODEL.NX_75_4);
                     con.DeviceName = "Demo nXp";
                     ((Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice)con).dsp1Installed = true;
@@ -192,7 +192,7 @@ namespace CalmeVan
 
                     break;
 
-                case CalmeVanConstants.DSP_NX400_4:
+                case (int)DEVICE_TYPE.NX_PLATFORM_BC:
                     con = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(mac, CalmeVanConstants.AMP_MODEL.NX_400_4);
                     con.DeviceName = "Demo nXp";
                     ((Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice)con).dsp1Installed = true;
@@ -202,7 +202,7 @@ namespace CalmeVan
 
                     break;
 
-                case CalmeVanConstants.DSP_NE2002D:
+                case (int)DEVICE_TYPE.NE_2CHAN_AMP:
                     con = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(mac, CalmeVanConstants.AMP_MODEL.AMP2400D);
                     con.DeviceName = "Demo ne2400";
                     ((Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice)con).dsp1Installed = true;
@@ -211,7 +211,7 @@ namespace CalmeVan
 
                     break;
 
-                case CalmeVanConstants.DSP_NE24DSPM:
+                case (int)DEVICE_TYPE.NE2424M:
                     con = new Dalvitra_Devices.NE2424M.NE2424MDevice(mac);
                     con.DeviceName = "Demo ne24.24M";
                     ((Dalvitra_Devices.NE2424M.NE2424MDevice)con).inputs5_8installed = true;
@@ -436,55 +436,55 @@ namespace CalmeVan
                     resp = addEthDevice(mac, newDevice);
                     break;
 
-                case CalmeVanConstants.DSP_NERACK:
+                case (int)DEVICE_TYPE.NE_RACKMOUNT:
                     newDevice = new Dalvitra_Devices.NERackmount.NERackmountDevice(macbytes, CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_4x4);
                     newDevice.ServerPort = serverPort;
                     resp = this.addEthDevice(mac, newDevice);
                     break;
 
-                case CalmeVanConstants.DSP_PEMULTIAMP_1000:
+                case (int)DEVICE_TYPE.NE_RACKMOUNT_GUI:
                     newDevice = new Dalvitra_Devices.NERackmount.NERackmountDevice(macbytes, CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_4x4);
                     newDevice.ServerPort = serverPort;
                     resp = this.addEthDevice(mac, newDevice);
                     break;
 
-                case CalmeVanConstants.DSP_PEMULTIAMP:
+                case (int)DEVICE_TYPE.NE_MULTI_AMP:
                     newDevice = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(macbytes, CalmeVanConstants.AMP_MODEL.MULTIAMP8250);
                     newDevice.ServerPort = serverPort;
                     resp = this.addEthDevice(mac, newDevice);
                     break;
 
-                case CalmeVanConstants.DSP_ZONEMIXER:
+                case (int)DEVICE_TYPE.NE_ZONEMIXER:
                     newDevice = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(macbytes, CalmeVanConstants.AMP_MODEL.ZONEMIXER8250);
                     newDevice.ServerPort = serverPort;
                     resp = this.addEthDevice(mac, newDevice);
                     break;
 
-                case CalmeVanConstants.DSP_NX75_4:
+                case (int)DEVICE_TYPE.NX_PLATFORM_A:
                     newDevice = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(macbytes, CalmeVanConstants.AMP_MODEL.NX_75_4);
                     newDevice.ServerPort = serverPort;
                     resp = this.addEthDevice(mac, newDevice);
                     break;
 
-                case CalmeVanConstants.DSP_NX400_4:
+                case (int)DEVICE_TYPE.NX_PLATFORM_BC:
                     newDevice = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(macbytes, CalmeVanConstants.AMP_MODEL.NX_400_4);
                     newDevice.ServerPort = serverPort;
                     resp = this.addEthDevice(mac, newDevice);
                     break;
 
-                case CalmeVanConstants.DSP_NE2002D:
+                case (int)DEVICE_TYPE.NE_2CHAN_AMP:
                     newDevice = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(macbytes, CalmeVanConstants.AMP_MODEL.AMP2400D);
                     newDevice.ServerPort = serverPort;
                     resp = this.addEthDevice(mac, newDevice);
                     break;
 
-                case CalmeVanConstants.DSP_NERDPAD:
+                case (int)DEVICE_TYPE.FADER_REMOTE_ETH:
                     newDevice = new Dalvitra_Devices.EthRemotes.neRD16M.neRD16MEthDevice(macbytes);
                     newDevice.ServerPort = serverPort;
                     resp = this.addEthDevice(mac, newDevice);
                     break;
 
-                case CalmeVanConstants.DSP_WALLRMT:
+                case (int)DEVICE_TYPE.WR5_ETH:
                     newDevice = new Dalvitra_Devices.EthRemotes.WR5Eth.WR5EthDevice(macbytes);
                     newDevice.ServerPort = serverPort;
                     resp = this.addEthDevice(mac, newDevice);
@@ -569,51 +569,51 @@ namespace CalmeVan
             DalvitraEthDevice device = null;
             switch (type)
             {
-                case (int)CalmeVanConstants.DSP_PEA:
+                case (int)DEVICE_TYPE.AMP:
                     device = new AmpDevice();
                     break;
 
-                case CalmeVanConstants.DSP_PEADSP:
+                case (int)DEVICE_TYPE.AMP_DSP:
                     device = new AmpDSPDevice();
                     break;
 
-                case CalmeVanConstants.DSP_PEACOBRA:
+                case (int)DEVICE_TYPE.AMP_COBRANET:
                     device = new AmpCobranetDevice();
                     break;
 
-                case CalmeVanConstants.DSP_NERACK:
+                case (int)DEVICE_TYPE.NE_RACKMOUNT:
                     device = new Dalvitra_Devices.NERackmount.NERackmountDevice();
                     break;
 
-                case CalmeVanConstants.DSP_PEMULTIAMP:
+                case (int)DEVICE_TYPE.NE_MULTI_AMP:
                     device = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.MULTIAMP8250);
                     break;
 
-                case CalmeVanConstants.DSP_ZONEMIXER:
+                case (int)DEVICE_TYPE.NE_ZONEMIXER:
                     device = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.ZONEMIXER8250);
                     break;
 
-                case CalmeVanConstants.DSP_NX75_4:
+                case (int)DEVICE_TYPE.NX_PLATFORM_A:
                     device = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.NX_75_4);
                     break;
 
-                case CalmeVanConstants.DSP_NX400_4:
+                case (int)DEVICE_TYPE.NX_PLATFORM_BC:
                     device = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.NX_400_4);
                     break;
 
-                case CalmeVanConstants.DSP_NE2002D:
+                case (int)DEVICE_TYPE.NE_2CHAN_AMP:
                     device = new Dalvitra_Devices.PEMultiAmp.PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.AMP2400D);
                     break;
 
-                case CalmeVanConstants.DSP_NE24DSPM:
+                case (int)DEVICE_TYPE.NE2424M:
                     device = new Dalvitra_Devices.NE2424M.NE2424MDevice();
                     break;
 
-                case CalmeVanConstants.DSP_NERDPAD:
+                case (int)DEVICE_TYPE.FADER_REMOTE_ETH:
                     device = new Dalvitra_Devices.EthRemotes.neRD16M.neRD16MEthDevice();
                     break;
 
-                case CalmeVanConstants.DSP_WALLRMT:
+                case (int)DEVICE_TYPE.WR5_ETH:
                     device = new Dalvitra_Devices.EthRemotes.WR5Eth.WR5EthDevice();
                     break;
 

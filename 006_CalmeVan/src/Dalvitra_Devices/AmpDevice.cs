@@ -56,13 +56,13 @@ namespace CalmeVan.Dalvitra_Devices
         public AmpDevice()
             : base()
         {
-            this._deviceType = (int)CalmeVanConstants.PRODUCT_TYPES.AMP;
+            this._deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP;
         }
 
         public AmpDevice(CalmeVanConstants.AMP_MODEL model)
             : base()
         {
-            this._deviceType = (int)CalmeVanConstants.PRODUCT_TYPES.AMP;
+            this._deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP;
             this.Model = model;
         }
         public AmpDevice(string deviceGroup, CalmeVanConstants.AMP_MODEL model)
@@ -76,14 +76,14 @@ namespace CalmeVan.Dalvitra_Devices
                 case CalmeVanConstants.AMP_MODEL.MULTIAMP8250: DeviceName = "PE Series 8250"; break;
                 default: DeviceName = "PE Series"; break;
             }
-            this._deviceType = (int)CalmeVanConstants.PRODUCT_TYPES.AMP;
+            this._deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP;
             this.Model = model;
         }
 
         public AmpDevice(byte[] macAddress, CalmeVanConstants.AMP_MODEL model)
             : base(macAddress)
         {
-            this._deviceType = (int)CalmeVanConstants.PRODUCT_TYPES.AMP;
+            this._deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP;
             this.Model = model;
         }
 
@@ -535,7 +535,7 @@ namespace CalmeVan.Dalvitra_Devices
                         // payload (standby, then lockout), so the current standby state is always
                         // sent with it. Standby alone uses a one-byte payload with the same
                         // opcode.
-                        outData[0] = (byte)CalmeVanConstants.OPCODE.PE_24V_STANDBY;
+                        outData[0] = (byte)CalmeVanConstants.OPT_STANDBY;
                         outData[1] = (byte)0x02;
 
                         if (_standby)
@@ -603,7 +603,7 @@ namespace CalmeVan.Dalvitra_Devices
                     {
                         byte[] outData = new byte[3];
 
-                        outData[0] = (byte)CalmeVanConstants.OPCODE.PE_FP_CTRL;
+                        outData[0] = (byte)CalmeVanConstants.OPT_FRONT_PANEL_CONTROL;
                         outData[1] = (byte)0x01;
 
                         if (_frontPanlCtrl)
@@ -642,7 +642,7 @@ namespace CalmeVan.Dalvitra_Devices
                     {
                         byte[] outData = new byte[3];
 
-                        outData[0] = (byte)CalmeVanConstants.OPCODE.PE_RP_CTRL;
+                        outData[0] = (byte)CalmeVanConstants.OPT_REM_ATTEN_ENABLE;
                         outData[1] = (byte)0x01;
 
                         if (_rearPanlCtrl)
@@ -681,7 +681,7 @@ namespace CalmeVan.Dalvitra_Devices
                     {
                         byte[] outData = new byte[3];
 
-                        outData[0] = (byte)CalmeVanConstants.OPCODE.PE_24V_STANDBY;
+                        outData[0] = (byte)CalmeVanConstants.OPT_STANDBY;
                         outData[1] = (byte)0x01;
 
                         if (_standby)
@@ -755,7 +755,7 @@ namespace CalmeVan.Dalvitra_Devices
                     {
                         byte[] outData = new byte[4];
 
-                        outData[0] = (byte)CalmeVanConstants.OPCODE.PE_POWER_ON_DELAY;
+                        outData[0] = (byte)CalmeVanConstants.OPT_START_DELAY;
                         outData[1] = (byte)0x02;
                         // Power-on delay goes out as two bytes, high byte first: 300 gives
                         // outData[2] = 1 and outData[3] = 44. Values above 65535 or below zero
@@ -790,10 +790,10 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     switch (option[0])
                     {
-                        case (byte)CalmeVanConstants.OPCODE.PE_ATTEN_LEVEL:
-                        case (byte)CalmeVanConstants.OPCODE.PE_OFFSET_ATTEN_LEVEL:
-                        case (byte)CalmeVanConstants.OPCODE.PE_ATTEN_MUTE:
-                        case (byte)CalmeVanConstants.OPCODE.PE_ATTEN_KILL:
+                        case (byte)CalmeVanConstants.OPT_ATTENUATION:
+                        case (byte)CalmeVanConstants.OPT_AMP_METER_ATTEN:
+                        case (byte)CalmeVanConstants.OPT_MUTE:
+                        case (byte)CalmeVanConstants.OPT_AMP_CHANNEL_PROTECT:
                             {
                                 // Byte 3 is the channel index. It is checked against the array
                                 // length, so a message for a channel this unit lacks is dropped.
@@ -808,23 +808,23 @@ namespace CalmeVan.Dalvitra_Devices
                                 break;
                             }
 
-                        case (byte)CalmeVanConstants.OPCODE.PE_ATTEN_EQ_SELECT:
+                        case (byte)CalmeVanConstants.OPT_CHANNEL_NAME:
                             {
                                 if (option.Length >= 4 && (int)option[3] < _channels.Length)
                                     _channels[(int)option[3]].processOption(option);
                                 break;
                             }
-                        case (byte)CalmeVanConstants.OPCODE.PE_ATTEN_MUTE_TIMEOUT:
-                        case (byte)CalmeVanConstants.OPCODE.FREQ_HIGH_PASS_FILTER:
-                        case (byte)CalmeVanConstants.OPCODE.LIMITER_STATUS:
-                        case (byte)CalmeVanConstants.OPCODE.DIVIDER_SELECT:
+                        case (byte)CalmeVanConstants.OPT_AMP_METER_INPUT:
+                        case (byte)CalmeVanConstants.OPT_AMP_METER_TEMP:
+                        case (byte)CalmeVanConstants.OPT_AMP_METER_OUTPUT:
+                        case (byte)CalmeVanConstants.OPT_AMP_METER_CURRENT:
                             {
                                 if (option.Length >= 4 && (int)option[3] < _channels.Length)
                                     _channels[(int)option[3]].processOption(option);
                                 break;
                             }
 
-                        case (byte)CalmeVanConstants.OPCODE.PE_AMP_MODE:
+                        case (byte)CalmeVanConstants.OPT_AMP_MODE:
                             {
                                 if (option.Length >= 4)
                                 {
@@ -837,7 +837,7 @@ namespace CalmeVan.Dalvitra_Devices
                                 break;
                             }
 
-                        case (byte)CalmeVanConstants.OPCODE.PE_POWER_STATUS:
+                        case (byte)CalmeVanConstants.OPT_POWER_STATUS:
                             {
                                 if (option.Length >= 3)
                                 {
@@ -845,7 +845,7 @@ namespace CalmeVan.Dalvitra_Devices
                                 }
                                 break;
                             }
-                        case (byte)CalmeVanConstants.OPCODE.PE_FP_CTRL:
+                        case (byte)CalmeVanConstants.OPT_FRONT_PANEL_CONTROL:
                             {
                                 if (option.Length >= 3)
                                 {
@@ -854,7 +854,7 @@ namespace CalmeVan.Dalvitra_Devices
                                 }
                                 break;
                             }
-                        case (byte)CalmeVanConstants.OPCODE.PE_RP_CTRL:
+                        case (byte)CalmeVanConstants.OPT_REM_ATTEN_ENABLE:
                             {
                                 if (option.Length >= 3)
                                 {
@@ -863,7 +863,7 @@ namespace CalmeVan.Dalvitra_Devices
                                 }
                                 break;
                             }
-                        case (byte)CalmeVanConstants.OPCODE.PE_24V_STANDBY: //PowerOn/Standby
+                        case (byte)CalmeVanConstants.OPT_STANDBY: //PowerOn/Standby
                             {
                                 if (option.Length >= 3)
                                 {
@@ -878,7 +878,7 @@ namespace CalmeVan.Dalvitra_Devices
                                 }
                                 break;
                             }
-                        case (byte)CalmeVanConstants.OPCODE.PE_POWER_ON_DELAY:
+                        case (byte)CalmeVanConstants.OPT_START_DELAY:
                             {
                                 if (option.Length >= 4)
                                 {
@@ -890,10 +890,10 @@ namespace CalmeVan.Dalvitra_Devices
                             }
 
                         //Bad messages begin here
-                        case (byte)CalmeVanConstants.OPCODE.PE_GAIN_LEVEL_BACKLIGHT:
-                        case (byte)CalmeVanConstants.OPCODE.LED_BACKLIGHT_BRIGHTNESS_CONTROL:
-                        case (byte)CalmeVanConstants.OPCODE.LED_GAIN_BRIGHTNESS_CONTROL:
-                        case (byte)CalmeVanConstants.OPCODE.UNK_SOMETHING_68:
+                        case (byte)CalmeVanConstants.OPT_GAIN_LEVEL_BACKLIGHT:
+                        case (byte)CalmeVanConstants.OPT_LED_BACKLIGHT_BRIGHTNESS:
+                        case (byte)CalmeVanConstants.OPT_LED_GAIN_BRIGHTNESS:
+                        case (byte)CalmeVanConstants.OPT_UNKNOWN_68:
                             {
                                 break;
                             }
@@ -917,19 +917,19 @@ namespace CalmeVan.Dalvitra_Devices
         {
             // The mode and model request is queued ahead of the base options.
             options.Add(new byte[] {
-                (byte)CalmeVanConstants.OPCODE.PE_AMP_MODE, 0x00
+                (byte)CalmeVanConstants.OPT_AMP_MODE, 0x00
 			});
 
             base.deviceGetAllOptions(options);
 
             options.Add(new byte[] {
-                (byte)CalmeVanConstants.OPCODE.PE_POWER_STATUS, 0x00
+                (byte)CalmeVanConstants.OPT_POWER_STATUS, 0x00
 			});
 
             for (int a = 0; a < MAXCHANNELS; a++)
             {
                 // Per-channel options are requested only when the device type is not AMP_DSP.
-                if (_deviceType != (int)CalmeVanConstants.PRODUCT_TYPES.AMP_DSP)
+                if (_deviceType != (int)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP_DSP)
                 {
                     _channels[a].deviceGetALLOptions(options);
                 }
@@ -939,16 +939,16 @@ namespace CalmeVan.Dalvitra_Devices
         internal override void deviceGetUserParamOptions(List<byte[]> options)
         {
             options.Add(new byte[] {
-				(byte)CalmeVanConstants.OPCODE.PE_FP_CTRL, 0x00
+				(byte)CalmeVanConstants.OPT_FRONT_PANEL_CONTROL, 0x00
 			});            
             options.Add(new byte[] {
-				(byte)CalmeVanConstants.OPCODE.PE_RP_CTRL, 0x00
+				(byte)CalmeVanConstants.OPT_REM_ATTEN_ENABLE, 0x00
 			});
             options.Add(new byte[] {
-				(byte)CalmeVanConstants.OPCODE.PE_24V_STANDBY, 0x00
+				(byte)CalmeVanConstants.OPT_STANDBY, 0x00
 			});
             options.Add(new byte[] {
-				(byte)CalmeVanConstants.OPCODE.PE_POWER_ON_DELAY, 0x00
+				(byte)CalmeVanConstants.OPT_START_DELAY, 0x00
 			});
 
             base.deviceGetUserParamOptions(options);
@@ -1038,9 +1038,9 @@ namespace CalmeVan.Dalvitra_Devices
         {
             switch (DeviceType)
             {
-                case (int)CalmeVanConstants.PRODUCT_TYPES.AMP: return amp;
-                case (int)CalmeVanConstants.PRODUCT_TYPES.AMP_DSP: return ampDSP;
-                case (int)CalmeVanConstants.PRODUCT_TYPES.AMP_COBRANET: return ampCobraNet;
+                case (int)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP: return amp;
+                case (int)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP_DSP: return ampDSP;
+                case (int)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP_COBRANET: return ampCobraNet;
                 default: return amp;
             }
         }

@@ -162,7 +162,7 @@ namespace CalmeVan.Dalvitra_Devices {
       }
     }
 
-    public virtual void deviceGetALLOptions( List<byte[]> options ) { options.Add(new byte[] { (byte)opResponse.op_response_Link_Group, 1, (byte)(_group + 1) }); }
+    public virtual void deviceGetALLOptions( List<byte[]> options ) { options.Add(new byte[] { (byte)CalmeVanConstants.OPT_LINK_GROUP, 1, (byte)(_group + 1) }); }
 
     public void SaveConfigToStream( Stream stream ) {
       XmlTextWriter xmlOut = new XmlTextWriter(stream, new UTF8Encoding());

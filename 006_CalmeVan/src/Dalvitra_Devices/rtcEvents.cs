@@ -105,7 +105,7 @@ namespace CalmeVan.Dalvitra_Devices
             get
             {
                 var optData = new byte[10];
-                optData[0] = (byte)APIOptionCodes.DATETIME;
+                optData[0] = (byte)CalmeVanConstants.OPT_RTC_OPTION;
                 optData[1] = 8;			// Length
 
                 optData[2] = (byte)(_adjustDST ? 1 : 0);
@@ -158,7 +158,7 @@ namespace CalmeVan.Dalvitra_Devices
                 var ret = new byte[37];
                 RTC_EVENT ev = (RTC_EVENT)_events[evNum];
 
-                ret[0] = (byte)APIOptionCodes.INDEXED_TIME_TABLE;      //Option #
+                ret[0] = (byte)CalmeVanConstants.OPT_RTC_EVENT_OPTION;      //Option #
                 ret[1] = 35;											//Length
 
                 ret[2] = (byte)evNum;
@@ -243,9 +243,9 @@ namespace CalmeVan.Dalvitra_Devices
         /// </summary>
         public void processOption(byte[] option)
         {
-            switch ((APIOptionCodes)option[0])
+            switch (option[0])
             {
-                case APIOptionCodes.DATETIME:
+                case CalmeVanConstants.OPT_RTC_OPTION:
                     if (option.Length >= 9)
                     {
                         byte year = option[3];
@@ -277,7 +277,7 @@ namespace CalmeVan.Dalvitra_Devices
 
                 // Decoding uses _saveEvent rather than saveEvent, so a value read from the device
                 // is not sent straight back to it.
-                case APIOptionCodes.INDEXED_TIME_TABLE:
+                case CalmeVanConstants.OPT_RTC_EVENT_OPTION:
                     if (option.Length >= 37)
                     {
                         RTC_EVENT evnt = new RTC_EVENT();
@@ -326,11 +326,11 @@ namespace CalmeVan.Dalvitra_Devices
         /// </summary>
         public void deviceGetALLOptions(List<byte[]> options)
         {
-            options.Add(new byte[] { (byte)APIOptionCodes.DATETIME, 0 });
+            options.Add(new byte[] { (byte)CalmeVanConstants.OPT_RTC_OPTION, 0 });
 
             for (byte i = 0; i < 100; i++)
             {
-                options.Add(new byte[] { (byte)APIOptionCodes.INDEXED_TIME_TABLE, 9, i, 0, 0, 0, 0, 0, 0, 0, 0 });
+                options.Add(new byte[] { (byte)CalmeVanConstants.OPT_RTC_EVENT_OPTION, 9, i, 0, 0, 0, 0, 0, 0, 0, 0 });
             }
         }
 

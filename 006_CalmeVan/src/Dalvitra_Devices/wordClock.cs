@@ -44,9 +44,9 @@ namespace CalmeVan.Dalvitra_Devices
             // 3. Shorter options are ignored.
             if (option.Length >= 4)
             {
-            switch ((APIOptionCodes)option[0])
+            switch (option[0])
             {
-                case APIOptionCodes.PLL_LOCK_STATUS:
+                case CalmeVanConstants.OPT_WORDCLOCK_STATUS:
                 {
                     setPLL_Locked(option[2] != 0);
                     // Only codes 0x00, 0x02, 0x08 and 0x0A map to a rate. Any other code reports
@@ -85,7 +85,7 @@ namespace CalmeVan.Dalvitra_Devices
         /// </summary>
         public virtual void deviceGetALLOptions(List<byte[]> options)
         {
-            options.Add(new[] { (byte)APIOptionCodes.PLL_LOCK_STATUS, (byte)0 });
+            options.Add(new[] { (byte)CalmeVanConstants.OPT_WORDCLOCK_STATUS, (byte)0 });
         }
     }
 }

@@ -507,23 +507,23 @@ namespace CalmeVan.Dalvitra_Devices.Amp {
       // option throws.
       if (option.Length >= 3 && option[2] == (byte)0 && option[3] == this.ChannelNumber) {
         switch (option[0]) {
-          case(byte)opcode_ampChannel.Meter_Current: {
+          case(byte)CalmeVanConstants.OPT_AMP_METER_CURRENT: {
             // Meter values arrive big endian across two bytes.
             if (option.Length >= 6) CurrentLev = (option[4] * 256) + option[5];
             break;
           }
-          case(byte)opcode_ampChannel.Meter_Output: {
+          case(byte)CalmeVanConstants.OPT_AMP_METER_OUTPUT: {
             if (option.Length >= 7) {
               Clip = option[4] > 0;
               OutputLev = (option[5] * 256) + option[6];
             }
             break;
           }
-          case(byte)opcode_ampChannel.Meter_Input: {
+          case(byte)CalmeVanConstants.OPT_AMP_METER_INPUT: {
             if (option.Length >= 7) InputLevel = (option[5] * 256) + option[6];
             break;
           }
-          case(byte)opcode_ampChannel.Meter_Temp: {
+          case(byte)CalmeVanConstants.OPT_AMP_METER_TEMP: {
             if (option.Length >= 6) Temp = (option[4] * 256) + option[5];
             break;
           }
@@ -533,11 +533,11 @@ namespace CalmeVan.Dalvitra_Devices.Amp {
         bool no_update = this.no_device_update;
         this.no_device_update = true;
         switch ( option[0] ) {
-          case (byte)opResponse.op_response_Mute: {
+          case (byte)CalmeVanConstants.OPT_MUTE: {
             if ( option.Length >= 5 )  Mute = ( option[4] > 0 ) ;
             break;
           }
-          case (byte)opResponse.op_response_Channel_Setting: {
+          case (byte)CalmeVanConstants.OPT_ATTENUATION: {
             // Only the attenuation is guarded by the length check; the other fields read up to
             // byte 7 regardless.
             if ( option.Length >= 6 ) setAtten( option[4] );
@@ -547,7 +547,7 @@ namespace CalmeVan.Dalvitra_Devices.Amp {
             setOffsetAtten( option[7] );
             break;
           }
-          case (byte)opResponse.op_response_Channel_name: {
+          case (byte)CalmeVanConstants.OPT_CHANNEL_NAME: {
             if ( option.Length >= 24 ) {
               string name = "";
               // Byte 1 holds the length with two header bytes counted, so the name is that length
@@ -559,14 +559,14 @@ namespace CalmeVan.Dalvitra_Devices.Amp {
             }
             break;
           }
-          case (byte)opResponse.op_response_dualPotAtten: {
+          case (byte)CalmeVanConstants.OPT_AMP_METER_ATTEN: {
             if ( option.Length >= 6 ) {
               FrontPanelAttenSet(option[4]);
               RearPanelAttenSet(option[5]);
             }
             break;
           }
-          case (byte)opResponse.op_response_extendedFault: {
+          case (byte)CalmeVanConstants.OPT_AMP_CHANNEL_PROTECT: {
             if ( option.Length >= 5 ) {
               ExtendedFaultBits = option[4];
             }
@@ -584,8 +584,8 @@ namespace CalmeVan.Dalvitra_Devices.Amp {
       options.Add(new byte[] {4, 2, 0, (byte)_chanNum});
       options.Add(new byte[] {9, 2, 0, (byte)_chanNum});
       options.Add(new byte[] {2, 2, 0, (byte)_chanNum});
-      options.Add(new byte[] { (byte)opResponse.op_response_dualPotAtten, 2, 0, (byte)_chanNum });
-      options.Add(new byte[] { (byte)opResponse.op_response_extendedFault, 2, 0, (byte)_chanNum });
+      options.Add(new byte[] { (byte)CalmeVanConstants.OPT_AMP_METER_ATTEN, 2, 0, (byte)_chanNum });
+      options.Add(new byte[] { (byte)CalmeVanConstants.OPT_AMP_CHANNEL_PROTECT, 2, 0, (byte)_chanNum });
     }
 
     public override string ToString( ) { return "AmpChannel"; }

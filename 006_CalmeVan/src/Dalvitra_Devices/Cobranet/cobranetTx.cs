@@ -207,7 +207,7 @@ namespace CalmeVan.Dalvitra_Devices.Cobranet
         public virtual byte[] getCobranetTxOption()
         {
             byte[] opt = new byte[6];
-            opt[0] = (byte)InternalDeviceCommands.COBRATX;			 //command
+            opt[0] = (byte)CalmeVanConstants.OPT_COBRANET_TX;			 //command
             opt[1] = (byte)OptionsCommands.WRITE;					//write request
             opt[2] = (byte)TransmitterNumber;								//TX Channel
             opt[3] = (byte)((Bundle >> 8) & 0xFF);	//bundle MSB
@@ -225,7 +225,7 @@ namespace CalmeVan.Dalvitra_Devices.Cobranet
                 return;
             if (option[2] != TransmitterNumber)
                 return;
-            if (option[0] != (byte)InternalDeviceCommands.COBRATX)
+            if (option[0] != (byte)CalmeVanConstants.OPT_COBRANET_TX)
                 return;
             if (option.Length >= 6)
             {
@@ -240,7 +240,7 @@ namespace CalmeVan.Dalvitra_Devices.Cobranet
         {
             byte[] opt;
             opt = new byte[3];
-            opt[0] = (byte)InternalDeviceCommands.COBRATX;		// command
+            opt[0] = (byte)CalmeVanConstants.OPT_COBRANET_TX;		// command
             opt[1] = (byte)0x01;
             opt[2] = (byte)_transmitterNum;							//TX Channel
             options.Add(opt);

@@ -171,7 +171,7 @@ namespace CalmeVan.Dalvitra_Devices.Ethersound
                 // local channel, stream direction, network channel. Values above 255 are truncated
                 // by the byte cast.
                 byte[] cmd = new byte[6];
-                cmd[0] = (byte)InternalDeviceCommands.ESSETCHAN;
+                cmd[0] = (byte)CalmeVanConstants.OPT_ES_CHAN;
                 cmd[1] = (byte)OptionsCommands.WRITE;
                 cmd[2] = (byte)0x01;
                 cmd[3] = (byte)chan;
@@ -206,7 +206,7 @@ namespace CalmeVan.Dalvitra_Devices.Ethersound
             if (updateDevice != null)
             {
                 byte[] cmd = new byte[6];
-                cmd[0] = (byte)InternalDeviceCommands.ESSETCHAN;
+                cmd[0] = (byte)CalmeVanConstants.OPT_ES_CHAN;
                 cmd[1] = (byte)OptionsCommands.WRITE;
                 // The output side is 0x02 in writes, but device replies and read requests use 0x00
                 // for outputs.
@@ -258,7 +258,7 @@ namespace CalmeVan.Dalvitra_Devices.Ethersound
             if (updateDevice != null)
             {
                 byte[] cmd = new byte[6];
-                cmd[0] = (byte)InternalDeviceCommands.ESSETCHAN;
+                cmd[0] = (byte)CalmeVanConstants.OPT_ES_CHAN;
                 cmd[1] = (byte)OptionsCommands.WRITE;
                 cmd[2] = (byte)0x01;
                 cmd[3] = (byte)chan;
@@ -290,7 +290,7 @@ namespace CalmeVan.Dalvitra_Devices.Ethersound
             if (updateDevice != null)
             {
                 byte[] cmd = new byte[6];
-                cmd[0] = (byte)InternalDeviceCommands.ESSETCHAN;
+                cmd[0] = (byte)CalmeVanConstants.OPT_ES_CHAN;
                 cmd[1] = (byte)OptionsCommands.WRITE;
                 cmd[2] = (byte)0x02;
                 cmd[3] = (byte)chan;
@@ -326,7 +326,7 @@ namespace CalmeVan.Dalvitra_Devices.Ethersound
                     if (updateDevice != null)
                     {
                         byte[] cmd = new byte[3];
-                        cmd[0] = (byte)InternalDeviceCommands.ESBIDIRSTATE;
+                        cmd[0] = (byte)CalmeVanConstants.OPT_ES_BIDIR;
                         cmd[1] = (byte)0x01;
                         cmd[2] = (byte)_bidirState;
                         updateDevice(cmd, UpdatePriority.Normal);
@@ -368,12 +368,12 @@ namespace CalmeVan.Dalvitra_Devices.Ethersound
         /// </summary>
         internal void deviceGetAllOptions(List<byte[]> options)
         {
-            options.Add(new byte[2] { (byte)InternalDeviceCommands.ESINFO, 0x00 });
-            options.Add(new byte[2] { (byte)InternalDeviceCommands.ESBIDIRSTATE, 0x00 });
+            options.Add(new byte[2] { (byte)CalmeVanConstants.OPT_ES_INFO, 0x00 });
+            options.Add(new byte[2] { (byte)CalmeVanConstants.OPT_ES_BIDIR, 0x00 });
             for (byte index = 0; index < _inputs.Length; index++)
-                options.Add(new byte[4] { (byte)InternalDeviceCommands.ESSETCHAN, 0x02, 0x01, index });
+                options.Add(new byte[4] { (byte)CalmeVanConstants.OPT_ES_CHAN, 0x02, 0x01, index });
             for (byte index = 0; index < _outputs.Length; index++)
-                options.Add(new byte[4] { (byte)InternalDeviceCommands.ESSETCHAN, 0x02, 0x00, index });
+                options.Add(new byte[4] { (byte)CalmeVanConstants.OPT_ES_CHAN, 0x02, 0x00, index });
         }
 
         /// <summary>
@@ -394,7 +394,7 @@ namespace CalmeVan.Dalvitra_Devices.Ethersound
 
                         // Needs 14 bytes: firmware at 2-3, model at 4, kernel at 6, protocol at 7,
                         // MAC at 8-13. The MAC is written into the existing array in place.
-                        case (byte)InternalDeviceCommands.ESINFO:
+                        case (byte)CalmeVanConstants.OPT_ES_INFO:
                             //ES MAC
                             if (option.Length < 14)
                                 continue;
@@ -414,7 +414,7 @@ namespace CalmeVan.Dalvitra_Devices.Ethersound
                             break;
                         // Byte 2 is the loopback state and byte 3 is the enabled flag, where any
                         // nonzero value means enabled.
-                        case (byte)InternalDeviceCommands.ESBIDIRSTATE:
+                        case (byte)CalmeVanConstants.OPT_ES_BIDIR:
                             //ES BIDIR STATE
                             if (option.Length < 4)
                                 continue;
@@ -423,7 +423,7 @@ namespace CalmeVan.Dalvitra_Devices.Ethersound
                             break;
                         // Layout is side, local channel, direction, network channel. The channel
                         // index is bounds-checked before any state is changed.
-                        case (byte)InternalDeviceCommands.ESSETCHAN:
+                        case (byte)CalmeVanConstants.OPT_ES_CHAN:
                             if (option.Length < 6)
                                 continue;
                             switch (option[2])

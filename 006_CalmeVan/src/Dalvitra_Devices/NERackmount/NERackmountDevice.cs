@@ -847,7 +847,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                     {
                         // Option message format: option code, a 1, then the value as 0 or 1.
                         byte[] optBuf = new byte[3];
-                        optBuf[0] = (byte)options.NETMATRIXMODE;
+                        optBuf[0] = (byte)CalmeVanConstants.OPT_DSP_NETAUDIO_MATRIX_ENABLE;
                         optBuf[1] = 1;
                         if (_netAudioMatrixEnabled)
                         {
@@ -1372,7 +1372,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                     if(!no_device_update)
                     {
                         byte[] buf = new byte[3];
-                        buf[0] = (byte)options.FRONTPANELKEYSENABLE;
+                        buf[0] = (byte)CalmeVanConstants.OPT_FRONT_PANEL_CONTROL;
                         buf[1] = (byte)1;
                         if (_frontPanelEnabled)
                         {
@@ -1774,7 +1774,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                     {
                         setMixerEnable(value);
                         byte[] buf = new byte[3];
-                        buf[0] = (byte)CalmeVanConstants.options.MIXERENABLE;
+                        buf[0] = (byte)CalmeVanConstants.OPT_DSP_MIXER_ENABLE;
                         buf[1] = 1;
                         if (this._mixerEnabled)
                         {
@@ -1962,24 +1962,24 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                 for (int i = 0; i < options.Count; ++i)
                 {
                     byte[] opt = options[i];
-                    switch ((CalmeVanConstants.options)(opt[0]))
+                    switch (opt[0])
                     {
-                        case CalmeVanConstants.options.VCALEVEL:
-                        case CalmeVanConstants.options.DSPLOWGAIN:
-                        case CalmeVanConstants.options.DSPINPUTVCAMUTE:
+                        case CalmeVanConstants.OPT_DVCA_LEVEL:
+                        case CalmeVanConstants.OPT_DVCA_LINK_GROUP:
+                        case CalmeVanConstants.OPT_DVCA_NAME:
                             this._vcas.processOption(opt);
                             break;
-                        case CalmeVanConstants.options.FRONTPANELKEYSENABLE:
+                        case CalmeVanConstants.OPT_FRONT_PANEL_CONTROL:
                             // Short messages are skipped with continue, which moves to the next
                             // option instead of leaving the switch.
                             if (opt.Length < 3) continue;
                             this.setFrontPanelEnabled(opt[2] > 0);
                             break;
-                        case CalmeVanConstants.options.MIXERENABLE:
+                        case CalmeVanConstants.OPT_DSP_MIXER_ENABLE:
                             if (opt.Length < 3) continue;
                             this.setMixerEnable(opt[2] > 0);
                             break;
-                        case CalmeVanConstants.options.IOMETERSDATA:
+                        case CalmeVanConstants.OPT_DSP_CHANNEL_METER:
                             // Any IOMETERSDATA message resets the meter-clear countdown to 20,
                             // even one too short to process further.
                             this._cntToClearMeters = 20;
@@ -1998,18 +1998,18 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                                 
                             }
                             break;
-                        case CalmeVanConstants.options.CNTXTTLCHANNEL:
+                        case CalmeVanConstants.OPT_COBRANET_RX_MAP:
                             if (opt.Length < 5 || opt[2] >= INCHANNELS) continue;
                             this._inputs[opt[2]].processOptionCNMap(opt);
                             break;
-                        case CalmeVanConstants.options.CNRCVRRXCTTL:
+                        case CalmeVanConstants.OPT_COBRANET_TX_MAP:
                             if (opt.Length < 3 || opt[2] >= OUTCHANNELS) continue;
                             this._outputs[opt[2]].processOptionCNMap(opt);
                             break;
-                        case CalmeVanConstants.options.FULLMETERDATA:
-                        case CalmeVanConstants.options.INPUTDSPMUTE:
-                        case CalmeVanConstants.options.IAESMETERDATA:
-                        case CalmeVanConstants.options.OAESMETERDATA:
+                        case CalmeVanConstants.OPT_CHANNEL_NAME:
+                        case CalmeVanConstants.OPT_MUTE:
+                        case CalmeVanConstants.OPT_INPUT_SOURCE:
+                        case CalmeVanConstants.OPT_CHAN_COMMENT:
                             if (opt.Length < 4) continue;
                             if (opt[2] == 1 && opt[3] < INCHANNELS)
                             {
@@ -2022,19 +2022,19 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                                 
                             }
                             break;
-                        case CalmeVanConstants.options.IAESSAMPRATE:
+                        case CalmeVanConstants.OPT_AES_RECEIVER:
                             if (opt.Length < 4 || opt[2] >= AESRECEIVERS) continue;
                             this._AESInputs[opt[2]].processOption(opt);
                             break;
-                        case CalmeVanConstants.options.LFO:
-                        case CalmeVanConstants.options.SELECTLOGICBLOCK:
+                        case CalmeVanConstants.OPT_LOGIC_BLOCK:
+                        case CalmeVanConstants.OPT_LOGIC_STATE:
                             if (opt.Length < 4 || opt[2] >= LOGICBLOCKS ) continue;
                             this._logicBlocks[opt[2]].processOption(opt);
                             break;
                         // SAMPFREQSRC carries the installed-option bits in byte 4 and the model in
                         // byte 5. Byte 6, holding the EtherSound and Dante bits, is optional, so a
                         // 6-byte message leaves those two options as they were.
-                        case CalmeVanConstants.options.SAMPFREQSRC:
+                        case CalmeVanConstants.OPT_DEVICE_INFO:
                             if (opt.Length < 6) continue;
                             this.aes3InputsInstalled = ((opt[4] & 0x10) != 0);
                             this.cobranetInstalled = ((opt[4] & 0x8) != 0);
@@ -2054,17 +2054,17 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                             this.EthersoundInstalled = ((opt[6] & 0x1) != 0);
                             this.DanteInstalled = ((opt[6] & 0x2) != 0);
                             break;
-                        case CalmeVanConstants.options.MASTERCLOCKSRC:
-                        case CalmeVanConstants.options.REJCTCLKSRC:
+                        case CalmeVanConstants.OPT_MCLK:
+                        case CalmeVanConstants.OPT_MCLK_STATUS:
                             this.MasterClock.processOption(opt);
                             break;
-                        case CalmeVanConstants.options.REMOTELEVELS:
+                        case CalmeVanConstants.OPT_REMOTE_LEVEL:
                             this._remoteLevels.processOptions(opt);
                             break;
-                        case CalmeVanConstants.options.WCLKSRC:
+                        case CalmeVanConstants.OPT_WORDCLOCK_STATUS:
                             this._wordClockStatus.processOption(opt);
                             break;
-                        case CalmeVanConstants.options.NETMATRIXMODE:
+                        case CalmeVanConstants.OPT_DSP_NETAUDIO_MATRIX_ENABLE:
                             // The length is not checked here; a 2-byte NETMATRIXMODE message
                             // throws, and the catch below silently ends the rest of the batch.
                             netAudioMatrixSet(opt[2] > 0);
@@ -2123,17 +2123,17 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
             base.deviceGetUserParamOptions(options);
 
             byte[] opt = new byte[2];
-            opt[0] = (byte)CalmeVanConstants.options.MIXERENABLE;
+            opt[0] = (byte)CalmeVanConstants.OPT_DSP_MIXER_ENABLE;
             opt[1] = 0;
             options.Add(opt);
 
             opt = new byte[2];
-            opt[0] = (byte)CalmeVanConstants.options.NETMATRIXMODE;
+            opt[0] = (byte)CalmeVanConstants.OPT_DSP_NETAUDIO_MATRIX_ENABLE;
             opt[1] = 0;
             options.Add(opt);
 
             opt = new byte[2];
-            opt[0] = (byte)CalmeVanConstants.options.FRONTPANELKEYSENABLE;
+            opt[0] = (byte)CalmeVanConstants.OPT_FRONT_PANEL_CONTROL;
             opt[1] = 0;
             options.Add(opt);
             

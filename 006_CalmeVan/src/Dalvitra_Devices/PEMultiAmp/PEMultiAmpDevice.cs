@@ -511,8 +511,8 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 				if (!no_device_update)
 				{
 					byte[] opt = new byte[4];
-					opt[0] = (byte)OPTION_CODES.INFO;
-					opt[1] = (byte)INFO_TYPE.MODEL;
+					opt[0] = (byte)CalmeVanConstants.OPT_AMP_MODE;
+					opt[1] = (byte)2;
 					opt[2] = (byte)this._model;
 					// The mode is sent as a single byte, so only pair bits 0-7 reach the device.
 					opt[3] = (byte)this._mode;
@@ -1049,7 +1049,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 					setSleepTime(value);
 
                     if (!no_device_update)
-						_sendUpdate(new byte[] {(byte)OPTION_CODES.NX_SLEEPMODE_IDLETIME,
+						_sendUpdate(new byte[] {(byte)CalmeVanConstants.OPT_IDLE_SLEEP_TIME,
 												0x01,
                                                 (byte)_idleSleepTime }, UpdatePriority.Normal);
 				}
@@ -1486,8 +1486,8 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 			{
 				// create the option code to send Load Analysis Rq
 				byte[] opt = new byte[10];
-				opt[0] = (byte)OPTION_CODES.LOADANALYSISRQ;
-				opt[1] = (byte)FRAME_TYPE.LOADANALYSISCMD;
+				opt[0] = (byte)CalmeVanConstants.OPT_LOAD_MON_CHECKFEQ;
+				opt[1] = (byte)8;
 				opt[2] = 0x00;
 				opt[3] = (byte)ampChan;
 				opt[4] = (byte)(freq >> 8);
@@ -1516,7 +1516,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 				if (!no_device_update)
 				{
 					byte[] opt = new byte[3];
-					opt[0] = (byte)OPTION_CODES.DSP_LOADANALYSIS;	// DSP	Load Analysis mode
+					opt[0] = (byte)CalmeVanConstants.OPT_LOAD_MON_ENABLE;	// DSP	Load Analysis mode
 					opt[1] = 0x01;
 					if (_dspLoadAnalysisMode)
 						opt[2] = 0x01;
@@ -1583,7 +1583,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 							if (!no_device_update)
 							{
 								byte[] opt = new byte[3];
-								opt[0] = (byte)OPTION_CODES.DSP_MIXERENABLE; // DSP mixer enable setting
+								opt[0] = (byte)CalmeVanConstants.OPT_DSP_MIXER_ENABLE; // DSP mixer enable setting
 								opt[1] = 0x01;
 								opt[2] = (byte)(_mixerEnabled ? 0x01 : 0x00);
 								_sendUpdate(opt, UpdatePriority.Normal);
@@ -2057,8 +2057,8 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 				{
 					switch (option[0])
 					{
-						case (byte)OPTION_CODES.LINKGROUP:
-						case (byte)OPTION_CODES.LEVEL:
+						case (byte)CalmeVanConstants.OPT_LINK_GROUP:
+						case (byte)CalmeVanConstants.OPT_MUTE:
 							// Bytes 2 and 3 are read below, so options shorter than 4 bytes are
 							// skipped. Byte 2 selects the bank (0x01 input, 0x00 output) and byte
 							// 3 is the channel index. Any other bank value is ignored.
@@ -2078,8 +2078,8 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 								}
 							}
 							break;
-						case (byte)OPTION_CODES.SUBPRESET:
-						case (byte)OPTION_CODES.PARAMCHANGE:
+						case (byte)CalmeVanConstants.OPT_INPUT_SOURCE:
+						case (byte)CalmeVanConstants.OPT_CHANNEL_NAME:
 							if (option.Length < 4) continue;
                             if (option[2] == 0x01)
                             {
@@ -2096,7 +2096,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 								}
 							}
 							break;
-						case (byte)OPTION_CODES.METER:
+						case (byte)CalmeVanConstants.OPT_DSP_CHANNEL_METER:
 							// Any meter option resets the meter-clear countdown to 20, even when
 							// it is too short to be applied.
 							_cntToClearMeters = 20;
@@ -2116,7 +2116,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 								}
 							}
 							break;
-						case (byte)OPTION_CODES.LEVEL_MAX_MIN_OFFSET:
+						case (byte)CalmeVanConstants.OPT_COBRANET_RX_MAP:
 							// This option carries its channel in byte 2 rather than byte 3, and
 							// only input channels are handled.
 							if (option.Length < 5) continue;
@@ -2125,7 +2125,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 						        _inputs[option[2]].processOptionCNMap(option);
 						    }
 							break;
-						case (byte)OPTION_CODES.AMPCHANNEL:
+						case (byte)CalmeVanConstants.OPT_ATTENUATION:
 							// Only the output bank (byte 2 == 0) is accepted. A channel at or past
 							// OUTCHANNELS is skipped before indexing _outputs.
 							if (option.Length < 4 || option[2] != 0x00 || option[3] >= OUTCHANNELS) continue;
@@ -2135,44 +2135,44 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 									ampChannel.processOption(option);
 							}
 							break;
-						case (byte)OPTION_CODES.OUTPUTPROTECT:
+						case (byte)CalmeVanConstants.OPT_AMP_METER_PROTECT:
 							if (option.Length < 7) continue;
                             // Bytes 2..6 map in order to channel, channel thermal, fuse, rail and
                             // supply protection. Any non-zero byte counts as true.
                             this._updateProtect(option[2] != 0, option[3] != 0, option[4] != 0, option[5] != 0, option[6] != 0);
 							break;
-						case (byte)OPTION_CODES.AMPGAIN:
+						case (byte)CalmeVanConstants.OPT_AMP_GAIN_SETTING:
 							if (option.Length < 3) continue;
 							// The raw byte is cast straight to AMPGAINSETTINGS, so values outside
 							// 0..3 are stored as unnamed enum values.
 							this.AmplifierGain = (AMPGAINSETTINGS)option[2];
 							break;
-						case (byte)OPTION_CODES.VCALEVEL:
-						case (byte)OPTION_CODES.VCAMUTE:
-						case (byte)OPTION_CODES.VCANAME:
+						case (byte)CalmeVanConstants.OPT_DVCA_LEVEL:
+						case (byte)CalmeVanConstants.OPT_DVCA_LINK_GROUP:
+						case (byte)CalmeVanConstants.OPT_DVCA_NAME:
 							_vcas.processOption(option);
 							break;
-						case (byte)OPTION_CODES.DSP_MIXERENABLE:
+						case (byte)CalmeVanConstants.OPT_DSP_MIXER_ENABLE:
 							if (option.Length < 3) continue;
 							this.setMixerEnable(option[2] > 0x00);
 							break;
-						case (byte)OPTION_CODES.MCLK_SETTINGS:
-						case (byte)OPTION_CODES.MCLK_STATUS:
+						case (byte)CalmeVanConstants.OPT_MCLK:
+						case (byte)CalmeVanConstants.OPT_MCLK_STATUS:
 							MasterClock.processOption(option);
 							break;
-						case (byte)OPTION_CODES.HPFSETTING:
+						case (byte)CalmeVanConstants.OPT_HPF_OPTION:
 							// Bytes up to index 3 must exist. Byte 2 is the HPF channel and must
 							// be below the 8 hpfOption slots.
 							if (option.Length <= 3) continue;
 							if (option[2] < 8)	// hpf channel
 							_hpfOptions[option[2]].processOption(option);
 							break;
-						case (byte)OPTION_CODES.AES3INPUT:
+						case (byte)CalmeVanConstants.OPT_AES_RECEIVER:
 							if (option.Length < 4) continue;
 							if (option[2] < AES3RECEIVERS)
 								_AESInputs[option[2]].processOption(option);
 							break;
-						case (byte)OPTION_CODES.INSTALLEDCOMPONENTS:
+						case (byte)CalmeVanConstants.OPT_DEVICE_INFO:
 							// Byte 4 is a bitmask of installed options: 0x02 DSP1, 0x04 DSP2, 0x08
 							// CobraNet, 0x10 AES3, 0x20 mic pre, 0x40 HPF, 0x80 Dante. For
 							// example, 0x0A means DSP1 and CobraNet. Bit 0x01 of the optional byte
@@ -2189,7 +2189,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 							if(option.Length > 5)
 								this.EthersoundInstalled = ((option[5] & 0x01) > 0x00);
 							break;
-						case (byte)OPTION_CODES.LOADANALYSISRQ:
+						case (byte)CalmeVanConstants.OPT_LOAD_MON_CHECKFEQ:
 							// Layout: byte 3 channel, bytes 4-5 frequency big-endian, bytes 6-9
 							// peak float, bytes 10-13 average float, byte 14 flag. For example,
 							// bytes 0x03 0xE8 give 1000. Nothing is decoded when no handler is
@@ -2203,11 +2203,11 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 								onLoadMonDataRx(option[3], freq, peak, avg, (option[14] != 0));
 							}
 							break;
-						case (byte)OPTION_CODES.DSP_LOADANALYSIS:
+						case (byte)CalmeVanConstants.OPT_LOAD_MON_ENABLE:
 							if (option.Length < 3) continue;
 							_dspLoadAnalysisMode = (option[2] > 0x00);
 							break;
-						case (byte)OPTION_CODES.NX_SLEEPMODE_IDLETIME:
+						case (byte)CalmeVanConstants.OPT_IDLE_SLEEP_TIME:
 							if (option.Length < 3)
 								continue;
 
@@ -2221,7 +2221,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 									setSleepTime(timeSeconds);
 							}
 							break;
-						case (byte)OPTION_CODES.NX_DIP_SWITCH_SETTINGS:
+						case (byte)CalmeVanConstants.OPT_DIP_SWITCHES:
 							{
 								// Everything after the first two bytes is treated as one switch
 								// value per byte. A message of two bytes or fewer changes nothing.
@@ -2237,7 +2237,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 								}
 							}
 							break;
-						case (byte)OPTION_CODES.NX_BASEIO_FIRMWARE_REV:
+						case (byte)CalmeVanConstants.OPT_BASEIO_FIRMWARE_REV:
 							{
 								// Same layout as the DIP switch message: one firmware revision per
 								// byte after byte 1.
@@ -2253,7 +2253,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 								}
 							}
 							break;
-                        case (byte)OPTION_CODES.NX_TEMPERATURE_SENSOR:
+                        case (byte)CalmeVanConstants.OPT_RTC_TEMPERATURE:
 							// Bytes 2..5 hold a 4-byte float in degrees Celsius. Shorter messages
 							// are ignored.
 							if(option.Length >= 6)
@@ -2261,11 +2261,11 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 								setAmbientTemperature(floatExtended.fromByteArray(new byte[] { option[2], option[3], option[4], option[5] }));
 							}
 							break;
-						case (byte)OPTION_CODES.RTCEVENTS:
-						case (byte)OPTION_CODES.RTCTIME:
+						case (byte)CalmeVanConstants.OPT_RTC_EVENT_OPTION:
+						case (byte)CalmeVanConstants.OPT_RTC_OPTION:
 							_rtcEvents.processOption(option);
 							break;
-						case (byte)OPTION_CODES.FAULTLOG:
+						case (byte)CalmeVanConstants.OPT_LOG_EVENT_OPTION:
 							_faultLog.processOption(option);
 							break;
 					}
@@ -2324,15 +2324,15 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 			_vcas.deviceGetALLOptions(options);
 			base.deviceGetUserParamOptions(options);
 			// These two-byte requests ask the device to report each setting.
-			options.Add(new byte[] { (byte)OPTION_CODES.DSP_MIXERENABLE, 0x00 });
-			options.Add(new byte[] { (byte)OPTION_CODES.AMPGAIN, 0x00 });
-			options.Add(new byte[] { (byte)OPTION_CODES.DSP_LOADANALYSIS, 0x00 });
+			options.Add(new byte[] { (byte)CalmeVanConstants.OPT_DSP_MIXER_ENABLE, 0x00 });
+			options.Add(new byte[] { (byte)CalmeVanConstants.OPT_AMP_GAIN_SETTING, 0x00 });
+			options.Add(new byte[] { (byte)CalmeVanConstants.OPT_LOAD_MON_ENABLE, 0x00 });
 			
 			if(isNx)
 			{
-				options.Add(new byte[] { (byte)OPTION_CODES.NX_SLEEPMODE_IDLETIME, 0x00 });
-				options.Add(new byte[] { (byte)OPTION_CODES.NX_DIP_SWITCH_SETTINGS, 0x00 });
-				options.Add(new byte[] { (byte)OPTION_CODES.NX_BASEIO_FIRMWARE_REV, 0x00 });
+				options.Add(new byte[] { (byte)CalmeVanConstants.OPT_IDLE_SLEEP_TIME, 0x00 });
+				options.Add(new byte[] { (byte)CalmeVanConstants.OPT_DIP_SWITCHES, 0x00 });
+				options.Add(new byte[] { (byte)CalmeVanConstants.OPT_BASEIO_FIRMWARE_REV, 0x00 });
 			}
 		}
 		internal override void deviceGetPresetOptions(List<byte[]> options)
@@ -2366,13 +2366,13 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 				this._dsp[i].getMeters(options);
 			// Protection status is requested only while someone listens for protect changes.
 			if (onProtectChange != null)
-				options.Add(new byte[] { (byte)OPTION_CODES.OUTPUTPROTECT, (byte)0x00 });
+				options.Add(new byte[] { (byte)CalmeVanConstants.OPT_AMP_METER_PROTECT, (byte)0x00 });
             var currentTime = DateTime.Now;
             // The temperature sensor is polled at most once every 65 seconds, and only on Nx
             // models. The next due time moves only when the request is actually queued.
             if (isNx && currentTime >= nextRTCTemperatureReading)
             {
-				options.Add(new byte[] { (byte)OPTION_CODES.NX_TEMPERATURE_SENSOR, (byte)0x00 });
+				options.Add(new byte[] { (byte)CalmeVanConstants.OPT_RTC_TEMPERATURE, (byte)0x00 });
 				nextRTCTemperatureReading = currentTime.AddSeconds(65.0);
             }
 		}
@@ -2557,9 +2557,9 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 				case CalmeVanConstants.STATUSTYPES.FAILED:
 					return 16;
 				case CalmeVanConstants.STATUSTYPES.MISCONFIGURED:
-					return PowerStatus != POWER_MODES.PWR_STANDBY ? 13 : 9;
+					return PowerStatus != 2 ? 13 : 9;
 				case CalmeVanConstants.STATUSTYPES.UNCONFIGURED:
-					return PowerStatus != POWER_MODES.PWR_STANDBY ? 14 : 9;
+					return PowerStatus != 2 ? 14 : 9;
 				default:
 					return 15;
 			}
@@ -2581,7 +2581,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 
 			if (!no_device_update)
 			{
-				var opt = new byte[] {(byte) OPTION_CODES.NX_FAULT_CONFIG, (byte) 4,
+				var opt = new byte[] {(byte) CalmeVanConstants.OPT_FAULT_PIN_CONFIG, (byte) 4,
 					(byte)faultPinConfiguration[0], (byte)faultPinConfiguration[1],
 					(byte)faultPinConfiguration[2], (byte)faultPinConfiguration[3]};
 
@@ -2614,7 +2614,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 
 			if (!no_device_update)
 			{
-				var opt = new byte[] {(byte) OPTION_CODES.NX_SIMULATE_FAULT, (byte) 1,
+				var opt = new byte[] {(byte) CalmeVanConstants.OPT_FAULT_PIN_SIMULATE, (byte) 1,
 					(byte) faultMask};
 
 				_sendUpdate(opt, UpdatePriority.Normal);
@@ -2624,7 +2624,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 
 		public void ClearAllPresets()
 		{
-			var opt = new byte[] { (byte) OPTION_CODES.IDENTIFICATION, (byte) IDENTTYPE.ERASEALLPRESETS, 0x7A, 0x45, 0x72, 0x4F };
+			var opt = new byte[] { (byte) CalmeVanConstants.OPT_CLEAR_ALL_PRESETS, (byte) 4, 0x7A, 0x45, 0x72, 0x4F };
 			
 			_sendUpdate(opt, UpdatePriority.Normal);
 		}
