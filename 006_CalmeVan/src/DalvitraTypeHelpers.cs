@@ -100,7 +100,8 @@ namespace CalmeVan.Dalvitra_Devices
     public enum WARNING_TYPES
     {
         DSP_DISABLE,
-        SAMPLING_FREQUENCY
+        SAMPLING_FREQUENCY,
+        DSP_FULL
     }
     public enum DSP_INPUT_TYPES
     {

@@ -140,8 +140,8 @@ namespace CalmeVan.Dalvitra_Devices
                 _channels[1].Print(ev, 270, 400, linkManager, false);
             }
             // If pg is 100, security and network start at y = 390.
-            int pg2 = PrintSecurity(ev, 6, (uint)(270 + pg + 20));
-            PrintNetwork(ev, 400, (uint)(270 + pg + 20));
+            int pg2 = PrintSecurity(ev, 6, (270 + pg + 20));
+            PrintNetwork(ev, 400, (270 + pg + 20));
 
             // This starts below the security block. With pg 100 and pg2 50, it prints at y = 460.
             HBcobranet.Print(ev, 6, (uint)(pg2 + 270 + pg + 40));

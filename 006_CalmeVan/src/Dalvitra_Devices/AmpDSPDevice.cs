@@ -53,23 +53,23 @@ namespace CalmeVan.Dalvitra_Devices
 
         public AmpDSPDevice() : base()
         {
-            _deviceType = CalmeVanConstants.DEVICE_TYPE.CA_AMP_DSP;
+            _deviceType = (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP_DSP;
         }
 
         public AmpDSPDevice(CalmeVanConstants.AMP_MODEL model) : base(model)
         {
-            _deviceType = CalmeVanConstants.DEVICE_TYPE.CA_AMP_DSP;
+            _deviceType = (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP_DSP;
         }
 
         public AmpDSPDevice(string deviceGroup, CalmeVanConstants.AMP_MODEL model) : base(deviceGroup, model)
         {
             _deviceName += " DSP";
-            _deviceType = CalmeVanConstants.DEVICE_TYPE.CA_AMP_DSP;
+            _deviceType = (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP_DSP;
         }
 
         public AmpDSPDevice(byte[] macAddress, CalmeVanConstants.AMP_MODEL model) : base(macAddress, model)
         {
-            _deviceType = CalmeVanConstants.DEVICE_TYPE.CA_AMP_DSP;
+            _deviceType = (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP_DSP;
         }
 
         public override void Dispose(bool disposing)

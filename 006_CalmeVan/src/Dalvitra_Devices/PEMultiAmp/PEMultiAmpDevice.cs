@@ -2427,7 +2427,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 
 		internal override void dsp_endBulkUpdate(UpdatePriority priority = UpdatePriority.Low)
 		{
-			_sendUpdate(DalvitraDevice.getBulkUpdateOpt(false), priority);
+			_sendUpdate(DalvitraDevice.getBulkUpdateOpt(false, null, null), priority);
 		}
 
 		//*************************************************
@@ -2447,7 +2447,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 			if (PrintPageNum == 0)
 			//Device Data
 			{
-				PrintHeader(sender, ev);
+				PrintHeader(sender, ev, PrintPageNum);
 
 				Graphics e = ev.Graphics;		
 				Brush bsh = new SolidBrush(Color.Black);
@@ -2498,7 +2498,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 
 			if (PrintPageNum == 1)
 			{
-				PrintHeader(sender, ev);
+				PrintHeader(sender, ev, PrintPageNum);
 				PrintSecurity(ev, 6, 170);
 				PrintNetwork(ev, 400, 170);
 				if (_dsp1Installed || _dsp2Installed)

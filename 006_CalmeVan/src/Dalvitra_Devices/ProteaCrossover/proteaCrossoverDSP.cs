@@ -1,5 +1,5 @@
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
-using CalmeVan.Dalvitra_Devices.DSP_Functions.dspCycles;
+using static CalmeVan.Dalvitra_Devices.DSP_Functions.dspCycles;
 using System.Xml.Xsl;
 
 namespace CalmeVan.Dalvitra_Devices.ProteaCrossover {
