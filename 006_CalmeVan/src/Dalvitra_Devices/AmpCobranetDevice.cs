@@ -20,7 +20,7 @@ namespace CalmeVan.Dalvitra_Devices
         
         
 
-        protected Cobranet _cobranet = new Cobranet(CalmeVanConstants.CN_MODEL.PE_CN_INPUT);
+        protected Cobranet.Cobranet _cobranet = new Cobranet.Cobranet(CalmeVanConstants.CN_MODEL.PE_CN_INPUT);
 
         public AmpCobranetDevice()
             : base()
@@ -159,7 +159,7 @@ namespace CalmeVan.Dalvitra_Devices
             }
         }
 
-        internal override Cobranet HBcobranet
+        internal override Cobranet.Cobranet HBcobranet
         {
             get
             {
@@ -167,7 +167,7 @@ namespace CalmeVan.Dalvitra_Devices
             }
         }
 
-        public Cobranet cobranet
+        public Cobranet.Cobranet cobranet
         {
             get
             {

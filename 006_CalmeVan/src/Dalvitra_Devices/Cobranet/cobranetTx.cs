@@ -70,7 +70,7 @@ namespace CalmeVan.Dalvitra_Devices.Cobranet
         /// 7 matches the default 24-bit size in a 5.33ms 48K mode.
         /// </summary>
         protected int _bundleSize = 7;  //initializing to the value for 513 at 48 bits
-        public Cobranet.COBRANET_MODE cnMode = Cobranet.COBRANET_MODE.MODE_UNKNOWN;
+        public Cobranet.COBRANET_MODE cnMode = Cobranet.COBRANET_MODE.unknown;
 
         public event delegateUIEvent onBundleChange;
         public event delegateUIEvent onFormatChange;
@@ -170,18 +170,18 @@ namespace CalmeVan.Dalvitra_Devices.Cobranet
             int newBundleSize = 0;
             switch (cnMode)
             {
-                case Cobranet.COBRANET_MODE.MODE_2_23_48K:
-                case Cobranet.COBRANET_MODE.MODE_1_13_96K:
-                case Cobranet.COBRANET_MODE.MODE_1_13_48K:
+                case Cobranet.COBRANET_MODE._48k_8x8x32x8x8_2_66ms:
+                case Cobranet.COBRANET_MODE._96k_8x8x8x8x8_1_33ms:
+                case Cobranet.COBRANET_MODE._48k_8x8x16x8x8_1_33ms:
                     //sub_bundle is 8
                     newBundleSize = 8;
                     break;
-                case Cobranet.COBRANET_MODE.MODE_5_13_48K:
-                case Cobranet.COBRANET_MODE.MODE_2_23_96K:
+                case Cobranet.COBRANET_MODE._48k_8x8x64x8x8_5ms:
+                case Cobranet.COBRANET_MODE._96k_8x8x16x8x8_2_66ms:
                     //24 = 7x32 16 is 8x32 sub
                     newBundleSize = (subBundleFormatSize == SUB_BUNDLE_SIZE.SUB_BUNDLE_SIZE_24B) ? 7 : 8;
                     break;
-                case Cobranet.COBRANET_MODE.MODE_5_13_96K:
+                case Cobranet.COBRANET_MODE._96k_8x8x32x8x8_5ms:
                     switch (subBundleFormatSize)
                     {
                         case SUB_BUNDLE_SIZE.SUB_BUNDLE_SIZE_16B: newBundleSize = 5;
