@@ -144,7 +144,7 @@ namespace CalmeVan
                     xmlIn.Close();
                     // This is set even when the load fails or is cancelled, so that the device
                     // state is fetched again afterwards.
-                    dev.deviceGetRequired = true;
+                    device.deviceGetRequired = true;
                 }
             }
             else
