@@ -1009,11 +1009,11 @@ namespace CalmeVan.Dalvitra_Devices.ProteaCrossover
             }
             for (int c = 0; c < this.numberInputChannels(); c++)
             {
-                ret.Add(new canvasLedControl((DalvitraExternalConnection)this, c, canvasLedControl.canvasLedType.INPUT_METER), new TreeNode(Inputs(c).Name + ": Input Meter"));
+                ret.Add(new canvasLedControl((DalvitraDevice)this, c, canvasLedControl.canvasLedType.INPUT_METER), new TreeNode(Inputs(c).Name + ": Input Meter"));
             }
             for (int c = 0; c < this.numberOutputChannels(); c++)
             {
-                ret.Add(new canvasLedControl((DalvitraExternalConnection)this, c, canvasLedControl.canvasLedType.OUTPUT_METER), new TreeNode(Outputs(c).Name + ": Output Meter"));
+                ret.Add(new canvasLedControl((DalvitraDevice)this, c, canvasLedControl.canvasLedType.OUTPUT_METER), new TreeNode(Outputs(c).Name + ": Output Meter"));
             }
             return ret;
         }
