@@ -806,7 +806,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                 if (value && this.ESControl == null)
                 {
                     this.ESControl = new global::CalmeVan.Dalvitra_Devices.Ethersound.Ethersound(this.numberInputChannels(), this.numberOutputChannels());
-                    this.MasterClock.setMasterClockSourceSupported(global::CalmeVan.Dalvitra_Devices.DSP_Functions.MClk.MCLK_SOURCES.NETWORK_MCLK, this.NetworkAudioInstalled);
+                    this.MasterClock.setMasterClockSourceSupported(global::CalmeVan.Dalvitra_Devices.MClk.MCLK_SOURCES.NETWORK_MCLK, this.NetworkAudioInstalled);
                     this.setESChanCount();
                     this.ESControl.updateDevice += this._sendUpdate;
                     onInstalledOptionsChange?.Invoke();
@@ -819,7 +819,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                 else if (!value && this.ESControl != null)
                 {
                     this.ESControl = null;
-                    this.MasterClock.setMasterClockSourceSupported(global::CalmeVan.Dalvitra_Devices.DSP_Functions.MClk.MCLK_SOURCES.NETWORK_MCLK, this.NetworkAudioInstalled);
+                    this.MasterClock.setMasterClockSourceSupported(global::CalmeVan.Dalvitra_Devices.MClk.MCLK_SOURCES.NETWORK_MCLK, this.NetworkAudioInstalled);
                     onInstalledOptionsChange?.Invoke();
                     this.onESInstallChange?.Invoke();
                 }
@@ -1480,7 +1480,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                 if (this._aesInputsInstalled != value)
                 {
                     this._aesInputsInstalled = value;
-                    this.MasterClock.setMasterClockSourceSupported(global::CalmeVan.Dalvitra_Devices.DSP_Functions.MClk.MCLK_SOURCES.AES3_MCLK, this._aesInputsInstalled);
+                    this.MasterClock.setMasterClockSourceSupported(global::CalmeVan.Dalvitra_Devices.MClk.MCLK_SOURCES.AES3_MCLK, this._aesInputsInstalled);
                     if (this._aesInputsInstalled)
                     {
                         this.preamp1_4Installed = false;
@@ -1515,7 +1515,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
             set
             {
                 this._cobranetInstalled = value;
-                this.MasterClock.setMasterClockSourceSupported(global::CalmeVan.Dalvitra_Devices.DSP_Functions.MClk.MCLK_SOURCES.NETWORK_MCLK, this.NetworkAudioInstalled);
+                this.MasterClock.setMasterClockSourceSupported(global::CalmeVan.Dalvitra_Devices.MClk.MCLK_SOURCES.NETWORK_MCLK, this.NetworkAudioInstalled);
                 onInstalledOptionsChange?.Invoke();
                 if(this._cobranetInstalled)
                 {
@@ -1534,7 +1534,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
             set
             {
                 this._danteInstalled = value;
-                this.MasterClock.setMasterClockSourceSupported(global::CalmeVan.Dalvitra_Devices.DSP_Functions.MClk.MCLK_SOURCES.NETWORK_MCLK, this.NetworkAudioInstalled);
+                this.MasterClock.setMasterClockSourceSupported(global::CalmeVan.Dalvitra_Devices.MClk.MCLK_SOURCES.NETWORK_MCLK, this.NetworkAudioInstalled);
                 onInstalledOptionsChange?.Invoke();
                 if (this._danteInstalled)
                 {
