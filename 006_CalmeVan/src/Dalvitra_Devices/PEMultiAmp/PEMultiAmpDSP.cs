@@ -202,7 +202,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
         /// <summary>
         /// Local indexes 0 to 3 are inputs and 4 to 7 are outputs.
         /// </summary>
-        public override DalvitraDSP.CHANNEL_TYPE dspChanType(int DevChannel)
+        public override CHANNEL_TYPE dspChanType(int DevChannel)
         {
             if (DevChannel >= INPUT_CHANNELS_PER_DSP)
                 return CHANNEL_TYPE.OUTPUT;
@@ -222,7 +222,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
             senddata[2] = (byte)dspChanType(channel); //
             // Maps the local index to a hardware channel: the first DSP puts outputs at 4 to 7 and
             // the second puts inputs at 0 to 3. The resulting bytes depend on the start channel.
-            if (senddata[2] == (byte)DalvitraDSP.CHANNEL_TYPE.INPUT)
+            if (senddata[2] == (byte)CHANNEL_TYPE.INPUT)
                 senddata[3] = (byte)((_startChanNum != 0) ? channel : channel - 4); //channel serves as Hardware platform channel or buss number.
             else
                 senddata[3] = (byte)((_startChanNum == 0) ? channel : channel + 4);
@@ -271,7 +271,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
         /// <param name="ty"></param>
         /// <param name="dspChan"></param>
         /// <returns></returns>
-        public override int translateDSPChannelNumber(DalvitraDSP.CHANNEL_TYPE ty, int dspChan)
+        public override int translateDSPChannelNumber(CHANNEL_TYPE ty, int dspChan)
         {
             if (ty == CHANNEL_TYPE.INPUT)
             {

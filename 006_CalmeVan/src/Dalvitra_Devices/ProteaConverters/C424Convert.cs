@@ -245,7 +245,7 @@ namespace CalmeVan.Dalvitra_Devices.ProteaConverters
                 // This gain function is also used for the output gain a few lines below.
                 if (func != null)
                 {
-                    ((CalmeVan.Dalvitra_Devices.DSP_Functions.gainFunc)func).phase = (buf[306 + (output * 68)] == 0) ? PHASE.NORMAL : PHASE.REVERSED;
+                    ((CalmeVan.Dalvitra_Devices.DSP_Functions.gainFunc)func).phase = (buf[306 + (output * 68)] == 0) ? PHASE.NORMAL : PHASE.INVERTED;
                 }
 
 

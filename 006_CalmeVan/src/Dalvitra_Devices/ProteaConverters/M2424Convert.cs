@@ -717,9 +717,9 @@ namespace CalmeVan.Dalvitra_Devices.ProteaConverters
                     // Limiter threshold is offset by 100. Ratio, attack and release are copied as
                     // raw byte values.
                     limiter.Threshold = (int)(presetdata[0x12a4 + channel * 324] - 100);
-                    limiter.Ratio = (int)(presetdata[0x12a6 + channel * 324]);
-                    limiter.Attack = (int)(presetdata[0x12a8 + channel * 324]);
-                    limiter.Release = (int)(presetdata[0x12aa + channel * 324]);
+                    limiter.Ratio = (byte)(presetdata[0x12a6 + channel * 324]);
+                    limiter.Attack = (byte)(presetdata[0x12a8 + channel * 324]);
+                    limiter.Release = (byte)(presetdata[0x12aa + channel * 324]);
                     // Any nonzero byte becomes 1, so the bus number is only ever 0 or 1.
                     limiter.AttenBus = presetdata[0x12ac + channel * 324] == 0 ? (byte)0 : (byte)1;
                     // A stored 0 means the limiter is off.

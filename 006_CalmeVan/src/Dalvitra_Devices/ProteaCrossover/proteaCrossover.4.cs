@@ -279,7 +279,7 @@ namespace CalmeVan.Dalvitra_Devices.ProteaCrossover
                 // Threshold is stored with an offset of 64 (44 + 20). A byte of 54 becomes -10 and
                 // 64 becomes 0.
                 l.Threshold = (int)data[8] - 44 - 20;
-                l.Ratio = (int)data[9];
+                l.Ratio = (byte)data[9];
                 // Attack and release are sent one lower than the stored value, so a wire 0 becomes
                 // 1.
                 l.Attack = (byte)((int)data[10] + 1);
