@@ -11,7 +11,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
     /// DSP description for the unit's input processing: a 4-channel, 12-slot engine with fixed
     /// feature-support flags.
     /// </summary>
-    public class NERackmountInDSP : CalmeVan.Dalvitra_Devices.DalvitraDSP
+    public class NERackmountInDSP : DalvitraDSP
     {
         /// <summary>
         /// Delay limits, in samples, are applied to each channel's base and extra delay blocks in
