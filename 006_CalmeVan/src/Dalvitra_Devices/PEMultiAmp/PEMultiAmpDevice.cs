@@ -2472,24 +2472,24 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 				// A bridged pair prints only its first channel.
 				_channels[0].Print(ev, 270, 6, this.linkManager, this.Bridged(0));
 				if (!(this.Bridged(1)))
-					this._channels[1].Print(ev, 270, 400, this.linkManager);
+					this._channels[1].Print(ev, 270, 400, this.linkManager, false);
 				if (this.ampChannels >= 3)
 				{
 					this._channels[2].Print(ev, 430, 6, this.linkManager, this.Bridged(2));
 					if (!(this.Bridged(3)))
 						if (this.ampChannels >= 4)
-							this._channels[3].Print(ev, 430, 400, this.linkManager);
+							this._channels[3].Print(ev, 430, 400, this.linkManager, false);
 					if (this.ampChannels >= 5)
 						this._channels[4].Print(ev, 590, 6, this.linkManager, this.Bridged(4));
 					if (!(this.Bridged(5)))
 						if (this.ampChannels >= 6)
-							this._channels[5].Print(ev, 590, 400, this.linkManager);
+							this._channels[5].Print(ev, 590, 400, this.linkManager, false);
 
 					if (this.ampChannels >= 7)
 						this._channels[6].Print(ev, 750, 6, this.linkManager, this.Bridged(6));
 					if (!(this.Bridged(7)))
 						if (this.ampChannels >= 8)
-							this._channels[7].Print(ev, 750, 400, this.linkManager);
+							this._channels[7].Print(ev, 750, 400, this.linkManager, false);
 				}
 
 				bsh.Dispose();
