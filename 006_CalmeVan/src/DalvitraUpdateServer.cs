@@ -127,7 +127,7 @@ namespace CalmeVan
 
             IPEndPoint dest = (device.AccessIP.ToString() != "0.0.0.0" && device.deviceAccess.status != CalmeVanConstants.STATUSTYPES.MISCONFIGURED)
                 ? new IPEndPoint(device.AccessIP, device.ServerPort)
-                : new IPEndPoint(IPAddress.Broadcast, CalmeVanConstants.UPDATE_PARAM_SERVER_PORT);
+                : new IPEndPoint(DeviceBroadcast.Address, CalmeVanConstants.UPDATE_PARAM_SERVER_PORT);
             try
             {
                 using (Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
