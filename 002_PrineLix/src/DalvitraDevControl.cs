@@ -245,7 +245,7 @@ namespace PrineLix
 		{
 			// Invoke runs the alert on the thread that owns the tab page's handle and blocks until
 			// the dialog closes.
-			tabControlSurface.Invoke(new Delegates.delegateUIEvent(_securityFailureAlert));
+			tabControlSurface.Invoke(new CalmeVan.Delegates.delegateUIEvent(_securityFailureAlert));
 		}
 
 		protected void _securityFailureAlert()
@@ -274,7 +274,7 @@ namespace PrineLix
 		{
 			// Users at plain user level may stay only on the properties or security page. Any
 			// other remembered page is replaced with the properties page.
-			if (at.loggedInUser.securityLevel == CalmeVanConstants.SECURITYSTATUS.securityUSER)
+			if (at.loggedInUser.securityLevel == CalmeVanConstants.SECURITYSTATUS.IP_ONLY)
 			{
 				var tabProperties = tabDeviceControl.TabPages["tabProperties"];
 				var tabSecurity = tabDeviceControl.TabPages["tabSecurity"];

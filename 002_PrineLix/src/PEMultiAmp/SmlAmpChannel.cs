@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using System;
-using GalraZo.log;
 using CalmeVan.Dalvitra_Devices.Amp;
 using PrineLix.Amp;
 
@@ -15,6 +14,7 @@ namespace PrineLix.PEMultiAmp
    /// </summary>
    internal class SmlAmpChannel : AmpChannelCtrl
    {
+      private const int FontSz = 10;
 
 
 
