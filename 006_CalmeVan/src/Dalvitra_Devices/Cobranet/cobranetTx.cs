@@ -70,7 +70,7 @@ namespace CalmeVan.Dalvitra_Devices.Cobranet
         /// 7 matches the default 24-bit size in a 5.33ms 48K mode.
         /// </summary>
         protected int _bundleSize = 7;  //initializing to the value for 513 at 48 bits
-        public Cobranet.COBRANET_MODE cnMode = Cobranet.COBRANET_MODE.MODE_UNKNOWN;
+        public Cobranet.COBRANET_MODE cnMode = Cobranet.COBRANET_MODE.unknown;
 
         public event delegateUIEvent onBundleChange;
         public event delegateUIEvent onFormatChange;
@@ -170,18 +170,18 @@ namespace CalmeVan.Dalvitra_Devices.Cobranet
             int newBundleSize = 0;
             switch (cnMode)
             {
-                case Cobranet.COBRANET_MODE.MODE_2_23_48K:
-                case Cobranet.COBRANET_MODE.MODE_1_13_96K:
-                case Cobranet.COBRANET_MODE.MODE_1_13_48K:
+                case Cobranet.COBRANET_MODE._48k_8x8x32x8x8_2_66ms:
+                case Cobranet.COBRANET_MODE._96k_8x8x8x8x8_1_33ms:
+                case Cobranet.COBRANET_MODE._48k_8x8x16x8x8_1_33ms:
                     //sub_bundle is 8
                     newBundleSize = 8;
                     break;
-                case Cobranet.COBRANET_MODE.MODE_5_13_48K:
-                case Cobranet.COBRANET_MODE.MODE_2_23_96K:
+                case Cobranet.COBRANET_MODE._48k_8x8x64x8x8_5ms:
+                case Cobranet.COBRANET_MODE._96k_8x8x16x8x8_2_66ms:
                     //24 = 7x32 16 is 8x32 sub
                     newBundleSize = (subBundleFormatSize == SUB_BUNDLE_SIZE.SUB_BUNDLE_SIZE_24B) ? 7 : 8;
                     break;
-                case Cobranet.COBRANET_MODE.MODE_5_13_96K:
+                case Cobranet.COBRANET_MODE._96k_8x8x32x8x8_5ms:
                     switch (subBundleFormatSize)
                     {
                         case SUB_BUNDLE_SIZE.SUB_BUNDLE_SIZE_16B: newBundleSize = 5;
@@ -207,7 +207,7 @@ namespace CalmeVan.Dalvitra_Devices.Cobranet
         public virtual byte[] getCobranetTxOption()
         {
             byte[] opt = new byte[6];
-            opt[0] = (byte)InternalDeviceCommands.COBRATX;			 //command
+            opt[0] = (byte)CalmeVanConstants.OPT_COBRANET_TX;			 //command
             opt[1] = (byte)OptionsCommands.WRITE;					//write request
             opt[2] = (byte)TransmitterNumber;								//TX Channel
             opt[3] = (byte)((Bundle >> 8) & 0xFF);	//bundle MSB
@@ -225,7 +225,7 @@ namespace CalmeVan.Dalvitra_Devices.Cobranet
                 return;
             if (option[2] != TransmitterNumber)
                 return;
-            if (option[0] != (byte)InternalDeviceCommands.COBRATX)
+            if (option[0] != (byte)CalmeVanConstants.OPT_COBRANET_TX)
                 return;
             if (option.Length >= 6)
             {
@@ -240,7 +240,7 @@ namespace CalmeVan.Dalvitra_Devices.Cobranet
         {
             byte[] opt;
             opt = new byte[3];
-            opt[0] = (byte)InternalDeviceCommands.COBRATX;		// command
+            opt[0] = (byte)CalmeVanConstants.OPT_COBRANET_TX;		// command
             opt[1] = (byte)0x01;
             opt[2] = (byte)_transmitterNum;							//TX Channel
             options.Add(opt);
