@@ -193,13 +193,13 @@ namespace PrineLix
             {
                 // These types fall through with no model, image or type text set, so the labels
                 // keep whatever they showed before.
-                case (byte)CalmeVanConstants.DEVICE_TYPE.EXP30M:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.EXP80M:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.EXP130M:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.EXP280M:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.EXP30M:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.EXP80M:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.EXP130M:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.EXP280M:
                     break;
 
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE2424M:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE2424M:
                     lblDeviceType.Text = "ne24.24M";
 
                     NE2424MDevice ne = (NE2424MDevice)myDevice;
@@ -233,8 +233,8 @@ namespace PrineLix
 
                     
                     break;
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE4400:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE4800:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE4400:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE4800:
                 {
 
                     lblDeviceType.Text = "NE Rackmount";
@@ -246,10 +246,10 @@ namespace PrineLix
 
                     switch (ner.Model)
                     {
-                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.NE4400: model = "ne4400"; break;
-                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.NE4800: model = "ne4800"; break;
-                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.NE8800: model = "ne8800"; break;
-                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.TQP48:  model = "TQP-48"; break;
+                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_4x4: model = "ne4400"; break;
+                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_4x8: model = "ne4800"; break;
+                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_8x8: model = "ne8800"; break;
+                        case CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_TQP48: model = "TQP-48"; break;
                     }
 
                     UpdateModelAndImages(model);
@@ -272,7 +272,7 @@ namespace PrineLix
                     break;
                 }
                
-                case (byte)CalmeVanConstants.DEVICE_TYPE.RD16M:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.FADER_REMOTE_ETH:
                 {
                     // this is always 8 or 16
                     int size = ((neRD16MEthDevice)myDevice).FadersPresent <= 9 ? 8 : 16;
@@ -286,7 +286,7 @@ namespace PrineLix
                     break;
                 }
 
-                case (byte)CalmeVanConstants.DEVICE_TYPE.wr5M:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.WR5_ETH:
                 {
                     lblDeviceType.Text = "neWR5";
 
@@ -298,11 +298,11 @@ namespace PrineLix
                     break;
                 }
 
-                case (byte)CalmeVanConstants.DEVICE_TYPE.neMulti:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE260:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE800:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.NE1400:
-                case (byte)CalmeVanConstants.DEVICE_TYPE.neZoneMixer:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE_MULTI_AMP:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE260:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE800:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE1400:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE_ZONEMIXER:
                 {
                     lblDeviceType.Text = "NE Series Amplifier";
 
@@ -321,7 +321,7 @@ namespace PrineLix
                     }
                     // HPF is not listed for zone mixers, Nx, neMulti or NE260 units, even when the
                     // flag is set.
-                    if (NE.hpfInstalled && !NE.isZoneMixer && !NE.isNx && !NE.isNEMulti && myDevice.DeviceType != (byte)CalmeVanConstants.DEVICE_TYPE.NE260)
+                    if (NE.hpfInstalled && !NE.isZoneMixer && !NE.isNx && !NE.isNEMulti && myDevice.DeviceType != (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE260)
                     {
                         optionList.Add("HPF");
                     }
@@ -1036,15 +1036,15 @@ namespace PrineLix
             {
                 if (myDevice != null)
                 {
-                    myDevice.onDeviceGroupChange -= new Delegates.delegateUIEvent(myDevice_onDeviceGroupChange);
-                    myDevice.onBroadcastAddressChange -= new Delegates.delegateUIEvent(myDevice_onBroadcastAddressChange);
-                    myDevice.onDeviceNameChange -= new Delegates.delegateUIEvent(myDevice_onDeviceNameChange);
-                    myDevice.onDHCPChange -= new Delegates.delegateUIEvent(myDevice_onDHCPChange);
-                    myDevice.onGatewayAddressChange -= new Delegates.delegateUIEvent(myDevice_onGatewayAddressChange);
-                    myDevice.onIPAddressChange -= new Delegates.delegateUIEvent(myDevice_onIPAddressChange);
-                    myDevice.onSubnetAddressChange -= new Delegates.delegateUIEvent(myDevice_onSubnetAddressChange);
-                    myDevice.deviceAccess.AccessChange -= new Delegates.delegateUIEvent(myDevice_onAccessChange);
-                    myDevice.onAccessParamChange -= new Delegates.delegateUIEvent(myDevice_onAccessParamChange);
+                    myDevice.onDeviceGroupChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onDeviceGroupChange);
+                    myDevice.onBroadcastAddressChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onBroadcastAddressChange);
+                    myDevice.onDeviceNameChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onDeviceNameChange);
+                    myDevice.onDHCPChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onDHCPChange);
+                    myDevice.onGatewayAddressChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onGatewayAddressChange);
+                    myDevice.onIPAddressChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onIPAddressChange);
+                    myDevice.onSubnetAddressChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onSubnetAddressChange);
+                    myDevice.deviceAccess.AccessChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onAccessChange);
+                    myDevice.onAccessParamChange -= new CalmeVan.Delegates.delegateUIEvent(myDevice_onAccessParamChange);
                   
                 }
                 myDevice = value;
@@ -1074,20 +1074,20 @@ namespace PrineLix
                 */
                _onAccessParamChange(null,null); //change these in case the values have yet to update, try it just to be sure
 
-               myDevice.onBroadcastAddressChange += new Delegates.delegateUIEvent(myDevice_onBroadcastAddressChange);
+               myDevice.onBroadcastAddressChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onBroadcastAddressChange);
 
-               myDevice.onDeviceGroupChange += new Delegates.delegateUIEvent(myDevice_onDeviceGroupChange);
-                myDevice.onDeviceNameChange += new Delegates.delegateUIEvent(myDevice_onDeviceNameChange);
+               myDevice.onDeviceGroupChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onDeviceGroupChange);
+                myDevice.onDeviceNameChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onDeviceNameChange);
 
-                myDevice.onDHCPChange += new Delegates.delegateUIEvent(myDevice_onDHCPChange);
-                myDevice.onGatewayAddressChange += new Delegates.delegateUIEvent(myDevice_onGatewayAddressChange);
+                myDevice.onDHCPChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onDHCPChange);
+                myDevice.onGatewayAddressChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onGatewayAddressChange);
 
-                myDevice.onIPAddressChange += new Delegates.delegateUIEvent(myDevice_onIPAddressChange);
-                myDevice.onSubnetAddressChange += new Delegates.delegateUIEvent(myDevice_onSubnetAddressChange);
-                myDevice.deviceAccess.AccessChange += new Delegates.delegateUIEvent(myDevice_onAccessChange);
+                myDevice.onIPAddressChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onIPAddressChange);
+                myDevice.onSubnetAddressChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onSubnetAddressChange);
+                myDevice.deviceAccess.AccessChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onAccessChange);
                 
                 
-                myDevice.onAccessParamChange += new Delegates.delegateUIEvent(myDevice_onAccessParamChange);
+                myDevice.onAccessParamChange += new CalmeVan.Delegates.delegateUIEvent(myDevice_onAccessParamChange);
             }
 
             
@@ -1284,7 +1284,7 @@ namespace PrineLix
             if (InvokeRequired)
             {
                 
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onDHCPChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onDHCPChange));
                 return;
             }
 
@@ -1301,7 +1301,7 @@ namespace PrineLix
 
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onDeviceNameChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onDeviceNameChange));
                 return;
             }
             // The name is trimmed for display, so leaving the box with untrimmed device text
@@ -1314,7 +1314,7 @@ namespace PrineLix
                 return;
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onIPAddressChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onIPAddressChange));
                 return;
             }
             txtIPAddr.Text = myDevice.IpAddress.ToString();
@@ -1325,7 +1325,7 @@ namespace PrineLix
                 return;
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onSubnetAddressChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onSubnetAddressChange));
                 return;
             }
             txtSubnet.Text = myDevice.SubnetMask.ToString();
@@ -1336,7 +1336,7 @@ namespace PrineLix
                 return;
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onGatewayAddressChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onGatewayAddressChange));
                 return;
             }
             txtGateway.Text = myDevice.Gateway.ToString();
@@ -1348,7 +1348,7 @@ namespace PrineLix
 
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onBroadcastAddressChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onBroadcastAddressChange));
                 return;
             }
             txtBroadcast.Text = myDevice.Broadcast.ToString();
@@ -1360,7 +1360,7 @@ namespace PrineLix
 
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onDeviceGroupChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onDeviceGroupChange));
                 return;
             }
             txtDeviceGroup.Text = myDevice.DeviceGroup;
@@ -1380,7 +1380,7 @@ namespace PrineLix
                 return;
             if (InvokeRequired)
             {
-                BeginInvoke(new Delegates.delegateUIEvent(myDevice_onAccessChange));
+                BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(myDevice_onAccessChange));
                 return;
             }
 
@@ -1402,7 +1402,7 @@ namespace PrineLix
                 case CalmeVanConstants.STATUSTYPES.UNCONFIGURED:
                         lblStatus.Text = "Unconfigured";
                     break;
-                case CalmeVanConstants.STATUSTYPES.CONNECTEDCOBRANET:
+                case CalmeVanConstants.STATUSTYPES.CONNECTED_COBRANET:
                         lblStatus.Text = "Connected (CobraNet)";
                         break;
 

@@ -263,7 +263,7 @@ namespace CalmeVan
             INPUT_SRC_AES =                     2,
             [Description("Network")]
             INPUT_SRC_NETWORK =                 3,
-            [Description("Mic Pre")]
+            [Description("Mic Preamp")]
             INPUT_SRC_MICPRE_SP_MIC =           4,
             [Description("AES/EBU w/ Analog Backup")]
             INPUT_SRC_AES_W_BACKUP =            16,
@@ -280,6 +280,12 @@ namespace CalmeVan
             METER_TYPE_FS =                     2
         }
 
+        public enum DEVICETYPES
+        {
+            POWERED_AMP = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP_DSP,
+            NE4 = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT,
+            NE8 = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT_GUI
+        }
 
         public enum NE_RACKMOUNT_MODEL 
         {
@@ -328,7 +334,8 @@ namespace CalmeVan
             FAILED =                        2,
             MISCONFIGURED =                 3,
             UNCONFIGURED =                  4,
-            CONNECTED_COBRANET =            5
+            CONNECTED_COBRANET =            5,
+            MUTED =                         6
         }
 
         #endregion
@@ -433,22 +440,21 @@ namespace CalmeVan
             FBS = FUNC_FBS_CTRL,
             FIR = FUNC_FIR,
             UNKNOWN = 0xfe,
-            // blocks of other products: no function of this model has these types
-            DSP_UNKNOWN_FUNC = 0xE0,
-            DSP_UNKNOWN_COMPRESS_FUNC = 0xE1,
-            DSP_SECTION_FUNC = 0xE2,
-            DSP_SECTION_FIXED_FUNC = 0xE3,
-            DSP_DLYGAIN_FUNC = 0xE4,
-            DSP_PEQ30_FUNC = 0xE5,
-            DSP_PEQ60_FUNC = 0xE6,
-            DSP_XOVER60_FUNC = 0xE7,
-            DSP_VCALEVEL_FUNC = 0xE8,
-            DSP_DETECT_FUNC = 0xE9,
-            DSP_MIXER64_FUNC = 0xEA,
-            BK_FnSpeakerSwitcher = 0xEB,
-            BK_FnSendReturn = 0xEC,
-            DSPFUNCTIONTYPEDELAYAUTOMUTE = 0xED,
-            TYPE_COMPRESSOR = 0xEE
+            // Types the DSP panels and editors name that no function of these devices has.
+            DSP_UNKNOWN_FUNC = 0x100,
+            DSP_UNKNOWN_COMPRESS_FUNC = 0x101,
+            DSP_SECTION_FIXED_FUNC = 0x102,
+            DSP_SECTION_FUNC = 0x103,
+            DSP_DLYGAIN_FUNC = 0x104,
+            DSP_PEQ60_FUNC = 0x105,
+            DSP_PEQ30_FUNC = 0x106,
+            DSP_XOVER60_FUNC = 0x107,
+            DSP_VCALEVEL_FUNC = 0x108,
+            DSP_DETECT_FUNC = 0x109,
+            DSP_MIXER64_FUNC = 0x10a,
+            DSPFUNCTIONTYPEDELAYAUTOMUTE = 0x10b,
+            BK_FnSpeakerSwitcher = 0x10c,
+            BK_FnSendReturn = 0x10d
         }
 
         internal const byte DSP_FUNC = 0;

@@ -253,7 +253,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
         HIGHPASS = 7,
         NOTCH = 8,
         BANDPASS = 9,
-        // types the PEQ window knows that no filter of these devices has
+        // Types PEQWindow names that no filter of these devices has.
         BE = 10,
         LEVEL = 11,
         NOTCH_PRO = 12,

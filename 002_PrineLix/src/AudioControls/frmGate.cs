@@ -7,9 +7,7 @@ using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using PrineLix.DisplayControls;
-using CalmeVan.Dalvitra_Devices.XML;
 using CalmeVan.Delegates;
-using CalmeVan.File;
 using METER_TYPES = CalmeVan.CalmeVanConstants.METER_TYPES;
 
 namespace PrineLix.AudioControls

@@ -7,9 +7,6 @@ using ImageLibrary;
 using CalmeVan.Delegates;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
-using CalmeVan.EventArguments;
-using CalmeVan.Packets;
-using CalmeVan.Services;
 using static CalmeVan.CalmeVanConstants;
 
 
@@ -1344,7 +1341,7 @@ namespace PrineLix.AudioControls
                     }
                     using (var titleFont = new Font("Microsoft Sans Serif", 18, FontStyle.Bold, GraphicsUnit.Pixel))
                     {
-                        e.Graphics.DrawString(_limiterFunc != null ? (_limiterFunc.type == DSPFUNCTIONTYPES.TYPE_COMPRESSOR ? "Compressor" : "Limiter") : "", titleFont, labelBrush, 120, 10);
+                        e.Graphics.DrawString(_limiterFunc != null ? (_limiterFunc.type == DSPFUNCTIONTYPES.LIMITER ? "Compressor" : "Limiter") : "", titleFont, labelBrush, 120, 10);
                     }
 
                     int leftOff = 10;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using PrineLix.DisplayControls;
 using CalmeVan.Dalvitra_Devices;
-using CalmeVan.Common;
 
 namespace PrineLix.AudioControls
 {
@@ -267,7 +266,7 @@ namespace PrineLix.AudioControls
                     // as "Logic Input 7" (4 + 2 + 1).
                     for (int i = 0; i < this._logicBlocks.Count; i++)
                     {
-                        if (this._logicBlocks[i].IOType == LogicIO.LOGIC_IO_TYPE.LOGIC_IN)
+                        if (this._logicBlocks[i].IOType == LogicIO.LOGIC_IO_TYPE.LOGIC_IO_INPUT)
                         {
                             for (int j = 0; j < this._logicBlocks[i].numberPins; j++)
                             {

@@ -8,8 +8,6 @@ using PrineLix;
 using PrineLix.DisplayControls;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using static CalmeVan.CalmeVanConstants;
-using PrineLix.PopupItems;
-using CalmeVan.Attributes;
 using CalmeVan.Delegates;
 using VellaLio;
 using System.Linq;

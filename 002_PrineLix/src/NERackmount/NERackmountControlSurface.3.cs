@@ -4,40 +4,12 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Windows;
 using System.Drawing.Drawing2D;
-using DalvitraDebug;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
-using CalmeVan.Audio;
-using CalmeVan.Controls;
-using CalmeVan.Devices;
-using CalmeVan.DSP;
-using PrineLix.AmpExpansionControl;
 using PrineLix.AudioControls;
 using PrineLix.DSPControls;
-using PrineLix.FlashControls;
-using PrineLix.HIDPanelControl;
-using PrineLix.RD8C;
-using PrineLix.RIOControl;
-using PrineLix.RTCControl;
-using PrineLix.UtilityDialogs;
-using AudioEngineControls.ChannelProcessor;
-using AudioEngineControls.FlashControls.DownloadDevice;
-using AudioEngineControls.GPIO;
-using AudioEngineControls.HCControl;
-using AudioEngineControls.InternetControl;
-using AudioEngineControls.RD8RMT;
-using AudioEngineControls.RD8SControl;
-using AudioEngineControls.ScreenControl;
-using AudioEngineControls.USP2CControl;
-using AudioEngineControls.USPControl;
-using AudioEngineControls.UtilityPanels;
-using AudioEngineControls.VirtualController;
-using AudioEngineControls.VirtualController.GUI;
-using AudioEngineControls.Wattboxes;
 using ImageLibrary;
-using LibCPC.Controls;
 using Brushes = System.Drawing.Brushes;
-using PrineLix.FlashControls.DownloadDevice; 
 using MenuStrip = System.Windows.Forms.MenuStrip;
 
 namespace PrineLix.NERackmount
@@ -239,7 +211,7 @@ namespace PrineLix.NERackmount
                         int rad = 5;
                         // The input area shades from _color3 to _color2 left to right. The output
                         // area below uses the reverse order, so the two areas mirror each other.
-                        using (LinearGradientBrush lgbIn = new LinearGradientBrush(new System.Drawing.Rectangle(x, inTop, inRight, inHeight), _color3, _color2, 0))
+                        using (LinearGradientBrush lgbIn = new LinearGradientBrush(new System.Drawing.Rectangle(x, inTop, inRight, inHeight), _color3, _color2, 0f))
                         {
                             g.FillRoundRectangle(lgbIn, x, inTop, inRight, inHeight, rad);
                             g.DrawRoundRectangle(myPen, x, inTop, inRight, inHeight, rad);
@@ -252,7 +224,7 @@ namespace PrineLix.NERackmount
                                 g.DrawRoundRectangle(myPen, x, inTop2, inRight, inHeight, rad);
                             }
                         }
-                        using (LinearGradientBrush lgbOut = new LinearGradientBrush(new System.Drawing.Rectangle(inLeft, inTop, inRight, inHeight), _color2, _color3, 0))
+                        using (LinearGradientBrush lgbOut = new LinearGradientBrush(new System.Drawing.Rectangle(inLeft, inTop, inRight, inHeight), _color2, _color3, 0f))
                         {
                             // The output area is drawn 5 pixels narrower than the input area.
                             g.FillRoundRectangle(lgbOut, inLeft, inTop, inRight - 5, inHeight, rad);
