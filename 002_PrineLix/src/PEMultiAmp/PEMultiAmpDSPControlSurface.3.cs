@@ -714,7 +714,7 @@ namespace PrineLix.PEMultiAmp
             {
                 // The processor that owns the input converts the channel number into its own
                 // protocol numbering before writing.
-                _device.getDSPFromInChan(selectedChannel).CopyChannelToStream(_clipboard.newClipboardStream(), new UTF8Encoding(), _device.getDSPFromInChan(selectedChannel).translateProtocolChannelNumber((int)(CalmeVanConstants.SIGNALFLOW.Incoming), selectedChannel));
+                _device.getDSPFromInChan(selectedChannel).CopyChannelToStream(_clipboard.newClipboardStream(), new UTF8Encoding(), _device.getDSPFromInChan(selectedChannel).translateProtocolChannelNumber((int)(CHANNEL_TYPE.INPUT), selectedChannel));
                 _clipboard.ClipboardString = "Input DSP Chan Copy";
             }
             else
@@ -722,7 +722,7 @@ namespace PrineLix.PEMultiAmp
                 // The row index minus 8 gives the output channel number used to pick the processor
                 // and translate the number.
                 var dsp = _device.getDSPFromOutChan(selectedChannel - 8);
-                dsp.CopyChannelToStream(_clipboard.newClipboardStream(), new UTF8Encoding(), dsp.translateProtocolChannelNumber((int)(CalmeVanConstants.SIGNALFLOW.Outgoing), selectedChannel - 8));
+                dsp.CopyChannelToStream(_clipboard.newClipboardStream(), new UTF8Encoding(), dsp.translateProtocolChannelNumber((int)(CHANNEL_TYPE.OUTPUT), selectedChannel - 8));
                 _clipboard.ClipboardString = "Output DSP Chan Copy";
             }
 
