@@ -119,19 +119,14 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
         internal void setIOChannel(int chan) { _io_channel = chan; }
         internal void setChannelType(CHANNEL_TYPE type) { _chanType = type; }
 
-        public string Title
-        {
-            get
-            {
-                string name = (getChanNameFunc != null) ? getChanNameFunc(_channel) : null;
-                return string.IsNullOrEmpty(name) ? titleString : titleString + " - " + name;
-            }
-        }
-
+        /// <summary>
+        /// The editor window shows the block's title and the channel's name.
+        /// </summary>
         public void TitleChange()
         {
+            string name = (getChanNameFunc != null) ? getChanNameFunc(_channel) : null;
             if (ControlWindow != null)
-                ControlWindow.Text = Title;
+                ControlWindow.Text = string.IsNullOrEmpty(name) ? titleString : titleString + " - " + name;
             onNameChange?.Invoke();
         }
 
