@@ -15,7 +15,7 @@ namespace Tests
     {
         private static byte[] loadMonOption(int chan, int freq, float load)
         {
-            var opt = new List<byte> { (byte)OPTION_CODES.LOADANALYSISRQ, 13, 0, (byte)chan, (byte)(freq >> 8), (byte)freq };
+            var opt = new List<byte> { (byte)CalmeVanConstants.OPT_LOAD_MON_CHECKFEQ, 13, 0, (byte)chan, (byte)(freq >> 8), (byte)freq };
             opt.AddRange(floatExtended.toByteArray(load));
             opt.AddRange(floatExtended.toByteArray(0f));
             opt.Add(1);

@@ -91,7 +91,7 @@ namespace Tests
             using (var form = new frmGEQ31 { GeqFunc = geq })
             {
                 var h = form.Handle;
-                Assert.Equal(31, form.Controls.Find("fdrBand31", true).Length);
+                Assert.Single(form.Controls.Find("fdrBand31", true));
                 Find<EQFader>(form, "fdrBand3").Value = 40;
                 Assert.Equal(5.0, geq.getEQGain(2));
             }

@@ -223,6 +223,14 @@ namespace CalmeVan
             NX_800_4 =                          56,
             NX_1500_4 =                         57,
             NX_3000_4 =                         58,
+            PE2125 =                            59,
+            PE1260 =                            60,
+            PE2250 =                            61,
+            PE4250 =                            62,
+            PE3206 =                            63,
+            PE4050cd =                          64,
+            PE6004 =                            65,
+            PE7206 =                            66,
             Unconfigured =                      255,
             TESTFIXTURE =                       254
         }
@@ -296,7 +304,9 @@ namespace CalmeVan
             NE_RACKMOUNT_4x8_GUI =              4,
             NE_RACKMOUNT_8x8_GUI =              5,
             NE_RACKMOUNT_TQP48 =                6,
-            Unconfigured =                      7
+            Unconfigured =                      7,
+            NEVIEW2 =                           8,
+            NE1088 =                            9
         }
 
         public enum PHASE

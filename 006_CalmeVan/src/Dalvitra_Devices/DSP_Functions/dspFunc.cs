@@ -43,7 +43,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
         public bool DisableDeleteBlock;
         public bool Disabled;
         internal delegateDSPGetCycles getCyclesAvailFunc;
-        internal delegateGetChanNameEvent getChanNameFunc;
+        public delegateGetChanNameEvent getChanNameFunc;
 
         public event delegateDSPFuncBlockChange blockChange;
         public event delegateDSPFuncEvent linkedValueChanged;

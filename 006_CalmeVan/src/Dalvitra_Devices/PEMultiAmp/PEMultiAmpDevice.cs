@@ -221,6 +221,14 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 				case CalmeVanConstants.AMP_MODEL.NX_3000_4:
 					_deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.NX_PLATFORM_BC;
 					break;
+				case CalmeVanConstants.AMP_MODEL.PE2125: _deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.PE_AMP_DSP; break;
+				case CalmeVanConstants.AMP_MODEL.PE1260: _deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.PE2_150_AMP_DSP; break;
+				case CalmeVanConstants.AMP_MODEL.PE2250: _deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.PE4_150_AMP_DSP; break;
+				case CalmeVanConstants.AMP_MODEL.PE4250: _deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.PE4_250_AMP_DSP; break;
+				case CalmeVanConstants.AMP_MODEL.PE3206: _deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.PE3206; break;
+				case CalmeVanConstants.AMP_MODEL.PE4050cd: _deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.PE4050CD; break;
+				case CalmeVanConstants.AMP_MODEL.PE6004: _deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.PE6004; break;
+				case CalmeVanConstants.AMP_MODEL.PE7206: _deviceType = (int)GalraZo.DalvitraConstants.DEVICE_TYPE.PE7206; break;
 				default:
 					throw new IndexOutOfRangeException("don't understand model of " + _model);
 			}
