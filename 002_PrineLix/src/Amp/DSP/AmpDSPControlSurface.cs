@@ -2985,7 +2985,7 @@ namespace PrineLix.Amp.DSP
 
         private void setpanelDSPAmp()
         {
-            if (pnls[0] != null)
+            if (pnls?[0] != null)
             {
                 for (int i = 0; i < CHANNELS; i++)
                 {
@@ -3015,7 +3015,7 @@ namespace PrineLix.Amp.DSP
 
         private void setpanelDSPClipboard()
         {
-            if (pnls[0] != null)
+            if (pnls?[0] != null)
             {
                 for (int i = 0; i < CHANNELS; i++)
                 {

@@ -42,9 +42,9 @@ namespace CalmeVan.Dalvitra_Devices.ProteaCrossover
             txMsgs = new System.Collections.Queue();
             // Retry interval is ten times the base delay: 200 * 10 = 2000 ms between resend
             // attempts.
-            retryTmr = new System.Timers.Timer(DEFAULT_RETRY_DELAY * 10);
+            retryTmr.Interval = DEFAULT_RETRY_DELAY * 10;
             // Communication poll runs at half the base delay: 200 / 2 = 100 ms.
-            comTmr = new System.Timers.Timer(DEFAULT_RETRY_DELAY / 2);
+            comTmr.Interval = DEFAULT_RETRY_DELAY / 2;
             _deviceType = (byte)type;
             SerialNumber = serialNumber;
             // Device types not listed here leave _deviceName unset, while the other fields are
@@ -73,8 +73,8 @@ namespace CalmeVan.Dalvitra_Devices.ProteaCrossover
         const int DEFAULT_RETRY_DELAY = 200;
         const int DEFAULT_RETRY_ATTEMPTS = 4;
         private readonly System.Collections.Queue txMsgs;
-        private readonly System.Timers.Timer retryTmr;
-        private readonly System.Timers.Timer comTmr;
+        private readonly System.Timers.Timer retryTmr = new System.Timers.Timer();
+        private readonly System.Timers.Timer comTmr = new System.Timers.Timer();
         bool blockTx = false;
         bool txInProgress = false;
         int retries = 0;
