@@ -694,14 +694,14 @@ namespace PrineLix.NERackmount
 			}
 
 			bool addCobranetTab = false;
-			if (myDevice.cobranetInstalled && !tabDeviceControl.TabPages.Contains(tabCobranet))
+			if (myDevice.cobranetInstalled)
 			{
 				addCobranetTab = true;
 				this.cobranetProperties1.cobranet = myDevice.cobranet;
 			}
 
 			bool addES = false;
-			if (myDevice.EthersoundInstalled && !tabDeviceControl.TabPages.Contains(tabES))
+			if (myDevice.EthersoundInstalled)
 				addES = true;
 
 			// Each optional tab is added only if missing and removed when not wanted. Running this
