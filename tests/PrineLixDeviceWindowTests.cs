@@ -1,0 +1,158 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CalmeVan;
+using CalmeVan.Dalvitra_Devices;
+using CalmeVan.Dalvitra_Devices.NERackmount;
+using CalmeVan.Dalvitra_Devices.PEMultiAmp;
+using CalmeVan.Dalvitra_Devices.ProteaCrossover;
+using PrineLix;
+using PrineLix.AudioControls;
+using PrineLix.PEMultiAmp;
+using Xunit;
+using D = GalraZo.DalvitraConstants.DEVICE_TYPE;
+
+namespace Tests
+{
+    public class PrineLixDeviceWindowTests
+    {
+        static T Field<T>(object o, string name) =>
+            (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        static void Leave(Control c) =>
+            typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+
+        [Fact]
+        public void EveryFamilyWindowOpensFromTheMainFormWithAllItsTabs()
+        {
+            var errors = new List<Exception>();
+            System.Threading.ThreadExceptionEventHandler h = (s, e) => errors.Add(e.Exception);
+            Application.ThreadException += h;
+            var tabs = new Dictionary<string, string[]>();
+            using (var main = new CymeVan.CymeVan())
+            {
+                main.Show();
+                var types = new[] { D.AMP, D.AMP_DSP, D.AMP_COBRANET, D.NE_RACKMOUNT, D.NE_ZONEMIXER, D.NE2424M };
+                var devs = types.Select((t, i) =>
+                {
+                    main.DeviceManager.addUnconfiguredEthDevice((int)t);
+                    return main.DeviceManager.getDevice("FE-FE-FE-FE-FE-" + (0xFE - i).ToString("X2"));
+                }).ToList();
+                devs.Add(new proteaCrossover("0", D.PROTEA_CROSSOVER_4X8));
+                foreach (var dev in devs)
+                {
+                    main.openDeviceWindow(dev);
+                    var win = (DalvitraDevControl)dev.ControlForm;
+                    var tc = win.Controls.OfType<TabControl>().Single();
+                    foreach (TabPage p in tc.TabPages)
+                    {
+                        tc.SelectedTab = p;
+                        Application.DoEvents();
+                        using (var b = new Bitmap(p.Width, p.Height))
+                            p.DrawToBitmap(b, new Rectangle(Point.Empty, p.Size));
+                        Assert.NotEmpty(p.Controls);
+                    }
+                    tabs[dev.GetType().Name] = tc.TabPages.Cast<TabPage>().Select(p => p.Text).ToArray();
+                    win.Close();
+                    Application.DoEvents();
+                }
+            }
+            Application.ThreadException -= h;
+            Assert.Empty(errors);
+            Assert.Contains("CobraNet", tabs["AmpCobranetDevice"]);
+            Assert.Contains("CobraNet", tabs["NERackmountDevice"]);
+            Assert.Contains("Logic I/O", tabs["NERackmountDevice"]);
+            Assert.Contains("Events", tabs["PEMultiAmpDevice"]);
+            Assert.Contains("Meters Dynamics", tabs["PEMultiAmpDevice"]);
+            Assert.Contains("Meters", tabs["proteaCrossover"]);
+        }
+
+        [Fact]
+        public void PowerOnDelayDialogStoresTenMillisecondSteps()
+        {
+            var amp = new PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.AMP2400D);
+            using (var f = new PrineLix.Amp.frmAmpDelay(amp))
+                f.Controls.OfType<NumericUpDown>().Single().Value = 255;
+            Assert.Equal(25, amp.powerOnDelay);
+        }
+
+        [Fact]
+        public void SleepTimeDialogSetsIdleSleepTime()
+        {
+            var amp = new PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.NX_75_4);
+            using (var f = new SleepTimeDialog(amp))
+                f.Controls.OfType<NumericUpDown>().Single().Value = 30;
+            Assert.Equal(30, amp.IdleSleepTime);
+        }
+
+        [Fact]
+        public void MasterClockDialogSelectsInternal96k()
+        {
+            var dev = new NERackmountDevice();
+            using (var f = new MClkSelection { Access = dev.deviceAccess, MasterClock = dev.MasterClock, AESMasterClk = dev.getAES_Input(0) })
+            {
+                f.Show();
+                All(f).OfType<RadioButton>().Single(r => r.Text == "96 kHz").Checked = true;
+            }
+            Assert.Equal(MClk.MCLK_OPTIONS.INTERNAL96K, dev.MasterClock.SelectedMasterClockSource);
+        }
+
+        [Fact]
+        public void LinkConfigDialogLinksTheGroupAcrossDevices()
+        {
+            var dev = new NERackmountDevice();
+            using (var f = new frmLinkConfig { linkManager = dev.linkManager, Access = dev.deviceAccess })
+                Field<CheckBox[]>(f, "chkgruopDevLink")[1].Checked = true;
+            Assert.True(dev.linkManager.getLinkGroup(1).DeviceLink);
+        }
+
+        [Fact]
+        public void DspEnableDialogBypassesTheInputChannel()
+        {
+            var dev = new NERackmountDevice();
+            using (var f = new frmDspEnable { Device = dev })
+            {
+                f.Show();
+                All(f).OfType<CheckBox>().Single(c => c.Text.StartsWith("Input 1:")).Checked = false;
+            }
+            DalvitraDSP dsp = dev.getDSPFromInChan(0);
+            Assert.True(dsp.getChannelDSPBypass(dsp.translateProtocolChannelNumber((int)CHANNEL_TYPE.INPUT, 0)));
+        }
+
+        [Fact]
+        public void NetworkPropertiesRenameTheDevice()
+        {
+            var dev = new NERackmountDevice();
+            using (var f = new Form())
+            {
+                var props = new DeviceProperties { device = dev };
+                f.Controls.Add(props);
+                f.Show();
+                var name = Field<TextBox>(props, "txtDeviceName");
+                name.Text = "Lobby";
+                Leave(name);
+            }
+            Assert.Equal("Lobby", dev.DeviceName);
+        }
+
+        [Fact]
+        public void SecuritySaveChangesUpdatesTheUser()
+        {
+            var dev = new NERackmountDevice();
+            using (var f = new Form())
+            {
+                var sec = new DeviceSecurity { device = dev };
+                f.Controls.Add(sec);
+                f.Show();
+                Field<TextBox[]>(sec, "txtUserName")[0].Text = "op";
+                Field<TextBox[]>(sec, "txtUserPW")[0].Text = "1234";
+                Field<Button>(sec, "saveChangesButton").PerformClick();
+            }
+            Assert.Equal("op", dev.getUser(0).name);
+            Assert.Equal("1234", dev.getUser(0).pw);
+        }
+    }
+}
