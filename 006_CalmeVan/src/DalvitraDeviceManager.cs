@@ -628,6 +628,7 @@ namespace CalmeVan
                 // A MAC string that does not parse to exactly 6 bytes leaves the device's default
                 // MAC in place, so the lookups below use that default key.
                 if (macbytes.Length == 6) device.MacAddress = macbytes;
+                device.ServerPort = serverPort;
 
                 if ((add_new_device == ADD_NEW_DEVICE.AUTOMATIC) || this._dalvitraDevices.ContainsKey(device.MacAddress_ToString))
                 {

@@ -54,7 +54,11 @@ namespace DeviceStandIn
 
         public void Start()
         {
-            _udp = new UdpClient(EndPoint);
+            // Mono binds with SO_REUSEADDR by default: a second device on the same port would then
+            // share its traffic instead of failing, so the port is bound exclusively.
+            _udp = new UdpClient(AddressFamily.InterNetwork);
+            _udp.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, false);
+            _udp.Client.Bind(EndPoint);
             _thread = new Thread(Listen) { IsBackground = true, Name = "DeviceStandIn" };
             _thread.Start();
         }
