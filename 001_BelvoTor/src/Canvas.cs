@@ -490,7 +490,7 @@ namespace BelvoTor
                 case "SourceCanvasItem": return new sourceCanvasItem(0, 0);
                 case "LogicCanvasItem": return new logicOutCanvasItem(0, 0);
                 case "ShutdownCanvasItem": return new shutdownCanvasItem(0, 0);
-                case "WR5CanvasItem": return new wr5CanvasItem();
+                case "WR5CanvasItem": return new wr5CanvasItem { WR5 = null };
                 case "RD8CCanvasItem": return new rd8cCanvasItem();
                 case "PSSCanvasItem": return new ProteaSSCanvasItem(ProteaSSCanvasItem.PSS_Products._VCM88E, "", 0, 0);
             }

@@ -447,6 +447,7 @@ namespace BelvoTor
         {
             // Discards all pages and leaves one default page.
             _canvasPages.Clear();
+            this.tabControl1.SelectedIndex = -1;
             this.tabControl1.TabPages.Clear();
             this.addPage();
             // Raised directly so that listeners learn of the new page even when the selected index

@@ -124,7 +124,7 @@ namespace BelvoTor
             => Directory.GetFiles(folder, filename, SearchOption.AllDirectories).FirstOrDefault();
 
         string FirstMatchingFileInsideFolder(Environment.SpecialFolder folder, string filename) =>
-            FirstMatchingFileInsideFolder(Environment.GetFolderPath(folder), filename);
+            Environment.GetFolderPath(folder) == "" ? null : FirstMatchingFileInsideFolder(Environment.GetFolderPath(folder), filename);
 
         /// <summary>
         /// Searches the folder holding this assembly, resolved from its code base URI to a local
