@@ -130,9 +130,9 @@ namespace CymeVan
                 new ToolStripMenuItem("Image", null, canvasManager.newImageClick),
                 new ToolStripMenuItem("Bring to front", null, canvasManager.selectedBrintToFront),
                 new ToolStripMenuItem("Send to back", null, canvasManager.selectedSendToBack),
-                new ToolStripMenuItem("Grid", null, (s, e) => { ToolStripMenuItem m = (ToolStripMenuItem)s; m.Checked = !m.Checked; canvasManager.DisplayGrid = m.Checked; }),
+                new ToolStripMenuItem("Grid", null, (s, e) => ((ToolStripMenuItem)s).Checked = canvasManager.DisplayGrid = !canvasManager.DisplayGrid) { Checked = true },
                 lineWeightMenu(),
-                new ToolStripMenuItem("Add online devices", null, (s, e) => { ToolStripMenuItem m = (ToolStripMenuItem)s; m.Checked = !m.Checked; canvasManager.AutoAddOnlineDevices = m.Checked; }),
+                new ToolStripMenuItem("Add online devices", null, (s, e) => ((ToolStripMenuItem)s).Checked = canvasManager.AutoAddOnlineDevices = !canvasManager.AutoAddOnlineDevices) { Checked = true },
                 new ToolStripMenuItem("Show canvas", null, (s, e) => { canvasWindow.Show(); canvasWindow.Activate(); })));
             menu.Items.Add(new ToolStripMenuItem("&Tools", null,
                 new ToolStripMenuItem("Scan for devices", null, (s, e) => ipServer.Server_ScanForDevices()),
