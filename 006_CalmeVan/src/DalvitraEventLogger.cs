@@ -124,7 +124,8 @@ namespace CalmeVan
 
         public string LogName
         {
-            get { return winELog.LogDisplayName; }
+            // Mono's event log has no display name before the log's first entry: the log name stands for it.
+            get { try { return winELog.LogDisplayName; } catch (InvalidOperationException) { return sLog; } }
             set {}
         }
 

@@ -123,7 +123,7 @@ namespace CymeVan
         /// </summary>
         private void cmbDev_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (_devMap[cmbDev.SelectedIndex].Remotes.Count == 0)
+            if ((_devMap[cmbDev.SelectedIndex].Remotes?.Count ?? 0) == 0)
             {
                 cmbWR5s.Items.Clear();
                 cmbWR5s.Text = @"未检测到遥控器";
