@@ -4,7 +4,7 @@ set -eo pipefail
 cd "$(dirname "$0")"
 dotnet build CymeVan.sln -c Release -nologo -v q
 runner="$(ls -d ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48)/xunit.console.exe"
-run=(mono "$runner" tests/bin/Release/net48/Tests.dll -noshadow)
+run=(mono "$runner" tests/bin/Release/net48/Tests.dll -noshadow -parallel none)
 [ -z "$DISPLAY" ] && run=(xvfb-run -a "${run[@]}")
 set +e
 "${run[@]}" | tee /tmp/xunit.$$.log

@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using BriroDex;
+using CalmeVan;
+using CymeVan;
+using DeviceStandIn;
+using TorleRen;
+using Xunit;
+
+namespace Tests
+{
+    public class ToolsMenuTests
+    {
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        private static Form pumpUntil(Func<Form> found)
+        {
+            var watch = Stopwatch.StartNew();
+            Form f;
+            while ((f = found()) == null && watch.ElapsedMilliseconds < 15000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return f;
+        }
+
+        private static Form openForm(string typeName)
+        {
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName);
+        }
+
+        [Fact]
+        public void LogSettings_UncheckedCategoryIsNotRecorded()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "evlog-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + folder);
+            DalvitraEventLogger previous = DalvitraDeviceManager.eventLogger;
+            var logger = DalvitraDeviceManager.eventLogger = new DalvitraEventLogger();
+            try
+            {
+                using (var form = new frmLogControl())
+                {
+                    Find<CheckBox>(form, "ckbxDevEvt").Checked = false;
+                    Find<CheckBox>(form, "ckbxServEvt").Checked = true;
+                }
+                logger.writeEvent(DalvitraEventLogger.DalvitraEvents.DeviceEvents, 1, "dev-" + folder, "");
+                logger.writeEvent(DalvitraEventLogger.DalvitraEvents.ServerEvents, 2, "serv-" + folder, "");
+
+                string[] messages = new System.Diagnostics.EventLog(logger.LogName).Entries.Cast<EventLogEntry>().Select(e => e.Message).ToArray();
+                Assert.Contains(messages, m => m.Contains("serv-" + folder));
+                Assert.DoesNotContain(messages, m => m.Contains("dev-" + folder));
+            }
+            finally
+            {
+                DalvitraDeviceManager.eventLogger = previous;
+                Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", null);
+            }
+        }
+
+        [Fact]
+        public void FlashProgrammer_SendsTheChosenFileToTheDeviceInItsFields()
+        {
+            var program = Enumerable.Range(0, 700).Select(i => (byte)(i * 3)).ToArray();
+            uint crc = 0xFFFFFFFF;
+            foreach (byte b in program)
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++)
+                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+            }
+            crc = ~crc;
+            var file = new List<byte> { 21, 0, 57, 0, 0, (byte)(program.Length >> 8), (byte)program.Length, (byte)(crc >> 24), (byte)(crc >> 16), (byte)(crc >> 8), (byte)crc };
+            file.AddRange(program);
+            string path = Path.GetTempFileName();
+            File.WriteAllBytes(path, file.ToArray());
+
+            using (var device = new StandInDevice(21, "Amp1", port: 3151))
+            {
+                device.Start();
+                var form = new frmFlashProgram { deviceIP = "127.0.0.1", deviceMac = BitConverter.ToString(device.Mac), devicePort = "3151", serverPort = "0" };
+                form.Show();
+                var ctrl = form.Controls.OfType<flashProgrammerCtrl>().Single();
+                // What the file dialog of "Select File" does.
+                Find<TextBox>(ctrl, "txtFileName").Text = path;
+                ((DalvitraFlashDownloader)typeof(flashProgrammerCtrl).GetField("flashupdate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ctrl)).loadFile(path);
+
+                Find<Button>(ctrl, "btnReprogram").PerformClick();
+                Form done = pumpUntil(() => form.IsDisposed ? openForm("MessageBoxForm") : null);
+                Assert.NotNull(done);
+                Assert.Equal("Program Download Complete", done.Text);
+                done.Close();
+
+                byte[] get = { 0x8F, 0x8F, 0x8F, 0x8F };
+                byte[] reply = device.Handle(get.Concat(device.Mac).Concat(new byte[] { 0, 0, 0, 0, 113, 0, 0xFF }).ToArray()).Single();
+                Assert.Equal(new byte[] { 113, 2, 0, 57 }, reply.Skip(14).Take(4).ToArray());
+            }
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void LoadTest_ListsOnlineDspAmplifiersAndReportsEachChannel()
+        {
+            var devMan = new DalvitraDeviceManager(new BulkParameterService(new UDPSocketService()));
+            var ip = System.Net.IPAddress.Loopback;
+            devMan.processNewEthDevice("02-00-00-00-41-15", 21, new List<byte[]> { new byte[] { 0x6E, 4, 0x41, 0x6D, 0x70, 0x31 }, new byte[] { 0x71, 3, 0, 1, 0x02 } }, ip, 3152);
+            devMan.processNewEthDevice("02-00-00-00-41-16", 21, new List<byte[]> { new byte[] { 0x6E, 4, 0x41, 0x6D, 0x70, 0x32 } }, ip, 3152);
+            devMan.processNewEthDevice("02-00-00-00-41-08", 8, new List<byte[]> { new byte[] { 0x6E, 4, 0x41, 0x6D, 0x70, 0x33 } }, ip, 3152);
+
+            new SystemTest { DeviceManager = devMan }.startLoadTests();
+            Form results = pumpUntil(() => openForm("frmLoadResults"));
+            Form analysis = openForm("frmLoadAnalysis");
+            try
+            {
+                TreeNode root = analysis.Controls.OfType<AmplifierTreeView>().Single().Nodes[0];
+                Assert.Equal(new[] { "Amp1" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+                Assert.NotNull(results);
+                // No reference sweep was stored on the amplifier: both channels report a mismatch.
+                Assert.Contains("Amp1 Channel 2:  MISMATCH", results.Controls.OfType<TextBox>().Single().Text);
+            }
+            finally
+            {
+                analysis.Close();
+                devMan.dispose();
+            }
+        }
+    }
+}
