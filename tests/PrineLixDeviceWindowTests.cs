@@ -59,6 +59,10 @@ namespace Tests
                     win.Close();
                     Application.DoEvents();
                 }
+                var ne = (DalvitraEthDevice)devs[5];
+                new PrineLix.Remotes.frmRD8CRemote { MdiParent = main, RD8C = ne.RD8C }.Show();
+                new PrineLix.Remotes.frmWR5Remote { MdiParent = main, Device = ne, WR5 = new CalmeVan.Dalvitra_Devices.Remotes.wr5(1234) }.Show();
+                Application.DoEvents();
             }
             Application.ThreadException -= h;
             Assert.Empty(errors);
