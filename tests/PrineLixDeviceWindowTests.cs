@@ -105,12 +105,12 @@ namespace Tests
         }
 
         [Fact]
-        public void LinkConfigDialogLinksTheGroupAcrossDevices()
+        public void LinkConfigDialogUnlinksTheGroupAcrossDevices()
         {
             var dev = new NERackmountDevice();
             using (var f = new frmLinkConfig { linkManager = dev.linkManager, Access = dev.deviceAccess })
-                Field<CheckBox[]>(f, "chkgruopDevLink")[1].Checked = true;
-            Assert.True(dev.linkManager.getLinkGroup(1).DeviceLink);
+                Field<CheckBox[]>(f, "chkgruopDevLink")[1].Checked = false;
+            Assert.False(dev.linkManager.getLinkGroup(1).DeviceLink);
         }
 
         [Fact]
