@@ -325,6 +325,8 @@ namespace CalmeVan
         {
             string end_tag = xmlIn.Name;
             List<byte[]> options = new List<byte[]>();
+            if (xmlIn.IsEmptyElement)
+                return options;
             do
             {
                 xmlIn.Read();
