@@ -136,6 +136,8 @@ namespace CymeVan
                 new ToolStripMenuItem("Show canvas", null, (s, e) => { canvasWindow.Show(); canvasWindow.Activate(); })));
             menu.Items.Add(new ToolStripMenuItem("&Tools", null,
                 new ToolStripMenuItem("Scan for devices", null, (s, e) => ipServer.Server_ScanForDevices()),
+                new ToolStripMenuItem("Project preset save...", null, (s, e) => new PrineLix.Preset.frmProjectPresetSave { DeviceManager = deviceManager }.Show(this)),
+                new ToolStripMenuItem("Project preset recall...", null, (s, e) => new PrineLix.Preset.frmProjectPresetRecall { DeviceManager = deviceManager }.Show(this)),
                 new ToolStripMenuItem("Log settings...", null, (s, e) => new frmLogControl().ShowDialog(this)),
                 new ToolStripMenuItem("WR5 flash...", null, (s, e) => new frmWR5FlashDevSelect { DeviceManager = deviceManager }.Show(this)),
                 new ToolStripMenuItem("Flash programmer...", null, (s, e) => ipServer.Server_FlashReprogram(null)),
