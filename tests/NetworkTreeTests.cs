@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -10,6 +11,9 @@ using PrineLix.Preset;
 using Xunit;
 using DT = GalraZo.DalvitraConstants.DEVICE_TYPE;
 using Timer = System.Windows.Forms.Timer;
+
+// WinForms under Mono (libgdiplus/pango) crashes when forms are built on several threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
@@ -133,6 +137,36 @@ namespace Tests
                 Click(to.ControlForm, "onLoadAllFromDisk", typeof(DalvitraDeviceControl));
                 Pump(() => !Application.OpenForms.OfType<frmPresetStatus>().Any());
                 Assert.Equal("Evening", to.getPresetName(2));
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void SubPresetLoadedFromABulkFileIsReportedByTheDevice()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".pre");
+            File.WriteAllText(file, "<DSP_NE_Bulk_Dump Device_Type=\"6\"><Preset Number=\"3\" Name=\"Band\"><Option>02-03-01-00-01</Option></Preset></DSP_NE_Bulk_Dump>");
+            using (var standIn = new DeviceStandIn.StandInDevice((byte)DT.NE2424M, "Stage", "Live", port: 3129))
+            using (var main = new CymeVan.CymeVan())
+            using (AnswerDialogs(file))
+            {
+                standIn.Start();
+                main.Show();
+                main.IPServer.Server_ScanForDevices(IPAddress.Loopback, 3129);
+                string mac = ethHelper.EthHelper.ToString(standIn.Mac, true);
+                Pump(() => main.DeviceManager.devices.ContainsKey(mac) && ((DalvitraDevice)main.DeviceManager.devices[mac]).subPresetSupported);
+                var dev = (DalvitraDevice)main.DeviceManager.devices[mac];
+                main.openDeviceWindow(dev);
+
+                Click(dev.ControlForm, "onLoadAllFromDisk", typeof(DalvitraDeviceControl));
+                Pump(() => !Application.OpenForms.OfType<frmPresetStatus>().Any());
+
+                Click(dev.ControlForm, "onSubPresetReportClick", typeof(DalvitraDeviceControl));
+                var recall = Application.OpenForms.OfType<frmPresetRecall>().Single();
+                recall.Controls.OfType<ListBox>().First().SelectedIndex = 2;
+                recall.Controls.OfType<Button>().First(b => b.Text == "Report").PerformClick();
+                var report = (TreeView)typeof(frmPresetReport).GetField("treeView", Any).GetValue(Application.OpenForms.OfType<frmPresetReport>().Single());
+                Assert.Equal("Inputs/Input 1/Muted", report.Nodes[0].FirstNode.FirstNode.FullPath.Replace("\\", "/"));
                 main.Close();
             }
         }
