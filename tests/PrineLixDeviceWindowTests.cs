@@ -108,8 +108,12 @@ namespace Tests
         public void LinkConfigDialogUnlinksTheGroupAcrossDevices()
         {
             var dev = new NERackmountDevice();
-            using (var f = new frmLinkConfig { linkManager = dev.linkManager, Access = dev.deviceAccess })
+            using (var f = new frmLinkConfig())
+            {
+                f.Show();
+                f.linkManager = dev.linkManager;
                 Field<CheckBox[]>(f, "chkgruopDevLink")[1].Checked = false;
+            }
             Assert.False(dev.linkManager.getLinkGroup(1).DeviceLink);
         }
 
