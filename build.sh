@@ -15,4 +15,6 @@ total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$line"); failed=$(sed -E 's/.*Fai
 errors=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$line"); skipped=$(sed -E 's/.*Skipped: ([0-9]+).*/\1/' <<<"$line")
 rm -f /tmp/xunit.$$.log
 echo "$((total - failed - skipped)) passed, $((failed + errors)) failed, $skipped skipped"
+# Once the summary is out the verdict is the summary's (Mono may still crash while shutting down WinForms).
+[ -n "$line" ] && rc=$(( failed + errors > 0 ? 1 : 0 ))
 exit $rc
