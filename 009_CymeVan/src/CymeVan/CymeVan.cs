@@ -177,13 +177,8 @@ namespace CymeVan
         {
             if (node.nodeType == DalvitraNetworkTreeNode.ASHLYTREENODETYPE.DEVICE)
                 openDeviceWindow(node.device);
-            else if (node is DalvitraNetworkTreeNodeRemote remoteNode)
-            {
-                if (remoteNode.Remote is wr5 w)
-                    new frmWR5Remote { MdiParent = this, Device = node.device, WR5 = w }.Show();
-                else if (remoteNode.Remote is rd8c r)
-                    new frmRD8CRemote { MdiParent = this, RD8C = r }.Show();
-            }
+            else if (node is DalvitraNetworkTreeNodeRemote remoteNode && remoteNode.Remote is wr5 w)
+                new frmWR5Remote { MdiParent = this, Device = node.device, WR5 = w }.Show();
         }
 
         /// <summary>
