@@ -146,6 +146,7 @@ namespace PrineLix.NE2424M
                 for (int b = 0; b < 9; b++)
                     place(pIn[i][b], 152 + b * 34, y, 32, 26, "");
                 place(pMix[i], 557, y, 32, 26, "");
+                pMix[i].MixerPanel = true;
                 for (int b = 0; b < 7; b++)
                     place(pOut[i][b], 591 + b * 34, y, 32, 26, "");
                 place(lOut[i], 831, y + 4, 17, 17, "");

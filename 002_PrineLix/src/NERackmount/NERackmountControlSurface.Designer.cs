@@ -95,6 +95,7 @@ namespace PrineLix.NERackmount
 				for (int b = 0; b < 12; b++)
 					place(pIn[i][b], 210 + b * 34, y, 32, 26, "");
 				place(pMix[i], 728, y, 32, 26, "");
+				pMix[i].MixerPanel = true;
 				for (int b = 0; b < 11; b++)
 					place(pOut[i][b], 762 + b * 34, y, 32, 26, "");
 				place(lOut[i], 1140, y + 4, 17, 17, "");

@@ -67,7 +67,7 @@ namespace CalmeVan.Dalvitra_Devices
 
         public bool Chan_Control(CHANNEL_TYPE type)
         {
-            return type == CHANNEL_TYPE.INPUT ? Input_Chan_Control : Output_Chan_Control;
+            return Audio_Parameter_Access || (type == CHANNEL_TYPE.INPUT ? Input_Chan_Control : Output_Chan_Control);
         }
 
         /// <summary>
