@@ -200,9 +200,9 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
         /// <returns>Complex number of geq response at given frequncy</returns>
         public GalraZo.CNum evaluateAtFreq(double w)
         {
-            if (a == null) { a = new CNum(0, 0); }
-            if (tmp1 == null) { tmp1 = new CNum(0, 0); }
-            if (tmp2 == null) { tmp2 = new CNum(0, 0); }
+            if ((object)a == null) { a = new CNum(0, 0); }
+            if ((object)tmp1 == null) { tmp1 = new CNum(0, 0); }
+            if ((object)tmp2 == null) { tmp2 = new CNum(0, 0); }
             // Coefficients are recomputed only after a change; after the first call _FR is never
             // null.
             if (hasChanged) { calculateCoeff(); }
