@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
 using CalmeVan.Dalvitra_Devices.NERackmount;
@@ -149,6 +150,17 @@ namespace Tests
                 Assert.Null(source.dsp.getFunction(source.channel, source.block));
                 Assert.Empty(source.Controls);
             }
+        }
+
+        [Fact]
+        public void GraphicEqResponseAtABandsCentreIsItsGain()
+        {
+            var amp = new PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.AMP2400D) { dsp1Installed = true };
+            var geq = (geq31Func)amp.getDSP(0).getFunction(0, T.GEQ31);
+            geq.setEQGain(17, 6, false);
+            geq.setEQGain(10, -6, false);
+            double[] db = geq.computeTotalResponse(new[] { 1000, 200, 20000 }.Select(f => 2 * Math.PI * f / 48000).ToArray());
+            Assert.Equal(new[] { 6.0, -6.0, 0.0 }, db.Select(x => Math.Round(x, 1)).ToArray());
         }
     }
 }
