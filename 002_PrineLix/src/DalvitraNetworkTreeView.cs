@@ -568,6 +568,7 @@ namespace PrineLix
     /// <summary>
     /// Prints the right-clicked device's settings pages through the print dialog, using the
     /// tree's PrinterSettings when set. Each run starts again from the device's first page.
+    /// With no printer (InvalidPrinterException) it says so in a message and goes on.
     /// </summary>
     private void printClick(object Sender, EventArgs e)
     {
@@ -587,7 +588,14 @@ namespace PrineLix
         if (dlg.ShowDialog(this) == DialogResult.OK)
         {
           PrinterSettings = doc.PrinterSettings;
-          doc.Print();
+          try
+          {
+            doc.Print();
+          }
+          catch (InvalidPrinterException ex)
+          {
+            MessageBox.Show(ex.Message, "Print");
+          }
         }
       }
     }
