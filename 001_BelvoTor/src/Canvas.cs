@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using CalmeVan;
@@ -8,6 +9,7 @@ using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.NE2424M;
 using CalmeVan.Dalvitra_Devices.NERackmount;
 using CalmeVan.Dalvitra_Devices.PEMultiAmp;
+using CalmeVan.Dalvitra_Devices.Remotes;
 using PrineLix.Remotes;
 
 namespace BelvoTor
@@ -34,7 +36,7 @@ namespace BelvoTor
         private PrineLix.clipboard _clipboard;
         private bool _displayGrid = true;
         private DrawingMode _mode = DrawingMode.Selection;
-        private bool _dragging;
+        private bool _dragging, _movingItems;
         private Point _dragStart, _dragCurrent;
         private Point _menuPoint;
         private readonly List<PointF> _polyPoints = new List<PointF>();
@@ -115,6 +117,8 @@ namespace BelvoTor
         {
             hookItem(item);
             Controls.Add(item);
+            // A new item lands in front of those already there, so it is seen.
+            item.BringToFront();
             if (invalidate) Invalidate();
         }
 
@@ -173,13 +177,13 @@ namespace BelvoTor
                 item.select(!item.isSelected());
             else if (!item.isSelected())
                 selectOnly(item);
-            _dragging = item.isSelected();
+            _movingItems = item.isSelected();
             _dragStart = PointToClient(item.PointToScreen(e.Location));
         }
 
         private void item_MouseMove(object sender, MouseEventArgs e)
         {
-            if (!_dragging || e.Button != MouseButtons.Left) return;
+            if (!_movingItems || e.Button != MouseButtons.Left) return;
             CanvasItem item = (CanvasItem)sender;
             Point p = PointToClient(item.PointToScreen(e.Location));
             int dx = p.X - _dragStart.X, dy = p.Y - _dragStart.Y;
@@ -193,7 +197,7 @@ namespace BelvoTor
 
         private void item_MouseUp(object sender, MouseEventArgs e)
         {
-            _dragging = false;
+            _movingItems = false;
         }
 
         private void item_KeyDown(object sender, KeyEventArgs e)
@@ -441,6 +445,11 @@ namespace BelvoTor
                 prod.DropDownItems.Add(name, null, (s, e) => addAtMenuPoint(new ProteaSSCanvasItem(product, name, 0, 0)));
             }
             cMnuNewDev.Items.Add(prod);
+            ToolStripMenuItem wr5s = new ToolStripMenuItem("WR5 Remote");
+            ToolStripMenuItem rd8cs = new ToolStripMenuItem("RD8C Remote");
+            cMnuNewDev.Items.Add(wr5s);
+            cMnuNewDev.Items.Add(rd8cs);
+            cMnuNewDev.Opening += (s, e) => listRemotes(wr5s, rd8cs);
             cMnuNewDev.Items.Add(new ToolStripSeparator());
             cMnuNewDev.Items.Add("Fader", null, (s, e) => addAtMenuPoint(new faderCanvasItem()));
             cMnuNewDev.Items.Add("Led", null, (s, e) => addAtMenuPoint(new ledCanvasItem(0, 0)));
@@ -450,6 +459,30 @@ namespace BelvoTor
             cMnuNewDev.Items.Add("Source Button", null, (s, e) => addAtMenuPoint(new sourceCanvasItem(0, 0)));
             cMnuNewDev.Items.Add("Logic Out Button", null, (s, e) => addAtMenuPoint(new logicOutCanvasItem(0, 0)));
             cMnuNewDev.Items.Add("Standby Button", null, (s, e) => addAtMenuPoint(new shutdownCanvasItem(0, 0)));
+        }
+
+        /// <summary>
+        /// The online devices' remotes come and go, so they are listed afresh each time the menu
+        /// opens: every WR5 of a device, and the RD8C of each device that has one.
+        /// </summary>
+        private void listRemotes(ToolStripMenuItem wr5s, ToolStripMenuItem rd8cs)
+        {
+            wr5s.DropDownItems.Clear();
+            rd8cs.DropDownItems.Clear();
+            if (DeviceManager != null)
+                lock (DeviceManager.devices)
+                    foreach (DalvitraDevice dev in DeviceManager.devices.Values)
+                    {
+                        IRemotes rem = dev as IRemotes;
+                        if (rem == null) continue;
+                        if (rem.RemotesSupported && rem.Remotes != null)
+                            foreach (wr5 w in rem.Remotes.OfType<wr5>())
+                                wr5s.DropDownItems.Add(dev.DeviceName + ": " + w.name.TrimEnd('\0', ' '), null, (s, e) => addAtMenuPoint(new wr5CanvasItem(dev, w, 0, 0)));
+                        if (rem.RD8CRemotesSupported && rem.RD8C != null && rem.RD8C.RD8CPresent)
+                            rd8cs.DropDownItems.Add(dev.DeviceName, null, (s, e) => addAtMenuPoint(new rd8cCanvasItem(dev, 0, 0)));
+                    }
+            wr5s.Enabled = wr5s.DropDownItems.Count > 0;
+            rd8cs.Enabled = rd8cs.DropDownItems.Count > 0;
         }
 
         private void addOfflineDevice(DalvitraDevice dev)

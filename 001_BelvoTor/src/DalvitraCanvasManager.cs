@@ -459,9 +459,9 @@ namespace BelvoTor
         public void newtextClick(object sender, System.EventArgs e)
         {
              textCanvasItem ti = new textCanvasItem();
-            ti.move(new PointF(5, 5)); // set its position on the page well within it.
-            AddShape(ti);
-            ti.showProperties();  // then display it's properties to get it's text etc,
+            ti.showProperties();  // first display it's properties to get it's text etc, and with it its size,
+            if (!ti.IsDisposed)
+                AddShape(ti);     // so a free spot where it is seen is found for it
             this.Invalidate();    // Force a Redraw of those controls.
         }
 

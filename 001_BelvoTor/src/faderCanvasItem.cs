@@ -30,8 +30,12 @@ namespace BelvoTor
             avFader1.KeyDown += new KeyEventHandler(avFader1_KeyDown);
             avFader1.MouseDown += new MouseEventHandler(avFader1_MouseDown);
             avFader1.MouseUp += new MouseEventHandler(avFader1_MouseUp);
-            avFader1.MouseMove += new MouseEventHandler(avFader1_MouseMove);
             Size = new Size(32, 190);
+            // Undocks the fader and insets it 3 pixels each side: the frame left around it is
+            // where the tile is dragged, a drag on the fader only sets its value.
+            avFader1.Dock = DockStyle.None;
+            avFader1.Bounds = new Rectangle(3, 3, Width - 6, Height - 6);
+            avFader1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             avFader1.ShowBorder = true;
             HelpProvider hp = new HelpProvider();
             hp.HelpNamespace = "PSSNEHelp.chm";
@@ -49,14 +53,9 @@ namespace BelvoTor
             }
         }
         /// <summary>
-        /// Forwards fader mouse and key events so the canvas sees them as this item's own
-        /// (selection, dragging, context menu).
+        /// Forwards fader clicks and keys so the canvas sees them as this item's own (selection,
+        /// context menu); its moves are not forwarded, so dragging the knob never moves the tile.
         /// </summary>
-        void avFader1_MouseMove(object sender, MouseEventArgs e)
-        {
-            OnMouseMove(e);
-        }
-
         void avFader1_MouseUp(object sender, MouseEventArgs e)
         {
            OnMouseUp(e);
@@ -563,6 +562,15 @@ namespace BelvoTor
 
         }
         AVFader avFader1;
+
+        /// <summary>
+        /// Paints the frame the tile is dragged by.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            e.Graphics.Clear(Color.DarkGray);
+            base.OnPaint(e);
+        }
         protected override void OnMouseDown(MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
