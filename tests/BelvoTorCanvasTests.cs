@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using BelvoTor;
@@ -56,9 +57,9 @@ namespace Tests
             Load(m, saved);
             pages = Pages(m);
             Assert.Equal(2, pages.Count);
-            Assert.IsType<LineCanvasItem>(pages[0].Controls[0]);
+            Assert.IsType<LineCanvasItem>(pages[0].Controls[2]);
             Assert.IsType<RectCanvasItem>(pages[0].Controls[1]);
-            Assert.Equal("Stage left", ((textCanvasItem)pages[0].Controls[2]).text);
+            Assert.Equal("Stage left", ((textCanvasItem)pages[0].Controls[0]).text);
             Assert.Equal(new System.Drawing.Point(30, 40), pages[0].Controls[1].Location);
             Assert.Single(pages[1].Controls);
             Assert.Equal(saved, Save(m));
@@ -107,13 +108,97 @@ namespace Tests
 
             Load(m, saved);
             c = Pages(m)[0];
-            NERackmountDevice dev = Assert.IsType<NERackmountDevice>(((DeviceCanvasItem)c.Controls[0]).device);
+            NERackmountDevice dev = Assert.IsType<NERackmountDevice>(((DeviceCanvasItem)c.Controls[1]).device);
             Assert.Equal(CalmeVan.CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_8x8, dev.Model);
-            canvasFaderControl info = (canvasFaderControl)((faderCanvasItem)c.Controls[1]).FaderControlInfo;
+            canvasFaderControl info = (canvasFaderControl)((faderCanvasItem)c.Controls[0]).FaderControlInfo;
             Assert.Equal(2, info.Channel);
             Assert.Equal(canvasFaderControl.canvasFaderType.DSP_GAIN, info.FaderType);
             Assert.Equal(dev.MacAddress_ToString, info.Device.MacAddress_ToString);
             Assert.Equal(saved, Save(m));
+        }
+
+        static void Mouse(Control c, string what, int x, int y)
+        {
+            typeof(Control).GetMethod("OnMouse" + what, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
+        [Fact]
+        public void DraggingABoundFadersKnobSetsTheGainAndOnlyItsFrameMovesTheTile()
+        {
+            using (Form form = new Form { Size = new System.Drawing.Size(800, 600) })
+            {
+                DalvitraCanvasManager m = new DalvitraCanvasManager(null, null) { Dock = DockStyle.Fill };
+                form.Controls.Add(m);
+                form.Show();
+                Canvas c = Pages(m)[0];
+                Find(c.cMnuNewDev.Items, "NE_RACKMOUNT_8x8").PerformClick();
+                CalmeVan.DalvitraDevice dev = ((DeviceCanvasItem)c.Controls[0]).device;
+                faderCanvasItem f = new faderCanvasItem();
+                f.FaderControlInfo = new canvasFaderControl(dev, 2, canvasFaderControl.canvasFaderType.DSP_GAIN);
+                c.AddShape(f, true);
+                f.move(new System.Drawing.PointF(300, 20));
+                Application.DoEvents();
+                PrineLix.DisplayControls.AVFader knob = (PrineLix.DisplayControls.AVFader)f.Controls[0];
+                CalmeVan.Dalvitra_Devices.DalvitraDSP dsp = dev.getDSPFromInChan(2);
+                var gain = (CalmeVan.Dalvitra_Devices.DSP_Functions.gainFunc)dsp.getFunction(dsp.translateHostChannelNumber(2), CalmeVan.CalmeVanConstants.DSPFUNCTIONTYPES.GAIN);
+                int y = (int)typeof(PrineLix.DisplayControls.AVFader).GetMethod("ValueToY", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(knob, new object[] { knob.Value });
+
+                Mouse(knob, "Down", 10, y);
+                Mouse(knob, "Move", 10, y + 60);
+                Mouse(knob, "Up", 10, y + 60);
+                Assert.Equal(new System.Drawing.Point(300, 20), f.Location);
+                Assert.Equal((knob.Value - 101) / 2.0f, gain.gain);
+                Assert.NotEqual(0f, gain.gain);
+
+                float set = gain.gain;
+                Mouse(f, "Down", 1, 100);
+                Mouse(f, "Move", 41, 130);
+                Mouse(f, "Up", 41, 130);
+                Assert.Equal(new System.Drawing.Point(340, 50), f.Location);
+                Assert.Equal(set, gain.gain);
+                form.Close();
+            }
+        }
+
+        static byte[] Wr5Found(int serial, string name)
+        {
+            // A device's answer to the remote discovery: which WR5 answered on its RS232 port.
+            List<byte> o = new List<byte> { 0xA0, 31, 1, 0xF0, 0, 1, 0x2A, 0x0D, 1, 12, (byte)(serial / 128), (byte)(serial % 128) };
+            o.AddRange(Encoding.ASCII.GetBytes(name.PadRight(20)));
+            o.Add(0);
+            return o.ToArray();
+        }
+
+        [Fact]
+        public void TheMenusRemoteTilesOfAnOnlineDeviceOpenTheirRemoteWindows()
+        {
+            var devMan = new CalmeVan.DalvitraDeviceManager(new CalmeVan.BulkParameterService(new CalmeVan.UDPSocketService()));
+            devMan.processNewEthDevice("02-00-00-00-14-01", 14, new List<byte[]> { new byte[] { 0x6E, 5, 0x52, 0x61, 0x63, 0x6B, 0x31 },
+                Wr5Found(200, "Lobby"), new byte[] { 0x50, 9, 1, 16, 0, 0, 0, 0, 0, 0, 0 } }, System.Net.IPAddress.Loopback, 3100);
+            CalmeVan.Dalvitra_Devices.IRemotes dev = (CalmeVan.Dalvitra_Devices.IRemotes)devMan.getDevice("02-00-00-00-14-01");
+            DalvitraCanvasManager m = new DalvitraCanvasManager(null, null) { DeviceManager = devMan };
+            Canvas c = Pages(m)[0];
+            try
+            {
+                c.cMnuNewDev.Show(c, System.Drawing.Point.Empty);
+                Find(c.cMnuNewDev.Items, "Rack1: Lobby").PerformClick();
+                c.cMnuNewDev.Show(c, System.Drawing.Point.Empty);
+                Find(Find(c.cMnuNewDev.Items, "RD8C Remote").DropDownItems, "Rack1").PerformClick();
+                foreach (Control tile in c.Controls)
+                    typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tile, new object[] { System.EventArgs.Empty });
+
+                PrineLix.Remotes.frmWR5Remote wr5 = Application.OpenForms.OfType<PrineLix.Remotes.frmWR5Remote>().Single();
+                Assert.Same(dev.Remotes[0], wr5.WR5);
+                Assert.Equal(200, wr5.WR5.serialNumber);
+                Assert.Same(dev.RD8C, Application.OpenForms.OfType<PrineLix.Remotes.frmRD8CRemote>().Single().RD8C);
+            }
+            finally
+            {
+                foreach (Form f in Application.OpenForms.OfType<Form>().ToList())
+                    f.Close();
+                devMan.dispose();
+            }
         }
 
         [Fact]
