@@ -1,6 +1,8 @@
 // Stand-in for a networked DSP device (no real device can be had here). It answers the UDP protocol
 // the program speaks on port 3100: discovery (F8), GET (8F, also the heartbeat), SET (AA) and
 // sub-presets (7F) and the firmware download (F1). It holds the options that were set and returns them on a later GET.
+// A PC that asks for updates (F8, opcode 40) is sent what the device measures (F8, opcode 41, to port 3316): the
+// amplifier's load analysis answers each request with the load it was given (Loads, in ohms, one per channel).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,12 +21,15 @@ namespace DeviceStandIn
         private readonly byte[] _identity = { 100, 110, 111, 113, 52, 108 };
         private byte[] _flashHeader;
         private byte[] _flash;
+        private readonly Dictionary<IPEndPoint, byte[]> _updateTo = new Dictionary<IPEndPoint, byte[]>();
         private UdpClient _udp;
         private Thread _thread;
 
         public byte ProductCode { get; }
         public byte[] Mac { get; }
         public IPEndPoint EndPoint { get; }
+        /// <summary>The load on each amplifier channel in ohms (the last one for the channels above); none: nothing is measured.</summary>
+        public List<float> Loads { get; } = new List<float>();
 
         public StandInDevice(byte productCode, string name, string group = "", byte[] mac = null, string ip = "127.0.0.1", int port = 3100, byte firmwareRev = 1, byte presets = 16)
         {
@@ -81,7 +86,7 @@ namespace DeviceStandIn
                 catch (NullReferenceException) { return; }
                 try
                 {
-                    foreach (byte[] reply in Handle(msg))
+                    foreach (byte[] reply in Handle(msg, from))
                         _udp.Send(reply, reply.Length, from);
                 }
                 catch (SocketException) { }
@@ -89,7 +94,7 @@ namespace DeviceStandIn
         }
 
         /// <summary>Replies to one datagram (none when it is not for this device).</summary>
-        public List<byte[]> Handle(byte[] msg)
+        public List<byte[]> Handle(byte[] msg, IPEndPoint from = null)
         {
             var replies = new List<byte[]>();
             if (msg.Length < 14 || msg[1] != msg[0] || msg[2] != msg[0] || msg[3] != msg[0])
@@ -101,6 +106,8 @@ namespace DeviceStandIn
                     case 0xF8:
                         if (msg.Length >= 20 && msg[16] == 0x20)
                             replies.Add(Discovery(msg));
+                        else if (msg.Length >= 20 && msg[16] == 0x40 && from != null && ForMe(msg))
+                            _updateTo[new IPEndPoint(from.Address, 3316)] = msg.Skip(10).Take(6).ToArray();
                         break;
                     case 0x8F:
                         if (ForMe(msg))
@@ -161,7 +168,11 @@ namespace DeviceStandIn
         private byte[] Set(byte[] msg)
         {
             foreach (byte[] o in Options(msg, 30))
+            {
                 Store(o);
+                if (o[0] == 0xF4 && o.Length >= 6)
+                    MeasureLoad(o);
+            }
             var r = new byte[30];
             Array.Copy(msg, r, 28);
             r[28] = 0x01;
@@ -249,6 +260,46 @@ namespace DeviceStandIn
             Array.Copy(msg, r, 19);
             r[19] = status;
             return r;
+        }
+
+        /// <summary>
+        /// Load analysis request (F4: 00, channel, frequency hi/lo, level) while the held F5 is on: the load of
+        /// that channel at that frequency (a resistance: the same at every frequency, phase 0) is pushed as
+        /// F4: 00, channel, frequency hi/lo, load, phase (floats, most significant byte first), valid.
+        /// </summary>
+        private void MeasureLoad(byte[] request)
+        {
+            if (Loads.Count == 0 || !Find(0xF5, new byte[0]).Any(o => o.Length > 2 && o[2] != 0))
+                return;
+            var m = new List<byte> { 0xF4, 13, 0, request[3], request[4], request[5] };
+            m.AddRange(BigEndian(Loads[Math.Min(request[3], Loads.Count - 1)]));
+            m.AddRange(BigEndian(0f));
+            m.Add(1);
+            Push(m.ToArray());
+        }
+
+        private static byte[] BigEndian(float value)
+        {
+            byte[] b = BitConverter.GetBytes(value);
+            if (BitConverter.IsLittleEndian)
+                Array.Reverse(b);
+            return b;
+        }
+
+        /// <summary>Sends options to each PC that asked for updates, as the device pushes its changes.</summary>
+        private void Push(byte[] option)
+        {
+            foreach (KeyValuePair<IPEndPoint, byte[]> pc in _updateTo)
+            {
+                var r = new List<byte> { 0xF8, 0xF8, 0xF8, 0xF8 };
+                r.AddRange(pc.Value);
+                r.AddRange(Mac);
+                r.AddRange(new byte[] { 0x41, ProductCode, 0, 0 });
+                r.AddRange(option);
+                r.Add(0xFF);
+                try { _udp?.Send(r.ToArray(), r.Count, pc.Key); }
+                catch (SocketException) { }
+            }
         }
 
         private static uint Crc32(byte[] data)
