@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using BriroDex;
 using CalmeVan;
+using CalmeVan.Dalvitra_Devices.PEMultiAmp;
 using CymeVan;
 using DeviceStandIn;
 using TorleRen;
@@ -130,6 +131,42 @@ namespace Tests
             {
                 analysis.Close();
                 devMan.dispose();
+            }
+        }
+
+        [Fact]
+        public void LoadTest_MeasuresEachChannelOfTheDeviceAgainstItsReference()
+        {
+            using (var standIn = new StandInDevice(21, "Amp1", "Stage"))
+            {
+                // DSP1 installed; 8 ohms on channel 1, 4 ohms on channel 2.
+                standIn.Store(StandInDevice.Option(113, new byte[] { 0, 1, 0x02 }));
+                standIn.Loads.AddRange(new[] { 8f, 4f });
+                standIn.Start();
+                using (var main = new CymeVan.CymeVan())
+                {
+                    main.Show();
+                    string mac = BitConverter.ToString(standIn.Mac);
+                    Assert.NotNull(pumpUntil(() => main.DeviceManager.devices.ContainsKey(mac) && ((PEMultiAmpDevice)main.DeviceManager.devices[mac]).dsp1Installed ? main : null));
+                    var amp = (PEMultiAmpDevice)main.DeviceManager.devices[mac];
+                    var reference = new loadPlot();
+                    reference.addLoadDataPoint(100, 8f);
+                    reference.addLoadDataPoint(1000, 8f);
+                    amp.ChannelRefSweepData(0).ReferencePlot = amp.ChannelRefSweepData(1).ReferencePlot = reference;
+                    // The measurements come as updates: give the program's update request time to reach the device.
+                    Thread.Sleep(1000);
+
+                    var before = Application.OpenForms.Cast<Form>().ToList();
+                    new SystemTest { DeviceManager = main.DeviceManager }.startLoadTests();
+                    Form results = pumpUntil(() => Application.OpenForms.OfType<frmLoadResults>().FirstOrDefault(f => !before.Contains(f)));
+                    string text = results.Controls.OfType<TextBox>().Single().Text;
+                    Form analysis = results.Owner;
+                    results.Close();
+                    analysis.Close();
+                    main.Close();
+                    Assert.Contains("Amp1 Channel 1:  PASS", text);
+                    Assert.Contains("Amp1 Channel 2:  FAILED", text);
+                }
             }
         }
     }
