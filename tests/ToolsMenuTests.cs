@@ -7,8 +7,10 @@ using System.Threading;
 using System.Windows.Forms;
 using BriroDex;
 using CalmeVan;
+using CalmeVan.Dalvitra_Devices.ProteaCrossover;
 using CymeVan;
 using DeviceStandIn;
+using PrineLix;
 using TorleRen;
 using Xunit;
 
@@ -131,6 +133,49 @@ namespace Tests
                 analysis.Close();
                 devMan.dispose();
             }
+        }
+
+        [Fact]
+        public void UsbScan_ListsTheCrossoverOnceUnderItsGroupAndReadsBackAChange()
+        {
+            Environment.SetEnvironmentVariable("FTDI_STANDIN", "XO000001;DSP 4.8SP;Crossover 1;Stage");
+            using (var main = new CymeVan.CymeVan())
+            {
+                main.Show();
+                ToolStripItem usbScan = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Text == "USB scan");
+                Func<DalvitraNetworkTreeNode[]> listed = () => main.NetworkTree.Nodes[0].Nodes.Cast<TreeNode>()
+                    .SelectMany(g => g.Nodes.OfType<DalvitraNetworkTreeNode>()).Where(n => n.device is proteaCrossover).ToArray();
+                Func<DalvitraDevice, CheckBox> muteOfOutput2 = dev =>
+                {
+                    main.openDeviceWindow(dev);
+                    return dev.ControlForm.Controls.Find("DSPControlSurface1", true).Single().Controls.OfType<CheckBox>().ElementAt(5);
+                };
+
+                // A crossover has answered once its queue of messages to it is empty.
+                Func<DalvitraDevice, bool> answered = dev => ((System.Collections.Queue)typeof(proteaCrossover)
+                    .GetField("txMsgs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dev)).Count == 0;
+
+                usbScan.PerformClick();
+                pumpUntil(() => listed().Any(n => n.Parent.Text == "Stage" && n.Text == "Crossover 1" && answered(n.device)) ? main : null);
+                var first = listed().Single().device;
+                muteOfOutput2(first).Checked = true;
+                first.ControlForm.Close();
+                usbScan.PerformClick();
+                Application.DoEvents();
+                Assert.Single(listed());
+
+                // Dropped and found afresh, the crossover is read from the stand-in's memory.
+                pumpUntil(() => answered(first) ? main : null);
+                main.DeviceManager.removeDevice("XO000001");
+                usbScan.PerformClick();
+                pumpUntil(() => listed().Any(n => n.device != first && answered(n.device) && n.device.Outputs(1).Mute) ? main : null);
+                var again = listed().Single().device;
+                Assert.NotSame(first, again);
+                Assert.True(muteOfOutput2(again).Checked);
+                Assert.False(again.Outputs(0).Mute);
+                main.Close();
+            }
+            Environment.SetEnvironmentVariable("FTDI_STANDIN", null);
         }
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for FTDI's FTD2XX_NET driver wrapper (not available here). Only the members the program calls.
-// No USB device is ever found: the count is 0 and opening fails with FT_DEVICE_NOT_FOUND.
+// No USB device is found unless FTDI_STANDIN names one: "serial;description[;name;group]", e.g.
+// "XO000001;DSP 4.8SP;Crossover;Stage". That device is the crossover of CrossoverStandIn.cs, reached
+// through Write/Read once opened by its serial number and set to 9600 baud, 8N1.
 using System;
 using System.Threading;
 
@@ -37,26 +39,77 @@ namespace FTD2XX_NET
             public string SerialNumber = "";
         }
 
+        private static readonly object sync = new object();
+        private static FTDI owner;
+        private static EventWaitHandle notify;
         private bool _open;
+        private uint _baud;
+        private byte _dataBits, _stopBits, _parity;
+
+        /// <summary>serial, description, name, group of the device FTDI_STANDIN names; null when none.</summary>
+        private static string[] StandIn()
+        {
+            string s = Environment.GetEnvironmentVariable("FTDI_STANDIN");
+            if (string.IsNullOrEmpty(s)) return null;
+            string[] f = (s + ";;;").Split(';');
+            return new[] { f[0], f[1], f[2], f[3] };
+        }
 
         public bool LibraryLoaded { get { return false; } }
         public IntPtr LibraryErrorCode { get { return IntPtr.Zero; } }
         public bool IsOpen { get { return _open; } }
 
-        public FT_STATUS GetNumberOfDevices(ref uint devcount) { devcount = 0; return FT_STATUS.FT_OK; }
-        public FT_STATUS GetDeviceList(FT_DEVICE_INFO_NODE[] devicelist) { return devicelist.Length == 0 ? FT_STATUS.FT_OK : FT_STATUS.FT_DEVICE_NOT_FOUND; }
-        public FT_STATUS OpenBySerialNumber(string serialnumber) { _open = false; return FT_STATUS.FT_DEVICE_NOT_FOUND; }
-        public FT_STATUS Close() { _open = false; return FT_STATUS.FT_OK; }
+        public FT_STATUS GetNumberOfDevices(ref uint devcount) { devcount = StandIn() == null ? 0u : 1u; return FT_STATUS.FT_OK; }
+        public FT_STATUS GetDeviceList(FT_DEVICE_INFO_NODE[] devicelist)
+        {
+            string[] d = StandIn();
+            if (d == null) return devicelist.Length == 0 ? FT_STATUS.FT_OK : FT_STATUS.FT_DEVICE_NOT_FOUND;
+            if (devicelist.Length < 1) return FT_STATUS.FT_INVALID_PARAMETER;
+            devicelist[0] = new FT_DEVICE_INFO_NODE { Flags = owner != null ? 1u : 0u, Type = FT_DEVICE.FT_DEVICE_232R, ID = 0x04036001, LocId = 0x11, SerialNumber = d[0], Description = d[1] };
+            return FT_STATUS.FT_OK;
+        }
+        public FT_STATUS OpenBySerialNumber(string serialnumber)
+        {
+            string[] d = StandIn();
+            lock (sync)
+            {
+                _open = d != null && d[0] == serialnumber && (owner == null || owner == this);
+                if (!_open) return d != null && d[0] == serialnumber ? FT_STATUS.FT_DEVICE_NOT_OPENED : FT_STATUS.FT_DEVICE_NOT_FOUND;
+                owner = this;
+            }
+            CrossoverStandIn.PowerUp(d[2], d[3]);
+            CrossoverStandIn.Flush();
+            return FT_STATUS.FT_OK;
+        }
+        public FT_STATUS Close()
+        {
+            lock (sync)
+            {
+                if (owner == this) { owner = null; notify = null; }
+                _open = false;
+            }
+            return FT_STATUS.FT_OK;
+        }
 
         private FT_STATUS NotOpen { get { return _open ? FT_STATUS.FT_OK : FT_STATUS.FT_INVALID_HANDLE; } }
-        public FT_STATUS Read(byte[] dataBuffer, uint numBytesToRead, ref uint numBytesRead) { numBytesRead = 0; return NotOpen; }
-        public FT_STATUS Write(byte[] dataBuffer, int numBytesToWrite, ref uint numBytesWritten) { numBytesWritten = 0; return NotOpen; }
-        public FT_STATUS GetRxBytesAvailable(ref uint rxQueue) { rxQueue = 0; return NotOpen; }
-        public FT_STATUS SetBaudRate(uint baudRate) { return NotOpen; }
+        public FT_STATUS Read(byte[] dataBuffer, uint numBytesToRead, ref uint numBytesRead) { numBytesRead = _open ? (uint)CrossoverStandIn.Read(dataBuffer, (int)numBytesToRead) : 0; return NotOpen; }
+        public FT_STATUS Write(byte[] dataBuffer, int numBytesToWrite, ref uint numBytesWritten)
+        {
+            numBytesWritten = 0;
+            if (!_open) return NotOpen;
+            numBytesWritten = (uint)Math.Min(numBytesToWrite, dataBuffer.Length);
+            // The unit runs at 9600 baud, 8 data bits, 1 stop bit, no parity: on other settings it reads only garbage.
+            if (_baud == 9600 && _dataBits == 8 && _stopBits == FT_STOP_BITS.FT_STOP_BITS_1 && _parity == FT_PARITY.FT_PARITY_NONE
+                && CrossoverStandIn.Receive(dataBuffer, numBytesToWrite))
+                notify?.Set();
+            return FT_STATUS.FT_OK;
+        }
+        public FT_STATUS GetRxBytesAvailable(ref uint rxQueue) { rxQueue = _open ? (uint)CrossoverStandIn.Available : 0; return NotOpen; }
+        public FT_STATUS SetBaudRate(uint baudRate) { if (_open) _baud = baudRate; return NotOpen; }
         public FT_STATUS SetFlowControl(ushort flowControl, byte xOn, byte xOff) { return NotOpen; }
-        public FT_STATUS SetDataCharacteristics(byte dataBits, byte stopBits, byte parity) { return NotOpen; }
+        public FT_STATUS SetDataCharacteristics(byte dataBits, byte stopBits, byte parity) { if (_open) { _dataBits = dataBits; _stopBits = stopBits; _parity = parity; } return NotOpen; }
         public FT_STATUS SetBitMode(byte mask, byte bitMode) { return NotOpen; }
-        public FT_STATUS SetEventNotification(uint eventMask, EventWaitHandle eventHandle) { return NotOpen; }
+        public FT_STATUS SetEventNotification(uint eventMask, EventWaitHandle eventHandle) { if (_open) notify = (eventMask & FT_EVENTS.FT_EVENT_RXCHAR) != 0 ? eventHandle : null; return NotOpen; }
         public FT_STATUS ReadFT232REEPROM(FT232R_EEPROM_STRUCTURE ee232r) { return _open ? FT_STATUS.FT_EEPROM_NOT_PRESENT : FT_STATUS.FT_INVALID_HANDLE; }
         public FT_STATUS WriteFT232REEPROM(FT232R_EEPROM_STRUCTURE ee232r) { return _open ? FT_STATUS.FT_EEPROM_NOT_PRESENT : FT_STATUS.FT_INVALID_HANDLE; }
     }
