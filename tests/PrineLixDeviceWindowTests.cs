@@ -75,6 +75,36 @@ namespace Tests
         }
 
         [Fact]
+        public void EtherSoundReportedOnTheNetworkThreadFillsItsTabOnTheUiThread()
+        {
+            using (var main = new CymeVan.CymeVan())
+            {
+                main.Show();
+                main.DeviceManager.addUnconfiguredEthDevice((int)D.NE_MULTI_AMP);
+                var dev = (PEMultiAmpDevice)main.DeviceManager.getDevice("FE-FE-FE-FE-FE-FE");
+                main.openDeviceWindow(dev);
+                var win = (DalvitraDevControl)dev.ControlForm;
+                var es = Field<PrineLix.CobraNet.EthersoundProperties>(win, "ethersoundProperties1");
+                var threads = new List<System.Threading.Thread>();
+                es.ControlAdded += (s, e) => threads.Add(System.Threading.Thread.CurrentThread);
+                // Two reads' device info as the network thread applies it: DSP, CobraNet, AES, EtherSound.
+                var info = new List<byte[]> { new byte[] { 0x71, 0x04, 0x00, 0x01, 0x1A, 0x01 } };
+                object first = null;
+                var net = new System.Threading.Thread(() => { dev.processOptions(info, false); first = dev.ESControl; dev.processOptions(info, false); });
+                net.Start();
+                net.Join();
+                Application.DoEvents();
+                var tc = win.Controls.OfType<TabControl>().Single();
+                tc.SelectedTab = tc.TabPages.Cast<TabPage>().Single(p => p.Text == "EtherSound");
+                Application.DoEvents();
+                Assert.DoesNotContain(threads, t => t != System.Threading.Thread.CurrentThread);
+                Assert.Same(first, dev.ESControl);
+                Assert.Equal(dev.ESControl.ESInputsLen + dev.ESControl.ESOutputLen, All(es).OfType<NumericUpDown>().Count());
+                win.Close();
+            }
+        }
+
+        [Fact]
         public void PowerOnDelayDialogStoresTenMillisecondSteps()
         {
             var amp = new PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.AMP2400D);

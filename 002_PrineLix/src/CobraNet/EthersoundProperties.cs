@@ -50,6 +50,9 @@ namespace PrineLix.CobraNet
 		/// <summary>Rebuilds the tab from the device's current EtherSound module.</summary>
 		public void initDisplayES()
 		{
+			// Raised on the network thread too. Until the tab has a handle InvokeRequired is false and
+			// BeginInvoke cannot post, so the rebuild waits for OnHandleCreated, on the UI thread.
+			if (!IsHandleCreated || IsDisposed) return;
 			if (InvokeRequired) { BeginInvoke(new Action(initDisplayES)); return; }
 			if (_es != null)
 			{
@@ -95,6 +98,7 @@ namespace PrineLix.CobraNet
 
 		private void refresh()
 		{
+			if (!IsHandleCreated || IsDisposed) return;
 			if (InvokeRequired) { BeginInvoke(new Action(refresh)); return; }
 			_updating = true;
 			chkBidir.Enabled = _es != null;
@@ -108,6 +112,12 @@ namespace PrineLix.CobraNet
 				for (int i = 0; i < _out.Count; i++) _out[i].Value = Math.Min(_out[i].Maximum, _es.esOutputChanNetChanGet(i));
 			}
 			_updating = false;
+		}
+
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			initDisplayES();
 		}
 
 		protected override void Dispose(bool disposing)

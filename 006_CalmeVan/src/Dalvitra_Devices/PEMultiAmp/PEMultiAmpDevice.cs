@@ -2190,7 +2190,10 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 							this.dsp1Installed = ((option[4] & 0x02) > 0x00);
 							this.dsp2Installed = ((option[4] & 0x04) > 0x00);
 							this.aes3InputsInstalled = ((option[4] & 0x10) > 0x00);
-							this.cobranetInstalled = ((option[4] & 0x08) > 0x00);
+							// EtherSound and CobraNet exclude each other (each setter clears the other):
+							// with the EtherSound bit, 0x08 is not read as CobraNet, or every read would
+							// remove and recreate the EtherSound module and ask for another read.
+							this.cobranetInstalled = ((option[4] & 0x08) > 0x00) && !(option.Length > 5 && (option[5] & 0x01) > 0x00);
 							this.DanteInstalled = ((option[4] & 0x80) > 0x00);
 							this.hpfInstalled = ((option[4] & 0x40) > 0x00);
 							this.micPreInstalled = ((option[4] & 0x20) > 0x00);
