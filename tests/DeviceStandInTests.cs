@@ -3,6 +3,8 @@ using System.IO;
 using System.Net;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
+using CalmeVan.Dalvitra_Devices.NE2424M;
+using CalmeVan.Exceptions;
 using DeviceStandIn;
 using Xunit;
 
@@ -32,6 +34,21 @@ namespace Tests
                 Assert.Contains("6E-04-41-6D-70-31", saved, StringComparison.OrdinalIgnoreCase);
                 Assert.Equal(CalmeVanConstants.STATUSTYPES.CONNECTED, device.deviceAccess.status);
             }
+        }
+
+        [Fact]
+        public void BulkFileWithAnotherRootIsRefusedBeforeTheDspBlocksAreCleared()
+        {
+            var device = new NE2424MDevice { AccessIP = IPAddress.Loopback };
+            device.deviceAccess.status = CalmeVanConstants.STATUSTYPES.CONNECTED;
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "<DSP_Network Device_Type=\"6\"><Working_Preset Number=\"0\" /></DSP_Network>");
+
+            var error = Assert.Throws<EInvalidConfigFile>(() => new BulkParameterService(new UDPSocketService()).BulkPresetLoad(file, device, null, null));
+
+            Assert.Equal("Invalid File", error.Message);
+            // Nothing, no block clear either, is queued for the device.
+            Assert.False(device.updatesAvail());
         }
     }
 }

@@ -643,11 +643,20 @@ namespace PrineLix
 					var progress = new Progress<string>((s) =>
 						frmStatus.LabelText = "Loading Preset " + s);
 
-					await System.Threading.Tasks.Task.Run(() =>
-						bulkParameterService.BulkPresetLoad(loadFileDialog.FileName, this.at, this.subPresetServer, progress));
+					try
+					{
+						await System.Threading.Tasks.Task.Run(() =>
+							bulkParameterService.BulkPresetLoad(loadFileDialog.FileName, this.at, this.subPresetServer, progress));
 
-					frmStatus.LabelText = "Bulk Presets Loaded";
-					System.Threading.Tasks.Task.Delay(500).Wait();
+						frmStatus.LabelText = "Bulk Presets Loaded";
+						System.Threading.Tasks.Task.Delay(500).Wait();
+					}
+					catch (Exception ex)
+					{
+						// Mono drops an exception that leaves an async void handler, so the reason
+						// the load stopped (e.g. "Invalid File") is shown here.
+						MessageBox.Show(ex.Message, loadFileDialog.Title);
+					}
 					frmStatus.Close();
 				}
 			}

@@ -44,9 +44,6 @@ namespace CalmeVan
             {
                 DalvitraEthDevice device = dev as DalvitraEthDevice;
 
-                // The DSP blocks are cleared before the file is read, so that the load rebuilds
-                // the device state instead of merging with stale blocks.
-                device.ClearAllDSPBlocks();
                 XmlTextReader xmlIn = new XmlTextReader(filename);
                 // With a null resolver, external entities and DTDs named in the file are never
                 // fetched during the load.
@@ -72,6 +69,11 @@ namespace CalmeVan
                                 xmlIn.Close();
                                 return;
                             }
+
+                    // The DSP blocks are cleared once the file is checked, before its options are
+                    // read, so that the load rebuilds the device state instead of merging with
+                    // stale blocks.
+                    device.ClearAllDSPBlocks();
 
                     // now go through the document and load all Options.
                     do
