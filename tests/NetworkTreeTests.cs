@@ -37,7 +37,7 @@ namespace Tests
         }
 
         /// <summary>Answers every file dialog with the file given and every message box with OK.</summary>
-        static Timer AnswerDialogs(string file)
+        internal static Timer AnswerDialogs(string file)
         {
             // Mono's file dialog refuses every answer while the folder it starts in (the desktop) is missing.
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace CymeVan
@@ -13,6 +14,10 @@ namespace CymeVan
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // Before the splash thread makes its form: Mono's WindowsFormsSynchronizationContext
+            // posts to the thread that made the first one, and the code after an await in a
+            // window's handler must resume on this thread, not on the ended splash thread.
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             SplashScreen.ShowSplashScreen();
             CymeVan mainForm = new CymeVan();
             SplashScreen.CloseForm();
