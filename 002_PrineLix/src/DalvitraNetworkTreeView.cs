@@ -696,6 +696,8 @@ namespace PrineLix
             node.device.DeviceName = e.Label;
             break;
           case DalvitraNetworkTreeNode.ASHLYTREENODETYPE.GROUP:
+            // The node takes the new name first, so the rebuild finds the renamed devices' group.
+            node.Text = e.Label;
                                 // The children are copied into an array first because setting
                                 // DeviceGroup raises a group-change event that may rebuild this
                                 // node collection during the loop.

@@ -233,8 +233,8 @@ namespace PrineLix
 
                     
                     break;
-                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE4400:
-                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE4800:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT:
+                case (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE_RACKMOUNT_GUI:
                 {
 
                     lblDeviceType.Text = "NE Rackmount";

@@ -662,7 +662,7 @@ namespace PrineLix.AudioControls
 		{
 			if (e.KeyCode == Keys.Enter)
 			{
-				peqWindow1.Focus();
+				if (sender == txtFreq) txtFreq_Leave(sender, e); else txtLevel_Leave(sender, e);
 			}
 		}
 

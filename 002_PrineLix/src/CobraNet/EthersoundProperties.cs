@@ -81,12 +81,14 @@ namespace PrineLix.CobraNet
 			{
 				int chan = i;
 				var num = new NumericUpDown { Left = x + 90, Top = 80 + i * 26, Width = 60, Maximum = ESModule.ESCHANMUTE };
-				num.ValueChanged += (s, e) =>
+				EventHandler send = (s, e) =>
 				{
 					if (_updating || _es == null) return;
 					if (input) _es.esInputChanNetChanSet(chan, (int)num.Value);
 					else _es.esOutputChanNetChanSet(chan, (int)num.Value);
 				};
+				num.ValueChanged += send;
+				num.Leave += send;
 				Controls.Add(new Label { Text = name + " " + (i + 1), Left = x, Top = 83 + i * 26, Width = 85 });
 				Controls.Add(num);
 				list.Add(num);

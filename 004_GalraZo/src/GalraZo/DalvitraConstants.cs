@@ -53,9 +53,7 @@ namespace GalraZo
             NE260,                    //40
             NE800,                    //41
             NE1400,                   //42
-            NE4400,                   //43
-            NE4800,                   //44
-            NX,                       //45
+            NX = 45,                  //45
             NX_EP,                    //46
             TNETV_PROCESSOR,          //47
             TNETV_PROCESSOR_2,        //48
