@@ -93,6 +93,27 @@ namespace Tests
         }
 
         [Fact]
+        public void RenamedGroupHoldsItsDevicesUnderTheNewName()
+        {
+            using (var standIn = new DeviceStandIn.StandInDevice((byte)DT.AMP_DSP, "Amp1", "Stage", port: 3131))
+            using (var main = new CymeVan.CymeVan())
+            {
+                standIn.Start();
+                main.Show();
+                main.IPServer.Server_ScanForDevices(IPAddress.Loopback, 3131);
+                var tree = main.NetworkTree;
+                string mac = ethHelper.EthHelper.ToString(standIn.Mac, true);
+                Pump(() => Layout(tree).StartsWith("Stage:") && ((DalvitraDevice)main.DeviceManager.devices[mac]).deviceAccess.Full_Access);
+                TreeNode group = tree.Nodes[0].Nodes[0];
+                group.BeginEdit();
+                tree.Controls.OfType<TextBox>().Single().Text = "Front";
+                group.EndEdit(false);
+                Assert.Equal("Front:" + mac + "=Amp1", Layout(tree));
+                main.Close();
+            }
+        }
+
+        [Fact]
         public void DeviceSavedToDiskLoadsBackIntoTheDevice()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));

@@ -147,6 +147,21 @@ namespace Tests
         }
 
         [Fact]
+        public void NetworkPropertiesShowTheRackmountsTypeModelAndOptions()
+        {
+            var dev = new NERackmountDevice(new byte[6], CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_8x8) { cobranetInstalled = true };
+            using (var f = new Form())
+            {
+                var props = new DeviceProperties { device = dev };
+                f.Controls.Add(props);
+                f.Show();
+                Assert.Equal("NE Rackmount", Field<Label>(props, "lblDeviceType").Text);
+                Assert.Equal("ne8800", Field<Label>(props, "lblModelValue").Text);
+                Assert.Equal("CM2", Field<Label>(props, "lblOption1Value").Text);
+            }
+        }
+
+        [Fact]
         public void SecuritySaveChangesUpdatesTheUser()
         {
             var dev = new NERackmountDevice();
