@@ -1,6 +1,8 @@
 // Stand-in for a networked DSP device (no real device can be had here). It answers the UDP protocol
 // the program speaks on port 3100: discovery (F8), GET (8F, also the heartbeat), SET (AA) and
 // sub-presets (7F) and the firmware download (F1). It holds the options that were set and returns them on a later GET.
+// WR5 remotes given to it answer the serial messages (A0) sent to them; what it reports of its own (the remotes'
+// answers) it pushes to the update port of the PC that asked for updates (F8 opcode 40).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +23,20 @@ namespace DeviceStandIn
         private byte[] _flash;
         private UdpClient _udp;
         private Thread _thread;
+        private readonly Dictionary<int, Wr5> _wr5 = new Dictionary<int, Wr5>();
+        private IPEndPoint _updates;
+
+        public const int UpdatePort = 3316;
+
+        /// <summary>What a WR5 remote holds: its settings (bytes 12-109 of a settings message: target, 20-character
+        /// name, flags, output zones, 6 buttons), its firmware revision and the image being downloaded.</summary>
+        private class Wr5
+        {
+            public readonly byte[] Settings = new byte[98];
+            public byte Rev;
+            public List<byte> Image;
+            public int? Cksum;
+        }
 
         public byte ProductCode { get; }
         public byte[] Mac { get; }
@@ -79,6 +95,8 @@ namespace DeviceStandIn
                 catch (SocketException) { if (_udp.Client == null) return; continue; }
                 catch (ObjectDisposedException) { return; }
                 catch (NullReferenceException) { return; }
+                if (msg.Length >= 20 && msg[0] == 0xF8 && msg[16] == 0x40 && ForMe(msg))
+                    _updates = new IPEndPoint(from.Address, UpdatePort);
                 try
                 {
                     foreach (byte[] reply in Handle(msg))
@@ -161,7 +179,7 @@ namespace DeviceStandIn
         private byte[] Set(byte[] msg)
         {
             foreach (byte[] o in Options(msg, 30))
-                Store(o);
+                if (o[0] == 160) Remote(o); else Store(o);
             var r = new byte[30];
             Array.Copy(msg, r, 28);
             r[28] = 0x01;
@@ -249,6 +267,122 @@ namespace DeviceStandIn
             Array.Copy(msg, r, 19);
             r[19] = status;
             return r;
+        }
+
+        /// <summary>A WR5 on the device's RS232-AUX port, with its serial number (up to 16383) and name.</summary>
+        public void AddWR5(int serial, string name)
+        {
+            var wr = new Wr5();
+            Encoding.ASCII.GetBytes(name.PadRight(20).Substring(0, 20)).CopyTo(wr.Settings, 1);
+            wr.Settings[21] = 0x40; // supports logic outputs and the matrix mixer
+            _wr5[serial] = wr;
+        }
+
+        /// <summary>
+        /// Serial message to the remotes (A0 len 00 F0 00 01 2A ...). 0D .. F7 (discovery): each WR5 answers 0D 01 0C,
+        /// serial (2 x 7 bits), name (20), and a held RD8C (option 50) reports too. 0C 7F command serial .. F7 to one WR5:
+        /// 21 gives the checksum of its next frame (a frame that fails it is dropped); 0 asks the settings (answer 1);
+        /// 2 sets them (answer 13); 25 asks the firmware revision (answer 26); 22 33 55 erases for a new firmware and
+        /// 23 (address 3 x 7 bits, count, data as nibbles, frame checksum) writes it; count 0 ends it with the image's
+        /// sum (2 x 7 bits) and the new revision; 22 answers its status, 23 the address and its status (0 OK, 1 refused).
+        /// </summary>
+        private void Remote(byte[] o)
+        {
+            Wr5 wr;
+            if (o.Length < 10 || o[2] != 0 || o[3] != 0xF0 || o[4] != 0 || o[5] != 1 || o[6] != 0x2A)
+                return;
+            var answers = new List<byte[]>();
+            if (o[7] == 0x0D && o[9] == 247)
+            {
+                foreach (KeyValuePair<int, Wr5> r in _wr5)
+                    answers.Add(Serial(new byte[] { 0x0D, 1, 12, (byte)(r.Key / 128), (byte)(r.Key & 0x7F) }.Concat(r.Value.Settings.Skip(1).Take(20))));
+                answers.AddRange(Find(0x50, new byte[0]));
+            }
+            else if (o[7] == 0x0C && o[8] == 0x7F && o.Length >= 13 && _wr5.TryGetValue(o[10] * 128 + o[11], out wr))
+            {
+                if (o[9] == 21)
+                {
+                    wr.Cksum = o.Length > 14 ? o[13] : (int?)null;
+                    return;
+                }
+                bool ok = wr.Cksum == null || (o.Skip(3).Sum(b => b) + wr.Cksum) % 128 == 0;
+                wr.Cksum = null;
+                if (!ok)
+                    return;
+                byte[] head = { 0x0C, 0x7F, 0, o[10], o[11] };
+                switch (o[9])
+                {
+                    case 0:
+                        head[2] = 1;
+                        answers.Add(Serial(head.Concat(wr.Settings)));
+                        break;
+                    case 2:
+                        if (o.Length < 111)
+                            return;
+                        Array.Copy(o, 12, wr.Settings, 0, 98);
+                        wr.Settings[21] = (byte)((o[33] & 0x3F) | 0x40);
+                        head[2] = 13;
+                        answers.Add(Serial(head));
+                        break;
+                    case 25:
+                        head[2] = 26;
+                        answers.Add(Serial(head.Concat(new[] { wr.Rev })));
+                        break;
+                    case 22:
+                        wr.Image = o.Length > 14 && o[12] == 0x33 && o[13] == 0x55 ? new List<byte>() : null;
+                        head[2] = 22;
+                        answers.Add(Serial(head.Concat(new[] { (byte)(wr.Image != null ? 0 : 1) })));
+                        break;
+                    case 23:
+                        if (o.Length < 18)
+                            return;
+                        int addr = (o[12] << 14) | (o[13] << 7) | o[14], count = o[15];
+                        bool written = wr.Image != null && addr <= wr.Image.Count && o.Skip(3).Take(o.Length - 4).Sum(b => b) % 128 == 0;
+                        if (written && count == 0)
+                        {
+                            written = o.Length >= 21 && (wr.Image.Sum(b => b) & 0x3FFF) == ((o[16] << 7) | o[17]);
+                            if (written)
+                                wr.Rev = o[18];
+                            wr.Image = null;
+                        }
+                        else if (written && o.Length == 18 + 2 * count)
+                            for (int i = 0; i < count; i++)
+                            {
+                                byte b = (byte)((o[16 + 2 * i] << 4) | o[17 + 2 * i]);
+                                if (addr + i < wr.Image.Count)
+                                    wr.Image[addr + i] = b;
+                                else
+                                    wr.Image.Add(b);
+                            }
+                        else
+                            written = false;
+                        head[2] = 23;
+                        answers.Add(Serial(head.Concat(new[] { o[12], o[13], o[14], (byte)(written ? 0 : 1) })));
+                        break;
+                }
+            }
+            Push(answers);
+        }
+
+        /// <summary>A serial message from the remotes: A0 len 01 F0 00 01 2A data F7.</summary>
+        private static byte[] Serial(IEnumerable<byte> data)
+        {
+            byte[] d = new byte[] { 0xF0, 0, 1, 0x2A }.Concat(data).Concat(new byte[] { 0xF7 }).ToArray();
+            return new byte[] { 160, (byte)(d.Length + 1), 1 }.Concat(d).ToArray();
+        }
+
+        /// <summary>Options the device reports of its own: F8 x4, FF x6, MAC, 41, product code, 0, 0, options, FF.</summary>
+        private void Push(List<byte[]> options)
+        {
+            if (_updates == null || options.Count == 0)
+                return;
+            var r = new List<byte> { 0xF8, 0xF8, 0xF8, 0xF8, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF };
+            r.AddRange(Mac);
+            r.AddRange(new byte[] { 0x41, ProductCode, 0, 0 });
+            foreach (byte[] o in options)
+                r.AddRange(o);
+            r.Add(0xFF);
+            _udp.Send(r.ToArray(), r.Count, _updates);
         }
 
         private static uint Crc32(byte[] data)

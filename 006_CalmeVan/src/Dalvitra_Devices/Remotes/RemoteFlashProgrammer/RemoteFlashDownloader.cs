@@ -12,7 +12,8 @@ namespace CalmeVan.Dalvitra_Devices.Remotes.RemoteFlashProgrammer
     /// REMOTE_MSG_REPROGRAM (0x33 0x55) erases, answered with a status byte;
     /// REMOTE_MSG_DOWNLOAD_PROTOCOL carries address (3 x 7 bits), count and the data as nibbles,
     /// answered with the address and a status byte; a last one with count 0 carries the image
-    /// checksum (2 x 7 bits). Status 0 is OK.
+    /// checksum (2 x 7 bits) and the file's firmware revision, which the remote then reports.
+    /// Status 0 is OK.
     /// File: device type, firmware revision, then the image.
     /// </summary>
     public class RemoteFlashDownloader
@@ -180,11 +181,12 @@ namespace CalmeVan.Dalvitra_Devices.Remotes.RemoteFlashProgrammer
                 }
             }
 
-            byte[] end = new byte[6];
+            byte[] end = new byte[7];
             putAddress(end, _image.Length);
             end[3] = 0;
             end[4] = (byte)((sum >> 7) & 0x7F);
             end[5] = (byte)(sum & 0x7F);
+            end[6] = (byte)(_fileRev & 0x7F);
             status = exchange(CalmeVanConstants.REMOTE_MSG_DOWNLOAD_PROTOCOL, end, 3, ACK_TIMEOUT_MS);
             if (status == null) return;
             if (status[0] != 0)
