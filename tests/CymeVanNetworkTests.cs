@@ -22,11 +22,11 @@ namespace Tests
         const string MacText = "02-00-00-7E-57-01";
 
         /// <summary>Other runs may hold port 3100 for a while: try for up to 30 s.</summary>
-        static StandInDevice StartStandIn()
+        internal static StandInDevice StartStandIn(byte product = (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP_DSP, byte[] mac = null)
         {
             for (int t = 0; ; t += 250)
             {
-                var device = new StandInDevice((byte)GalraZo.DalvitraConstants.DEVICE_TYPE.AMP_DSP, "Amp1", "Stage", (byte[])Mac.Clone());
+                var device = new StandInDevice(product, "Amp1", "Stage", (byte[])(mac ?? Mac).Clone());
                 try
                 {
                     device.Start();
@@ -40,7 +40,7 @@ namespace Tests
             }
         }
 
-        static bool WaitFor(Func<bool> done, int ms = 15000)
+        internal static bool WaitFor(Func<bool> done, int ms = 15000)
         {
             for (int t = 0; t < ms && !done(); t += 50)
             {

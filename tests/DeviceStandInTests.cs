@@ -1,8 +1,11 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Windows.Forms;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
+using CalmeVan.Dalvitra_Devices.Remotes;
 using DeviceStandIn;
 using Xunit;
 
@@ -31,6 +34,37 @@ namespace Tests
                 Assert.Contains("6F-05-4C-6F-62-62-79", saved, StringComparison.OrdinalIgnoreCase);
                 Assert.Contains("6E-04-41-6D-70-31", saved, StringComparison.OrdinalIgnoreCase);
                 Assert.Equal(CalmeVanConstants.STATUSTYPES.CONNECTED, device.deviceAccess.status);
+            }
+        }
+
+        [Fact]
+        public void RemoteFoundByScanForRemotesIsListedAndKeepsWhatItsWindowSaves()
+        {
+            byte[] mac = { 0x02, 0x00, 0x00, 0x7E, 0x57, 0x06 };
+            using (var standIn = CymeVanNetworkTests.StartStandIn((byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE2424M, mac))
+            using (var main = new CymeVan.CymeVan())
+            {
+                standIn.AddWR5(300, "Lobby");
+                main.Show();
+                Assert.True(CymeVanNetworkTests.WaitFor(() => main.DeviceManager.devices.ContainsKey("02-00-00-7E-57-06")
+                    && ((DalvitraDevice)main.DeviceManager.devices["02-00-00-7E-57-06"]).deviceAccess.Connected));
+                var device = (DalvitraEthDevice)main.DeviceManager.devices["02-00-00-7E-57-06"];
+
+                device.scanForRemotes();
+
+                Assert.True(CymeVanNetworkTests.WaitFor(() => device.Remotes.Count == 1 && !device.Remotes[0].changesPending));
+                var remote = (wr5)device.Remotes[0];
+                Assert.Equal("Lobby", remote.name.Trim());
+                Assert.Contains(main.NetworkTree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).SelectMany(n => n.Nodes.OfType<PrineLix.DalvitraNetworkTreeNodeRemote>()), n => n.Remote == remote);
+                var form = new PrineLix.Remotes.frmWR5Remote { MdiParent = main, Device = device, WR5 = remote };
+                form.Show();
+                form.Controls.Find("txtName", true).Single().Text = "Hall";
+                ((Button)form.Controls.Find("btnSaveChanges", true).Single()).PerformClick();
+                Assert.True(CymeVanNetworkTests.WaitFor(() => !remote.changesPending));
+                remote.name = "Other";
+                remote.requestSettings();
+                Assert.True(CymeVanNetworkTests.WaitFor(() => remote.name.TrimEnd('\0') == "Hall"));
+                main.Close();
             }
         }
     }

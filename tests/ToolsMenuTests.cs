@@ -107,6 +107,44 @@ namespace Tests
         }
 
         [Fact]
+        public void WR5Flash_SendsTheFileToTheRemoteThroughItsDevice()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllBytes(path, new byte[] { (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.WR5_REMOTE, 23 }.Concat(Enumerable.Range(0, 300).Select(i => (byte)(i * 7))).ToArray());
+            using (var standIn = CymeVanNetworkTests.StartStandIn((byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE2424M, new byte[] { 0x02, 0x00, 0x00, 0x7E, 0x57, 0x07 }))
+            using (var main = new CymeVan.CymeVan())
+            {
+                standIn.AddWR5(301, "Lobby");
+                main.Show();
+                Assert.True(CymeVanNetworkTests.WaitFor(() => main.DeviceManager.devices.ContainsKey("02-00-00-7E-57-07")
+                    && ((DalvitraDevice)main.DeviceManager.devices["02-00-00-7E-57-07"]).deviceAccess.Connected));
+                var device = (CalmeVan.Dalvitra_Devices.DalvitraEthDevice)main.DeviceManager.devices["02-00-00-7E-57-07"];
+                device.scanForRemotes();
+                Assert.True(CymeVanNetworkTests.WaitFor(() => device.Remotes.Count == 1));
+
+                var select = new frmWR5FlashDevSelect { DeviceManager = main.DeviceManager };
+                select.Show();
+                Find<ComboBox>(select, "cmbDev").SelectedIndex = 0;
+                Find<Button>(select, "btnGo").PerformClick();
+                Form flash = pumpUntil(() => openForm("frmFlashProgram"));
+                var ctrl = flash.Controls.OfType<CalmeVan.Dalvitra_Devices.Remotes.RemoteFlashProgrammer.RemoteflashProgrammerCtrl>().Single();
+                // What the file dialog of "Select File" does.
+                Find<TextBox>(ctrl, "txtFileName").Text = path;
+                ((CalmeVan.Dalvitra_Devices.Remotes.RemoteFlashProgrammer.RemoteFlashDownloader)ctrl.GetType().GetField("flashupdate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ctrl)).loadFile(path);
+
+                Find<Button>(ctrl, "btnReprogram").PerformClick();
+                Form done = pumpUntil(() => openForm("MessageBoxForm"));
+                Assert.Equal("Program Download Complete", done?.Text);
+                done.Close();
+                var remote = (CalmeVan.Dalvitra_Devices.Remotes.wr5)device.Remotes[0];
+                remote.requestFirmwareVersion();
+                Assert.True(CymeVanNetworkTests.WaitFor(() => remote.FirmwareVersion == 23));
+                main.Close();
+            }
+            File.Delete(path);
+        }
+
+        [Fact]
         public void LoadTest_ListsOnlineDspAmplifiersAndReportsEachChannel()
         {
             var devMan = new DalvitraDeviceManager(new BulkParameterService(new UDPSocketService()));
