@@ -52,10 +52,11 @@ namespace Tests
 
                 device.scanForRemotes();
 
-                Assert.True(CymeVanNetworkTests.WaitFor(() => device.Remotes.Count == 1 && !device.Remotes[0].changesPending));
+                // Listed under its device in the tree once its settings are read.
+                Assert.True(CymeVanNetworkTests.WaitFor(() => device.Remotes.Count == 1 && !device.Remotes[0].changesPending
+                    && main.NetworkTree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).SelectMany(n => n.Nodes.OfType<PrineLix.DalvitraNetworkTreeNodeRemote>()).Any(n => n.Remote == device.Remotes[0])));
                 var remote = (wr5)device.Remotes[0];
                 Assert.Equal("Lobby", remote.name.Trim());
-                Assert.Contains(main.NetworkTree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).SelectMany(n => n.Nodes.OfType<PrineLix.DalvitraNetworkTreeNodeRemote>()), n => n.Remote == remote);
                 var form = new PrineLix.Remotes.frmWR5Remote { MdiParent = main, Device = device, WR5 = remote };
                 form.Show();
                 form.Controls.Find("txtName", true).Single().Text = "Hall";

@@ -95,7 +95,8 @@ namespace DeviceStandIn
                 catch (SocketException) { if (_udp.Client == null) return; continue; }
                 catch (ObjectDisposedException) { return; }
                 catch (NullReferenceException) { return; }
-                if (msg.Length >= 20 && msg[0] == 0xF8 && msg[16] == 0x40 && ForMe(msg))
+                // Pushes go to the PC that asked for updates (F8 opcode 40), until then to the first that set something.
+                if (msg.Length >= 20 && ForMe(msg) && (msg[0] == 0xF8 && msg[16] == 0x40 || msg[0] == 0xAA && _updates == null))
                     _updates = new IPEndPoint(from.Address, UpdatePort);
                 try
                 {
