@@ -1,10 +1,13 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Windows.Forms;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.NE2424M;
 using CalmeVan.Exceptions;
+using CalmeVan.Dalvitra_Devices.Remotes;
 using DeviceStandIn;
 using Xunit;
 
@@ -49,6 +52,38 @@ namespace Tests
             Assert.Equal("Invalid File", error.Message);
             // Nothing, no block clear either, is queued for the device.
             Assert.False(device.updatesAvail());
+        }
+
+        [Fact]
+        public void RemoteFoundByScanForRemotesIsListedAndKeepsWhatItsWindowSaves()
+        {
+            byte[] mac = { 0x02, 0x00, 0x00, 0x7E, 0x57, 0x06 };
+            using (var standIn = CymeVanNetworkTests.StartStandIn((byte)GalraZo.DalvitraConstants.DEVICE_TYPE.NE2424M, mac))
+            using (var main = new CymeVan.CymeVan())
+            {
+                standIn.AddWR5(300, "Lobby");
+                main.Show();
+                Assert.True(CymeVanNetworkTests.WaitFor(() => main.DeviceManager.devices.ContainsKey("02-00-00-7E-57-06")
+                    && ((DalvitraDevice)main.DeviceManager.devices["02-00-00-7E-57-06"]).deviceAccess.Connected));
+                var device = (DalvitraEthDevice)main.DeviceManager.devices["02-00-00-7E-57-06"];
+
+                device.scanForRemotes();
+
+                // Listed under its device in the tree once its settings are read.
+                Assert.True(CymeVanNetworkTests.WaitFor(() => device.Remotes.Count == 1 && !device.Remotes[0].changesPending
+                    && main.NetworkTree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.Cast<TreeNode>()).SelectMany(n => n.Nodes.OfType<PrineLix.DalvitraNetworkTreeNodeRemote>()).Any(n => n.Remote == device.Remotes[0])));
+                var remote = (wr5)device.Remotes[0];
+                Assert.Equal("Lobby", remote.name.Trim());
+                var form = new PrineLix.Remotes.frmWR5Remote { MdiParent = main, Device = device, WR5 = remote };
+                form.Show();
+                form.Controls.Find("txtName", true).Single().Text = "Hall";
+                ((Button)form.Controls.Find("btnSaveChanges", true).Single()).PerformClick();
+                Assert.True(CymeVanNetworkTests.WaitFor(() => !remote.changesPending));
+                remote.name = "Other";
+                remote.requestSettings();
+                Assert.True(CymeVanNetworkTests.WaitFor(() => remote.name.TrimEnd('\0') == "Hall"));
+                main.Close();
+            }
         }
     }
 }
