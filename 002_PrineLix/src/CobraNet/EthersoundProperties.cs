@@ -84,14 +84,20 @@ namespace PrineLix.CobraNet
 			{
 				int chan = i;
 				var num = new NumericUpDown { Left = x + 90, Top = 80 + i * 26, Width = 60, Maximum = ESModule.ESCHANMUTE };
-				EventHandler send = (s, e) =>
+				num.ValueChanged += (s, e) =>
 				{
 					if (_updating || _es == null) return;
 					if (input) _es.esInputChanNetChanSet(chan, (int)num.Value);
 					else _es.esOutputChanNetChanSet(chan, (int)num.Value);
 				};
-				num.ValueChanged += send;
-				num.Leave += send;
+				// Mono does not always take the typed text into Value when the box is left: take it here,
+				// and ValueChanged sends it.
+				num.Leave += (s, e) =>
+				{
+					decimal typed;
+					if (decimal.TryParse(num.Text, out typed))
+						num.Value = Math.Max(num.Minimum, Math.Min(num.Maximum, typed));
+				};
 				Controls.Add(new Label { Text = name + " " + (i + 1), Left = x, Top = 83 + i * 26, Width = 85 });
 				Controls.Add(num);
 				list.Add(num);
