@@ -252,5 +252,27 @@ namespace Tests
             }
             Environment.SetEnvironmentVariable("FTDI_STANDIN", null);
         }
+
+        [Fact]
+        public void UsbScan_CrossoverMeterPanelLoggedInReadsTheLevelAtItsInputs()
+        {
+            Environment.SetEnvironmentVariable("FTDI_STANDIN", "XO000001;DSP 4.8SP;Crossover 1;Stage;-10");
+            using (var main = new CymeVan.CymeVan())
+            {
+                main.Show();
+                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Text == "USB scan").PerformClick();
+                Func<DalvitraDevice> found = () => main.NetworkTree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.OfType<DalvitraNetworkTreeNode>())
+                    .Select(n => n.device).FirstOrDefault(d => d is proteaCrossover);
+                pumpUntil(() => found() != null ? main : null);
+                var dev = found();
+                main.openDeviceWindow(dev);
+                ((PrineLix.proteaCrossover.proteaCrossoverMeterControl)dev.ControlForm.Controls.Find("DSPMeterControl1", true).Single()).login();
+                pumpUntil(() => dev.Inputs(0).Level == -10 && dev.Outputs(0).Level == -10 ? main : null);
+                Assert.Equal(-10, dev.Inputs(3).Level);
+                Assert.Equal(-10, dev.Outputs(0).Level);
+                main.Close();
+            }
+            Environment.SetEnvironmentVariable("FTDI_STANDIN", null);
+        }
     }
 }

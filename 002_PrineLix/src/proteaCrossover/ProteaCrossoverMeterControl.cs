@@ -1148,6 +1148,9 @@ namespace PrineLix.proteaCrossover
             if (_device != null && !_loggedIN)
             {
                 _loggedIN = true;
+                // A clip-change subscriber makes the device ask the unit for its meters.
+                for (int c = 0; c < _device.numberInputChannels(); c++) _device.Inputs(c).onClipChange += channel_onClipChange;
+                for (int c = 0; c < _device.numberOutputChannels(); c++) _device.Outputs(c).onClipChange += channel_onClipChange;
             }
             // The timer is created and its Tick handler attached only once, so repeated login
             // calls restart it without adding duplicate handlers. At 60 ms it ticks about 16 times
@@ -1170,11 +1173,16 @@ namespace PrineLix.proteaCrossover
             if (_device != null && _loggedIN)
             {
                 _loggedIN = false;
+                for (int c = 0; c < _device.numberInputChannels(); c++) _device.Inputs(c).onClipChange -= channel_onClipChange;
+                for (int c = 0; c < _device.numberOutputChannels(); c++) _device.Outputs(c).onClipChange -= channel_onClipChange;
             }
             // Stops polling but keeps the timer, so a later login can restart it.
             _meterUpdateTimer?.Stop();
 
         }
+
+        // The timer draws the meters; this handler only keeps them requested.
+        private void channel_onClipChange() { }
 
         /// <summary>
         /// Re-entrancy flag for updateMeters. It is true only while a refresh is running.

@@ -3,6 +3,8 @@
 // (F0 00 01 2A 12 00 <command> ... F7): every frame is echoed as its acknowledgement, writes are kept
 // in its memory (working settings, 30 presets, device name, group, password and lock levels) and
 // the requests (data 1, preset names 3, bulk dump 14, name 22, group 25, security 0x40) return them.
+// The meter request (the single byte D0) is answered with the meter frame: every input meters the
+// signal level it is given (none when not given), every output the same unless muted in its memory.
 // The memory starts blank; it lives as long as the process.
 using System;
 using System.Collections.Generic;
@@ -20,16 +22,19 @@ namespace FTD2XX_NET
         private static readonly byte[] working = new byte[PresetSize];
         private static readonly byte[][] presets = new byte[Presets][];
         private static byte[] name, group;
+        // The level byte of the signal at the inputs: dBu + 43, 0 = no signal.
+        private static byte level;
         // Password "----" (the program's blank one), front panel and software levels 0 (unlocked).
         private static readonly byte[] security = { (byte)'-', (byte)'-', (byte)'-', (byte)'-', 0, 0 };
         private static readonly List<byte> frame = new List<byte>();
         private static readonly Queue<byte> output = new Queue<byte>();
 
-        /// <summary>The name and group the unit holds at power-up (blank when not given).</summary>
-        internal static void PowerUp(string deviceName, string deviceGroup)
+        /// <summary>The name and group the unit holds at power-up (blank when not given) and the signal level (dBu) at its inputs.</summary>
+        internal static void PowerUp(string deviceName, string deviceGroup, string inputLevel)
         {
             lock (sync)
             {
+                level = (byte)(int.TryParse(inputLevel, out int dBu) ? Math.Max(1, Math.Min(63, dBu + 43)) : 0);
                 if (name != null) return;
                 name = Text(deviceName);
                 group = Text(deviceGroup);
@@ -62,6 +67,7 @@ namespace FTD2XX_NET
                 int before = output.Count;
                 for (int i = 0; i < count && i < data.Length; i++)
                 {
+                    if (data[i] == 0xD0 && frame.Count == 0) Meters();
                     if (data[i] == 0xF0) frame.Clear();
                     if (data[i] == 0xF0 || frame.Count > 0) frame.Add(data[i]);
                     if (data[i] == 0xF7 && frame.Count > 0)
@@ -126,6 +132,14 @@ namespace FTD2XX_NET
                 case 0x40: Send(Frame(0x41, security)); break;
                 case 0x42: if (len == 14) Array.Copy(f, 7, security, 0, 6); break;
             }
+        }
+
+        private static void Meters()
+        {
+            // Inputs 0-3, outputs 0-7 (muted: flag bytes 34-35, outputs 0-3 and 4-7 on 0x08..0x01), no gain reduction.
+            byte[] m = new byte[20];
+            for (int c = 0; c < 12; c++) m[c] = c >= 4 && (working[34 + (c - 4) / 4] & (0x08 >> (c % 4))) != 0 ? (byte)0 : level;
+            Send(Frame(0, m));
         }
 
         private static byte[] Frame(byte command, byte[] payload)

@@ -1,7 +1,8 @@
 // Stand-in for FTDI's FTD2XX_NET driver wrapper (not available here). Only the members the program calls.
-// No USB device is found unless FTDI_STANDIN names one: "serial;description[;name;group]", e.g.
-// "XO000001;DSP 4.8SP;Crossover;Stage". That device is the crossover of CrossoverStandIn.cs, reached
-// through Write/Read once opened by its serial number and set to 9600 baud, 8N1.
+// No USB device is found unless FTDI_STANDIN names one: "serial;description[;name;group[;level]]", e.g.
+// "XO000001;DSP 4.8SP;Crossover;Stage;-10" (level: the signal at its inputs in dBu). That device is
+// the crossover of CrossoverStandIn.cs, reached through Write/Read once opened by its serial number
+// and set to 9600 baud, 8N1.
 using System;
 using System.Threading;
 
@@ -46,13 +47,13 @@ namespace FTD2XX_NET
         private uint _baud;
         private byte _dataBits, _stopBits, _parity;
 
-        /// <summary>serial, description, name, group of the device FTDI_STANDIN names; null when none.</summary>
+        /// <summary>serial, description, name, group, input level of the device FTDI_STANDIN names; null when none.</summary>
         private static string[] StandIn()
         {
             string s = Environment.GetEnvironmentVariable("FTDI_STANDIN");
             if (string.IsNullOrEmpty(s)) return null;
-            string[] f = (s + ";;;").Split(';');
-            return new[] { f[0], f[1], f[2], f[3] };
+            string[] f = (s + ";;;;").Split(';');
+            return new[] { f[0], f[1], f[2], f[3], f[4] };
         }
 
         public bool LibraryLoaded { get { return false; } }
@@ -77,7 +78,7 @@ namespace FTD2XX_NET
                 if (!_open) return d != null && d[0] == serialnumber ? FT_STATUS.FT_DEVICE_NOT_OPENED : FT_STATUS.FT_DEVICE_NOT_FOUND;
                 owner = this;
             }
-            CrossoverStandIn.PowerUp(d[2], d[3]);
+            CrossoverStandIn.PowerUp(d[2], d[3], d[4]);
             CrossoverStandIn.Flush();
             return FT_STATUS.FT_OK;
         }
