@@ -202,6 +202,33 @@ namespace Tests
         }
 
         [Fact]
+        public void ASavedRd8cTileOpensBoundToItsOnlineDevice()
+        {
+            var devMan = new CalmeVan.DalvitraDeviceManager(new CalmeVan.BulkParameterService(new CalmeVan.UDPSocketService()));
+            devMan.processNewEthDevice("02-00-00-00-14-01", 14, new List<byte[]> { new byte[] { 0x6E, 5, 0x52, 0x61, 0x63, 0x6B, 0x31 },
+                new byte[] { 0x50, 9, 1, 16, 0, 0, 0, 0, 0, 0, 0 } }, System.Net.IPAddress.Loopback, 3100);
+            CalmeVan.Dalvitra_Devices.IRemotes dev = (CalmeVan.Dalvitra_Devices.IRemotes)devMan.getDevice("02-00-00-00-14-01");
+            DalvitraCanvasManager m = new DalvitraCanvasManager(null, null) { DeviceManager = devMan };
+            try
+            {
+                new Form { Controls = { m } }.Show();
+                Canvas c = Pages(m)[0];
+                c.cMnuNewDev.Show(c, System.Drawing.Point.Empty);
+                Find(Find(c.cMnuNewDev.Items, "RD8C Remote").DropDownItems, "Rack1").PerformClick();
+                Load(m, Save(m));
+                Control tile = Pages(m)[0].Controls.Cast<Control>().Single(t => t.GetType().Name == "rd8cCanvasItem");
+                typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tile, new object[] { System.EventArgs.Empty });
+                Assert.Same(dev.RD8C, Application.OpenForms.OfType<PrineLix.Remotes.frmRD8CRemote>().Single().RD8C);
+            }
+            finally
+            {
+                foreach (Form f in Application.OpenForms.OfType<Form>().ToList())
+                    f.Close();
+                devMan.dispose();
+            }
+        }
+
+        [Fact]
         public void Wr5TileKeepsItsSavedSerial()
         {
             DalvitraCanvasManager m = new DalvitraCanvasManager(null, null);

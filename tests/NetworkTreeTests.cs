@@ -96,19 +96,23 @@ namespace Tests
         public void RenamedGroupHoldsItsDevicesUnderTheNewName()
         {
             using (var standIn = new DeviceStandIn.StandInDevice((byte)DT.AMP_DSP, "Amp1", "Stage", port: 3131))
+            using (var second = new DeviceStandIn.StandInDevice((byte)DT.AMP_DSP, "Amp2", "Stage", new byte[] { 2, 0, 0, 0, 9, 2 }, "127.0.0.2", 3131))
             using (var main = new CymeVan.CymeVan())
             {
                 standIn.Start();
+                second.Start();
                 main.Show();
                 main.IPServer.Server_ScanForDevices(IPAddress.Loopback, 3131);
+                main.IPServer.Server_ScanForDevices(IPAddress.Parse("127.0.0.2"), 3131);
                 var tree = main.NetworkTree;
-                string mac = ethHelper.EthHelper.ToString(standIn.Mac, true);
-                Pump(() => Layout(tree).StartsWith("Stage:") && ((DalvitraDevice)main.DeviceManager.devices[mac]).deviceAccess.Full_Access);
+                string mac = ethHelper.EthHelper.ToString(standIn.Mac, true), mac2 = "02-00-00-00-09-02";
+                Pump(() => tree.Nodes[0].Nodes.Count == 1 && tree.Nodes[0].Nodes[0].Nodes.Count == 2 && new[] { mac, mac2 }.All(m => ((DalvitraDevice)main.DeviceManager.devices[m]).deviceAccess.Full_Access));
                 TreeNode group = tree.Nodes[0].Nodes[0];
                 group.BeginEdit();
                 tree.Controls.OfType<TextBox>().Single().Text = "Front";
                 group.EndEdit(false);
-                Assert.Equal("Front:" + mac + "=Amp1", Layout(tree));
+                string one = mac + "=Amp1", two = mac2 + "=Amp2";
+                Assert.Contains(Layout(tree), new[] { "Front:" + one + "," + two, "Front:" + two + "," + one });
                 main.Close();
             }
         }

@@ -318,8 +318,11 @@ namespace BelvoTor
                         CalmeVan.DalvitraDevice secDev = this._devMan.getDevice(rci.device.MacAddress_ToString);
                         if (secDev != null)
                         {
-                            rci.device.Dispose(true);
+                            // The item leaves the old device before it is disposed, as the WR5
+                            // branch does; its disposing would dispose the item too.
+                            CalmeVan.DalvitraDevice oldDev = rci.device;
                             rci.device = secDev;
+                            oldDev.Dispose(true);
                         }
                     }
                 }

@@ -720,7 +720,11 @@ namespace PrineLix
                                         // old group.
                                         if (n?.device != null && !n.device.deviceAccess.Offline && n.device.deviceAccess.Full_Access && !n.device.deviceAccess.Failed)
                 {
+                  // No rebuild while the group's devices are renamed one by one: one not yet
+                  // renamed would be moved out of the renamed node into a new group of the old name.
+                  n.device.onDeviceGroupChange -= device_onDeviceGroupChange;
                   n.device.DeviceGroup = e.Label;
+                  n.device.onDeviceGroupChange += device_onDeviceGroupChange;
                 }
               }
             }

@@ -179,6 +179,8 @@ namespace CymeVan
                 openDeviceWindow(node.device);
             else if (node is DalvitraNetworkTreeNodeRemote remoteNode && remoteNode.Remote is wr5 w)
                 new frmWR5Remote { MdiParent = this, Device = node.device, WR5 = w }.Show();
+            else if (node.subDeviceType == DalvitraNetworkTreeNode.SUBDEVICETYPE.RD8C && node.device is IRemotes rem)
+                new frmRD8CRemote { MdiParent = this, RD8C = rem.RD8C }.Show();
         }
 
         /// <summary>
