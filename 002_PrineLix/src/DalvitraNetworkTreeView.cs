@@ -706,9 +706,7 @@ namespace PrineLix
           case DalvitraNetworkTreeNode.ASHLYTREENODETYPE.GROUP:
             // The node takes the new name first, so the rebuild finds the renamed devices' group.
             node.Text = e.Label;
-                                // The children are copied into an array first because setting
-                                // DeviceGroup raises a group-change event that may rebuild this
-                                // node collection during the loop.
+                                // The children are copied into an array first.
                                 TreeNode[] nodeList = new TreeNode[node.Nodes.Count];
             node.Nodes.CopyTo(nodeList, 0);
                                 foreach (DalvitraNetworkTreeNode n in nodeList)
