@@ -85,5 +85,58 @@ namespace Tests
                 main.Close();
             }
         }
+
+        static AmpDSPDevice ConnectedAmp(CymeVan.CymeVan main, string mac)
+        {
+            main.Show();
+            Assert.True(CymeVanNetworkTests.WaitFor(() => main.DeviceManager.devices.ContainsKey(mac) && ((DalvitraDevice)main.DeviceManager.devices[mac]).deviceAccess.Connected));
+            return (AmpDSPDevice)main.DeviceManager.devices[mac];
+        }
+
+        [Fact]
+        public void DspBlockDeletedOnTheDeviceIsNotReadBack()
+        {
+            byte[] mac = { 0x02, 0x00, 0x00, 0x7E, 0x57, 0x08 };
+            using (CymeVanNetworkTests.StartStandIn(mac: mac))
+            using (var main = new CymeVan.CymeVan())
+            {
+                var gain = ConnectedAmp(main, "02-00-00-7E-57-08").DSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.GAIN);
+                var copy = new AmpDSPDevice { MacAddress = mac, AccessIP = IPAddress.Loopback, ServerPort = 3100 };
+                copy.deviceAccess.status = CalmeVanConstants.STATUSTYPES.CONNECTED;
+                var get = new DalvitraParameterServer(main.IPServer);
+                Func<int> readBack = () => { get.SendGetMessage(copy, false); return copy.DSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.GAIN).block; };
+
+                gain.block = 0;
+                Assert.True(CymeVanNetworkTests.WaitFor(() => readBack() == 0));
+                gain.block = -1;
+
+                Assert.True(CymeVanNetworkTests.WaitFor(() => readBack() == -1));
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void PresetRecalledOnTheDeviceBringsBackWhatItsSaveHeld()
+        {
+            using (CymeVanNetworkTests.StartStandIn(mac: new byte[] { 0x02, 0x00, 0x00, 0x7E, 0x57, 0x09 }))
+            using (var main = new CymeVan.CymeVan())
+            using (NetworkTreeTests.AnswerDialogs(null))
+            {
+                AmpDSPDevice device = ConnectedAmp(main, "02-00-00-7E-57-09");
+                DalvitraChannel input = device.Inputs(0);
+                input.Mute = true;
+                Assert.True(CymeVanNetworkTests.WaitFor(() => !device.updatesAvail()));
+                device.savePresetProtea(2, false);
+                Assert.True(CymeVanNetworkTests.WaitFor(() => !device.updatesAvail()));
+                input.Mute = false;
+                Assert.True(CymeVanNetworkTests.WaitFor(() => !device.updatesAvail()));
+
+                device.recallPresetProtea(2, false);
+
+                // the device reports the recall (option 51) and the program reads it again
+                Assert.True(CymeVanNetworkTests.WaitFor(() => input.Mute));
+                main.Close();
+            }
+        }
     }
 }

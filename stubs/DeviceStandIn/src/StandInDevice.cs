@@ -5,6 +5,9 @@
 // answers) it pushes to the update port of the PC that asked for updates (F8 opcode 40).
 // The amplifier's load analysis answers each request with the load it was given (Loads, in ohms, one per
 // channel), pushed the same way.
+// Option 49 saves the held audio settings and the working preset's name into a preset; option 50 makes them the
+// working ones again and pushes option 51 (preset recalled). A DSP block deleted by option 84 (slot FF) leaves its
+// slot empty (function 0).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +23,7 @@ namespace DeviceStandIn
         private readonly List<byte[]> _options = new List<byte[]>();
         private readonly Dictionary<byte, int> _keyLength = new Dictionary<byte, int>();
         private readonly Dictionary<int, List<byte[]>> _subPresets = new Dictionary<int, List<byte[]>>();
+        private readonly Dictionary<int, List<byte[]>> _presets = new Dictionary<int, List<byte[]>>();
         private readonly byte[] _identity = { 100, 110, 111, 113, 52, 108 };
         private byte[] _flashHeader;
         private byte[] _flash;
@@ -185,7 +189,17 @@ namespace DeviceStandIn
         {
             foreach (byte[] o in Options(msg, 30))
             {
-                if (o[0] == 160) Remote(o); else Store(o);
+                if (o[0] == 160) Remote(o);
+                else if (o[0] == 49 && o.Length >= 3)
+                {
+                    _presets[o[2]] = _options.Where(h => InPreset(h[0])).ToList();
+                    CopyName(0, o[2]);
+                }
+                else if (o[0] == 50 && o.Length >= 3) Recall(o[2]);
+                else if (o[0] == 0x84 && o.Length >= 6 && o[4] == 0xFF)
+                    foreach (byte[] b in Find(0x84, new[] { o[2], o[3] }).Where(b => b.Length >= 6 && b[5] == o[5]))
+                        Store(Option(0x84, new byte[] { b[2], b[3], b[4], 0 }));
+                else Store(o);
                 if (o[0] == 0xF4 && o.Length >= 6)
                     MeasureLoad(o);
             }
@@ -233,6 +247,33 @@ namespace DeviceStandIn
             ack[30] = 0xFF;
             replies.Add(ack);
             return replies;
+        }
+
+        /// <summary>What a preset holds: the audio settings (channel and DSP options), not the users (1), the presets (48-52),
+        /// the RD8C (80), the network, name, group and device options (100-127) nor the remotes and the rest (160 and up).</summary>
+        private static bool InPreset(byte code)
+        {
+            return code > 1 && (code < 48 || code > 52) && code != 80 && (code < 100 || code >= 128 && code < 160);
+        }
+
+        /// <summary>Recalls a saved preset: its audio settings replace the held ones, then the recall is reported.</summary>
+        private void Recall(byte preset)
+        {
+            List<byte[]> held;
+            if (_presets.TryGetValue(preset, out held))
+            {
+                _options.RemoveAll(o => InPreset(o[0]));
+                _options.AddRange(held);
+                CopyName(preset, 0);
+            }
+            Push(new List<byte[]> { Option(51, new[] { preset }) });
+        }
+
+        /// <summary>Gives preset 'to' the name held for preset 'from' (option 48; preset 0 is the working one).</summary>
+        private void CopyName(byte from, byte to)
+        {
+            foreach (byte[] n in Find(48, new[] { from }))
+                Store(Option(48, new[] { to }.Concat(n.Skip(3)).ToArray()));
         }
 
         /// <summary>
