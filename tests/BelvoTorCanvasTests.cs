@@ -161,6 +161,20 @@ namespace Tests
             }
         }
 
+        static void DoubleClick(Control tile)
+        {
+            typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tile, new object[] { System.EventArgs.Empty });
+        }
+
+        /// <summary>A device manager holding the online rackmount "Rack1" with an RD8C and the given remote answers.</summary>
+        static CalmeVan.DalvitraDeviceManager OnlineRack(params byte[][] remotes)
+        {
+            var devMan = new CalmeVan.DalvitraDeviceManager(new CalmeVan.BulkParameterService(new CalmeVan.UDPSocketService()));
+            devMan.processNewEthDevice("02-00-00-00-14-01", 14, new List<byte[]> { new byte[] { 0x6E, 5, 0x52, 0x61, 0x63, 0x6B, 0x31 } }
+                .Concat(remotes).Concat(new[] { new byte[] { 0x50, 9, 1, 16, 0, 0, 0, 0, 0, 0, 0 } }).ToList(), System.Net.IPAddress.Loopback, 3100);
+            return devMan;
+        }
+
         static byte[] Wr5Found(int serial, string name)
         {
             // A device's answer to the remote discovery: which WR5 answered on its RS232 port.
@@ -173,9 +187,7 @@ namespace Tests
         [Fact]
         public void TheMenusRemoteTilesOfAnOnlineDeviceOpenTheirRemoteWindows()
         {
-            var devMan = new CalmeVan.DalvitraDeviceManager(new CalmeVan.BulkParameterService(new CalmeVan.UDPSocketService()));
-            devMan.processNewEthDevice("02-00-00-00-14-01", 14, new List<byte[]> { new byte[] { 0x6E, 5, 0x52, 0x61, 0x63, 0x6B, 0x31 },
-                Wr5Found(200, "Lobby"), new byte[] { 0x50, 9, 1, 16, 0, 0, 0, 0, 0, 0, 0 } }, System.Net.IPAddress.Loopback, 3100);
+            var devMan = OnlineRack(Wr5Found(200, "Lobby"));
             CalmeVan.Dalvitra_Devices.IRemotes dev = (CalmeVan.Dalvitra_Devices.IRemotes)devMan.getDevice("02-00-00-00-14-01");
             DalvitraCanvasManager m = new DalvitraCanvasManager(null, null) { DeviceManager = devMan };
             Canvas c = Pages(m)[0];
@@ -186,7 +198,7 @@ namespace Tests
                 c.cMnuNewDev.Show(c, System.Drawing.Point.Empty);
                 Find(Find(c.cMnuNewDev.Items, "RD8C Remote").DropDownItems, "Rack1").PerformClick();
                 foreach (Control tile in c.Controls)
-                    typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tile, new object[] { System.EventArgs.Empty });
+                    DoubleClick(tile);
 
                 PrineLix.Remotes.frmWR5Remote wr5 = Application.OpenForms.OfType<PrineLix.Remotes.frmWR5Remote>().Single();
                 Assert.Same(dev.Remotes[0], wr5.WR5);
@@ -204,9 +216,7 @@ namespace Tests
         [Fact]
         public void ASavedRd8cTileOpensBoundToItsOnlineDevice()
         {
-            var devMan = new CalmeVan.DalvitraDeviceManager(new CalmeVan.BulkParameterService(new CalmeVan.UDPSocketService()));
-            devMan.processNewEthDevice("02-00-00-00-14-01", 14, new List<byte[]> { new byte[] { 0x6E, 5, 0x52, 0x61, 0x63, 0x6B, 0x31 },
-                new byte[] { 0x50, 9, 1, 16, 0, 0, 0, 0, 0, 0, 0 } }, System.Net.IPAddress.Loopback, 3100);
+            var devMan = OnlineRack();
             CalmeVan.Dalvitra_Devices.IRemotes dev = (CalmeVan.Dalvitra_Devices.IRemotes)devMan.getDevice("02-00-00-00-14-01");
             DalvitraCanvasManager m = new DalvitraCanvasManager(null, null) { DeviceManager = devMan };
             try
@@ -217,7 +227,7 @@ namespace Tests
                 Find(Find(c.cMnuNewDev.Items, "RD8C Remote").DropDownItems, "Rack1").PerformClick();
                 Load(m, Save(m));
                 Control tile = Pages(m)[0].Controls.Cast<Control>().Single(t => t.GetType().Name == "rd8cCanvasItem");
-                typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tile, new object[] { System.EventArgs.Empty });
+                DoubleClick(tile);
                 Assert.Same(dev.RD8C, Application.OpenForms.OfType<PrineLix.Remotes.frmRD8CRemote>().Single().RD8C);
             }
             finally
@@ -252,7 +262,7 @@ namespace Tests
 
                 Find(c.cMnuNewDev.Items, "NE2424M").PerformClick();
                 DeviceCanvasItem tile = (DeviceCanvasItem)c.Controls[0];
-                typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tile, new object[] { System.EventArgs.Empty });
+                DoubleClick(tile);
                 Assert.IsType<PrineLix.NE2424M.NE2424MDeviceControl>(tile.device.ControlForm);
                 Assert.Same(form, tile.device.ControlForm.MdiParent);
                 form.Close();

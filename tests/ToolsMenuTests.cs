@@ -210,6 +210,18 @@ namespace Tests
             }
         }
 
+        private static ToolStripItem UsbScan(CymeVan.CymeVan main)
+        {
+            return main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Text == "USB scan");
+        }
+
+        /// <summary>The crossovers' nodes in the main form's network tree.</summary>
+        private static DalvitraNetworkTreeNode[] Crossovers(CymeVan.CymeVan main)
+        {
+            return main.NetworkTree.Nodes[0].Nodes.Cast<TreeNode>()
+                .SelectMany(g => g.Nodes.OfType<DalvitraNetworkTreeNode>()).Where(n => n.device is proteaCrossover).ToArray();
+        }
+
         [Fact]
         public void UsbScan_ListsTheCrossoverOnceUnderItsGroupAndReadsBackAChange()
         {
@@ -217,9 +229,8 @@ namespace Tests
             using (var main = new CymeVan.CymeVan())
             {
                 main.Show();
-                ToolStripItem usbScan = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Text == "USB scan");
-                Func<DalvitraNetworkTreeNode[]> listed = () => main.NetworkTree.Nodes[0].Nodes.Cast<TreeNode>()
-                    .SelectMany(g => g.Nodes.OfType<DalvitraNetworkTreeNode>()).Where(n => n.device is proteaCrossover).ToArray();
+                ToolStripItem usbScan = UsbScan(main);
+                Func<DalvitraNetworkTreeNode[]> listed = () => Crossovers(main);
                 Func<DalvitraDevice, CheckBox> muteOfOutput2 = dev =>
                 {
                     main.openDeviceWindow(dev);
@@ -260,11 +271,9 @@ namespace Tests
             using (var main = new CymeVan.CymeVan())
             {
                 main.Show();
-                main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Text == "USB scan").PerformClick();
-                Func<DalvitraDevice> found = () => main.NetworkTree.Nodes[0].Nodes.Cast<TreeNode>().SelectMany(g => g.Nodes.OfType<DalvitraNetworkTreeNode>())
-                    .Select(n => n.device).FirstOrDefault(d => d is proteaCrossover);
-                pumpUntil(() => found() != null ? main : null);
-                var dev = found();
+                UsbScan(main).PerformClick();
+                pumpUntil(() => Crossovers(main).Any() ? main : null);
+                var dev = Crossovers(main)[0].device;
                 main.openDeviceWindow(dev);
                 ((PrineLix.proteaCrossover.proteaCrossoverMeterControl)dev.ControlForm.Controls.Find("DSPMeterControl1", true).Single()).login();
                 pumpUntil(() => dev.Inputs(0).Level == -10 && dev.Outputs(0).Level == -10 ? main : null);
