@@ -100,9 +100,11 @@ namespace FTD2XX_NET
             if (!_open) return NotOpen;
             numBytesWritten = (uint)Math.Min(numBytesToWrite, dataBuffer.Length);
             // The unit runs at 9600 baud, 8 data bits, 1 stop bit, no parity: on other settings it reads only garbage.
+            // Its answer is announced once the request has crossed the line (10 bits a byte), not before Write returns.
+            EventWaitHandle answered = notify;
             if (_baud == 9600 && _dataBits == 8 && _stopBits == FT_STOP_BITS.FT_STOP_BITS_1 && _parity == FT_PARITY.FT_PARITY_NONE
-                && CrossoverStandIn.Receive(dataBuffer, numBytesToWrite))
-                notify?.Set();
+                && CrossoverStandIn.Receive(dataBuffer, numBytesToWrite) && answered != null)
+                System.Threading.Tasks.Task.Delay(1 + (int)numBytesWritten * 10 * 1000 / 9600).ContinueWith(t => answered.Set());
             return FT_STATUS.FT_OK;
         }
         public FT_STATUS GetRxBytesAvailable(ref uint rxQueue) { rxQueue = _open ? (uint)CrossoverStandIn.Available : 0; return NotOpen; }
