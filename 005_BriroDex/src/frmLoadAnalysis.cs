@@ -116,7 +116,7 @@ namespace BriroDex
             {
                 this.lblStatus.Text = "Testing " + amp.DeviceName + " Channel " + (chan + 1);
                 this.loadPlotWindow1.refData = refData;
-                this.loadPlotWindow1.loadPlotData = measured;
+                this.loadPlotWindow1.loadPlotData = new loadPlot();
                 this.loadPlotWindow1.testFrequencies = freqs.ToArray();
                 this.loadPlotWindow1.Invalidate();
             });
@@ -128,7 +128,15 @@ namespace BriroDex
                 // No answer: the channel is not answering, the remaining frequencies would not be either.
                 if (!this._dataRx.WaitOne(this.ResponseTimeout))
                     break;
-                this.onUI(() => this.loadPlotWindow1.Invalidate());
+                // The window draws a copy: the measurement grows on the network thread while it paints.
+                var shown = new loadPlot();
+                lock (this)
+                    measured.copy(shown);
+                this.onUI(() =>
+                {
+                    this.loadPlotWindow1.loadPlotData = shown;
+                    this.loadPlotWindow1.Invalidate();
+                });
             }
 
             lock (this)
