@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using BelvoTor;
 using CalmeVan.CanvasControls;
 using CalmeVan.Dalvitra_Devices.NERackmount;
+using CalmeVan.Dalvitra_Devices.PEMultiAmp;
 using Xunit;
 
 namespace Tests
@@ -99,21 +100,25 @@ namespace Tests
         {
             DalvitraCanvasManager m = new DalvitraCanvasManager(null, null);
             Canvas c = Pages(m)[0];
-            Find(c.cMnuNewDev.Items, "NE_RACKMOUNT_8x8").PerformClick();
-            DeviceCanvasItem tile = (DeviceCanvasItem)c.Controls[0];
-            faderCanvasItem f = new faderCanvasItem();
-            f.FaderControlInfo = new canvasFaderControl(tile.device, 2, canvasFaderControl.canvasFaderType.DSP_GAIN);
-            c.AddShape(f, true);
+            foreach (string item in new[] { "NE_RACKMOUNT_8x8", "PE Multi Amp" })
+            {
+                Find(c.cMnuNewDev.Items, item).PerformClick();
+                faderCanvasItem f = new faderCanvasItem();
+                f.FaderControlInfo = new canvasFaderControl(((DeviceCanvasItem)c.Controls[0]).device, 2, canvasFaderControl.canvasFaderType.DSP_GAIN);
+                c.AddShape(f, true);
+            }
             string saved = Save(m);
 
             Load(m, saved);
             c = Pages(m)[0];
-            NERackmountDevice dev = Assert.IsType<NERackmountDevice>(((DeviceCanvasItem)c.Controls[1]).device);
+            NERackmountDevice dev = Assert.IsType<NERackmountDevice>(((DeviceCanvasItem)c.Controls[3]).device);
             Assert.Equal(CalmeVan.CalmeVanConstants.NE_RACKMOUNT_MODEL.NE_RACKMOUNT_8x8, dev.Model);
-            canvasFaderControl info = (canvasFaderControl)((faderCanvasItem)c.Controls[0]).FaderControlInfo;
+            canvasFaderControl info = (canvasFaderControl)((faderCanvasItem)c.Controls[2]).FaderControlInfo;
             Assert.Equal(2, info.Channel);
             Assert.Equal(canvasFaderControl.canvasFaderType.DSP_GAIN, info.FaderType);
             Assert.Equal(dev.MacAddress_ToString, info.Device.MacAddress_ToString);
+            Assert.IsType<PEMultiAmpDevice>(((DeviceCanvasItem)c.Controls[1]).device);
+            Assert.IsType<PEMultiAmpDevice>(((faderCanvasItem)c.Controls[0]).FaderControlInfo.Device);
             Assert.Equal(saved, Save(m));
         }
 

@@ -322,7 +322,7 @@ namespace BelvoTor
 
             switch (devType)
             {
-                case DalvitraConstants.DEVICE_TYPE.NE_MULTI_AMP: return new PEMultiAmpDevice(macBytes, CalmeVanConstants.AMP_MODEL.MULTIAMP8250);
+                case DalvitraConstants.DEVICE_TYPE.AMP: return new PEMultiAmpDevice(macBytes, CalmeVanConstants.AMP_MODEL.MULTIAMP8250);
                 case DalvitraConstants.DEVICE_TYPE.PE7206: return new PEMultiAmpDevice(macBytes, CalmeVanConstants.AMP_MODEL.PE7206);
                 case DalvitraConstants.DEVICE_TYPE.PE6004: return new PEMultiAmpDevice(macBytes, CalmeVanConstants.AMP_MODEL.PE6004);
                 case DalvitraConstants.DEVICE_TYPE.PE3206: return new PEMultiAmpDevice(EthHelper.MacAddress_Convert(mac), CalmeVanConstants.AMP_MODEL.PE3206);
