@@ -210,7 +210,6 @@ namespace CymeVan
             }
             window.setMdiParent(this);
             window.Clipboard = clip;
-            window.device = device;
             device.ControlForm = window;
             window.Show();
         }
