@@ -210,6 +210,45 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void LoadTest_WindowClosedDuringTheSweepTakesTheAmplifierOutOfLoadAnalysisMode()
+        {
+            using (var standIn = new StandInDevice(21, "Amp1", "Stage"))
+            {
+                standIn.Store(StandInDevice.Option(113, new byte[] { 0, 1, 0x02 }));
+                standIn.Loads.Add(8f);
+                standIn.Start();
+                using (var main = new CymeVan.CymeVan())
+                {
+                    main.Show();
+                    string mac = BitConverter.ToString(standIn.Mac);
+                    Assert.NotNull(pumpUntil(() => main.DeviceManager.devices.ContainsKey(mac) && ((PEMultiAmpDevice)main.DeviceManager.devices[mac]).dsp1Installed ? main : null));
+                    var amp = (PEMultiAmpDevice)main.DeviceManager.devices[mac];
+                    var reference = new loadPlot();
+                    // Enough frequencies for the sweep to outlast the close by far (about 5 ms each here).
+                    for (int f = 100; f < 16000; f += 50)
+                        reference.addLoadDataPoint(f, 8f);
+                    amp.ChannelRefSweepData(0).ReferencePlot = amp.ChannelRefSweepData(1).ReferencePlot = reference;
+                    // The measurements come as updates: give the program's update request time to reach the device.
+                    Thread.Sleep(1000);
+
+                    var before = Application.OpenForms.Cast<Form>().ToList();
+                    new SystemTest { DeviceManager = main.DeviceManager }.startLoadTests();
+                    Form analysis = pumpUntil(() => openForm("frmLoadAnalysis"));
+                    // Closed once the first measurement is drawn, with the rest of the sweep to come.
+                    pumpUntil(() => analysis.Controls.OfType<loadPlotWindow>().Single().loadPlotData?.numberOfDataPoints() > 0 ? analysis : null);
+                    analysis.Close();
+
+                    byte[] get = { 0x8F, 0x8F, 0x8F, 0x8F };
+                    Func<byte[]> mode = () => standIn.Handle(get.Concat(standIn.Mac).Concat(new byte[] { 0, 0, 0, 0, 245, 0, 0xFF }).ToArray()).Single().Skip(14).Take(3).ToArray();
+                    pumpUntil(() => mode().SequenceEqual(new byte[] { 245, 1, 0 }) ? main : null);
+                    Assert.Equal(new byte[] { 245, 1, 0 }, mode());
+                    Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is frmLoadResults && !before.Contains(f));
+                    main.Close();
+                }
+            }
+        }
+
         private static ToolStripItem UsbScan(CymeVan.CymeVan main)
         {
             return main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).Single(i => i.Text == "USB scan");

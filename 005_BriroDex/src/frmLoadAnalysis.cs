@@ -123,6 +123,9 @@ namespace BriroDex
 
             foreach (int f in freqs)
             {
+                // The window was closed: the sweep stops, testAmplifier still leaves load analysis mode.
+                if (this.IsDisposed)
+                    break;
                 this._dataRx.Reset();
                 amp.DSPLoadAnalysisCmdSend(chan, f, refData.OutputLevelVolts);
                 // No answer: the channel is not answering, the remaining frequencies would not be either.
@@ -186,13 +189,6 @@ namespace BriroDex
         {
             if (this.IsHandleCreated && !this.IsDisposed)
                 this.BeginInvoke(action);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-                this._dataRx.Close();
-            base.Dispose(disposing);
         }
 
         private void InitializeComponent()
