@@ -185,19 +185,10 @@ namespace Tests
                 standIn.Start();
                 using (var main = new CymeVan.CymeVan())
                 {
-                    main.Show();
-                    string mac = BitConverter.ToString(standIn.Mac);
-                    Assert.NotNull(pumpUntil(() => main.DeviceManager.devices.ContainsKey(mac) && ((PEMultiAmpDevice)main.DeviceManager.devices[mac]).dsp1Installed ? main : null));
-                    var amp = (PEMultiAmpDevice)main.DeviceManager.devices[mac];
                     var reference = new loadPlot();
                     reference.addLoadDataPoint(100, 8f);
                     reference.addLoadDataPoint(1000, 8f);
-                    amp.ChannelRefSweepData(0).ReferencePlot = amp.ChannelRefSweepData(1).ReferencePlot = reference;
-                    // The measurements come as updates: give the program's update request time to reach the device.
-                    Thread.Sleep(1000);
-
-                    var before = Application.OpenForms.Cast<Form>().ToList();
-                    new SystemTest { DeviceManager = main.DeviceManager }.startLoadTests();
+                    var before = StartLoadTest(standIn, main, reference);
                     Form results = pumpUntil(() => Application.OpenForms.OfType<frmLoadResults>().FirstOrDefault(f => !before.Contains(f)));
                     string text = results.Controls.OfType<TextBox>().Single().Text;
                     Form analysis = results.Owner;
@@ -220,20 +211,11 @@ namespace Tests
                 standIn.Start();
                 using (var main = new CymeVan.CymeVan())
                 {
-                    main.Show();
-                    string mac = BitConverter.ToString(standIn.Mac);
-                    Assert.NotNull(pumpUntil(() => main.DeviceManager.devices.ContainsKey(mac) && ((PEMultiAmpDevice)main.DeviceManager.devices[mac]).dsp1Installed ? main : null));
-                    var amp = (PEMultiAmpDevice)main.DeviceManager.devices[mac];
                     var reference = new loadPlot();
                     // Enough frequencies for the sweep to outlast the close by far (about 5 ms each here).
                     for (int f = 100; f < 16000; f += 50)
                         reference.addLoadDataPoint(f, 8f);
-                    amp.ChannelRefSweepData(0).ReferencePlot = amp.ChannelRefSweepData(1).ReferencePlot = reference;
-                    // The measurements come as updates: give the program's update request time to reach the device.
-                    Thread.Sleep(1000);
-
-                    var before = Application.OpenForms.Cast<Form>().ToList();
-                    new SystemTest { DeviceManager = main.DeviceManager }.startLoadTests();
+                    var before = StartLoadTest(standIn, main, reference);
                     Form analysis = pumpUntil(() => openForm("frmLoadAnalysis"));
                     // Closed once the first measurement is drawn, with the rest of the sweep to come.
                     pumpUntil(() => analysis.Controls.OfType<loadPlotWindow>().Single().loadPlotData?.numberOfDataPoints() > 0 ? analysis : null);
@@ -247,6 +229,23 @@ namespace Tests
                     main.Close();
                 }
             }
+        }
+
+        // Shows the main form, waits for the stand-in amp, gives both its channels the reference and starts the
+        // load test; returns the forms open before the test.
+        private static List<Form> StartLoadTest(StandInDevice standIn, CymeVan.CymeVan main, loadPlot reference)
+        {
+            main.Show();
+            string mac = BitConverter.ToString(standIn.Mac);
+            Assert.NotNull(pumpUntil(() => main.DeviceManager.devices.ContainsKey(mac) && ((PEMultiAmpDevice)main.DeviceManager.devices[mac]).dsp1Installed ? main : null));
+            var amp = (PEMultiAmpDevice)main.DeviceManager.devices[mac];
+            amp.ChannelRefSweepData(0).ReferencePlot = amp.ChannelRefSweepData(1).ReferencePlot = reference;
+            // The measurements come as updates: give the program's update request time to reach the device.
+            Thread.Sleep(1000);
+
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            new SystemTest { DeviceManager = main.DeviceManager }.startLoadTests();
+            return before;
         }
 
         private static ToolStripItem UsbScan(CymeVan.CymeVan main)
