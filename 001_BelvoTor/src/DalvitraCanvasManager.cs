@@ -135,8 +135,8 @@ namespace BelvoTor
             }
             catch (InvalidOperationException)
             {
-                // Recurse
-                _devMan_OnDeviceCountChange();
+                // Queue another pass on the UI thread rather than calling it directly
+                this.BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(this._devMan_OnDeviceCountChange));
             }
             catch (Exception)
             {
