@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Xml;
 using PrineLix.DisplayControls;
@@ -22,15 +23,15 @@ namespace BelvoTor
         public LineCanvasItem(float x_1, float y_1, float x_2, float y_2)
         {
             Location = new Point((int)Math.Min(x_1, x_2), (int)Math.Min(y_1, y_2));
-            Width = (int)Math.Abs(x_1 - x_2);
-            Height = (int)Math.Abs(y_1 - y_2);
+            Width = (int)Math.Abs(x_1 - x_2) + 6;
+            Height = (int)Math.Abs(y_1 - y_2) + 6;
 
             // Shift the item 3 px up and left so the endpoints sit 3 px inside it. For example,
             // points (10,20) and (50,20) give Location (7,17) and stored points (3,3) and (43,3).
             Location = new Point(Location.X - 3, Location.Y - 3);
 
-            // A purely horizontal or vertical line has zero height or width, so a 6 px minimum
-            // keeps the control visible and clickable.
+            // The 6 px added above already gives a purely horizontal or vertical line a height or
+            // width of 6; the minimum stays as a floor that keeps the control visible and clickable.
             if (Height < 6) Height = 6;
             if (Width < 6) Width = 6;
 
@@ -57,8 +58,8 @@ namespace BelvoTor
         // returns if the point given is close to the line or not
         public override bool isCloseToPoint(PointF pnt, float dist)
         {
-            Point p1 = Location;
-            Point p2 = new Point(p1.X + Width, p1.Y + Height);
+            Point p1 = new Point(Location.X + (int)_x1, Location.Y + (int)_y1);
+            Point p2 = new Point(Location.X + (int)_x2, Location.Y + (int)_y2);
             Point p3 = new Point((int)pnt.X, (int)pnt.Y);
 
             return Geometry.PointNearby(p1, p2, p3, dist);
@@ -101,10 +102,10 @@ namespace BelvoTor
             xmlOut.WriteAttributeString("ForegndColorG", ForeColor.G.ToString());
             xmlOut.WriteAttributeString("ForegndColorB", ForeColor.B.ToString());
             xmlOut.WriteAttributeString("LineWeight", _lineWeight.ToString());
-            xmlOut.WriteAttributeString("X1", _x1.ToString());
-            xmlOut.WriteAttributeString("Y1", _y1.ToString());
-            xmlOut.WriteAttributeString("X2", _x2.ToString());
-            xmlOut.WriteAttributeString("Y2", _y2.ToString());
+            xmlOut.WriteAttributeString("X1", _x1.ToString(CultureInfo.InvariantCulture));
+            xmlOut.WriteAttributeString("Y1", _y1.ToString(CultureInfo.InvariantCulture));
+            xmlOut.WriteAttributeString("X2", _x2.ToString(CultureInfo.InvariantCulture));
+            xmlOut.WriteAttributeString("Y2", _y2.ToString(CultureInfo.InvariantCulture));
             if (!copy)
             {
                 xmlOut.WriteAttributeString("X", Location.X.ToString());
