@@ -144,8 +144,8 @@ namespace BelvoTor
             foreach (PointF p in m_points)
             {
                 xmlOut.WriteStartElement("Point");
-                xmlOut.WriteAttributeString("X", p.X.ToString());
-                xmlOut.WriteAttributeString("Y", p.Y.ToString());
+                xmlOut.WriteAttributeString("X", XmlConvert.ToString(p.X));
+                xmlOut.WriteAttributeString("Y", XmlConvert.ToString(p.Y));
                 xmlOut.WriteEndElement();
             }
 
@@ -172,8 +172,13 @@ namespace BelvoTor
                     string strColor = (string)element.Attribute("Color");
                     if (strColor != null)
                     {
+                        // Saved by Color.ToString(): "Color [Red]" or "Color [A=255, R=1, G=2, B=3]".
                         // Alpha is forced to 255, so the loaded colour is always opaque.
-                        ForeColor = Color.FromArgb(255, Color.FromName(strColor));
+                        string[] part = strColor.Replace("Color [", "").TrimEnd(']').Split('=', ',');
+                        if (part.Length == 8)
+                            ForeColor = Color.FromArgb(255, int.Parse(part[3]), int.Parse(part[5]), int.Parse(part[7]));
+                        else
+                            ForeColor = Color.FromArgb(255, Color.FromName(part[0]));
                     }
 
                     m_points.Clear();
