@@ -212,8 +212,8 @@ namespace BelvoTor
         /// </summary>
         private void logicOutCanvasItem_onStateChange()
         {
-            // Also guards the cast below; a non-ILogicIO device would throw here.
-            if (_dev == null)
+            // Also guards the cast below.
+            if (!(_dev is ILogicIO))
                 return;
             if ((this.IsDisposed) || (!this.IsHandleCreated))
                 return;
@@ -325,7 +325,8 @@ namespace BelvoTor
             xmlOut.WriteAttributeString("LogicOutput", this._logicOutput.ToString());
 
             // Saved as a name; only Red, Green, Yellow and Blue survive a round trip, and any
-            // other colour comes back as ButtonHighlight.
+            // other colour comes back as the default, ButtonHighlight for high and ButtonFace for
+            // low.
             xmlOut.WriteAttributeString("HighColor", ColorValueToColorName(_highColor));
 
             xmlOut.WriteAttributeString("LowColor", ColorValueToColorName(_lowColor));
@@ -358,7 +359,7 @@ namespace BelvoTor
                     // Set after MAC so the device re-subscription sees the new output.
                     if (logicOutput != null) this.logicOutput = logicOutput.Value;
                     if (HighColor != null) this.logicHighColor = ColorNameToColorValue(HighColor);
-                    if (LowColor != null) this.logicLowColor = ColorNameToColorValue(LowColor);
+                    if (LowColor != null) this.logicLowColor = LowColor == "Default" ? SystemColors.ButtonFace : ColorNameToColorValue(LowColor);
                 }
                 // Runs even when no element was read, so the device lookup uses whatever MAC is
                 // already set.
