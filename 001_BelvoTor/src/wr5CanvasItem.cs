@@ -291,10 +291,16 @@ namespace BelvoTor
             if (_clipboard != null && _wr5 != null && _clipboard.ClipboardString == "WR5")
             {
                 _clipboard.acquireLock();
-                this.WR5.LoadConfigFromStream(
-                    _clipboard.clipboardStream(),
-                    true);
-                _clipboard.releaseLock();
+                try
+                {
+                    this.WR5.LoadConfigFromStream(
+                        _clipboard.clipboardStream(),
+                        true);
+                }
+                finally
+                {
+                    _clipboard.releaseLock();
+                }
             }
         }
         private void _onControlSurfaceClick(object sender, EventArgs e)
