@@ -88,6 +88,8 @@ namespace PrineLix.Amp
 	
 				for(int i=0;i<_linkManager.NumberLinkGroups;++i)
 				{
+					_linkManager.getLinkGroup(i).onNameChange -= new delegateUIEvent(AmpChannel_onNameChange);
+					_linkManager.getLinkGroup(i).onColorChange -= new delegateUIEvent(AmpChannel_onColorChange);
 					_linkManager.getLinkGroup(i).onNameChange += new delegateUIEvent(AmpChannel_onNameChange);
 					_linkManager.getLinkGroup(i).onColorChange += new delegateUIEvent(AmpChannel_onColorChange);
 				}
@@ -526,13 +528,17 @@ namespace PrineLix.Amp
 			if(_clipboard != null)
 			{
 				// The clipboard lock keeps its stream from being swapped or read by another
-				// channel while this one is saving or loading. An exception thrown between
-				// acquiring and releasing leaves the lock held.
+				// channel while this one is saving or loading. The lock is released even when
+				// an exception is thrown.
 				_clipboard.acquireLock();
-				
-				_channel.SaveConfigToStream(_clipboard.newClipboardStream());
-				
-				_clipboard.releaseLock();
+				try
+				{
+					_channel.SaveConfigToStream(_clipboard.newClipboardStream());
+				}
+				finally
+				{
+					_clipboard.releaseLock();
+				}
 			}
 		}
 		
@@ -541,15 +547,19 @@ namespace PrineLix.Amp
 			if(_clipboard != null)
 			{
 				_clipboard.acquireLock();
-				
-				// The second argument is passed as true. The load returns false when the stream
-				// holds no amp channel configuration.
-				if(!_channel.LoadConfigFromStream(_clipboard.clipboardStream(), true))
+				try
 				{
-					MessageBox.Show("Clipboard does not contain amplifier channel to Copy");
+					// The second argument is passed as true. The load returns false when the stream
+					// holds no amp channel configuration.
+					if(!_channel.LoadConfigFromStream(_clipboard.clipboardStream(), true))
+					{
+						MessageBox.Show("Clipboard does not contain amplifier channel to Copy");
+					}
 				}
-				
-				_clipboard.releaseLock();
+				finally
+				{
+					_clipboard.releaseLock();
+				}
 			}
 		}
 		
