@@ -170,7 +170,7 @@ namespace PrineLix.Amp
         {
             if (ky == null) return; 
             // Without a handle BeginInvoke would throw, so changes before the window exists are
-            // dropped; the device setter calls this again once set.
+            // skipped here and applied once the handle is created.
             if (!IsHandleCreated || IsDisposed) return;
 
             if (this.InvokeRequired)
@@ -188,6 +188,12 @@ namespace PrineLix.Amp
                 if (ky.deviceAccess.Offline) delay.Enabled = true; else delay.Enabled = false;
                
             }
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            deviceAccess_AccessChange();
         }
 
         private void tabDeviceControl_SelectedIndexChanged(object sender, EventArgs e)
