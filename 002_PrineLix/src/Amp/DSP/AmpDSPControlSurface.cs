@@ -2604,6 +2604,7 @@ namespace PrineLix.Amp.DSP
                     // appears only when the tag matches.
                     if (_clipboard.ClipboardString == "Input DSP Chan Copy")
                         pasteChan = new ToolStripMenuItem("Paste Input Channel", null, new EventHandler(onPasteClick));
+                    _clipboard.releaseLock();
                     linkTo = new ToolStripMenuItem("Link");
                     // There are two inputs, so the only link target is the other input: Tag 1 from
                     // input 0, Tag 0 from input 1.
