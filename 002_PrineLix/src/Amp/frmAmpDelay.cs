@@ -42,6 +42,11 @@ namespace PrineLix.Amp
             {
                 components.Dispose();
             }
+            if (disposing && _amp != null)
+            {
+                _amp.onDelayChange -= _amp_onDelayChange;
+                _amp.deviceAccess.AccessChange -= deviceAccess_AccessChange;
+            }
             base.Dispose(disposing);
         }
 
