@@ -88,6 +88,8 @@ namespace PrineLix.AudioControls
             _startingFreq = startingFreq;
             _decades = decades;
 
+            skipChange = true;
+            firstPaint = true;
             updateWValues();
             Repaint();
         }
@@ -131,6 +133,8 @@ namespace PrineLix.AudioControls
                     _startingFreq = _Peq.getFilter(0).FilterStartingFreq;
                     _decades = _Peq.getFilter(0).FilterDecades;
 
+                    skipChange = true;
+                    firstPaint = true;
                     if (wValues != null)
                     {
                         updateWValues();
@@ -242,9 +246,9 @@ namespace PrineLix.AudioControls
                 // elsewhere overrides the local value.
                 _selectedFilter = _Peq.SelectedFilter;
 
-                // The first paint also sets the scale factors w3 and ySpacing; getWValue and the
-                // plotted y values depend on them.
-                if (wValues == null)
+                // Each rebuild of the samples also sets the scale factors w3 and ySpacing; getWValue
+                // and the plotted y values depend on them.
+                if (wValues == null || skipChange)
                 {
                     w3 = Width / _decades;
                     ySpacing = Height / dBRange;
