@@ -2517,7 +2517,7 @@ namespace PrineLix.AudioControls
 				return;
 			if (InvokeRequired)
 			{
-				BeginInvoke(new delegateLinkNameEvent(linkManager_onLinkNameChange));
+				BeginInvoke(new delegateLinkNameEvent(linkManager_onLinkNameChange), linkGroup, networkUpdate);
 				return;
 			}
 			// The list is rebuilt from the link manager so group names follow renames. Index 0 is
@@ -3430,7 +3430,7 @@ namespace PrineLix.AudioControls
 				if (_mixer.getInputdBGain(fader.Channel) == -51)
 					iGain = 0;
 				else
-					iGain = (int)(((_mixer.getInputdBGain(fader.Channel) - -51) * 2) + 1);
+					iGain = (int)Math.Round(((_mixer.getInputdBGain(fader.Channel) - -51) * 2) - 1);
 				// The gain is written to the mixer only when the fader value differs from iGain, a
 				// value derived from the mixer's current gain; otherwise nothing is sent.
 				if (iGain != fader.Value)
