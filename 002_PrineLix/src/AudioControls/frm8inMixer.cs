@@ -1782,6 +1782,7 @@ namespace PrineLix.AudioControls
 				_mixer_onInputEnabledChange();
 				_mixer_linkGroupChange();
 				_mixer_onDuckingEnableChange();
+				_mixer_onRD8CAssignChange();
 
 				chkSubPreset.Visible = _mixer.SubPresetSupported;
 				chkSubPreset.Checked = _mixer.SubPresetSelected;
@@ -2136,7 +2137,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(0) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(0) - -51.0f) * 2.0f) - 1.0f);
 				}
 
                 if (val != fdrGain1.Value)
@@ -2169,7 +2170,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(1) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(1) - -51.0f) * 2.0f) - 1.0f);
 				}
 
 				if(val != fdrGain2.Value)
@@ -2200,7 +2201,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(2) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(2) - -51.0f) * 2.0f) - 1.0f);
 				}
 
 				if(val != fdrGain3.Value)
@@ -2231,7 +2232,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(3) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(3) - -51.0f) * 2.0f) - 1.0f);
 				}
 
 				if(val != fdrGain4.Value)
@@ -2262,7 +2263,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(4) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(4) - -51.0f) * 2.0f) - 1.0f);
 				}
 
 				if(val != fdrGain5.Value)
@@ -2293,7 +2294,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(5) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(5) - -51.0f) * 2.0f) - 1.0f);
 				}
 
 				if(val != fdrGain6.Value)
@@ -2324,7 +2325,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(6) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(6) - -51.0f) * 2.0f) - 1.0f);
 				}
 
 				if(val != fdrGain7.Value)
@@ -2355,7 +2356,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(7) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(7) - -51.0f) * 2.0f) - 1.0f);
 				}
 
 				if(val != fdrGain8.Value)
