@@ -689,6 +689,10 @@ namespace PrineLix.AudioControls {
 		}
 
 		private void block1Change() {
+			if (InvokeRequired) {
+				BeginInvoke(new delegateUIEvent(block1Change));
+				return;
+			}
 			updateDelayFunc1();
 			Invalidate();
 		}
@@ -933,9 +937,11 @@ namespace PrineLix.AudioControls {
 				if (cmbLinkGroup1.Items.Count == 0) {
 					onLinkNameChangeGUI();
 				}
-				cmbLinkGroup1.SelectedIndex = _delayFunc1.linkGroup + 1;
-				if (cmbLinkGroup1.SelectedIndex > 0) {
-					linkGroupIcon2.showLinkGroup(_linkManager.getLinkGroup(_delayFunc1.linkGroup));
+				if (_delayFunc1.linkGroup + 1 < cmbLinkGroup1.Items.Count) {
+					cmbLinkGroup1.SelectedIndex = _delayFunc1.linkGroup + 1;
+					if (cmbLinkGroup1.SelectedIndex > 0) {
+						linkGroupIcon2.showLinkGroup(_linkManager.getLinkGroup(_delayFunc1.linkGroup));
+					}
 				}
 				scbDelay1.Value = _delayFunc1.Delay;
 			} else {
@@ -987,12 +993,12 @@ namespace PrineLix.AudioControls {
 			try {
 				double userVal;
 				string text = txtMsDelay.Text;
-				// Keeps only digits, '.' and '-', so the unit suffix written by the display, such
+				// Keeps only digits, '.', ',' and '-', so the unit suffix written by the display, such
 				// as " (ms)", is dropped before parsing. Example: "12.5 (ms)" parses as 12.5.
 				// Empty or malformed input throws and the catch restores the shown value.
 				for (int loop = 0; loop < text.Length; loop++) {
 					char c = text[loop];
-					if ((c >= '0' && c <= '9') || c == '.' || c == '-') {
+					if ((c >= '0' && c <= '9') || c == '.' || c == ',' || c == '-') {
 						tempValue += c.ToString();
 					}
 				}
@@ -1020,7 +1026,7 @@ namespace PrineLix.AudioControls {
 				string text = txtTemp.Text;
 				for (int loop = 0; loop < text.Length; loop++) {
 					char c = text[loop];
-					if ((c >= '0' && c <= '9') || c == '.' || c == '-') {
+					if ((c >= '0' && c <= '9') || c == '.' || c == ',' || c == '-') {
 						tempValue += c.ToString();
 					}
 				}
@@ -1050,7 +1056,7 @@ namespace PrineLix.AudioControls {
 				string text = txtFtDelay.Text;
 				for (int loop = 0; loop < text.Length; loop++) {
 					char c = text[loop];
-					if ((c >= '0' && c <= '9') || c == '.' || c == '-') {
+					if ((c >= '0' && c <= '9') || c == '.' || c == ',' || c == '-') {
 						tempValue += c.ToString();
 					}
 				}
@@ -1074,7 +1080,7 @@ namespace PrineLix.AudioControls {
 				string text = txtMDelay.Text;
 				for (int loop = 0; loop < text.Length; loop++) {
 					char c = text[loop];
-					if ((c >= '0' && c <= '9') || c == '.' || c == '-') {
+					if ((c >= '0' && c <= '9') || c == '.' || c == ',' || c == '-') {
 						tempValue += c.ToString();
 					}
 				}
@@ -1098,7 +1104,7 @@ namespace PrineLix.AudioControls {
 				string text = txtMsDelay1.Text;
 				for (int loop = 0; loop < text.Length; loop++) {
 					char c = text[loop];
-					if ((c >= '0' && c <= '9') || c == '.' || c == '-') {
+					if ((c >= '0' && c <= '9') || c == '.' || c == ',' || c == '-') {
 						tempValue += c.ToString();
 					}
 				}
@@ -1122,7 +1128,7 @@ namespace PrineLix.AudioControls {
 				string text = txtFtDelay1.Text;
 				for (int loop = 0; loop < text.Length; loop++) {
 					char c = text[loop];
-					if ((c >= '0' && c <= '9') || c == '.' || c == '-') {
+					if ((c >= '0' && c <= '9') || c == '.' || c == ',' || c == '-') {
 						tempValue += c.ToString();
 					}
 				}
@@ -1146,7 +1152,7 @@ namespace PrineLix.AudioControls {
 				string text = txtMDelay1.Text;
 				for (int loop = 0; loop < text.Length; loop++) {
 					char c = text[loop];
-					if ((c >= '0' && c <= '9') || c == '.' || c == '-') {
+					if ((c >= '0' && c <= '9') || c == '.' || c == ',' || c == '-') {
 						tempValue += c.ToString();
 					}
 				}
