@@ -704,6 +704,10 @@ namespace PrineLix.AudioControls
         {
             if(_ducker != null) _ducker.Bypass = btnBypass.Checked;
         }
+        private void chkSubPreset_CheckedChanged(object sender, System.EventArgs e)
+        {
+            if(_ducker != null) _ducker.SubPresetSelected = chkSubPreset.Checked;
+        }
         private void rbtnHighPriority_CheckedChanged(object sender, System.EventArgs e)
         {
             // CheckedChanged also fires on the button being unchecked. Only the newly checked
@@ -962,6 +966,7 @@ namespace PrineLix.AudioControls
             this.chkSubPreset.TabIndex = 190;
             this.chkSubPreset.Text = "Assign to sub-preset";
             this.chkSubPreset.UseVisualStyleBackColor = false;
+            this.chkSubPreset.CheckedChanged += new System.EventHandler(this.chkSubPreset_CheckedChanged);
             // 
             // vsbDepth
             // 
