@@ -354,7 +354,7 @@ namespace PrineLix.AudioControls
             {
                 vsbLevel.Enabled = access;
                 txtLevel.Enabled = access;
-                txtLevel.Text = _fbsFunc.getFilter(_selectedFilter).filterLeveldB + " dB";
+                txtLevel.Text = _fbsFunc.getFilter(_selectedFilter).filterLeveldB.ToString(nfi) + " dB";
             }
             else
             {
@@ -957,6 +957,8 @@ namespace PrineLix.AudioControls
         /// </summary>
         private void _peqFunc_onShowQChange()
         {
+            if (!IsHandleCreated || IsDisposed || Disposing || _fbsFunc == null) return;
+            if (InvokeRequired) { BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(_peqFunc_onShowQChange)); return; }
             if (_fbsFunc != null)
             {
                 if (_fbsFunc.ShowQ)
@@ -1494,7 +1496,7 @@ namespace PrineLix.AudioControls
             // The text is upper-cased and then spaces, 'H' and 'Z' are trimmed from both ends. For
             // example, "1,000.0 Hz" becomes "1,000.0". Text that does not parse is left as typed,
             // and the filter keeps its frequency.
-            if(_fbsFunc != null && float.TryParse(txtFreq.Text.ToUpper().Trim(new char[] { ' ', 'H', 'Z' }), out temp)) {
+            if(_fbsFunc != null && float.TryParse(txtFreq.Text.ToUpper().Trim(new char[] { ' ', 'H', 'Z' }), System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, nfi, out temp)) {
                 peqfilter filter = _fbsFunc.getFilter(selectedFilter);
                 // The value is written only when it differs, so leaving the box unchanged sends
                 // nothing to the device.
@@ -1516,12 +1518,12 @@ namespace PrineLix.AudioControls
                         // and the catch shows the filter's current level again.
                         if((c >= 48 && c <= 57) || c == '.' || c == '-') t += c.ToString();
                     }
-                    output = float.Parse(t);
+                    output = float.Parse(t, nfi);
                     // The level goes to the function's selected filter, the same one that
                     // selectedFilter reads.
                     _fbsFunc.getFilter(_fbsFunc.SelectedFilter).filterLeveldB = output;
                 } catch(Exception) {
-                    txtLevel.Text = _fbsFunc.getFilter(_selectedFilter).filterLeveldB + " dB";
+                    txtLevel.Text = _fbsFunc.getFilter(_selectedFilter).filterLeveldB.ToString(nfi) + " dB";
                 }
             }
         }
