@@ -86,6 +86,7 @@ namespace PrineLix.AudioControls {
                     _firFunc.onBypassChange += SomethingChanged;
 				}
 				SomethingChanged();
+				onAccessChange();
 			}
 		}
 
@@ -119,6 +120,7 @@ namespace PrineLix.AudioControls {
 		protected override void OnHandleCreated(EventArgs e) {
 			base.OnHandleCreated(e);
 			SomethingChanged();
+			onAccessChange();
 		}
 		#endregion
 
