@@ -1300,9 +1300,9 @@ namespace PrineLix.AudioControls
 					// into this handler.
 					if((int)(_gain.gain*2) + (fdrGain.Maximum - _gain.MAXGAINDB*2) != fdrGain.Value)
 					{
-						// The integer subtraction is divided by 2 before the cast to float, so odd
-						// fader values lose their half step; for example a value of 100 gives
-						// (100-101)/2 = 0 rather than -0.5.
+						// MAXGAINDB is a float, so the subtraction is divided by 2 as a float and odd
+						// fader values keep their half step; for example a value of 100 gives
+						// (100-101)/2 = -0.5.
 						_gain.gain= (float)((fdrGain.Value - (fdrGain.Maximum - _gain.MAXGAINDB*2))/2);
 					}
 					this._localUpdate = false;
@@ -1411,7 +1411,7 @@ namespace PrineLix.AudioControls
 				{
 					float gain;
 
-					if(float.TryParse(val,out gain))
+					if(float.TryParse(val,NumberStyles.Float,nfi,out gain))
 					{
 						// An unchanged value leaves the gain alone but still reruns the fader
 						// handler to restore the formatted text.
