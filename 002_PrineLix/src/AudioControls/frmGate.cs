@@ -1751,6 +1751,7 @@ namespace PrineLix.AudioControls
 				txtKeyFreq.Enabled = canAccess;
 				peqFilterWindow1.Enabled = canAccess;
 				chkLockout.Enabled = canAccess;
+				ledSelKeyEngaged.Enabled = canAccess;
 
 				linkGroupIcon1.BackColor = (canAccess) ? ImageLibrary.Images.ENABLED_COLOR : ImageLibrary.Images.DISABLED_COLOR;
 			}
