@@ -32,6 +32,7 @@ namespace PrineLix.AudioControls
 		private int _totalChannels;
 		private int[] _filterIndex;
 		private List<int> _showChannelsIndexs = new List<int>();
+		private List<int> _rowChannelIndexs = new List<int>();
 		private System.Windows.Forms.CheckedListBox checkedListBox1;
 		private System.Windows.Forms.Label lblName1;
 		private System.Windows.Forms.Label lblName2;
@@ -1139,8 +1140,9 @@ namespace PrineLix.AudioControls
 				checkedListBox1.Enabled = _lpf.xType == HPFLPF_CROSSOVER_TYPES.NONE;
 
 			updateingShowChannels = false;
-			// Sorting runs after the list is built, so _showChannelsIndexs may no longer match row
-			// order for ItemCheck. updateDisplayControls does rely on the sorted order.
+			// A copy in row order is kept for ItemCheck before sorting. updateDisplayControls does
+			// rely on the sorted order.
+			_rowChannelIndexs = new List<int>(_showChannelsIndexs);
 			_showChannelsIndexs.Sort();
 			updateDisplayControls();
 		}
@@ -1874,7 +1876,7 @@ namespace PrineLix.AudioControls
 		{
 			// This is ignored during a list rebuild. Rows added with a check state would otherwise
 			// write show flags back to the filter.
-			if (e.Index < _showChannelsIndexs.Count 
+			if (e.Index < _rowChannelIndexs.Count 
 				&& updateingShowChannels==false)
 			{
 				// The limit is four visible channels to match the four display columns. A fifth
@@ -1885,15 +1887,15 @@ namespace PrineLix.AudioControls
 					{
 						// The channel the filter belongs to cannot be hidden. Its row is forced
 						// back to Indeterminate.
-						if (_showChannelsIndexs[e.Index] != _hpf.IO_channel)
-							_hpf.setShowChannel(_showChannelsIndexs[e.Index],e.CurrentValue == CheckState.Unchecked, false);
+						if (_rowChannelIndexs[e.Index] != _hpf.IO_channel)
+							_hpf.setShowChannel(_rowChannelIndexs[e.Index],e.CurrentValue == CheckState.Unchecked, false);
 						else
 							e.NewValue = CheckState.Indeterminate;
 					}
 					if (_lpf != null)
 					{
-						if (_showChannelsIndexs[e.Index] != _lpf.IO_channel)
-							_lpf.setShowChannel(_showChannelsIndexs[e.Index],e.CurrentValue == CheckState.Unchecked, false);
+						if (_rowChannelIndexs[e.Index] != _lpf.IO_channel)
+							_lpf.setShowChannel(_rowChannelIndexs[e.Index],e.CurrentValue == CheckState.Unchecked, false);
 						else
 							e.NewValue = CheckState.Indeterminate;
 					}
