@@ -1459,9 +1459,14 @@ namespace PrineLix.AudioControls
                     // truncates it to 4. Text with no digits leaves an empty string, the parse
                     // throws, and the catch restores the displayed value.
                     Rx = (int)float.Parse(s);
-                    // A VU entry is turned back into dBu by adding 4, the inverse of the -4 used
-                    // for display. Only the local checkbox is consulted here, not MeterType.
-                    if (unitsInVu)
+                    // A VU entry is turned back into dBu by adding 4, and a dBFS entry by adding
+                    // 20, the inverses of the offsets used for display. MeterType picks the units
+                    // when supported, otherwise the local checkbox does.
+                    if (_limiterFunc.SupportsDBFS && _limiterFunc.MeterType == METER_TYPES.METER_TYPE_FS)
+                    {
+                        _limiterFunc.Threshold = Rx + 20;
+                    }
+                    else if ((unitsInVu && !_limiterFunc.SupportsDBFS) || (_limiterFunc.SupportsDBFS && _limiterFunc.MeterType == METER_TYPES.METER_TYPE_VU))
                     {
                         _limiterFunc.Threshold = Rx + 4;
                     }
