@@ -292,7 +292,7 @@ namespace PrineLix.AudioControls
                     }
                     else
                     {
-                        this.cmbTTTInput.Enabled = true;
+                        this.cmbTTTInput.Enabled = _access == null || _access.Chan_Control(_preamp.ChannelType);
                     }
                 }
 
