@@ -33,7 +33,10 @@ namespace PrineLix.AudioControls
 
         protected override void Dispose(bool disposing)
         {
-            // Dropping the reference keeps the form from holding on to the device after disposal.
+            // Detaching from the device stops its events from reaching this form, and dropping the
+            // reference keeps the form from holding on to the device after disposal.
+            if (disposing)
+                device = null;
             _device = null;
             base.Dispose(disposing);
         }
@@ -378,12 +381,11 @@ namespace PrineLix.AudioControls
 
         private void deviceAccess_AccessChange()
         {
-            // Without a handle, BeginInvoke cannot be used and the controls are not shown yet, so
-            // the call is skipped.
-            if (_device == null || this.IsDisposed || !this.IsHandleCreated) return;
+            // Without a handle, BeginInvoke cannot be used, so the enabled state is set directly.
+            if (_device == null || this.IsDisposed) return;
             // Access changes may be raised off the UI thread; the call re-posts itself to the UI
             // thread and does the work there.
-            if (this.InvokeRequired)
+            if (this.IsHandleCreated && this.InvokeRequired)
             {
                 this.BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(deviceAccess_AccessChange));
                 return;
