@@ -176,8 +176,14 @@ namespace PrineLix.AudioControls
             if (_sigGen != null && clipboard.SoftwareClipboard != null)
             {
                 clipboard.SoftwareClipboard.acquireLock();
-                _sigGen.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-                clipboard.SoftwareClipboard.releaseLock();
+                try
+                {
+                    _sigGen.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+                }
+                finally
+                {
+                    clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
 
@@ -819,7 +825,7 @@ namespace PrineLix.AudioControls
 							c == '-')
 							target += c.ToString();
 					}
-					float gain = (float)float.Parse(target);
+					float gain = (float)float.Parse(target, nfi);
 					_sigGen.GainDBU = gain;
 				}
 				else
