@@ -225,6 +225,7 @@ namespace PrineLix.AudioControls
 				_rgain_onWR5gainChange();
 				_linkManager_onLinkNameChange();
 				_rgain_linkGroupChange();
+				onAccessChange();
 			}
         }
         #endregion
@@ -531,7 +532,7 @@ namespace PrineLix.AudioControls
 
 			// Skipped until the list has been filled by the name-change handler, since setting
 			// SelectedIndex on an empty list would be out of range.
-			if(cmbLinkGroup.Items.Count > 0)
+			if(cmbLinkGroup.Items.Count > 0 && _wr5.linkGroup+1 < cmbLinkGroup.Items.Count)
 			{
 				// Combo index 0 is the "None" entry, so a link group of -1 maps to index 0 and
 				// group n maps to index n+1.
