@@ -106,7 +106,7 @@ namespace PrineLix.AudioControls
 					{
 						this._gateFunc.onMeterChange -= new delegateUIEvent(this.Repaint);
 					}
-					onShowMeterChange -= new delegateUIEvent(this.Repaint);
+					onShowMeterChange -= new delegateUIEvent(this.ShowMeterChanged);
 				}
 				this._gateFunc = value;
 				if (this._gateFunc != null)
@@ -121,9 +121,22 @@ namespace PrineLix.AudioControls
 					{
 						this._gateFunc.onMeterChange += new delegateUIEvent(this.Repaint);
 					}
-					onShowMeterChange += new delegateUIEvent(this.Repaint);
+					onShowMeterChange += new delegateUIEvent(this.ShowMeterChanged);
 				}
 			}
+		}
+
+		private void ShowMeterChanged()
+		{
+			if (this._gateFunc != null)
+			{
+				this._gateFunc.onMeterChange -= new delegateUIEvent(this.Repaint);
+				if (_showMeter == true)
+				{
+					this._gateFunc.onMeterChange += new delegateUIEvent(this.Repaint);
+				}
+			}
+			this.Repaint();
 		}
 
 		[DefaultValue(false)]
@@ -182,9 +195,19 @@ namespace PrineLix.AudioControls
 			// default gives adjWidth 422 and adjHeight 294.
 			this.adjHeight = this.Height - 2 * this.borderPad;
 			this.adjWidth = this.Width - 2 * this.borderPad;
-			// Not calling base.OnResize means the Resize event is not raised. imageBuffer is also
-			// not rebuilt here, so a resize keeps the grid drawn for the old size.
+			// imageBuffer is dropped so the next paint rebuilds the grid for the new size.
 			this.slope = (float)this.adjHeight / (float)this.adjWidth;
+			this.imageBuffer?.Dispose();
+			this.imageBuffer = null;
+			if (this._gateFunc != null)
+			{
+				this._onThresholdChange(null, null);
+			}
+			else
+			{
+				this.Invalidate();
+			}
+			base.OnResize(e);
 		}
 
 		protected override void OnPaintBackground(PaintEventArgs pevent)
