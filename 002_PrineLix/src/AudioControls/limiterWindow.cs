@@ -135,6 +135,7 @@ namespace PrineLix.AudioControls
 
 		protected override void OnResize(EventArgs e)
 		{
+			base.OnResize(e);
 			hlineSpace = (float)(this.Width - (2 * borderOffset) - hOffset) / dBRange;
 			vlineSpace = (float)(this.Height - vOffset - (2 * borderOffset)) / dBRange;
 			if (_BackgroundImage != null)
@@ -144,7 +145,7 @@ namespace PrineLix.AudioControls
 			}
 			// OnPaint draws this bitmap without a null check, so it has to exist before the first
 			// paint.
-			_BackgroundImage = new Bitmap(this.Width, this.Height);
+			_BackgroundImage = new Bitmap(Math.Max(1, this.Width), Math.Max(1, this.Height));
 
 			using (Graphics g = Graphics.FromImage(_BackgroundImage))
 			{
