@@ -189,10 +189,10 @@ namespace PrineLix.CobraNet
                     // draw one through eight for the bundles.
                     if (_cobranetTx != null)
                     {
-                        // Labels sit 18 px apart (y = 1 + 18 × (n − 1), so 8 lands at 127). Labels
-                        // 1 and 2 are always drawn, and 3 to 8 follow BundleSize.
+                        // Labels sit 18 px apart (y = 1 + 18 × (n − 1), so 8 lands at 127). Label
+                        // 1 is always drawn, and 2 to 8 follow BundleSize.
                         e.Graphics.DrawString("1", lblFont, pen, 4, 1);
-                        e.Graphics.DrawString("2", lblFont, pen, 4, 19);
+                        if (_cobranetTx.BundleSize >= 2) e.Graphics.DrawString("2", lblFont, pen, 4, 19);
                         if (_cobranetTx.BundleSize >= 3) e.Graphics.DrawString("3", lblFont, pen, 4, 37);
                         if (_cobranetTx.BundleSize >= 4) e.Graphics.DrawString("4", lblFont, pen, 4, 55);
                         if (_cobranetTx.BundleSize >= 5) e.Graphics.DrawString("5", lblFont, pen, 4, 73);
