@@ -592,7 +592,7 @@ namespace PrineLix
 			writer.WriteStartDocument();
 			writer.WriteComment(" Dalvitra System Software Configuration File ");
 			writer.WriteComment(" Modifying this generated file will render it invalid ");
-			writer.WriteStartElement("DSP Node");
+			writer.WriteStartElement("DSPSystemSoftware");
 			writer.WriteAttributeString("Version", "1.0");
 			SaveConfigToXml(writer);
 			writer.WriteEndElement();
@@ -800,7 +800,7 @@ namespace PrineLix
 						// attribute, it holds a nested node that is loaded recursively.
 						if (sAttr != null && _device != null)
 						{
-							if (_device is IRemotes && sAttr == "WR5") // amped only
+							if (_device is IRemotes && (sAttr == "WR5" || sAttr == SUBDEVICETYPE.REMOTE.ToString())) // amped only
 							{
 								if (((IRemotes)_device).Remotes.Count > remotes)
 								{
