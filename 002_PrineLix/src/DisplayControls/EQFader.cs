@@ -525,15 +525,15 @@ namespace PrineLix.DisplayControls
 			// If we are in drag mode, then track mouse movements
 			if (_dragModeEnabled)
 			{
-				// Maps the pointer so that the slider centre at the top gives the full range and
-				// at the bottom gives 0. With Height 200, slider 20 and offset 0, den = -180: e.Y
+				// Maps the pointer so that the slider centre at the top gives Maximum and
+				// at the bottom gives Minimum. With Height 200, slider 20 and offset 0, den = -180: e.Y
 				// 10 gives 100 and e.Y 190 gives 0. The Value setter clamps values past either
 				// end.
-				dist = Math.Abs(_maxValue) + Math.Abs(_minValue);
+				dist = _maxValue - _minValue;
 				num = e.Y - picSlider.Height / 2d;
 				den = (_offset + picSlider.Height - this.Height);
 
-				ans = (int)(dist * (1 + num/den));
+				ans = _minValue + (int)(dist * (1 + num/den));
 				Value = ans;
 			}
 		}
@@ -579,10 +579,10 @@ namespace PrineLix.DisplayControls
 		private void MoveSlider()
 		{
 			//move the slider based on the _value prop
-			int range = Math.Abs(_maxValue) + Math.Abs(_minValue);
+			int range = _maxValue - _minValue;
 			// With Height 200, offset 0, slider 20 and range 100, the track is 180 px; a value of
 			// 50 gives factor 0.5, so Top is 90. Convert.ToInt32 rounds halves to even.
-			float factor = (float)_value / (float)range;
+			float factor = (float)(_value - _minValue) / (float)range;
 			int value = (Convert.ToInt32(factor * (float)(this.Height - _offset - picSlider.Height)));
 			picSlider.Top = (this.Height - _offset - picSlider.Height) - value;
 			this.Invalidate();
