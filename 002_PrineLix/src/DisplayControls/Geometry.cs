@@ -34,6 +34,12 @@ namespace PrineLix.DisplayControls
             if (denominator == 0.0)
                 return point;
 
+            double t = ((point.X - start.X) * (double)(end.X - start.X) + (point.Y - start.Y) * (double)(end.Y - start.Y)) / denominator;
+            if (t <= 0.0)
+                return start;
+            if (t >= 1.0)
+                return end;
+
             return new Point((int)((A * C - B * D) / denominator), (int)((A * D - -B * C) / denominator));
         }
     }
