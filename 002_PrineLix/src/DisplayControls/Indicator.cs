@@ -94,7 +94,7 @@ namespace PrineLix.DisplayControls
             get { return _minimum; }
             set
             {
-                if (value < 0) { throw new ArgumentException(); }
+                if (value < 0 || value >= Maximum) { throw new ArgumentException(); }
 
                 _needNewBitmap = true;
 
@@ -253,8 +253,8 @@ namespace PrineLix.DisplayControls
 
                 // The source and destination rectangles are the same, so the bitmap pixels land in
                 // place. Normal meters copy from y down to the bottom; upside-down meters copy
-                // from the top down to y.
-                Rectangle r = _upsideDown ? (new Rectangle(0, 0, ClientSize.Width, y)) 
+                // from the top down through the LED at y.
+                Rectangle r = _upsideDown ? (new Rectangle(0, 0, ClientSize.Width, y + Led_Height)) 
                     : (new Rectangle(0, y, ClientSize.Width, ClientSize.Height - y));
 
                 e.Graphics.DrawImage(_ledBitmap, r, r, GraphicsUnit.Pixel);
