@@ -861,9 +861,9 @@ namespace PrineLix
 			if (_mclk != null && _access != null)
             {
                 // Top of the Network Audio status label. Without word clock support its rows are
-                // hidden and 83 is taken off, so 382 becomes 299 and the network status moves up
+                // hidden and 83 is taken off, so 150 becomes 67 and the network status moves up
                 // into the freed space; the text box sits 18 below the label.
-                int offset = 382;
+                int offset = 150;
 				// WordClock Supported?
 				if (_mclk.MasterClockSourceSupported(MClk.MCLK_SOURCES.WORDCLOCK_MCLK))
 				{
