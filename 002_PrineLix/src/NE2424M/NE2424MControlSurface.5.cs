@@ -390,6 +390,7 @@ namespace PrineLix.NE2424M
                     // so an output copy cannot be pasted onto an input.
                     if (_clipboard.ClipboardString == "Input DSP Chan Copy")
                         itemPaste = new ToolStripMenuItem("Paste input channel", null, new EventHandler(onPasteClick));
+                    _clipboard.releaseLock();
 
                     itemLink = new ToolStripMenuItem("Link");
                     int numInputs = ((DalvitraDevice)_device).numberInputChannels();
