@@ -645,6 +645,7 @@ namespace PrineLix.NE2424M
                     NERackmountRemoteControlSurface_onTypeChange();
                     NERackmountRemoteControlSurface_onStateChange();
                     NERackmountRemoteControlSurface_onConfigChange();
+                    deviceAccess_AccessChange();
                 }
             }
         }
