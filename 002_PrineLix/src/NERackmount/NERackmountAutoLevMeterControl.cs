@@ -1354,13 +1354,23 @@ namespace PrineLix.NERackmount
         protected bool meterInProgress;
 
         /// <summary>
-        /// This is the timer callback, running on a thread pool thread about every 33 ms. Each
-        /// channel's signed gain is split across two meters.
+        /// This is the timer callback, raised on a thread pool thread about every 33 ms and passed
+        /// on to the UI thread before any meter is set. Each channel's signed gain is split across
+        /// two meters.
         /// </summary>
         private void updateMeters(object state) {
+            if (!IsHandleCreated || IsDisposed) return;
+            if (InvokeRequired) {
+                try {
+                    BeginInvoke(new TimerCallback(updateMeters), state);
+                } catch (InvalidOperationException) {
+                    // The handle was destroyed after the check above.
+                }
+                return;
+            }
             if (_device != null) {
-                // If one update is still running when the next tick fires, that tick is skipped,
-                // so slow reads never stack up.
+                // Passes run one after another on the UI thread. The flag only stops a pass that
+                // is entered again while one is still running.
                 if (meterInProgress) return;
                 meterInProgress = true;
 
