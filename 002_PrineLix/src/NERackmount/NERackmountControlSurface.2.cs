@@ -289,6 +289,13 @@ public sealed partial class NERackmountControlSurface: BaseControlSurface
 
     void NERackmountControlSurface_onSubPresetSelectedChange()
     {
+        if (!IsHandleCreated || IsDisposed)
+          return;
+        if (InvokeRequired)
+        {
+          BeginInvoke(new delegateUIEvent(NERackmountControlSurface_onSubPresetSelectedChange));
+          return;
+        }
         if (_device != null)
         {
           setSubPresetColors(btnIn1, _device.Inputs(0));
