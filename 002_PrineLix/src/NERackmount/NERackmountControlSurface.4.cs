@@ -229,6 +229,7 @@ namespace PrineLix.NERackmount
 					// A missing channelCount counts as 0, so no comments are read. A value that is
 					// not a number makes int.Parse throw, and the finally still closes the file.
 					int channelsInFile = int.Parse(xml.GetAttribute("channelCount") ?? "0");
+					commentsAry = new string[Math.Max(channelsInFile, commentsAry.Length)];
 					for (int i = 0; i < channelsInFile; ++i)
 					{
 						commentsAry[i] = xml.GetAttribute("comment" + i) ?? string.Empty;
