@@ -334,16 +334,29 @@ namespace PrineLix.NERackmount
 
         /// <summary>
         /// Runs on a thread-pool thread about every 33 ms, which is roughly thirty ticks a second.
-        /// The meter and LED values are written from that thread straight into the controls, so any
-        /// drawing those setters trigger happens off the UI thread.
+        /// Each tick re-posts itself to the UI thread with BeginInvoke, so the meter and LED values
+        /// are written into the controls on the UI thread.
         /// </summary>
         private void updateMeters(object state)
         {
+            if (!IsHandleCreated || this.IsDisposed) return;
+            if (this.InvokeRequired)
+            {
+                try
+                {
+                    BeginInvoke(new TimerCallback(updateMeters), state);
+                }
+                catch (System.InvalidOperationException)
+                {
+                    // The handle was destroyed after the check above.
+                }
+                return;
+            }
             if (_device != null)
             {
-                // A tick that fires while the previous one is still running returns at once
-                // instead of queueing. The flag is a plain field with no lock, so two threads can
-                // both read false before either sets it.
+                // Ticks queue on the UI thread and run one after another. A pass entered again
+                // while one is still running returns at once. The flag is a plain field with no
+                // lock, which is enough because it is only used on the UI thread.
                 if (meterInProgress) return;
                 meterInProgress = true;
                 try
