@@ -373,13 +373,14 @@ namespace PrineLix.PEMultiAmp
             this.saveFileDialog1.OverwritePrompt = true;
             DialogResult result = this.saveFileDialog1.ShowDialog();
 
-            if (result == DialogResult.OK && this.saveFileDialog1.FileName != "")
+            if (result == DialogResult.OK && this.saveFileDialog1.FileName != "" && this._device != null)
             {
                 // OpenFile creates or overwrites the chosen file. The log is passed a UTF-8
                 // encoding that emits no byte-order mark.
-                Stream fileStream = this.saveFileDialog1.OpenFile();
-                (this._device as faultLogDevice).faultLogGet.SaveToStream(fileStream, new UTF8Encoding());
-                fileStream.Close();
+                using (Stream fileStream = this.saveFileDialog1.OpenFile())
+                {
+                    (this._device as faultLogDevice).faultLogGet.SaveToStream(fileStream, new UTF8Encoding());
+                }
             }
         }
 
