@@ -1002,6 +1002,7 @@ namespace PrineLix.PEMultiAmp
 		
 		private void setPCTimeButton_Click(object sender, System.EventArgs e)
 		{
+			if( this._device == null ) return;
 			((rtcEventDevice)this._device).rtcEvents.deviceTime = DateTime.Now;
 			EnteringNewDateTime = false;
 		}
@@ -1123,8 +1124,8 @@ namespace PrineLix.PEMultiAmp
 			ckSat.Checked = ev.runOnSaturday;
 			ckSun.Checked = ev.runOnSunday;
 
-			// This only disables controls. Re-enabling happens in cmbEvntType_SelectedIndexChanged
-			// when the type combo changes.
+			// Without full access the editing controls are disabled. With full access they are
+			// enabled to match the selected event type.
 			if( !_device.deviceAccess.Full_Access )
 			{
 				cmbParam.Enabled = false;
@@ -1139,6 +1140,22 @@ namespace PrineLix.PEMultiAmp
 				ckThu.Enabled = false;
 				ckTue.Enabled = false;
 				ckWed.Enabled = false;
+			}
+			else
+			{
+				int typeIndex = cmbEvntType.SelectedIndex;
+				cmbParam.Enabled = typeIndex >= 1 && typeIndex <= 4;
+				cmbChannel.Enabled = typeIndex >= 3;
+				cmbParam2.Enabled = typeIndex == 4;
+				txtParam2.Enabled = typeIndex == 5;
+				vsbParam2.Enabled = typeIndex == 5;
+				ckFri.Enabled = true;
+				ckMon.Enabled = true;
+				ckSat.Enabled = true;
+				ckSun.Enabled = true;
+				ckThu.Enabled = true;
+				ckTue.Enabled = true;
+				ckWed.Enabled = true;
 			}
 
 			
@@ -1525,6 +1542,7 @@ namespace PrineLix.PEMultiAmp
 
 		private void adjustForDSTButton_CheckedChanged(object sender, System.EventArgs e)
 		{
+			if( this._device == null ) return;
 			((rtcEventDevice)this._device).rtcEvents.AdjustDST = ((CheckBox)sender).Checked;
 		}
 	}
