@@ -944,6 +944,10 @@ namespace PrineLix.PEMultiAmp
 				if (!this._loggedIN)
 				{
 					this._loggedIN = true;
+					for (int m = 0; m < this._device.ampChannels; m++)
+					{
+						((CalmeVan.Dalvitra_Devices.NERackmount.NERackmountInput)this._device.Inputs(m)).forceMetersRequest++;
+					}
 					if (this._device.dsp1Installed)
 					{
 						for (int i = 0; i < this._device.getDSP(0).Channels; i++)
@@ -968,8 +972,9 @@ namespace PrineLix.PEMultiAmp
 			}
 			// Starts a thread-pool timer that first fires at once and then every 33 ms, about
 			// thirty updates a second. It is created even when there is no device or the control
-			// is already logged in. A second login replaces the field without disposing the
-			// earlier timer, so the earlier timer keeps running.
+			// is already logged in. A second login disposes the earlier timer before replacing
+			// the field.
+			this._meterUpdateTimer?.Dispose();
 			this._meterUpdateTimer = new System.Threading.Timer(new TimerCallback(this.updateMeters), null, 0, 33);
 		}
 
@@ -986,9 +991,8 @@ namespace PrineLix.PEMultiAmp
 				if (this._loggedIN)
 				{
 					this._loggedIN = false;
-					// Decrements the force-meter request on each amplifier input. login has no
-					// matching increment, so this decrement is not balanced by anything in this
-					// control.
+					// Decrements the force-meter request on each amplifier input, matching the
+					// increment in login.
 					for (int i = 0; i < this._device.ampChannels; i++)
 					{
 						((CalmeVan.Dalvitra_Devices.NERackmount.NERackmountInput)this._device.Inputs(i)).forceMetersRequest--;
@@ -1397,14 +1401,31 @@ namespace PrineLix.PEMultiAmp
 
 		private void updateMeters(object state)
 		{
+			if (!base.IsHandleCreated || base.IsDisposed)
+			{
+				return;
+			}
+			if (base.InvokeRequired)
+			{
+				try
+				{
+					base.BeginInvoke(new TimerCallback(this.updateMeters), state);
+				}
+				catch (System.InvalidOperationException)
+				{
+					// The handle was destroyed after the check above.
+				}
+				return;
+			}
 			if (this._device != null)
 			{
 				if (!this.meterInProgress)
 				{
-					// The timer callback runs on a thread-pool thread and can overlap a slow
-					// earlier tick. This flag makes an overlapping tick return without doing
-					// anything instead of writing the meters twice. The flag is a plain bool, not
-					// a lock, so two ticks can still both pass the check at the same moment.
+					// The timer callback is re-posted to the UI thread, where the meters are
+					// written one pass after another. This flag makes a pass entered again while
+					// one is running return without doing anything instead of writing the meters
+					// twice. The flag is a plain bool, not a lock, which suffices because every
+					// tick runs on the UI thread.
 					this.meterInProgress = true;
 					try
 					{
