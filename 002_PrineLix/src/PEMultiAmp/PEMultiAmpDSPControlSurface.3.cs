@@ -193,6 +193,8 @@ namespace PrineLix.PEMultiAmp
                         paste = new ToolStripMenuItem("Paste input channel", null, onPasteClick);
                     }
 
+                    _clipboard.releaseLock();
+
                     link = new ToolStripMenuItem("Link");
 
                     // Offers every other input as a link target. The Tag holds the target's row
@@ -461,7 +463,7 @@ namespace PrineLix.PEMultiAmp
 
                     // Outlines only visible mixers, one per output channel. mixerBlocks needs at
                     // least numberOutputChannels entries.
-                    for (int i = 0, loopTo = _device.numberOutputChannels(); i < loopTo; i++)
+                    for (int i = 0, loopTo = _device?.numberOutputChannels() ?? 0; i < loopTo; i++)
                     {
                         mixerBlock tmpMix = mixerBlocks[i];
 
