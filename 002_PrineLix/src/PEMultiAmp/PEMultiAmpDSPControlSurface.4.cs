@@ -263,6 +263,7 @@ namespace PrineLix.PEMultiAmp
                                 channels_lost > 1 ? "s" : ""), "Confirm Loss of Channels on Load",
                             MessageBoxButtons.YesNoCancel) != DialogResult.Yes)
                     {
+                        xml.Close();
                         return;
                     }
                 }
@@ -279,6 +280,7 @@ namespace PrineLix.PEMultiAmp
                     // That is the loss the user confirmed above.
                     if (outChan > ((DalvitraDevice) _device).numberOutputChannels() - 1)
                     {
+                        xml.Close();
                         return;
                     }
                     xml.Read();
