@@ -253,8 +253,8 @@ namespace PrineLix.PEMultiAmp
         {
             Color disableColor = Color.FromArgb(255, 120, 120, 120);
             mixer.Disabled = bridged;
-            // Even when not bridged, the mute stays disabled without output channel rights.
-            mute.Enabled = bridged == false && _device.deviceAccess.Output_Chan_Control;
+            // Even when not bridged, the mute stays disabled without the rights that enable output mutes.
+            mute.Enabled = bridged == false && (_device.deviceAccess.Full_Access || _device.deviceAccess.Audio_Parameter_Access || _device.deviceAccess.Level_Control || _device.deviceAccess.Output_Chan_Control);
             output.Enabled = !bridged;
             mute.BackColor = bridged ? disableColor : mute.BackColor;
             output.BackColor = bridged ? disableColor : output.BackColor;
