@@ -1506,6 +1506,7 @@ namespace PrineLix.PEMultiAmp
             }
             // A period of 33 ms gives roughly 30 refreshes a second (1000 / 33 ≈ 30.3). A due time
             // of 0 runs the first update at once instead of waiting one period.
+            _meterUpdateTimer?.Dispose();
             _meterUpdateTimer = new System.Threading.Timer(updateMeters, null, 0, 33);
         }
 
@@ -1950,11 +1951,23 @@ namespace PrineLix.PEMultiAmp
         /// </summary>
         private void updateMeters(object state)
         {
+            if (!this.IsHandleCreated || this.IsDisposed) { return; }
+            if (this.InvokeRequired)
+            {
+                try
+                {
+                    this.BeginInvoke(new System.Threading.TimerCallback(updateMeters), state);
+                }
+                catch (InvalidOperationException)
+                {
+                    // The handle was destroyed after the check above.
+                }
+                return;
+            }
             if (_device != null)
             {
-                // System.Threading.Timer can start a new callback before the previous one has
-                // returned. This flag makes an overlapping tick return at once, so two passes
-                // never write the same indicators together.
+                // Every tick is posted to the UI thread above, so passes run one after another.
+                // This flag makes a tick return at once should a pass still be running.
                 if (meterInProgress) { return; }
                 // The flag is set before any device access, and the finally block below clears it.
                 // If it were not cleared after an exception, every later tick would return early
