@@ -74,6 +74,11 @@ namespace PrineLix.PEMultiAmp
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                this.amp.onSleepTimeChange -= this.SleepTimeDisplayUpdate;
+                this.amp.deviceAccess.AccessChange -= this.AccessChange;
+            }
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
