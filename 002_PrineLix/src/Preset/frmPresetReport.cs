@@ -212,7 +212,7 @@ namespace PrineLix.Preset
 
             string output = RenderTreeNodeCollectionAsText(treeView.Nodes, drawLine, width);
 
-            if (output != null)
+            if (!String.IsNullOrEmpty(output))
             {
                 Clipboard.SetText(output);
             }
