@@ -292,8 +292,14 @@ namespace PrineLix
 					try
 					{
 						// IPAddress.Parse throws FormatException on bad text, which the catch
-						// below turns into a message; a bad port in int.Parse also throws
-						// FormatException and lands in the same message.
+						// below turns into a message; a bad port is reported before any control
+						// is disabled.
+						int port;
+						if (!int.TryParse(txtGetParam.Text, out port) || port < IPEndPoint.MinPort || port > IPEndPoint.MaxPort)
+						{
+							MessageBox.Show($"Port must be a number from {IPEndPoint.MinPort} to {IPEndPoint.MaxPort}");
+							return;
+						}
 						ip = IPAddress.Parse(txtIP.Text);
 						btnConnect.Enabled = false;
 						txtIP.Enabled = false;
@@ -307,7 +313,7 @@ namespace PrineLix
 						progressBar1.Value = 0;
 						scanning = true;
 						// First scan is sent at once; the timer sends the repeats, one per second.
-						_ipServer.Server_ScanForDevices(ip, int.Parse(txtGetParam.Text));
+						_ipServer.Server_ScanForDevices(ip, port);
 						tmr.Start();
 					}
 					catch (FormatException)
