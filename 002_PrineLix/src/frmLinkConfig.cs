@@ -64,6 +64,7 @@ namespace PrineLix
 		{
 			base.OnHandleCreated (e);
 			updateDisplay();
+			_access_AccessChange ();
 		}
 		#region Windows Form Designer generated code
 		/// <summary>
@@ -204,7 +205,8 @@ namespace PrineLix
 				_access = value;
 				if (_access != null)
 				{
-					// Applies the current access level immediately, then follows later changes.
+					// Applies the current access level now, or in OnHandleCreated when the form has
+					// no handle yet, then follows later changes.
 					_access_AccessChange ();
 					_access.AccessChange += new CalmeVan.Delegates.delegateUIEvent (_access_AccessChange);
 				}
