@@ -358,10 +358,9 @@ namespace PrineLix.proteaCrossover
 
                 if (savePW != null)
                 {
-                    // Change is disabled when the password is blank (unless AccessChange has since
-                    // re-enabled it), so the first entry becomes the new password before logging
-                    // in with it.
-                    if (!mnuChangePW.Enabled)
+                    // While the password is still blank, the first entry becomes the new password
+                    // before logging in with it.
+                    if (this.device.comparePassword(blankPassword))
                     {
                         this.device.Password = savePW;
                     }
