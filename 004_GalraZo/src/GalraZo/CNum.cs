@@ -259,8 +259,8 @@ namespace GalraZo
         /// <returns>Double : en radians</returns>
         public static Double angle(CNum c1)
         {
-            // The result stays within -π/2..π/2. A zero real part gives ±π/2, or NaN for 0+0j.
-            return Math.Atan(c1.imaginary / c1.real);
+            // The result stays within -π..π. A zero real part gives ±π/2, or 0 for 0+0j.
+            return Math.Atan2(c1.imaginary, c1.real);
         }
     }
 }
