@@ -32,6 +32,11 @@ namespace BriroDex
                     // Setting a manager rebuilds the tree from scratch under the single network
                     // root; setting null leaves existing nodes in place.
                     Nodes.Clear();
+                    // The old device nodes are disposed first, which detaches them from their
+                    // devices.
+                    foreach (DalvitraNetworkTreeNode n in root.Nodes)
+                        n.Dispose(true);
+                    root.Nodes.Clear();
                     Nodes.Add(root);
                     foreach (DalvitraDevice device in _devMan.devices.Values)
                     {
