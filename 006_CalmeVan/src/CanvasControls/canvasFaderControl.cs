@@ -41,11 +41,11 @@ namespace CalmeVan.CanvasControls
         public int hash { get { return (64 - Channel) * 256 + (int)_type; } }
         public override int GetHashCode()
         {
-            // VCA faders double the channel term to keep them apart from the other types on the
-            // same channel.
+            // VCA faders use the same layout; the type in the low byte keeps them apart from the
+            // other types on the same channel.
             if (_type == canvasFaderType.VCA_ATTEN)
             {
-                return (64 - Channel) * 256 * 2 + (int)_type;
+                return (64 - Channel) * 256 + (int)_type;
             }
             return (64 - Channel) * 256 + (int)_type;
         }
