@@ -295,8 +295,7 @@ namespace CalmeVan
                             byte[] buffer = new byte[200];
                             int received = 0;
                             // ReceiveFrom overwrites receiveMesgFrom with the replier's address.
-                            // The work item still receives destIP, the scan target, and not the
-                            // reply's source.
+                            // The work item receives that address as the reply's source.
                             received = serviceSocket.ReceiveFrom(buffer, 200, SocketFlags.None, ref receiveMesgFrom);
                             string endPointMac = "";
                             if (buffer.Length > 20)
@@ -307,7 +306,7 @@ namespace CalmeVan
                                 }
                             }
                             _ipServer.threadPool.InsertWorkItem("new config mesg" + endPointMac, new DelegateProcMesg(_processConfigMesg),
-                                new Object[] { received, buffer, destIP, serverPort });
+                                new Object[] { received, buffer, ((IPEndPoint)receiveMesgFrom).Address, serverPort });
                             Thread.Sleep(100);
                         }
                     }
