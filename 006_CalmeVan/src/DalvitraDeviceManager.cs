@@ -315,8 +315,9 @@ namespace CalmeVan
                     }
                 if (con != null)
                 {
-                    this._dalvitraDevices.Add(key, con);
-                    ((Dalvitra_Devices.ProteaCrossover.proteaCrossover)con).startCom();
+                    bool added = false;
+                    lock (this._dalvitraDevices) { if (!this._dalvitraDevices.ContainsKey(key)) { this._dalvitraDevices.Add(key, con); added = true; } }
+                    if (added) ((Dalvitra_Devices.ProteaCrossover.proteaCrossover)con).startCom();
                 }
                 if (OnDeviceChange != null)
                 {
@@ -327,9 +328,8 @@ namespace CalmeVan
 
         /// <summary>
         /// Registers a network device under its MAC key, or refreshes the device already held under
-        /// that key. Always returns true. The device passed in must not be null: the UNKNOWN branch
-        /// of the overload below passes null, and this method would then throw on the handler
-        /// hookups or on the status check.
+        /// that key. Always returns true. The device passed in must not be null, or this method
+        /// would throw on the handler hookups or on the status check.
         /// </summary>
         public bool addEthDevice(string mac, Dalvitra_Devices.DalvitraEthDevice newDevice)
         {
@@ -433,7 +433,7 @@ namespace CalmeVan
             switch (type)
             {
                 case CalmeVanConstants.UNKNOWN: //unknown
-                    resp = addEthDevice(mac, newDevice);
+                    if (newDevice != null) resp = addEthDevice(mac, newDevice);
                     break;
 
                 case (int)DEVICE_TYPE.NE_RACKMOUNT:
@@ -1232,16 +1232,17 @@ namespace CalmeVan
                     {
                         if (device is Dalvitra_Devices.ILinking)
                         {
-                            // vcaChan is passed by ref on every match, so later matches can
-                            // overwrite the channel index after tmpVCA has been fixed to the first
-                            // device.
-                            Dalvitra_Devices.DSP_Functions.vcaLevels vtmp = ((Dalvitra_Devices.ILinking)device).linkManager.vca_inGroup(vca.getLinkGroup(vcaNum), ref vcaChan);
+                            // The channel index is kept only from the device that tmpVCA is
+                            // taken from.
+                            int chanTmp = 0;
+                            Dalvitra_Devices.DSP_Functions.vcaLevels vtmp = ((Dalvitra_Devices.ILinking)device).linkManager.vca_inGroup(vca.getLinkGroup(vcaNum), ref chanTmp);
 
                             if (vtmp != null)
                             {
                                 if (tmpVCA == null)
                                 {
                                     tmpVCA = vtmp;
+                                    vcaChan = chanTmp;
                                 }
                             }
                         }
@@ -1299,31 +1300,34 @@ namespace CalmeVan
         {
             if (Monitor.TryEnter(this._dalvitraDevices))
             {
-                if (this._dalvitraDevices.Count > 0)
+                try
                 {
-                    foreach (DalvitraDevice dev in this._dalvitraDevices.Values)
+                    if (this._dalvitraDevices.Count > 0)
                     {
-                        if (!dev.deviceAccess.PauseCom)
+                        foreach (DalvitraDevice dev in this._dalvitraDevices.Values)
                         {
-                            if (dev is Dalvitra_Devices.DalvitraEthDevice)
+                            if (!dev.deviceAccess.PauseCom)
                             {
-                                DalvitraEthDevice device = (Dalvitra_Devices.DalvitraEthDevice)dev;
-                                lock (device._deviceUpdates)
+                                if (dev is Dalvitra_Devices.DalvitraEthDevice)
                                 {
-                                    if (device.updatesAvail())
+                                    DalvitraEthDevice device = (Dalvitra_Devices.DalvitraEthDevice)dev;
+                                    lock (device._deviceUpdates)
                                     {
-                                        // Demo devices may build up updates, but they are never
-                                        // sent.
-                                        if (device.deviceAccess.status != CalmeVanConstants.STATUSTYPES.UNCONFIGURED)
+                                        if (device.updatesAvail())
                                         {
-                                            if (this.EthernetNetworkUpdate != null) this.EthernetNetworkUpdate(device, this._messageNum++, false);
+                                            // Demo devices may build up updates, but they are never
+                                            // sent.
+                                            if (device.deviceAccess.status != CalmeVanConstants.STATUSTYPES.UNCONFIGURED)
+                                            {
+                                                if (this.EthernetNetworkUpdate != null) this.EthernetNetworkUpdate(device, this._messageNum++, false);
+                                            }
                                         }
-                                    }
-                                    else
-                                    {
-                                        if (device.deviceGetRequired)
+                                        else
                                         {
-                                            if (this.EthernetNetworkGet != null) this.EthernetNetworkGet(device, false, 0);
+                                            if (device.deviceGetRequired)
+                                            {
+                                                if (this.EthernetNetworkGet != null) this.EthernetNetworkGet(device, false, 0);
+                                            }
                                         }
                                     }
                                 }
@@ -1331,10 +1335,12 @@ namespace CalmeVan
                         }
                     }
                 }
-                // No catch is around this loop, unlike in the meter timer. An exception while
-                // enumerating would leave the table monitor held, and every later TryEnter would
-                // fail.
-                Monitor.Exit(this._dalvitraDevices);
+                finally
+                {
+                    // No catch is around this loop, unlike in the meter timer. The table monitor
+                    // is released even if enumerating throws.
+                    Monitor.Exit(this._dalvitraDevices);
+                }
             }
         }
 
