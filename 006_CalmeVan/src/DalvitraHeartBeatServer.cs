@@ -109,6 +109,10 @@ namespace CalmeVan {
 					{
 					// Get the Heart Beat Socket
 					heartBeatSocket = getHBSocket();
+					if (heartBeatSocket == null)
+						{
+						return;
+						}
 
 					// Main loop
 					while (_nshutdown)
@@ -226,7 +230,7 @@ namespace CalmeVan {
 					// We are done shutdown the socket
 					try
 						{
-						// If getHBSocket returned null, the loop threw before reaching here, so
+						// If getHBSocket returned null, the thread ended before reaching here, so
 						// this null catch covers only odd states.
 						if (heartBeatSocket.Connected)
 							{
@@ -424,8 +428,7 @@ namespace CalmeVan {
 				}
 			catch (SocketException)
 				{
-				// A null socket makes the first use in the heart beat loop throw a
-				// NullReferenceException, which is not caught there.
+				// A null socket makes the heart beat thread end before its loop starts.
 				return null;
 				}
 			}
