@@ -66,7 +66,9 @@ namespace CalmeVan
         /// </summary>
         private static int _retries = 3, _timeout = 1500000, _heartbeatTime = 6000;
 
-        private byte[] _macAddress = new byte[6];
+        // Callers test for "no adapter chosen" by reference against EthHelper.AnyMac, so the
+        // default is that instance.
+        private byte[] _macAddress = EthHelper.AnyMac;
 
         private readonly FenneRen _threadPool = new FenneRen();
         private readonly FenneRen _setThreadPool = new FenneRen();
@@ -100,9 +102,9 @@ namespace CalmeVan
         }
 
         /// <summary>
-        /// This always returns the any-address value, whatever the setter has stored.
+        /// This returns the adapter address stored by the setter or loaded from the config file.
         /// </summary>
-        public byte[] MacAddress { get { return EthHelper.AnyMac; } }
+        public byte[] MacAddress { get { lock (this) return _macAddress; } }
         /// <summary>
         /// Only a six-byte result is stored, so a value that converts to any other length leaves
         /// the current address unchanged.
