@@ -538,13 +538,10 @@ namespace CalmeVan.Dalvitra_Devices.Amp {
             break;
           }
           case (byte)CalmeVanConstants.OPT_ATTENUATION: {
-            // Only the attenuation is guarded by the length check; the other fields read up to
-            // byte 7 regardless.
-            if ( option.Length >= 6 ) setAtten( option[4] );
-            setPhase(option[5] > 0);
+            // Each field is read only when the response is long enough to hold it.
+            if ( option.Length >= 6 ) { setAtten( option[4] ); setPhase(option[5] > 0); }
             // Link group 0 on the wire means no group, so it maps back to -1.
-            setLinkGroup(option[6] - 1);
-            setOffsetAtten( option[7] );
+            if ( option.Length >= 8 ) { setLinkGroup(option[6] - 1); setOffsetAtten( option[7] ); }
             break;
           }
           case (byte)CalmeVanConstants.OPT_CHANNEL_NAME: {
