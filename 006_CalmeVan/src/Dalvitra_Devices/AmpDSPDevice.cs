@@ -823,10 +823,9 @@ namespace CalmeVan.Dalvitra_Devices
                                     // dialog appears during a sampling-rate change driven by the
                                     // device.
                                     case 0: case 1: case 2: case 3: case 4:
-                                    case 5: case 6: case 8: case 9: case 10:
-                                        // Value 7 (AES_192K) is not in this list, so a device
-                                        // report of source 7 is ignored and the current source
-                                        // stays as it is. Any value above 10 is ignored too.
+                                    case 5: case 6: case 7: case 8: case 9: case 10:
+                                        // Any value above 10 is ignored and the current source
+                                        // stays as it is.
                                         setInputSource((AmpDSPDevice.INPUT_SOURCES)x[2], true);
                                         break;
                                 }
