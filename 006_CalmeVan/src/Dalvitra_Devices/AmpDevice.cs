@@ -389,15 +389,14 @@ namespace CalmeVan.Dalvitra_Devices
         public virtual bool LoadConfigFromXml(XmlTextReader xmlIn, bool SaveToDevice, bool skipRead)
         {
             bool foundConfig = false;
+            // While loading, property setters update local state only and do not send to the
+            // unit unless SaveToDevice is set. The flag is cleared again at the end of the
+            // method on every path that returns normally.
+            no_device_update = !SaveToDevice;
 
             if (!skipRead)
             {
                 xmlIn.Read(); //should be <Device
-
-                // While loading, property setters update local state only and do not send to the
-                // unit unless SaveToDevice is set. The flag is cleared again at the end of the
-                // method on every path that returns normally.
-                no_device_update = !SaveToDevice;
 
                 if (xmlIn.Name == "Device") //The old way?
                 {
