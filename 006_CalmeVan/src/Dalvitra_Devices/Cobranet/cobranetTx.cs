@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Xml;
 using System.Text;
@@ -349,8 +350,8 @@ namespace CalmeVan.Dalvitra_Devices.Cobranet
         }
 
         /// <summary>
-        /// Reads one node ahead when the reader is not on "CobraNetTx". The Bundle and Format
-        /// setters can both raise device-update events. Format names that are not recognized are
+        /// Reads one node ahead when the reader is not on "CobraNetTx". When SaveToDevice is true, the
+        /// Bundle and Format setters can both raise device-update events. Format names that are not recognized are
         /// ignored, and a non-numeric Bundle throws.
         /// </summary>
         public bool LoadConfigFromXml(XmlTextReader xmlIn, bool SaveToDevice)
@@ -366,7 +367,12 @@ namespace CalmeVan.Dalvitra_Devices.Cobranet
                 string value;
                 value = xmlIn.GetAttribute("Bundle");
                 if (value != null)
-                    Bundle = int.Parse(value);
+                {
+                    if (SaveToDevice)
+                        Bundle = int.Parse(value);
+                    else
+                        setBundle(Math.Max(MIN_BUNDLE, Math.Min(MAX_BUNDLE, int.Parse(value))));
+                }
 
                 value = xmlIn.GetAttribute("Format");
                 if (value != null)
@@ -374,13 +380,16 @@ namespace CalmeVan.Dalvitra_Devices.Cobranet
                     switch (value)
                     {
                         case "SUB_BUNDLE_SIZE_16B":
-                            subBundleFormatSize = SUB_BUNDLE_SIZE.SUB_BUNDLE_SIZE_16B;
+                            if (SaveToDevice) subBundleFormatSize = SUB_BUNDLE_SIZE.SUB_BUNDLE_SIZE_16B;
+                            else setBundleFormatSize(SUB_BUNDLE_SIZE.SUB_BUNDLE_SIZE_16B);
                             break;
                         case "SUB_BUNDLE_SIZE_20B":
-                            subBundleFormatSize = SUB_BUNDLE_SIZE.SUB_BUNDLE_SIZE_20B;
+                            if (SaveToDevice) subBundleFormatSize = SUB_BUNDLE_SIZE.SUB_BUNDLE_SIZE_20B;
+                            else setBundleFormatSize(SUB_BUNDLE_SIZE.SUB_BUNDLE_SIZE_20B);
                             break;
                         case "SUB_BUNDLE_SIZE_24B":
-                            subBundleFormatSize = SUB_BUNDLE_SIZE.SUB_BUNDLE_SIZE_24B;
+                            if (SaveToDevice) subBundleFormatSize = SUB_BUNDLE_SIZE.SUB_BUNDLE_SIZE_24B;
+                            else setBundleFormatSize(SUB_BUNDLE_SIZE.SUB_BUNDLE_SIZE_24B);
                             break;
                     }
                 }
