@@ -562,9 +562,9 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 
             r.WhitespaceHandling = WhitespaceHandling.None;
             r.MoveToContent();
-            // Only a document whose root is ANC_Function is loaded; anything else is ignored
-            // silently.
-            if (r.Name == "ANC_Function")
+            // Only a document whose root is ANC_Function or AutoLev_Function is loaded; anything
+            // else is ignored silently.
+            if (r.Name == "ANC_Function" || r.Name == "AutoLev_Function")
             {
                 LoadConfigFromXml(r, SaveToDevice);
             }
