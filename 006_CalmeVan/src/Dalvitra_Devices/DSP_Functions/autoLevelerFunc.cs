@@ -794,7 +794,19 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             g.DrawString(Target + " dBu", font, brush, 140 + hOffset, 15 + vOffset);
             g.DrawString(RatioTo1 + ":1", font, brush, 140 + hOffset, 30 + vOffset);
             g.DrawString(ThresholdBelowTarget + " dB", font, brush, 140 + hOffset, 75 + vOffset);
-            g.DrawString(HoldTime + " seconds", font, brush, 140 + hOffset, 90 + vOffset); 
+            String holdTime = "";
+
+            switch (HoldTime)
+            {
+                case 0: holdTime = "No Hold Time"; break;
+                case 1: holdTime = "0.2 seconds"; break;
+                case 2: holdTime = "0.5 seconds"; break;
+                case 3: holdTime = "1 second"; break;
+                case 4: holdTime = "2 seconds"; break;
+                case 5: holdTime = "5 seconds"; break;
+                case 6: holdTime = "10 seconds"; break;
+            }
+            g.DrawString(holdTime, font, brush, 140 + hOffset, 90 + vOffset); 
 
             // An index outside 0..7 leaves the text empty.
             String incRate = "";
