@@ -758,11 +758,11 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             paramOp[5] = (byte)(Bypass ? 1 : 0);
             paramOp[6] = (byte)_sensitivity;
 
-            // The division gives a double that the byte cast truncates. For 900 seconds this
-            // writes 0, 0, 3 (900/256 = 3.5), then 0x84.
-            paramOp[7] = (byte)((int)_timeout / Math.Pow(2, 24));
-            paramOp[8] = (byte)((int)_timeout / Math.Pow(2, 16));
-            paramOp[9] = (byte)((int)_timeout / Math.Pow(2, 8));
+            // Each byte is shifted and masked from the timeout. For 900 seconds this
+            // writes 0, 0, 3 (900 >> 8 = 3), then 0x84.
+            paramOp[7] = (byte)(((int)_timeout >> 24) & 0xFF);
+            paramOp[8] = (byte)(((int)_timeout >> 16) & 0xFF);
+            paramOp[9] = (byte)(((int)_timeout >> 8) & 0xFF);
             paramOp[10] = (byte)((int)_timeout & 0xFF);
 
             return paramOp;
