@@ -520,12 +520,12 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                 using (StreamReader f = new StreamReader(filename))
                 {
                     Regex keyValue = new Regex(@"(\w+)\s*=\s*(.+)$");
-                    Regex comment = new Regex(@"\s*;");
+                    Regex comment = new Regex(@"^\s*;");
                     string line;
 
                     while ((line = f.ReadLine()) != null)
                     {
-                        line = line.Trim();
+                        line = Regex.Replace(line, @";.*$", "").Trim();
 
                         if ((line.Length > 0) && (!comment.IsMatch(line)))
                         {
