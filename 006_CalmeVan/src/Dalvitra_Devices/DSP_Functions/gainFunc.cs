@@ -561,9 +561,9 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             if (vcasEnabled)
             {
                 context.DrawString("DVCA Gain Block", printFont, tBrush, 0 + 140 + hOffset, 0 + vOffset);
-                // Unlike the rest of the class, this loop uses _vcas.Length, so it needs the array
-                // to exist whenever VCAs are enabled.
-                for (int i = 0; i < _vcas.Length; i++)
+                // Like the rest of the class, this loop uses _numberVcas, so it runs zero times
+                // when no array was created.
+                for (int i = 0; i < _numberVcas; i++)
                 {
                     context.DrawString("VCA " + i + ":", printFont, tBrush, 0 + 16 + hOffset, 45 + 15 * i + vOffset);
                     context.DrawString(_vcas[i] ? "Assigned" : "Not Assigned",
