@@ -398,7 +398,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
         /// </summary>
         public double[] computeTotalResponse(double[] wValues)
         {
-            if (this.anythingHasChanged)
+            if (this.anythingHasChanged || this.res == null || this.res.Length != wValues.Length)
             {
                 if (this.res == null)
                 {
