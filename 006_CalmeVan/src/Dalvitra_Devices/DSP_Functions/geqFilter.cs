@@ -40,6 +40,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             }
             set
             {
+                bool oldBoost = boost;
                 // A negative level is stored as a positive magnitude with boost cleared, so _dB is
                 // always between 0 and dBMax; e.g. -20 becomes _dB 15 with boost off.
                 if (value < 0)
@@ -60,9 +61,9 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                 {
                     value = 0;
                 }
-                // The clamped value is compared with _dB, so a sign change with the same magnitude
-                // raises no change event.
-                if (value != _dB)
+                // The clamped value is compared with _dB and the sign with its previous value, so a
+                // sign change with the same magnitude also raises a change event.
+                if (value != _dB || boost != oldBoost)
                 {
                     _dB = value;
                     hasChanged = true;
@@ -154,9 +155,10 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                         Qd = _Q * theta / tanTheta;
                         break;
                     case GEQFILTERTYPE.PROPORTIONAL: //Q adjusts based on signal: The width of the filter becomes smaller when the level is less than 0 (unity) and wider (up to Q) when the signal level is higher.
-                        // With a PROPORTIONAL band the width scales with level, so at 0 dB Qd is
-                        // zero and alpha below divides by zero, giving infinite coefficients.
+                        // With a PROPORTIONAL band the width scales with level; at 0 dB the gain is
+                        // zero, so the constant width is used to keep the coefficients finite.
                         Qd = _Q * (theta / tanTheta) * (2 * _dB / ((double)dBMax));
+                        if (Qd == 0) { Qd = _Q * theta / tanTheta; }
                         break;
                 }
                 // Negative alpha makes k negative, so D stays above fssq_4 + omegasq.
