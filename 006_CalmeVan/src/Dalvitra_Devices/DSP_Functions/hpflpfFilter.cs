@@ -217,8 +217,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             }
         }
         /// <summary>
-        /// Forcing the low-pass off writes the field directly, so lFreqChange does not fire and
-        /// hasChanged is not set.
+        /// Forcing the low-pass off writes the field directly, so lFreqChange does not fire.
         /// </summary>
         public bool HighPassOnly
         {
@@ -229,6 +228,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             set
             {
                 _highPassOnly = value;
+                hasChanged = true;
                 if(value == true)
                 {                    
                     _lpFilterFreq = LPFOFF;
@@ -236,8 +236,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             }
         }
         /// <summary>
-        /// Same as HighPassOnly: the high-pass is reset without firing events or marking the curve
-        /// dirty.
+        /// Same as HighPassOnly: the high-pass is reset without firing events.
         /// </summary>
         public bool LowPassOnly
         {
@@ -248,6 +247,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             set
             {
                 _lowPassOnly = value;
+                hasChanged = true;
                 if (value == true)
                 {
                     _hpFilterFreq = HPFOFF;
