@@ -142,9 +142,9 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             {
             get
                 {
-                // && binds tighter than ||. A subscribed UI listener requests meters even when
-                // _block is -1; a forced request needs an assigned block.
-                if (onLevelChange != null || _forceRequestMeters > 0 && _block != -1)
+                // && binds tighter than ||. Both a subscribed UI listener and a forced request
+                // need an assigned block.
+                if ((onLevelChange != null || _forceRequestMeters > 0) && _block != -1)
                     {
                     // 0x82 marks a meter poll and 0x1a selects the meter request. The trailing 0
                     // is echoed as option[5], which processOption checks.
