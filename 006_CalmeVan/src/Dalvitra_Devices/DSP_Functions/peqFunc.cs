@@ -469,7 +469,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 									moved = _peqfilters[filter].LoadConfigFromXml(xmlIn);
 							}
 						}
-					} while(xmlIn.EOF == false && (xmlIn.Name != "PEQ" || xmlIn.NodeType != XmlNodeType.EndElement));
+					} while(xmlIn.EOF == false && ((xmlIn.Name != "PEQ" && xmlIn.Name != "FBS") || xmlIn.NodeType != XmlNodeType.EndElement));
 					no_device_update = false;
 					if(SaveToDevice) sendFuncParamUpdate();
 				}
@@ -517,6 +517,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 			{
 				if(getFilter(i).filterFreq != func2.getFilter(i).filterFreq || 
 					getFilter(i).FilterBypass != func2.getFilter(i).FilterBypass ||
+					getFilter(i).filterType != func2.getFilter(i).filterType ||
 					getFilter(i).filterLeveldB != func2.getFilter(i).filterLeveldB ||
 					getFilter(i).filterQIndex != func2.getFilter(i).filterQIndex)
 					same = false; 
