@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml;
 
 using GalraZo;
@@ -354,10 +355,12 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                 _filterType = value;
                 // Type limits can differ, so the stored frequency and level are fed back through
                 // their setters, with the aim of clamping them to the new type's range.
-                setFilterFreqFloat(_filterFreqFloat);
+                setFilterFreqFloat(Math.Min(Math.Max(_filterFreqFloat, freqMin), freqMax));
                 // setFilterLevelFloat does not clamp; the level is brought into range when read
                 // through filterLevelFloatdB.
                 setFilterLevelFloat(_filterLevelFloat);
+                if(filterQIndex < filterQIndexMin)
+                    setFilterQIdx(filterQIndexMin);
                 _hasChanged = true;
                 if(onTypeChange != null)
                     onTypeChange();
@@ -1206,14 +1209,13 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 
         public double[] evaluateAtFreqs(double[] wValues)
         {
-            // The cached curve is reused only while nothing has changed and the point count
-            // matches; a new array of the same length with different points still returns the old
-            // result.
-            if(_hasChanged || (wValues.Length != last_wValues.Length))
+            // The cached curve is reused only while nothing has changed and the points match
+            // those of the previous call.
+            if(_hasChanged || (wValues.Length != last_wValues.Length) || !wValues.SequenceEqual(last_wValues))
             {
-                // Stores the caller's array by reference, so a caller that changes its array
-                // afterwards also changes what is compared on the next call.
-                last_wValues = wValues;
+                // Stores a copy of the caller's array, so later changes to it by the caller do not
+                // affect what is compared on the next call.
+                last_wValues = (double[])wValues.Clone();
                 returnArray = new double[wValues.Length];
                 calculateCoeff();
 
