@@ -84,7 +84,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             }
             set
             {
-                _supportsPhantomPower = false;
+                _supportsPhantomPower = value;
             }
         }
 
