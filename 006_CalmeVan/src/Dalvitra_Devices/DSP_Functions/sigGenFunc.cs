@@ -193,10 +193,9 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             {
                 if (_gain != value)
                 {
-                    // The bounds exclude -51 and anything at or below it, so this setter can never
-                    // turn gain off; GainOFF does that. Values between -51 and -50 pass here and
-                    // are then turned into off by setGaindBu.
-                    if (value > OFF_GAIN_VALUE && value <= MAX_GAIN_VALUE)
+                    // The bounds include -51 (off) and exclude anything below it. Values between
+                    // -51 and -50 pass here and are then turned into off by setGaindBu.
+                    if (value >= OFF_GAIN_VALUE && value <= MAX_GAIN_VALUE)
                     {
 
                         setGaindBu(value);
@@ -240,11 +239,12 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             {
                 if (value == true)
                 {
-                    // This writes the field directly, so no event fires and nothing is sent to the
+                    // This sets the off value, fires the gain event and sends it to the
                     // device. Setting false has no effect.
                     if (this._gain != OFF_GAIN_VALUE)
                     {
-                        this._gain = OFF_GAIN_VALUE;
+                        setGaindBu(OFF_GAIN_VALUE);
+                        sendFuncParamUpdate();
                     }
                 }
 
@@ -467,8 +467,8 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                     if (temp != null) this.Frequency = int.Parse(temp);
 
                     temp = xmlIn.GetAttribute("GainDBU");
-                    // A saved gain of -51 (off) is rejected by the GainDBU setter's range test, so
-                    // loading an "off" file keeps the current gain.
+                    // A saved gain of -51 (off) passes the GainDBU setter's range test, so loading
+                    // an "off" file turns the gain off.
                     if (temp != null) this.GainDBU = float.Parse(temp);
 
 
