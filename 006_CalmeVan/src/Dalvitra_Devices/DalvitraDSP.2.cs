@@ -410,14 +410,18 @@ namespace CalmeVan.Dalvitra_Devices
                 }
                 else if (_matrix4Supported && _mixer[channel] == null)
                 {
-                    // The 4-input matrix fills the same _mixer slot as the other mixers, but only
-                    // blockChange and SendUpdate are wired to it here.
+                    // The 4-input matrix fills the same _mixer slot as the other mixers and is
+                    // wired the same way.
                     mixerFunc p = _mixer[channel] = new matrix4inFunc(this);
                     p._maxBlock = MAXSLOT;
                     p.blockChange += InputDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
+                    p.linkedValueChanged += DalvitraDSP_linkedValueChanged;
+                    p.linkedGroupChanged += DalvitraDSP_linkedGroupChanged;
+                    p.onCycleCountChange += DalvitraDSP_onCycleCountChange;
+                    p.getCyclesAvailFunc = getCyclesAvailable;
                     if (_sendUpdate != null) p.SendUpdate = _sendUpdate;
                 }
                 // wr5Atten and remoteGain follow the same wiring pattern as the other blocks, with
