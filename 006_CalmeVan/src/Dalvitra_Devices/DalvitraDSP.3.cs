@@ -426,9 +426,21 @@ namespace CalmeVan.Dalvitra_Devices
                     }
                 }
             }
-            if (_mixer2inSupported || _mixer8Supported)
+            if (_mixer2inSupported || _matrix4Supported || _mixer8Supported || _mixer20Supported)
             {
                 foreach (DSP_Functions.mixerFunc item in _mixer)
+                {
+                    if (item != null)
+                    {
+                        item.setSamplingFreq(_samplingFreq);
+                        item.NullBlockOverhead = _NULLBlockOverhead;
+                        item.DSP = this;
+                    }
+                }
+            }
+            if (_peq15Supported)
+            {
+                foreach (DSP_Functions.peqFunc item in _peq15)
                 {
                     if (item != null)
                     {
