@@ -590,7 +590,7 @@ namespace CalmeVan.Dalvitra_Devices
 						retVal = _limiter[channel].LoadConfigFromXml(xmlIn, SaveToDevice);
 					break;
 				case "DSP_MIXER":
-					if(_mixer2inSupported)
+					if(_mixer2inSupported || _matrix4Supported || _mixer20Supported)
 						retVal = _mixer[channel].LoadConfigFromXml(xmlIn, SaveToDevice);
 					break;
 				case "DSP_MIXER8":
