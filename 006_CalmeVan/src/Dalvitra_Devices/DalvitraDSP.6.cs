@@ -316,12 +316,13 @@ namespace CalmeVan.Dalvitra_Devices
                     } while (!xmlIn.EOF && (xmlIn.Name != "DSPDSP" || xmlIn.NodeType != XmlNodeType.EndElement));
                 }
 
-                // The bulk update is only closed when this method opened it, with the same three
-                // conditions.
-                if (SaveToDevice && (endBulkUpdate != null) && !skipBulkUpdate)
-                {
-                    endBulkUpdate(UpdatePriority.Low);
-                }
+            }
+
+            // The bulk update is only closed when this method opened it, with the same three
+            // conditions.
+            if (SaveToDevice && (endBulkUpdate != null) && !skipBulkUpdate)
+            {
+                endBulkUpdate(UpdatePriority.Low);
             }
 
             // A closing inputDSP element left by the loop is consumed, so the caller's reader
