@@ -824,7 +824,7 @@ namespace CalmeVan.Dalvitra_Devices
                             //the meterOption is not supported and shouldnt be requested for this product for instance
                         }
                     }
-                    if (i < _mixer?.Length)
+                    if (z == 0 && i < _mixer?.Length)
                     {
                         if (_mixer[i] != null)
                         {
@@ -974,24 +974,24 @@ namespace CalmeVan.Dalvitra_Devices
                         }
                         break;                        
                     case CalmeVanConstants.DSPFUNCTIONTYPES.AUTOLEVELER:
-                        // The auto leveler, ANC and ducker cases have no Equals check, so the
-                        // source block's own channel also loads the settings and counts toward
+                        // The auto leveler, ANC and ducker cases also use the Equals check, so the
+                        // source block's own channel neither loads the settings nor counts toward
                         // ret.
-                        if (_autoLevSupported && _autoLev[i].linkGroup == func.linkGroup && _autoLev[i].block != -1)
+                        if (_autoLevSupported && _autoLev[i].linkGroup == func.linkGroup && _autoLev[i].block != -1 && !_autoLev[i].Equals(func))
                         {
                             _autoLev[i].LoadConfigFromStream(stream, global);
                             ret = true;
                         }
                         break;
                     case CalmeVanConstants.DSPFUNCTIONTYPES.ANC:
-                        if (_ancSupported && _anc[i].linkGroup == func.linkGroup && _anc[i].block != -1)
+                        if (_ancSupported && _anc[i].linkGroup == func.linkGroup && _anc[i].block != -1 && !_anc[i].Equals(func))
                         {
                             _anc[i].LoadConfigFromStream(stream, global);
                             ret = true;
                         }
                         break;
                     case CalmeVanConstants.DSPFUNCTIONTYPES.DUCKER:
-                        if (_duckerSupported && _ducker[i].linkGroup == func.linkGroup && _ducker[i].block != -1)
+                        if (_duckerSupported && _ducker[i].linkGroup == func.linkGroup && _ducker[i].block != -1 && !_ducker[i].Equals(func))
                         {
                             _ducker[i].LoadConfigFromStream(stream, global);
                             ret = true;
@@ -1107,7 +1107,7 @@ namespace CalmeVan.Dalvitra_Devices
                         // does not check the block number.
                         if (_mixer2inSupported || _matrix4Supported || _mixer8Supported || _mixer20Supported)
                         {
-                            if (_mixer[i].linkGroup == func.linkGroup && !_mixer[i].Equals(func))
+                            if (_mixer[i] != null && _mixer[i].linkGroup == func.linkGroup && !_mixer[i].Equals(func))
                         {
                             _mixer[i].LoadConfigFromStream(stream, global);
                             ret = true;
