@@ -302,7 +302,7 @@ namespace CalmeVan.Dalvitra_Devices
 				{
 				foreach (AmpChannel channel in _ampChannels)
 					{
-					if (channel.LinkGroup == chan.LinkGroup)
+					if (chan.LinkGroup >= 0 && channel.LinkGroup == chan.LinkGroup)
 						{
 						_blockChanges = true;
 						bool noDeviceUpdate = channel.noDeviceUpdate;
