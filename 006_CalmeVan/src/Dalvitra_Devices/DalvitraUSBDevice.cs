@@ -42,15 +42,15 @@ namespace CalmeVan.Dalvitra_Devices {
     }
     public override bool LoadConfigFromXml( XmlTextReader xmlIn, bool SaveToDevice ) {
       bool result = false;
-      // Callers may position the reader on the element before "Device", so one Read moves onto it;
-      // if the name still differs nothing is loaded and false is returned.
-      if (xmlIn.Name != "Device") {
+      // Callers may position the reader on the element before "USBDevice", so one Read moves onto
+      // it; if the name still differs nothing is loaded and false is returned.
+      if (xmlIn.Name != "USBDevice") {
         xmlIn.Read();
       }
       // While set, property changes made during loading are not pushed to the device unless the
       // caller asked for that. It is cleared again on every return path.
       no_device_update = !SaveToDevice;
-      if (xmlIn.Name == "Device") {
+      if (xmlIn.Name == "USBDevice") {
         result = true;
         string temp = xmlIn.GetAttribute("Serial");
         if (temp != null) {
@@ -104,7 +104,7 @@ namespace CalmeVan.Dalvitra_Devices {
           }
         }
 
-        if (xmlIn.NodeType == XmlNodeType.EndElement && xmlIn.Name == "Device") {
+        if (xmlIn.NodeType == XmlNodeType.EndElement && xmlIn.Name == "USBDevice") {
           xmlIn.ReadEndElement();
         }
       }
