@@ -478,8 +478,8 @@ namespace CalmeVan.Dalvitra_Devices.Ethersound
 
         /// <summary>
         /// If the reader is not already on "ES", it reads exactly one node ahead. Returns false
-        /// when "ES" is not found there. Assigning BidirectionalState through the public setter can
-        /// queue a device command, whatever SaveToDevice is.
+        /// when "ES" is not found there. The loopback state is queued to the device only when
+        /// SaveToDevice is true.
         /// </summary>
         public bool LoadConfigFromXml(XmlTextReader xmlIn, bool SaveToDevice)
         {
@@ -501,13 +501,13 @@ namespace CalmeVan.Dalvitra_Devices.Ethersound
                     switch (value)
                     {
                         case "ESBIDIR_LOOPBACKEND":
-                            BidirectionalState = ESBIDIR_STATE.ESBIDIR_LOOPBACKEND;
+                            if (SaveToDevice) BidirectionalState = ESBIDIR_STATE.ESBIDIR_LOOPBACKEND; else BidiretionalStateSet(ESBIDIR_STATE.ESBIDIR_LOOPBACKEND);
                             break;
                         case "ESBIDIR_LOOPBACKNONE":
-                            BidirectionalState = ESBIDIR_STATE.ESBIDIR_LOOPBACKNONE;
+                            if (SaveToDevice) BidirectionalState = ESBIDIR_STATE.ESBIDIR_LOOPBACKNONE; else BidiretionalStateSet(ESBIDIR_STATE.ESBIDIR_LOOPBACKNONE);
                             break;
                         case "ESBIDIR_LOOPBACKSTART":
-                            BidirectionalState = ESBIDIR_STATE.ESBIDIR_LOOPBACKSTART;
+                            if (SaveToDevice) BidirectionalState = ESBIDIR_STATE.ESBIDIR_LOOPBACKSTART; else BidiretionalStateSet(ESBIDIR_STATE.ESBIDIR_LOOPBACKSTART);
                             break;
                     }
                 }
