@@ -434,6 +434,8 @@ namespace CalmeVan.Dalvitra_Devices
             // When not saving to the device, the setter below changes only the model; the previous
             // flag is restored afterwards.
             noDeviceUpdates = !SaveToDevice;
+            try
+            {
             // If we dont see the element at all, read...
             if (xmlIn.Name != "MasterClock")
                 xmlIn.Read();
@@ -475,7 +477,11 @@ namespace CalmeVan.Dalvitra_Devices
                             break;
                     }
             }
-            noDeviceUpdates = saveNoDevice;
+            }
+            finally
+            {
+                noDeviceUpdates = saveNoDevice;
+            }
             // Always returns true, even when no MasterClock element or attribute was found.
             return true;
         }
