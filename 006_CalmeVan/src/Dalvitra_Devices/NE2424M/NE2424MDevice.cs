@@ -283,14 +283,16 @@ namespace CalmeVan.Dalvitra_Devices.NE2424M
             if (retVal == null) retVal = new SortedList();
 
             TreeNode[] childNodes;
-            for (int i = 0; i < numberInputChannels(); i++)
+            for (int i = 0; i < INCHANNELS; i++)
             {
+                if (!inputFitted(i)) continue;
                 childNodes = new TreeNode[]{};
                 retVal.Add(new canvasLedControl(this, i, canvasLedControl.canvasLedType.INPUT_METER), new TreeNode(Inputs(i).Name + ": Input Meter", childNodes));
             }
 
-            for(int i = 0; i < numberOutputChannels(); i++)
+            for(int i = 0; i < OUTCHANNELS; i++)
             {
+                if (!outputFitted(i)) continue;
                 childNodes = new TreeNode[]{};
                 retVal.Add(new canvasLedControl(this, i, canvasLedControl.canvasLedType.OUTPUT_METER), new TreeNode(Outputs(i).Name + ": Output Meter", childNodes));
             }
@@ -1889,17 +1891,31 @@ namespace CalmeVan.Dalvitra_Devices.NE2424M
             base.deviceGetPresetOptions(options);
         }
 
+        private bool inputFitted(int chan)
+        {
+            bool[] fitted = { true, _in5_8installed, _in9_12installed, _in13_16installed, _in17_20installed };
+            return fitted[chan / 4];
+        }
+
+        private bool outputFitted(int chan)
+        {
+            bool[] fitted = { true, _out5_8installed, _out9_12installed, _out13_16installed, _out17_20installed };
+            return fitted[chan / 4];
+        }
+
         /// <summary>
         /// Meters are polled only for fitted channels, but for every DSP and logic block.
         /// </summary>
         internal override void deviceGetMeters(List<byte[]> options)
         {
             /* Input Channels */
-            for (int i = 0; i < numberInputChannels(); i++)
-                _inputs[i].channelGetMeters(options);
+            for (int i = 0; i < INCHANNELS; i++)
+                if (inputFitted(i))
+                    _inputs[i].channelGetMeters(options);
             /* Output Channels */
-            for (int i = 0; i < numberOutputChannels(); i++)
-                _outputs[i].channelGetMeters(options); 
+            for (int i = 0; i < OUTCHANNELS; i++)
+                if (outputFitted(i))
+                    _outputs[i].channelGetMeters(options);
             
             /* Input/Output DSPs */
             for (int i = 0; i < _inDsps.Length; i++)
@@ -1917,10 +1933,12 @@ namespace CalmeVan.Dalvitra_Devices.NE2424M
         internal override bool deviceHasMetersToGet()
         {
             bool retVal = false;
-            for (int i = 0; !retVal && i < numberInputChannels(); i++)
-                retVal |= _inputs[i].hasMetersToGet();
-            for (int i = 0; !retVal && i < numberOutputChannels(); i++)
-                retVal |= _outputs[i].hasMetersToGet();
+            for (int i = 0; !retVal && i < INCHANNELS; i++)
+                if (inputFitted(i))
+                    retVal |= _inputs[i].hasMetersToGet();
+            for (int i = 0; !retVal && i < OUTCHANNELS; i++)
+                if (outputFitted(i))
+                    retVal |= _outputs[i].hasMetersToGet();
 
             for (int i = 0; !retVal && i < _inDsps.Length; retVal |= _inDsps[i++].hasMetersToGet())
             { }
