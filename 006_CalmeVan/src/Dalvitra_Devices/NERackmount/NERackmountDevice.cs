@@ -1096,8 +1096,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                 {
                     switch (tmp)
                     {
-                        // Accepts older spellings of the 4x4 model name. The non-GUI 4x8 has no
-                        // case, so loading it leaves the current model as it was.
+                        // Accepts older spellings of the 4x4 model name.
                         case "NE_RACKMOUNT_MODEL.NE_RACKMOUNT_4x4":
                         case "NE_RACKMOUNT_4X4":
                         case "NE_RACKMOUNT_4x4":
@@ -1105,6 +1104,9 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                             break;
                         case "NE_RACKMOUNT_4x4_GUI":
                             this._model = NE_RACKMOUNT_MODEL.NE_RACKMOUNT_4x4_GUI;
+                            break;
+                        case "NE_RACKMOUNT_4x8":
+                            this._model = NE_RACKMOUNT_MODEL.NE_RACKMOUNT_4x8;
                             break;
                         case "NE_RACKMOUNT_4x8_GUI":
                             this._model = NE_RACKMOUNT_MODEL.NE_RACKMOUNT_4x8_GUI;
@@ -1739,7 +1741,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
 
         /// <summary>
         /// Disabling asks the user first, unless device updates are suppressed. Enabling is refused
-        /// when any output DSP's spare cycles, minus mixer-bypassed cycles plus mixer-engaged
+        /// when any output DSP's spare cycles, plus mixer-bypassed cycles minus mixer-engaged
         /// cycles, fall below 0. On success the change is sent and the method returns. On refusal
         /// onMixerEnableChange still fires so views can restore the old state.
         /// </summary>
@@ -1764,7 +1766,7 @@ namespace CalmeVan.Dalvitra_Devices.NERackmount
                     bool cycleWarning = false;
                     for(int i = 0; i < OUTPUT_DSPS && value; ++i)
                     {
-                        if(this._outDsps[i].getCyclesAvailable() -  ((mixerFunc)_outDsps[i].getFunction(0, DSPFUNCTIONTYPES.MIXER)).cyclesBypased() + ((mixerFunc)_outDsps[i].getFunction(0, DSPFUNCTIONTYPES.MIXER)).cyclesEngaged() < 0)
+                        if(this._outDsps[i].getCyclesAvailable() +  ((mixerFunc)_outDsps[i].getFunction(0, DSPFUNCTIONTYPES.MIXER)).cyclesBypased() - ((mixerFunc)_outDsps[i].getFunction(0, DSPFUNCTIONTYPES.MIXER)).cyclesEngaged() < 0)
                         {
                             cycleWarning = true;
                         }
