@@ -1575,7 +1575,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 					for (int i = 0; (i < _dsp.Length) && (value) && (!runOutOfDspCycles); i++)
 					{
 						mixerFunc tempFunc = (mixerFunc)this._dsp[i].getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);
-						int checkAvail = _dsp[i].getCyclesAvailable() - tempFunc.cyclesBypased() + tempFunc.cyclesEngaged();
+						int checkAvail = _dsp[i].getCyclesAvailable() + tempFunc.cyclesBypased() - tempFunc.cyclesEngaged();
 						if (checkAvail < 0)
 						{
 							runOutOfDspCycles = true;
@@ -2397,9 +2397,9 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 			for (int i = 0; (!temp) && (i < MAXDSPS); i++)
 				temp |= this._dsp[i].hasMetersToGet();
             var currentTime = DateTime.Now;
-            // The result depends only on whether a protect handler is attached or a temperature
-            // reading is due. The per-channel and DSP scans above do not decide it.
-            return ((this.onProtectChange != null) || ((isNx && currentTime >= nextRTCTemperatureReading)));
+            // The result is true when a channel or DSP has meters, a protect handler is attached,
+            // or a temperature reading is due.
+            return temp || ((this.onProtectChange != null) || ((isNx && currentTime >= nextRTCTemperatureReading)));
 		}
 		internal override void deviceClearMeters()
 		{
