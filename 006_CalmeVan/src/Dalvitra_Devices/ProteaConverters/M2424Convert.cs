@@ -423,7 +423,7 @@ namespace CalmeVan.Dalvitra_Devices.ProteaConverters
                     {
 
                         // if this row is on
-                        if (presetdata[0x1118 + channel * 324] != 0)
+                        if (presetdata[0x1118 + channel * 324 + (rtrChannel * 6)] != 0)
                             mix.setInputdBGain(rtrChannel, presetdata[0x1118 + channel * 324 + (rtrChannel * 6)] - 51, false);
                         else
                             mix.setInputdBGain(rtrChannel, -100, false);
