@@ -387,17 +387,21 @@ namespace CalmeVan.Dalvitra_Devices.ProteaCrossover
                                     (DSP.getFunction(10, CalmeVanConstants.DSPFUNCTIONTYPES.PEQ4).Bypass ? 0x00 : 0x02) +
                                     (DSP.getFunction(11, CalmeVanConstants.DSPFUNCTIONTYPES.PEQ4).Bypass ? 0x00 : 0x01)
                                 );
-                // Limiter-active bits for functions 4..7, in the same "set means active" sense as
-                // the EQ bytes. The two upper bits stay 0 in this byte.
+                // Limiter-active bits for functions 0-1 on 0x20 and 0x10 and functions 4..7 on the
+                // low four bits, in the same "set means active" sense as the EQ bytes.
                 bits = 0x00;
+                if (!DSP.getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).Bypass) bits |= 0x20;
+                if (!DSP.getFunction(1, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).Bypass) bits |= 0x10;
                 if (!DSP.getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).Bypass) bits |= 0x08;
                 if (!DSP.getFunction(5, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).Bypass) bits |= 0x04;
                 if (!DSP.getFunction(6, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).Bypass) bits |= 0x02;
                 if (!DSP.getFunction(7, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).Bypass) bits |= 0x01;
                 data[17] = bits;
-                // Limiter-active bits for functions 8..11. The upper bits are left clear here as
-                // well.
+                // Limiter-active bits for functions 2-3 on 0x20 and 0x10 and functions 8..11 on the
+                // low four bits.
                 bits = 0x00;
+                if (!DSP.getFunction(2, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).Bypass) bits |= 0x20;
+                if (!DSP.getFunction(3, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).Bypass) bits |= 0x10;
                 if (!DSP.getFunction(8, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).Bypass) bits |= 0x08;
                 if (!DSP.getFunction(9, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).Bypass) bits |= 0x04;
                 if (!DSP.getFunction(10, CalmeVanConstants.DSPFUNCTIONTYPES.LIMITER).Bypass) bits |= 0x02;
