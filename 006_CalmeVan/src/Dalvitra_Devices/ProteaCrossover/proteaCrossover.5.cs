@@ -143,7 +143,7 @@ namespace CalmeVan.Dalvitra_Devices.ProteaCrossover
         /// </summary>
         private void _parseBulkDumpMsg(byte[] data)
         {
-            BinaryWriter outfile = new BinaryWriter(new FileStream(tempBulkSaveFilename, FileMode.OpenOrCreate));
+            BinaryWriter outfile = new BinaryWriter(new FileStream(tempBulkSaveFilename, FileMode.Create));
             outfile.Write(data, 0, data.Length);
             outfile.Close();
         }
