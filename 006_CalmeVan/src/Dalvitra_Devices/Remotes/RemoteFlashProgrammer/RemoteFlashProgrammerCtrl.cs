@@ -600,6 +600,8 @@ namespace CalmeVan.Dalvitra_Devices.Remotes.RemoteFlashProgrammer
 					flashupdate.WR5Serial = Int32.Parse(txtRemoteID.Text);
 				}catch(FormatException ) {
 					return;
+				}catch(OverflowException ) {
+					return;
 				}
 			}
 		}
