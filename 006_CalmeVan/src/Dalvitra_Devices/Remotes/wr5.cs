@@ -680,9 +680,9 @@ namespace CalmeVan.Dalvitra_Devices.Remotes
         public void processRS232Data(byte[] option)
         {
 
-            // The check is only on length above 10, yet byte 11 and, for settings, up to byte 109
-            // are read, so shorter frames throw.
-            if (option.Length > 10)
+            // The header reads up to byte 11; each reply type checks the length it needs before
+            // reading further.
+            if (option.Length > 11)
             {
                 if (option[0] == 0xa0 && option[2] == 0x01 && option[3] == 0xf0 && option[4] == 0 && option[5] == 0x01 && option[6] == 0x2a && option[7] == 0x0c && option[8] == 0x7f && option[10] == (byte)(serialNumber / 128) && option[11] == (byte)(serialNumber & 0x7f))
                 {
@@ -690,6 +690,10 @@ namespace CalmeVan.Dalvitra_Devices.Remotes
                     {
                         case 1:
                             int cnt;
+                            if (option.Length <= 48 + 12 * (WR5_BUTTONS_AVAILABLE - 1))
+                            {
+                                break;
+                            }
                             _parametersReceived = true;
                             _targetID = option[12];
                             string tmpString = "";
@@ -741,7 +745,10 @@ namespace CalmeVan.Dalvitra_Devices.Remotes
                             saveSettingsCompleteFlag = true;
                             break;
                         case 26:
-                            FirmwareVersion = option[12];
+                            if (option.Length > 12)
+                            {
+                                FirmwareVersion = option[12];
+                            }
                             break;
                     }
                 }
