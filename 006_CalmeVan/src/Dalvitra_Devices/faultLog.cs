@@ -143,9 +143,9 @@ namespace CalmeVan.Dalvitra_Devices
                         byte hour =  option[8];
                         byte minute =option[9];
                         byte second= option[10];
-                        // Out-of-range date fields leave time at DateTime default; day 31 in a
-                        // short month still reaches the constructor and throws.
-                        if ((year > 0)&&(month > 0)&&(month <=12)&&(day > 0)&&(day <= 31)&&
+                        // Out-of-range date fields, including a day past the end of its month,
+                        // leave time at DateTime default.
+                        if ((year > 0)&&(month > 0)&&(month <=12)&&(day > 0)&&(day <= System.DateTime.DaysInMonth(2000+year, month))&&
                             (hour <= 23)&&(minute <= 59)&&(second <= 59))
                         {
                             // Year is stored as an offset from 2000, e.g. 24 becomes 2024.
