@@ -99,6 +99,7 @@ namespace CalmeVan.Dalvitra_Devices
 					// Unknown text is ignored and the current setting kept.
 					switch(text)
 					{
+                        case "HPF_DEFAULT" :
                         case "HPF_80HZ" :
 						{
                             this.FilterSettings = HPF_FILTER_SETTINGS.HPF_80HZ;
