@@ -83,6 +83,10 @@ namespace CalmeVan.Dalvitra_Devices
                 if (_adjustDST != value)
                 {
                     setAdjustDST(value);
+                    if (!noSaveToDevice&&_sendUpdate != null)
+                    {
+                        _sendUpdate(rtcOption, UpdatePriority.Normal);
+                    }
                 }
             }
         }
@@ -166,7 +170,7 @@ namespace CalmeVan.Dalvitra_Devices
                 // The name takes a fixed 20 bytes. Longer names are cut at 20 characters and
                 // shorter ones are padded with zeros. Each character is cast to a byte, so only
                 // its low 8 bits are kept.
-                char[] c = ev.name.ToCharArray(0, ev.name.Length);
+                char[] c = (ev.name ?? string.Empty).ToCharArray();
                 for (int i = 0; i < 20; i++)
                 {
                     if (i < c.Length)
@@ -619,14 +623,16 @@ namespace CalmeVan.Dalvitra_Devices
 		// neither AdjustDST nor saveEvent sends anything while the file is read.
 		Boolean defaultConfig = noSaveToDevice;
         noSaveToDevice = !SaveToDevice;
+        try
+        {
 
 		//just in case item is an empty tag
 		if (xmlIn.Name != "RTC_Event_list")
 		{ xmlIn.Read(); }
 
         // Attributes missing from an RTC_EVENT element keep the RTC_EVENT defaults: number 0, a
-        // null name and type NONE. A malformed number or boolean throws and skips the restore at
-        // the end.
+        // null name and type NONE. A malformed number or boolean throws, and the restore at the
+        // end still runs.
         if (xmlIn.Name == "RTC_Event_list")
         {			
 	    	String sVal = xmlIn.GetAttribute("DST");
@@ -714,8 +720,11 @@ namespace CalmeVan.Dalvitra_Devices
 				}
 			} while (xmlIn.Name == "RTC_EVENT" & !xmlIn.EOF);
 		}
-
+        }
+        finally
+        {
         noSaveToDevice = defaultConfig;
+        }
 		// Always returns false, whatever was loaded.
 		return false;
 	}
