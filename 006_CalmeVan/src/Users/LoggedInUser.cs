@@ -50,7 +50,7 @@ namespace CalmeVan.Users
                         _user.UserPWChange -= new delegateUserUIEvent(_user_PWChange);
                     }
                     _user = value;
-                    _user_updateUI(UserNumber);
+                    if (_user != null) _user_updateUI(UserNumber);
                     UserChange?.Invoke(UserNumber);
                     SecurityLevelChange?.Invoke(UserNumber);
                     SecurityLevelChange?.Invoke(UserNumber);
@@ -121,9 +121,12 @@ namespace CalmeVan.Users
         {
             xmlOut.WriteStartElement("LoggedInUser");
             xmlOut.WriteAttributeString("RemeberMe", _remeberMe.ToString());
-            xmlOut.WriteAttributeString("Name", _user.name);
-            xmlOut.WriteAttributeString("PW",DalvitraUser.Encrypt(_user.pw,"PASSPHRASE_PLACEHOLDER","SALT_PLACEHOLDER","SHA1", 2, "IV_PLACEHOLDER16", 256));
-            xmlOut.WriteAttributeString("Level", ((int)_user.securityLevel).ToString());
+            if (_user != null)
+            {
+                xmlOut.WriteAttributeString("Name", _user.name);
+                xmlOut.WriteAttributeString("PW",DalvitraUser.Encrypt(_user.pw,"PASSPHRASE_PLACEHOLDER","SALT_PLACEHOLDER","SHA1", 2, "IV_PLACEHOLDER16", 256));
+                xmlOut.WriteAttributeString("Level", ((int)_user.securityLevel).ToString());
+            }
             xmlOut.WriteEndElement();
         }
 
@@ -135,7 +138,7 @@ namespace CalmeVan.Users
                 string val = xmlIn.GetAttribute("RemeberMe");
                 if (val != null) RemeberMe = bool.Parse(val);
 
-                if (_remeberMe)
+                if (_remeberMe && xmlIn.GetAttribute("PW") != null)
                 {
                     DalvitraUser u = new DalvitraUser();
                     u.securityLevel = (CalmeVanConstants.SECURITYSTATUS)int.Parse(xmlIn.GetAttribute("Level") ?? "0");
