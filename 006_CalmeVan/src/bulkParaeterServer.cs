@@ -240,6 +240,7 @@ namespace CalmeVan
 
         public static void BulkPresetLoad(String filename, DalvitraEthDevice device, DalvitraIPServer ipServer, DalvitraSubPresetServer subPreServer, frmPresetStatus frmStat)
         {
+            bool loadFailed = false;
             try
             {
                 XmlTextReader xmlIn = new XmlTextReader(filename);
@@ -351,14 +352,15 @@ namespace CalmeVan
             }
             catch (Exception)
             {
+                loadFailed = true;
                 frmStat.closeWindow();
             }
             finally
             {
                 // This runs whether or not the load succeeded. It forces the device state to be
-                // read again and always shows the completion message.
+                // read again and shows whether the load completed or failed.
                 device.deviceGetRequired = true;
-                MessageBox.Show("Bulk Update Complete!");
+                MessageBox.Show(loadFailed ? "Bulk update failed. Presets may be partly written." : "Bulk Update Complete!");
             }
             frmStat.closeWindow();
         }
