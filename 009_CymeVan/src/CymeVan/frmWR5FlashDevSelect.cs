@@ -105,13 +105,17 @@ namespace CymeVan
 
         /// <summary>
         /// If there are remotes, the selected remote is reflashed. If there are none, reprogramming
-        /// is started on the chosen host with no remote given. The index is only range-checked in
-        /// the second branch.
+        /// is started on the chosen host with no remote given. The indexes are range-checked in
+        /// both branches.
         /// </summary>
         private void btnGo_Click(object sender, EventArgs e)
         {
             if (cmbWR5s.Items.Count > 0)
-                _devMap[cmbDev.SelectedIndex].Remotes[cmbWR5s.SelectedIndex].flashReprogram();
+            {
+                if (cmbDev.SelectedIndex >= 0 && cmbDev.SelectedIndex < _devMap.Count &&
+                    cmbWR5s.SelectedIndex >= 0 && cmbWR5s.SelectedIndex < _devMap[cmbDev.SelectedIndex].Remotes.Count)
+                    _devMap[cmbDev.SelectedIndex].Remotes[cmbWR5s.SelectedIndex].flashReprogram();
+            }
             else if (cmbDev.SelectedIndex >= 0 && cmbDev.SelectedIndex < _devMap.Count)
                 _devMap[cmbDev.SelectedIndex].newWR5Remote_beginReprogram((wr5)null);
             Close();
@@ -123,6 +127,11 @@ namespace CymeVan
         /// </summary>
         private void cmbDev_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (cmbDev.SelectedIndex < 0 || cmbDev.SelectedIndex >= _devMap.Count)
+            {
+                cmbWR5s.Items.Clear();
+                return;
+            }
             if ((_devMap[cmbDev.SelectedIndex].Remotes?.Count ?? 0) == 0)
             {
                 cmbWR5s.Items.Clear();
