@@ -175,9 +175,9 @@ namespace PrineLix.Preset
             }
             else
             {
-                // 99 marks "no eligible device". Only a device with fewer than 99 presets lowers
-                // it, so the list is filled only then.
-                int numberOfPresets = 99;
+                // Starts at the largest int so that any eligible device lowers it. The list is
+                // filled only when an eligible device was found.
+                int numberOfPresets = int.MaxValue;
 
                 DalvitraDevice refDev = null;
 
@@ -201,7 +201,7 @@ namespace PrineLix.Preset
 
                 cmbPreset.Items.Clear();
 
-                if (numberOfPresets < 99)
+                if (null != refDev)
                 {
                     for (int i = 0; i < numberOfPresets; i++)
                     {
