@@ -290,6 +290,7 @@ namespace PrineLix.NE2424M
 
             // A due time of 0 fires the first update at once. The 33 ms period gives about 30
             // updates a second. The callback runs on a thread pool thread, not the UI thread.
+            _meterUpdateTimer?.Dispose();
             _meterUpdateTimer = new System.Threading.Timer(updateMeters, null, 0, 33);
         }
 
@@ -551,13 +552,30 @@ namespace PrineLix.NE2424M
         /// </summary>
         private void updateMeters(object state)
         {
+            if (!IsHandleCreated || IsDisposed)
+                return;
+
+            // Each tick is posted to the UI thread, where the meters are written.
+            if (InvokeRequired)
+            {
+                try
+                {
+                    BeginInvoke(new TimerCallback(updateMeters), state);
+                }
+                catch (InvalidOperationException)
+                {
+                    // The handle was destroyed after the check above.
+                }
+                return;
+            }
+
             // The device can be cleared between ticks, because the timer is only stopped by
             // logout.
             if (_device == null)
                 return;
 
-            // Timer ticks can overlap when a pass takes longer than the 33 ms period. A tick that
-            // finds an update still running is dropped rather than queued.
+            // Ticks run one after another on the UI thread. A tick that finds an update still
+            // running is dropped rather than queued.
             if (meterInProgress)
                 return;
 
