@@ -105,8 +105,8 @@ namespace PrineLix.NERackmount
                 }
             }
             // The timer is created even when the guard above skipped, for example on a repeat
-            // login or when no device is set. In that case the previous timer reference is
-            // overwritten without being disposed.
+            // login or when no device is set. The previous timer is disposed first.
+            _meterUpdateTimer?.Dispose();
             _meterUpdateTimer = new System.Threading.Timer(updateMeters, null, 0, 33);
         }
 
