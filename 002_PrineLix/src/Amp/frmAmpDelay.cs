@@ -111,12 +111,18 @@ namespace PrineLix.Amp
         private void deviceAccess_AccessChange()
         {
             // From the constructor the handle is not yet created, so this first call does nothing
-            // and the field keeps its designer enabled state until the next access change.
+            // and OnHandleCreated applies the access level once the handle exists.
             if (IsHandleCreated && !IsDisposed)
             {
                 // Posts the change to the UI thread, because AccessChange may be raised elsewhere.
                 BeginInvoke(new EventHandler(_AccessChange));
             }
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            deviceAccess_AccessChange();
         }
 
         private void _AccessChange(object sender, EventArgs e)
