@@ -86,6 +86,7 @@ namespace PrineLix.NERackmount
                     // so an output copy can never be pasted onto an input.
                     if (_clipboard.ClipboardString == "Input DSP Chan Copy")
                         paste = new ToolStripMenuItem("Paste input channel", null, onPasteClick);
+                    _clipboard.releaseLock();
                     link = new ToolStripMenuItem("Link");
                     // When the four-output option is installed, the link targets shrink to four
                     // channels for inputs as well as outputs.
