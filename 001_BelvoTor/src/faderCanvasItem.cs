@@ -623,8 +623,14 @@ namespace BelvoTor
                 PrineLix.clipboard.SoftwareClipboard != null)
             {
                 PrineLix.clipboard.SoftwareClipboard.acquireLock();
-                LoadConfigFromStream(PrineLix.clipboard.SoftwareClipboard.clipboardStream(), true);
-                PrineLix.clipboard.SoftwareClipboard.releaseLock();
+                try
+                {
+                    LoadConfigFromStream(PrineLix.clipboard.SoftwareClipboard.clipboardStream(), true);
+                }
+                finally
+                {
+                    PrineLix.clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
         private void _onControlSurfaceClick(object sender, EventArgs e)
