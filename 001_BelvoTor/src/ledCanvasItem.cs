@@ -435,9 +435,15 @@ namespace BelvoTor
             if (clipboard.SoftwareClipboard != null)
             {
                 clipboard.SoftwareClipboard.acquireLock();
-                // Passes true for SaveToDevice, which LoadConfigFromXml does not use.
-                LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-                clipboard.SoftwareClipboard.releaseLock();
+                try
+                {
+                    // Passes true for SaveToDevice, which LoadConfigFromXml does not use.
+                    LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+                }
+                finally
+                {
+                    clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
         private void _onDeleteClick(object sender, EventArgs e)
