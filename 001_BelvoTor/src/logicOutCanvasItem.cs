@@ -469,9 +469,15 @@ namespace BelvoTor
             if (cb != null)
             {
                 cb.acquireLock();
-                // Loads onto this item; the copy has no X/Y, so only the settings change.
-                LoadConfigFromStream(cb.clipboardStream(), true);
-                cb.releaseLock();
+                try
+                {
+                    // Loads onto this item; the copy has no X/Y, so only the settings change.
+                    LoadConfigFromStream(cb.clipboardStream(), true);
+                }
+                finally
+                {
+                    cb.releaseLock();
+                }
             }
         }
 
