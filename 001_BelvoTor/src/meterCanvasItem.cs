@@ -415,8 +415,14 @@ namespace BelvoTor
             if (clipboard.SoftwareClipboard != null)
             {
                 clipboard.SoftwareClipboard.acquireLock();
-                LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-                clipboard.SoftwareClipboard.releaseLock();
+                try
+                {
+                    LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+                }
+                finally
+                {
+                    clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
 
