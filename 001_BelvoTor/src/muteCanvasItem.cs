@@ -416,10 +416,16 @@ namespace BelvoTor
             if (clipboard.SoftwareClipboard != null)
             {
                 clipboard.SoftwareClipboard.acquireLock();
-                this.LoadConfigFromStream(
-                    clipboard.SoftwareClipboard.clipboardStream(),
-                    true);
-                clipboard.SoftwareClipboard.releaseLock();
+                try
+                {
+                    this.LoadConfigFromStream(
+                        clipboard.SoftwareClipboard.clipboardStream(),
+                        true);
+                }
+                finally
+                {
+                    clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
         private void _onDeleteClick(object sender, EventArgs e)
