@@ -266,10 +266,16 @@ namespace BelvoTor
             if ((PrineLix.clipboard.SoftwareClipboard != null))
             {
                 PrineLix.clipboard.SoftwareClipboard.acquireLock();
-                // Loads the clipboard contents into this existing item instead of creating a new
-                // one.
-                LoadConfigFromStream(PrineLix.clipboard.SoftwareClipboard.clipboardStream(), true);
-                PrineLix.clipboard.SoftwareClipboard.releaseLock();
+                try
+                {
+                    // Loads the clipboard contents into this existing item instead of creating a new
+                    // one.
+                    LoadConfigFromStream(PrineLix.clipboard.SoftwareClipboard.clipboardStream(), true);
+                }
+                finally
+                {
+                    PrineLix.clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
         private void _onControlSurfaceClick(object sender, EventArgs e)
