@@ -313,12 +313,16 @@ namespace BelvoTor
             if (SoftwareClipboard != null)
             {
                 SoftwareClipboard.acquireLock();
-
-                // Uses the copy format written by SaveConfigToXml, so the item keeps its own
-                // location.
-                LoadConfigFromStream(SoftwareClipboard.clipboardStream(), true);
-
-                SoftwareClipboard.releaseLock();
+                try
+                {
+                    // Uses the copy format written by SaveConfigToXml, so the item keeps its own
+                    // location.
+                    LoadConfigFromStream(SoftwareClipboard.clipboardStream(), true);
+                }
+                finally
+                {
+                    SoftwareClipboard.releaseLock();
+                }
             }
         }
 
