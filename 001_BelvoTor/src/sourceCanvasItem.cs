@@ -451,8 +451,14 @@ namespace BelvoTor
             if (cb != null)
             {
                 cb.acquireLock();
-                LoadConfigFromStream(cb.clipboardStream(), true);
-                cb.releaseLock();
+                try
+                {
+                    LoadConfigFromStream(cb.clipboardStream(), true);
+                }
+                finally
+                {
+                    cb.releaseLock();
+                }
             }
         }
 
