@@ -3052,8 +3052,14 @@ namespace PrineLix.Amp.DSP
         private void onPasteClick(object sender, EventArgs e)
         {
             _clipboard.acquireLock();
-            _amp.DSP.LoadChannelFromStream(_clipboard.clipboardStream(), true, selectedChannel);
-            _clipboard.releaseLock();
+            try
+            {
+                _amp.DSP.LoadChannelFromStream(_clipboard.clipboardStream(), true, selectedChannel);
+            }
+            finally
+            {
+                _clipboard.releaseLock();
+            }
         }
 
         private void onClearClick(object sender, EventArgs e)
