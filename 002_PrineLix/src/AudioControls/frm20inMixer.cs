@@ -2296,9 +2296,15 @@ namespace PrineLix.AudioControls
 			if (_mixer != null && clipboard.SoftwareClipboard != null)
 			{
 				clipboard.SoftwareClipboard.acquireLock();
-				// The stream is read under the same lock that copy uses.
-				_mixer.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-				clipboard.SoftwareClipboard.releaseLock();
+				try
+				{
+					// The stream is read under the same lock that copy uses.
+					_mixer.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+				}
+				finally
+				{
+					clipboard.SoftwareClipboard.releaseLock();
+				}
 			}
 		}
 
