@@ -1282,8 +1282,14 @@ namespace PrineLix.AudioControls
 			if((_mixer != null) && (clipboard.SoftwareClipboard != null))
 			{
 				clipboard.SoftwareClipboard.acquireLock();
-				_mixer.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-				clipboard.SoftwareClipboard.releaseLock();
+				try
+				{
+					_mixer.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+				}
+				finally
+				{
+					clipboard.SoftwareClipboard.releaseLock();
+				}
 			}
 		}
 
