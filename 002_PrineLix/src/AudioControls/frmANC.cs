@@ -899,11 +899,12 @@ namespace PrineLix.AudioControls {
         private void onPasteClick(object sender, EventArgs e) {
             if (_anc != null && clipboard.SoftwareClipboard != null) {
                 clipboard.SoftwareClipboard.acquireLock();
-
-                // Reads the stream under the same lock that onCopyClick writes it under.
-                _anc.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-
-                clipboard.SoftwareClipboard.releaseLock();
+                try {
+                    // Reads the stream under the same lock that onCopyClick writes it under.
+                    _anc.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+                } finally {
+                    clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
 
