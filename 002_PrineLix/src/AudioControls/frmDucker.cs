@@ -194,10 +194,16 @@ namespace PrineLix.AudioControls
             if(_ducker != null && clipboard.SoftwareClipboard != null)
             {
                 clipboard.SoftwareClipboard.acquireLock();
-                // This holds the clipboard lock while the stream is read, so a concurrent copy
-                // cannot swap the stream mid-load.
-                _ducker.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(),true);
-                clipboard.SoftwareClipboard.releaseLock();
+                try
+                {
+                    // This holds the clipboard lock while the stream is read, so a concurrent copy
+                    // cannot swap the stream mid-load.
+                    _ducker.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(),true);
+                }
+                finally
+                {
+                    clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
 
