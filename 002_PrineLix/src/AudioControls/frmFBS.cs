@@ -738,9 +738,12 @@ namespace PrineLix.AudioControls
         private void onPasteClick(Object sender, EventArgs e) {
             if(_fbsFunc != null && clipboard.SoftwareClipboard != null) {
                 clipboard.SoftwareClipboard.acquireLock();
-                // Paste holds the same lock as copy while it reads the stream.
-                _fbsFunc.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-                clipboard.SoftwareClipboard.releaseLock();
+                try {
+                    // Paste holds the same lock as copy while it reads the stream.
+                    _fbsFunc.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+                } finally {
+                    clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
 
