@@ -209,8 +209,11 @@ namespace PrineLix.AudioControls {
         private void onPasteClick(object sender, EventArgs e) {
             if (_firFunc != null && clipboard.SoftwareClipboard != null) {
                 clipboard.SoftwareClipboard.acquireLock();
-                _firFunc.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-                clipboard.SoftwareClipboard.releaseLock();
+                try {
+                    _firFunc.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+                } finally {
+                    clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
 
