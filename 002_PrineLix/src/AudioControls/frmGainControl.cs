@@ -255,10 +255,16 @@ namespace PrineLix.AudioControls
             if (_gain != null && clipboard.SoftwareClipboard != null)
             {
                 clipboard.SoftwareClipboard.acquireLock();
-                // The block's configuration is replaced from the shared clipboard stream while the
-                // lock is held.
-                _gain.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-                clipboard.SoftwareClipboard.releaseLock();
+                try
+                {
+                    // The block's configuration is replaced from the shared clipboard stream while the
+                    // lock is held.
+                    _gain.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+                }
+                finally
+                {
+                    clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
 
