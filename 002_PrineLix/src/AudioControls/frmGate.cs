@@ -680,8 +680,14 @@ namespace PrineLix.AudioControls
 				if (clipboard.SoftwareClipboard != null)
 				{
 					clipboard.SoftwareClipboard.acquireLock();
-					_gateFunc.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-					clipboard.SoftwareClipboard.releaseLock();
+					try
+					{
+						_gateFunc.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+					}
+					finally
+					{
+						clipboard.SoftwareClipboard.releaseLock();
+					}
 				}
 			}
 		}
