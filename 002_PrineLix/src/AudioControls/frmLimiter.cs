@@ -355,10 +355,15 @@ namespace PrineLix.AudioControls
             if (_limiterFunc != null && clipboard.SoftwareClipboard != null)
             {
                 clipboard.SoftwareClipboard.acquireLock();
-                // The lock is held while the stream is read. An exception here would leave it
-                // held, since there is no finally.
-                _limiterFunc.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-                clipboard.SoftwareClipboard.releaseLock();
+                try
+                {
+                    // The lock is held while the stream is read.
+                    _limiterFunc.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+                }
+                finally
+                {
+                    clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
 
