@@ -829,12 +829,15 @@ namespace PrineLix.AudioControls
         {
             if (_preamp != null && clipboard.SoftwareClipboard != null)
             {
-                // If LoadConfigFromStream throws, releaseLock is not reached.
                 clipboard.SoftwareClipboard.acquireLock();
-
-                _preamp.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-
-                clipboard.SoftwareClipboard.releaseLock();
+                try
+                {
+                    _preamp.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+                }
+                finally
+                {
+                    clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
 
