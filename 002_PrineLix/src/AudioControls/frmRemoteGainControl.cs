@@ -792,10 +792,15 @@ namespace PrineLix.AudioControls
             if ((_rgain != null) && (clipboard.SoftwareClipboard != null))
             {
                 clipboard.SoftwareClipboard.acquireLock();
-                // The lock is held while the stream is read. If loading throws, releaseLock is not
-                // reached.
-                _rgain.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-                clipboard.SoftwareClipboard.releaseLock();
+                try
+                {
+                    // The lock is held while the stream is read.
+                    _rgain.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+                }
+                finally
+                {
+                    clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
 
