@@ -508,8 +508,14 @@ namespace PrineLix.AudioControls
 			if(_wr5 != null && clipboard.SoftwareClipboard != null)
 			{
 				clipboard.SoftwareClipboard.acquireLock();
-				_wr5.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(),true);
-				clipboard.SoftwareClipboard.releaseLock();
+				try
+				{
+					_wr5.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(),true);
+				}
+				finally
+				{
+					clipboard.SoftwareClipboard.releaseLock();
+				}
 			}
 		}
 		#endregion
