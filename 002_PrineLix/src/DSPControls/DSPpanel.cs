@@ -683,13 +683,19 @@ namespace PrineLix.DSPControls
                 // The clipboard is locked while the function is placed and its settings are read
                 // from the clipboard stream.
                 Clipboard.acquireLock();
-                dsp.setFunction(_clipboardFuncType,   _channel, _block);
-                dspFunc newFunc = dsp.getFunction(_channel, _clipboardFuncType);
-                // Settings are loaded only if the new function really landed on this block. If
-                // placement failed or put it elsewhere, nothing is loaded.
-                if (newFunc?.block == _block)
-                    newFunc.LoadConfigFromStream(this._clipboard.clipboardStream(), true);
-                Clipboard.releaseLock();
+                try
+                {
+                    dsp.setFunction(_clipboardFuncType,   _channel, _block);
+                    dspFunc newFunc = dsp.getFunction(_channel, _clipboardFuncType);
+                    // Settings are loaded only if the new function really landed on this block. If
+                    // placement failed or put it elsewhere, nothing is loaded.
+                    if (newFunc?.block == _block)
+                        newFunc.LoadConfigFromStream(this._clipboard.clipboardStream(), true);
+                }
+                finally
+                {
+                    Clipboard.releaseLock();
+                }
             }
 
         }
