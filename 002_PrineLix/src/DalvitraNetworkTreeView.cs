@@ -303,8 +303,14 @@ namespace PrineLix
       if ((_rightNode != null) && (clipboard != null))
       {
         clipboard.acquireLock();
-        _rightNode.device.LoadConfigFromStream(clipboard.clipboardStream(), true);
-        clipboard.releaseLock();
+        try
+        {
+          _rightNode.device.LoadConfigFromStream(clipboard.clipboardStream(), true);
+        }
+        finally
+        {
+          clipboard.releaseLock();
+        }
       }
     }
 
