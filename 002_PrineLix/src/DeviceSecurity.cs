@@ -998,8 +998,14 @@ namespace PrineLix
             if (_clipboard != null && device != null)
             {
                 _clipboard.acquireLock();
-                device.LoadConfigFromStream(_clipboard.clipboardStream(), true);
-                _clipboard.releaseLock();
+                try
+                {
+                    device.LoadConfigFromStream(_clipboard.clipboardStream(), true);
+                }
+                finally
+                {
+                    _clipboard.releaseLock();
+                }
             }
         }
 
