@@ -80,13 +80,18 @@ namespace PrineLix.NE2424M
         private void onPasteClick(object sender, EventArgs e)
         {
 
-            // The clipboard stream is shared, so it stays locked for the whole load. If
-            // LoadChannelFromStream throws, releaseLock is never reached and the lock stays held.
+            // The clipboard stream is shared, so it stays locked for the whole load.
             _clipboard.acquireLock();
-            // Each DSP serves four channels, so the flat index splits into DSP number and slot;
-            // channel 6 goes to DSP 1, slot 2.
-            _device.getDSP(selectedChannel / 4).LoadChannelFromStream(_clipboard.clipboardStream(), true, selectedChannel % 4);
-            _clipboard.releaseLock();
+            try
+            {
+                // Each DSP serves four channels, so the flat index splits into DSP number and slot;
+                // channel 6 goes to DSP 1, slot 2.
+                _device.getDSP(selectedChannel / 4).LoadChannelFromStream(_clipboard.clipboardStream(), true, selectedChannel % 4);
+            }
+            finally
+            {
+                _clipboard.releaseLock();
+            }
         }
         /// <summary>
         /// Mutes the selected channel and then resets its settings on the DSP.
