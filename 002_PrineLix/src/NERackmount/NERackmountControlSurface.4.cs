@@ -83,10 +83,16 @@ namespace PrineLix.NERackmount
 		private void onPasteClick(object sender, System.EventArgs e)
 		{
 			_clipboard.acquireLock();
-			// Pastes into the same DSP and channel mapping as copy. The lock keeps the stream from
-			// being replaced while it is read.
-			_device.getDSP((int)(this.selectedChannel / 4)).LoadChannelFromStream(_clipboard.clipboardStream(), true, this.selectedChannel % 4);
-			_clipboard.releaseLock();
+			try
+			{
+				// Pastes into the same DSP and channel mapping as copy. The lock keeps the stream from
+				// being replaced while it is read.
+				_device.getDSP((int)(this.selectedChannel / 4)).LoadChannelFromStream(_clipboard.clipboardStream(), true, this.selectedChannel % 4);
+			}
+			finally
+			{
+				_clipboard.releaseLock();
+			}
 		}
 
 		private void onClearClick(object sender, System.EventArgs e)
