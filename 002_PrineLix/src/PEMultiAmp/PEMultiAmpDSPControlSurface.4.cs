@@ -90,20 +90,26 @@ namespace PrineLix.PEMultiAmp
         {
             // The clipboard lock is held while the stream is read into the DSP channel.
             _clipboard.acquireLock();
-            if (selectedChannel < 8)
+            try
             {
-                ((DalvitraDevice) _device).getDSPFromInChan(selectedChannel)
-                    .LoadChannelFromStream(_clipboard.clipboardStream(), true,
-                        ((DalvitraDevice) _device).getDSPFromInChan(selectedChannel)
-                        .translateProtocolChannelNumber(1, selectedChannel));
+                if (selectedChannel < 8)
+                {
+                    ((DalvitraDevice) _device).getDSPFromInChan(selectedChannel)
+                        .LoadChannelFromStream(_clipboard.clipboardStream(), true,
+                            ((DalvitraDevice) _device).getDSPFromInChan(selectedChannel)
+                            .translateProtocolChannelNumber(1, selectedChannel));
+                }
+                else
+                {
+                    var dsp = ((DalvitraDevice) _device).getDSPFromOutChan(selectedChannel - 8);
+                    dsp.LoadChannelFromStream(_clipboard.clipboardStream(), true,
+                        dsp.translateProtocolChannelNumber(0, selectedChannel - 8));
+                }
             }
-            else
+            finally
             {
-                var dsp = ((DalvitraDevice) _device).getDSPFromOutChan(selectedChannel - 8);
-                dsp.LoadChannelFromStream(_clipboard.clipboardStream(), true,
-                    dsp.translateProtocolChannelNumber(0, selectedChannel - 8));
+                _clipboard.releaseLock();
             }
-            _clipboard.releaseLock();
         }
 
         private void onClearClick(object sender, EventArgs e)
