@@ -374,9 +374,15 @@ namespace PrineLix
                 if (_func != null && _clipboard != null)
                 {
                     Clipboard.acquireLock();
-                    // Reads the stream written by onCopyClick under the same lock.
-                    _func.LoadConfigFromStream(_clipboard.clipboardStream(), true);
-                    Clipboard.releaseLock();
+                    try
+                    {
+                        // Reads the stream written by onCopyClick under the same lock.
+                        _func.LoadConfigFromStream(_clipboard.clipboardStream(), true);
+                    }
+                    finally
+                    {
+                        Clipboard.releaseLock();
+                    }
                 }
             }
             #endregion
