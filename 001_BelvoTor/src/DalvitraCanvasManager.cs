@@ -305,8 +305,11 @@ namespace BelvoTor
                         }
                         catch (InvalidOperationException)
                         {
-                            //  Recurse
-                            c_onFindOnlineDev(ci);
+                            // Queue another pass on the UI thread rather than calling it directly
+                            if (this.IsHandleCreated)
+                                this.BeginInvoke(new CanvasItem.CanvasItemDelegate(this.c_onFindOnlineDev), ci);
+                            else
+                                c_onFindOnlineDev(ci);
                         }
                     }
                 }
