@@ -1289,8 +1289,11 @@ namespace PrineLix
           }
           catch (InvalidOperationException)
           {
-            // retry instead of just skipping
-            _updateList();
+            // retry instead of just skipping, queued on the UI thread rather than called directly
+            if (IsHandleCreated)
+              BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(_updateList));
+            else
+              _updateList();
           }
           }
                 // EndUpdate and the root expand run after the lock is released; BeginUpdate is
