@@ -518,7 +518,11 @@ namespace PrineLix
 				catch(System.InvalidOperationException)
 				{
 					System.Threading.Thread.Sleep(20);
-					_onWR5CountChange(sender, e);
+					// Queued on the tree's thread rather than called directly
+					if(TreeView != null && TreeView.IsHandleCreated)
+						TreeView.BeginInvoke(new EventHandler(_onWR5CountChange), sender, e);
+					else
+						_onWR5CountChange(sender, e);
 				}
 			}
 		}
