@@ -3475,11 +3475,11 @@ namespace PrineLix.AudioControls
 						_mixer.setInputdBGain(fader.Channel, -51, false);
 					else
 					{
-						// Only digits, '.' and '-' are kept, so input such as "-6dB" or " 3.5 dB"
+						// Only digits, '.', ',' and '-' are kept, so input such as "-6dB" or " 3.5 dB"
 						// parses as a number. If no usable number remains, float.Parse throws and
 						// the text is reset from the mixer.
 						foreach (char c in txt.Text)
-							if ((c >= '0' && c <= '9') || c == '.' || c == '-')
+							if ((c >= '0' && c <= '9') || c == '.' || c == ',' || c == '-')
 								str += c;
 						_mixer.setInputdBGain(fader.Channel, float.Parse(str), false);
 					}
