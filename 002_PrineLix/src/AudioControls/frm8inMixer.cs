@@ -2394,7 +2394,7 @@ namespace PrineLix.AudioControls
 
 		/// <summary>
 		/// Accepts "off" in any case, which sets -51 dB. Otherwise every character except digits,
-		/// '.' and '-' is removed before parsing, so "-12.5 dB" becomes -12.5. If parsing fails,
+		/// '.', ',' and '-' is removed before parsing, so "-12.5 dB" becomes -12.5. If parsing fails,
 		/// for example on empty or letters-only text, the box shows the mixer's current gain again.
 		/// Nothing is done without a mixer.
 		/// </summary>
@@ -2416,7 +2416,7 @@ namespace PrineLix.AudioControls
 						// displayed value can be re-entered unchanged.
 						foreach(char i in txtFdrGain1.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
@@ -2457,7 +2457,7 @@ namespace PrineLix.AudioControls
 					{
 						foreach(char i in txtFdrGain2.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
@@ -2498,7 +2498,7 @@ namespace PrineLix.AudioControls
 					{
 						foreach(char i in txtFdrGain3.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
@@ -2539,7 +2539,7 @@ namespace PrineLix.AudioControls
 					{
 						foreach(char i in txtFdrGain4.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
@@ -2579,7 +2579,7 @@ namespace PrineLix.AudioControls
 					{
 						foreach(char i in txtFdrGain5.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
@@ -2619,7 +2619,7 @@ namespace PrineLix.AudioControls
 					{
 						foreach(char i in txtFdrGain6.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
@@ -2659,7 +2659,7 @@ namespace PrineLix.AudioControls
 					{
 						foreach(char i in txtFdrGain7.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
@@ -2699,7 +2699,7 @@ namespace PrineLix.AudioControls
 					{
 						foreach(char i in txtFdrGain8.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
