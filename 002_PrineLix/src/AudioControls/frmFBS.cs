@@ -1547,7 +1547,7 @@ namespace PrineLix.AudioControls
                     foreach(char c in str) {
                         // Only the first '.' is kept. For example, "1.2.3" becomes "1.23", so a
                         // stray second point does not make the parse fail.
-                        if((c >= 48 && c <= 57) || c == '.' || c == '-') {
+                        if((c >= 48 && c <= 57) || c == '.' || c == ',' || c == '-') {
                             if(c == '.' && !decimal_encountered) {
                                 decimal_encountered = true;
                                 t += c.ToString();
