@@ -262,10 +262,9 @@ namespace CalmeVan.Dalvitra_Devices
                         byte dST = option[2];
 
 
-                        // Only field ranges are checked here, not the number of days in the month.
-                        // Any out-of-range field resets the clock to 2000-01-01 00:00:00 and
-                        // leaves the DST flag as it was.
-                        if ((year == 0) || (month == 0) || (month > 12) || (day == 0) || (day > 31) || (hour > 23) || (minute > 59) ||
+                        // Any out-of-range field, including a day past the end of its month,
+                        // resets the clock to 2000-01-01 00:00:00 and leaves the DST flag as it was.
+                        if ((year == 0) || (month == 0) || (month > 12) || (day == 0) || (day > DateTime.DaysInMonth(year + 2000, month)) || (hour > 23) || (minute > 59) ||
                              (second > 59))
                         {
                             setDateTime(new DateTime(2000, 1, 1, 0, 0, 0));
