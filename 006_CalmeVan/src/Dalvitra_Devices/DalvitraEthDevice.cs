@@ -585,7 +585,7 @@ namespace CalmeVan.Dalvitra_Devices
                         RemotesAdd(newRemote);
                     }
                 }
-                else if(_WR5Supported) //normal remote message
+                else if(_WR5Supported && option.Length > 11) //normal remote message
                 {
                     int devSerial = (int)option[10] * (int)128 + (int)option[11];
                         foreach (Iremote r in _remotes)
