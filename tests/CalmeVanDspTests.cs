@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
@@ -72,6 +73,35 @@ namespace Tests
             Assert.Equal(-7.5f, target.gain);
             Assert.Equal(CalmeVanConstants.PHASE.INVERTED, target.phase);
             Assert.Empty(_sent);
+        }
+
+        [Fact]
+        public void SignalGeneratorTurnedOffSendsTheOffGain()
+        {
+            sigGenFunc sig = Func<sigGenFunc>(CalmeVanConstants.DSPFUNCTIONTYPES.SIGNALGEN);
+            sig.GainDBU = 0;
+            _sent.Clear();
+            sig.GainOFF = true;
+
+            Assert.Equal(sigGenFunc.OFF_GAIN_VALUE, sig.GainDBU);
+            // off is sent as gain 0x0000 in the last two bytes
+            Assert.Equal(new byte[] { 0, 0 }, _sent.Single().Skip(9).ToArray());
+        }
+
+        [Fact]
+        public void SignalGeneratorSavedOffLoadsOff()
+        {
+            sigGenFunc sig = Func<sigGenFunc>(CalmeVanConstants.DSPFUNCTIONTYPES.SIGNALGEN);
+            // a placed generator, off as it starts, saved with GainDBU="-51"
+            sig.block = 0;
+            var stream = new MemoryStream();
+            sig.SaveConfigToStream(stream, new UTF8Encoding());
+            stream.Position = 0;
+            sig.GainDBU = 0;
+
+            sig.LoadConfigFromStream(stream, false);
+
+            Assert.True(sig.GainOFF);
         }
 
         [Fact]

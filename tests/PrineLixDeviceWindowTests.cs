@@ -105,6 +105,33 @@ namespace Tests
         }
 
         [Fact]
+        public void CrossoverLogInWithoutFullAccessKeepsTheSetPassword()
+        {
+            byte[] abcd = { 97, 98, 99, 100 };
+            using (var main = new CymeVan.CymeVan())
+            using (var answer = new Timer { Interval = 200 })
+            {
+                main.Show();
+                var dev = new proteaCrossover("0", D.PROTEA_CROSSOVER_4X8) { Password = abcd, SoftwareSecurityLevel = CalmeVanConstants.SECURITYSTATUS.PRESET_RECALL };
+                main.openDeviceWindow(dev);
+                // the crossover connects: the menus follow the preset-only access
+                dev.deviceAccess.status = CalmeVanConstants.STATUSTYPES.CONNECTED;
+                answer.Tick += (s, e) =>
+                {
+                    foreach (var pw in Application.OpenForms.OfType<PrineLix.proteaCrossover.frmEnterPW>().ToArray())
+                    {
+                        pw.Controls.OfType<TextBox>().Single().Text = "zzzz";
+                        pw.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                    }
+                };
+                answer.Start();
+                Field<ToolStripMenuItem>(dev.ControlForm, "mnuEnterPW").PerformClick();
+                Assert.True(dev.comparePassword(abcd));
+                Assert.False(dev.LoggedIn);
+            }
+        }
+
+        [Fact]
         public void PowerOnDelayDialogStoresTenMillisecondSteps()
         {
             var amp = new PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.AMP2400D);
