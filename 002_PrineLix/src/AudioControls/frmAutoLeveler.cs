@@ -289,7 +289,7 @@ namespace PrineLix.AudioControls
 			addLabel("Ratio", 12, 152);
 			this.cmbRatio = addCombo("cmbRatio", RATIOS, 160, 148, 8);
 			addLabel("Hold Time", 12, 180);
-			this.cmbHold = addCombo("cmbHold", new string[] { "0 s", "1 s", "2 s", "3 s", "4 s", "5 s", "6 s" }, 160, 176, 9);
+			this.cmbHold = addCombo("cmbHold", new string[] { "No Hold Time", "0.2 s", "0.5 s", "1 s", "2 s", "5 s", "10 s" }, 160, 176, 9);
 			addLabel("Gain Increase Rate", 12, 208);
 			this.cmbIncrease = addCombo("cmbIncrease", RATES, 160, 204, 10);
 			addLabel("Gain Decrease Rate", 12, 236);
