@@ -592,7 +592,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                         }
                     }
                 }
-                while (!(xmlIn.EOF || ((xmlIn.Name == "FBS") && (xmlIn.NodeType == XmlNodeType.EndElement))));
+                while (!(xmlIn.EOF || ((xmlIn.Name == "FBS" || xmlIn.Name == "PEQ") && (xmlIn.NodeType == XmlNodeType.EndElement))));
 
                 no_device_update = false;
                 if (SaveToDevice) {
