@@ -730,6 +730,9 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                 if ((getFilter(i).FilterBypass != cf.getFilter(i).FilterBypass))
                     returnValue = false;
 
+                if ((getFilter(i).filterType != cf.getFilter(i).filterType))
+                    returnValue = false;
+
                 if ((getFilter(i).filterLeveldB != cf.getFilter(i).filterLeveldB))
                     returnValue = false;
 
