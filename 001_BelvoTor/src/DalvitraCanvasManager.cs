@@ -135,8 +135,8 @@ namespace BelvoTor
             }
             catch (InvalidOperationException)
             {
-                // Recurse
-                _devMan_OnDeviceCountChange();
+                // Queue another pass on the UI thread rather than calling it directly
+                this.BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(this._devMan_OnDeviceCountChange));
             }
             catch (Exception)
             {
@@ -305,8 +305,11 @@ namespace BelvoTor
                         }
                         catch (InvalidOperationException)
                         {
-                            //  Recurse
-                            c_onFindOnlineDev(ci);
+                            // Queue another pass on the UI thread rather than calling it directly
+                            if (this.IsHandleCreated)
+                                this.BeginInvoke(new CanvasItem.CanvasItemDelegate(this.c_onFindOnlineDev), ci);
+                            else
+                                c_onFindOnlineDev(ci);
                         }
                     }
                 }

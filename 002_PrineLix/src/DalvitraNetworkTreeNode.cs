@@ -518,7 +518,11 @@ namespace PrineLix
 				catch(System.InvalidOperationException)
 				{
 					System.Threading.Thread.Sleep(20);
-					_onWR5CountChange(sender, e);
+					// Queued on the tree's thread rather than called directly
+					if(TreeView != null && TreeView.IsHandleCreated)
+						TreeView.BeginInvoke(new EventHandler(_onWR5CountChange), sender, e);
+					else
+						_onWR5CountChange(sender, e);
 				}
 			}
 		}
@@ -592,7 +596,7 @@ namespace PrineLix
 			writer.WriteStartDocument();
 			writer.WriteComment(" Dalvitra System Software Configuration File ");
 			writer.WriteComment(" Modifying this generated file will render it invalid ");
-			writer.WriteStartElement("DSP Node");
+			writer.WriteStartElement("DSPSystemSoftware");
 			writer.WriteAttributeString("Version", "1.0");
 			SaveConfigToXml(writer);
 			writer.WriteEndElement();
@@ -800,7 +804,7 @@ namespace PrineLix
 						// attribute, it holds a nested node that is loaded recursively.
 						if (sAttr != null && _device != null)
 						{
-							if (_device is IRemotes && sAttr == "WR5") // amped only
+							if (_device is IRemotes && (sAttr == "WR5" || sAttr == SUBDEVICETYPE.REMOTE.ToString())) // amped only
 							{
 								if (((IRemotes)_device).Remotes.Count > remotes)
 								{

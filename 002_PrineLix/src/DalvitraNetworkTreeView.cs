@@ -303,8 +303,14 @@ namespace PrineLix
       if ((_rightNode != null) && (clipboard != null))
       {
         clipboard.acquireLock();
-        _rightNode.device.LoadConfigFromStream(clipboard.clipboardStream(), true);
-        clipboard.releaseLock();
+        try
+        {
+          _rightNode.device.LoadConfigFromStream(clipboard.clipboardStream(), true);
+        }
+        finally
+        {
+          clipboard.releaseLock();
+        }
       }
     }
 
@@ -1283,8 +1289,11 @@ namespace PrineLix
           }
           catch (InvalidOperationException)
           {
-            // retry instead of just skipping
-            _updateList();
+            // retry instead of just skipping, queued on the UI thread rather than called directly
+            if (IsHandleCreated)
+              BeginInvoke(new CalmeVan.Delegates.delegateUIEvent(_updateList));
+            else
+              _updateList();
           }
           }
                 // EndUpdate and the root expand run after the lock is released; BeginUpdate is

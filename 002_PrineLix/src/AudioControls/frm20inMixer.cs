@@ -2296,9 +2296,15 @@ namespace PrineLix.AudioControls
 			if (_mixer != null && clipboard.SoftwareClipboard != null)
 			{
 				clipboard.SoftwareClipboard.acquireLock();
-				// The stream is read under the same lock that copy uses.
-				_mixer.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-				clipboard.SoftwareClipboard.releaseLock();
+				try
+				{
+					// The stream is read under the same lock that copy uses.
+					_mixer.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+				}
+				finally
+				{
+					clipboard.SoftwareClipboard.releaseLock();
+				}
 			}
 		}
 
@@ -2517,7 +2523,7 @@ namespace PrineLix.AudioControls
 				return;
 			if (InvokeRequired)
 			{
-				BeginInvoke(new delegateLinkNameEvent(linkManager_onLinkNameChange));
+				BeginInvoke(new delegateLinkNameEvent(linkManager_onLinkNameChange), linkGroup, networkUpdate);
 				return;
 			}
 			// The list is rebuilt from the link manager so group names follow renames. Index 0 is
@@ -3430,7 +3436,7 @@ namespace PrineLix.AudioControls
 				if (_mixer.getInputdBGain(fader.Channel) == -51)
 					iGain = 0;
 				else
-					iGain = (int)(((_mixer.getInputdBGain(fader.Channel) - -51) * 2) + 1);
+					iGain = (int)Math.Round(((_mixer.getInputdBGain(fader.Channel) - -51) * 2) - 1);
 				// The gain is written to the mixer only when the fader value differs from iGain, a
 				// value derived from the mixer's current gain; otherwise nothing is sent.
 				if (iGain != fader.Value)
@@ -3469,11 +3475,11 @@ namespace PrineLix.AudioControls
 						_mixer.setInputdBGain(fader.Channel, -51, false);
 					else
 					{
-						// Only digits, '.' and '-' are kept, so input such as "-6dB" or " 3.5 dB"
+						// Only digits, '.', ',' and '-' are kept, so input such as "-6dB" or " 3.5 dB"
 						// parses as a number. If no usable number remains, float.Parse throws and
 						// the text is reset from the mixer.
 						foreach (char c in txt.Text)
-							if ((c >= '0' && c <= '9') || c == '.' || c == '-')
+							if ((c >= '0' && c <= '9') || c == '.' || c == ',' || c == '-')
 								str += c;
 						_mixer.setInputdBGain(fader.Channel, float.Parse(str), false);
 					}

@@ -1282,8 +1282,14 @@ namespace PrineLix.AudioControls
 			if((_mixer != null) && (clipboard.SoftwareClipboard != null))
 			{
 				clipboard.SoftwareClipboard.acquireLock();
-				_mixer.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-				clipboard.SoftwareClipboard.releaseLock();
+				try
+				{
+					_mixer.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+				}
+				finally
+				{
+					clipboard.SoftwareClipboard.releaseLock();
+				}
 			}
 		}
 
@@ -1782,6 +1788,7 @@ namespace PrineLix.AudioControls
 				_mixer_onInputEnabledChange();
 				_mixer_linkGroupChange();
 				_mixer_onDuckingEnableChange();
+				_mixer_onRD8CAssignChange();
 
 				chkSubPreset.Visible = _mixer.SubPresetSupported;
 				chkSubPreset.Checked = _mixer.SubPresetSelected;
@@ -2136,7 +2143,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(0) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(0) - -51.0f) * 2.0f) - 1.0f);
 				}
 
                 if (val != fdrGain1.Value)
@@ -2169,7 +2176,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(1) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(1) - -51.0f) * 2.0f) - 1.0f);
 				}
 
 				if(val != fdrGain2.Value)
@@ -2200,7 +2207,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(2) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(2) - -51.0f) * 2.0f) - 1.0f);
 				}
 
 				if(val != fdrGain3.Value)
@@ -2231,7 +2238,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(3) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(3) - -51.0f) * 2.0f) - 1.0f);
 				}
 
 				if(val != fdrGain4.Value)
@@ -2262,7 +2269,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(4) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(4) - -51.0f) * 2.0f) - 1.0f);
 				}
 
 				if(val != fdrGain5.Value)
@@ -2293,7 +2300,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(5) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(5) - -51.0f) * 2.0f) - 1.0f);
 				}
 
 				if(val != fdrGain6.Value)
@@ -2324,7 +2331,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(6) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(6) - -51.0f) * 2.0f) - 1.0f);
 				}
 
 				if(val != fdrGain7.Value)
@@ -2355,7 +2362,7 @@ namespace PrineLix.AudioControls
 				}
 				else
 				{
-					val = (int)(((_mixer.getInputdBGain(7) - -51.0f) * 2.0f) + 1.0f);
+					val = (int)Math.Round(((_mixer.getInputdBGain(7) - -51.0f) * 2.0f) - 1.0f);
 				}
 
 				if(val != fdrGain8.Value)
@@ -2387,7 +2394,7 @@ namespace PrineLix.AudioControls
 
 		/// <summary>
 		/// Accepts "off" in any case, which sets -51 dB. Otherwise every character except digits,
-		/// '.' and '-' is removed before parsing, so "-12.5 dB" becomes -12.5. If parsing fails,
+		/// '.', ',' and '-' is removed before parsing, so "-12.5 dB" becomes -12.5. If parsing fails,
 		/// for example on empty or letters-only text, the box shows the mixer's current gain again.
 		/// Nothing is done without a mixer.
 		/// </summary>
@@ -2409,7 +2416,7 @@ namespace PrineLix.AudioControls
 						// displayed value can be re-entered unchanged.
 						foreach(char i in txtFdrGain1.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
@@ -2450,7 +2457,7 @@ namespace PrineLix.AudioControls
 					{
 						foreach(char i in txtFdrGain2.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
@@ -2491,7 +2498,7 @@ namespace PrineLix.AudioControls
 					{
 						foreach(char i in txtFdrGain3.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
@@ -2532,7 +2539,7 @@ namespace PrineLix.AudioControls
 					{
 						foreach(char i in txtFdrGain4.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
@@ -2572,7 +2579,7 @@ namespace PrineLix.AudioControls
 					{
 						foreach(char i in txtFdrGain5.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
@@ -2612,7 +2619,7 @@ namespace PrineLix.AudioControls
 					{
 						foreach(char i in txtFdrGain6.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
@@ -2652,7 +2659,7 @@ namespace PrineLix.AudioControls
 					{
 						foreach(char i in txtFdrGain7.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}
@@ -2692,7 +2699,7 @@ namespace PrineLix.AudioControls
 					{
 						foreach(char i in txtFdrGain8.Text)
 						{
-							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == '-'))
+							if(((i >= '0') && (i <= '9')) || (i == '.') || (i == ',') || (i == '-'))
 							{
 								inpStr += i;
 							}

@@ -194,10 +194,16 @@ namespace PrineLix.AudioControls
             if(_ducker != null && clipboard.SoftwareClipboard != null)
             {
                 clipboard.SoftwareClipboard.acquireLock();
-                // This holds the clipboard lock while the stream is read, so a concurrent copy
-                // cannot swap the stream mid-load.
-                _ducker.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(),true);
-                clipboard.SoftwareClipboard.releaseLock();
+                try
+                {
+                    // This holds the clipboard lock while the stream is read, so a concurrent copy
+                    // cannot swap the stream mid-load.
+                    _ducker.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(),true);
+                }
+                finally
+                {
+                    clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
 
@@ -704,6 +710,10 @@ namespace PrineLix.AudioControls
         {
             if(_ducker != null) _ducker.Bypass = btnBypass.Checked;
         }
+        private void chkSubPreset_CheckedChanged(object sender, System.EventArgs e)
+        {
+            if(_ducker != null) _ducker.SubPresetSelected = chkSubPreset.Checked;
+        }
         private void rbtnHighPriority_CheckedChanged(object sender, System.EventArgs e)
         {
             // CheckedChanged also fires on the button being unchecked. Only the newly checked
@@ -962,6 +972,7 @@ namespace PrineLix.AudioControls
             this.chkSubPreset.TabIndex = 190;
             this.chkSubPreset.Text = "Assign to sub-preset";
             this.chkSubPreset.UseVisualStyleBackColor = false;
+            this.chkSubPreset.CheckedChanged += new System.EventHandler(this.chkSubPreset_CheckedChanged);
             // 
             // vsbDepth
             // 

@@ -86,6 +86,7 @@ namespace PrineLix.AudioControls {
                     _firFunc.onBypassChange += SomethingChanged;
 				}
 				SomethingChanged();
+				onAccessChange();
 			}
 		}
 
@@ -119,6 +120,7 @@ namespace PrineLix.AudioControls {
 		protected override void OnHandleCreated(EventArgs e) {
 			base.OnHandleCreated(e);
 			SomethingChanged();
+			onAccessChange();
 		}
 		#endregion
 
@@ -207,8 +209,11 @@ namespace PrineLix.AudioControls {
         private void onPasteClick(object sender, EventArgs e) {
             if (_firFunc != null && clipboard.SoftwareClipboard != null) {
                 clipboard.SoftwareClipboard.acquireLock();
-                _firFunc.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-                clipboard.SoftwareClipboard.releaseLock();
+                try {
+                    _firFunc.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+                } finally {
+                    clipboard.SoftwareClipboard.releaseLock();
+                }
             }
         }
 

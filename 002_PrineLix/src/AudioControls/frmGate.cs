@@ -680,8 +680,14 @@ namespace PrineLix.AudioControls
 				if (clipboard.SoftwareClipboard != null)
 				{
 					clipboard.SoftwareClipboard.acquireLock();
-					_gateFunc.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
-					clipboard.SoftwareClipboard.releaseLock();
+					try
+					{
+						_gateFunc.LoadConfigFromStream(clipboard.SoftwareClipboard.clipboardStream(), true);
+					}
+					finally
+					{
+						clipboard.SoftwareClipboard.releaseLock();
+					}
 				}
 			}
 		}
@@ -1751,6 +1757,7 @@ namespace PrineLix.AudioControls
 				txtKeyFreq.Enabled = canAccess;
 				peqFilterWindow1.Enabled = canAccess;
 				chkLockout.Enabled = canAccess;
+				ledSelKeyEngaged.Enabled = canAccess;
 
 				linkGroupIcon1.BackColor = (canAccess) ? ImageLibrary.Images.ENABLED_COLOR : ImageLibrary.Images.DISABLED_COLOR;
 			}

@@ -83,10 +83,16 @@ namespace PrineLix.NERackmount
 		private void onPasteClick(object sender, System.EventArgs e)
 		{
 			_clipboard.acquireLock();
-			// Pastes into the same DSP and channel mapping as copy. The lock keeps the stream from
-			// being replaced while it is read.
-			_device.getDSP((int)(this.selectedChannel / 4)).LoadChannelFromStream(_clipboard.clipboardStream(), true, this.selectedChannel % 4);
-			_clipboard.releaseLock();
+			try
+			{
+				// Pastes into the same DSP and channel mapping as copy. The lock keeps the stream from
+				// being replaced while it is read.
+				_device.getDSP((int)(this.selectedChannel / 4)).LoadChannelFromStream(_clipboard.clipboardStream(), true, this.selectedChannel % 4);
+			}
+			finally
+			{
+				_clipboard.releaseLock();
+			}
 		}
 
 		private void onClearClick(object sender, System.EventArgs e)
@@ -229,6 +235,7 @@ namespace PrineLix.NERackmount
 					// A missing channelCount counts as 0, so no comments are read. A value that is
 					// not a number makes int.Parse throw, and the finally still closes the file.
 					int channelsInFile = int.Parse(xml.GetAttribute("channelCount") ?? "0");
+					commentsAry = new string[Math.Max(channelsInFile, commentsAry.Length)];
 					for (int i = 0; i < channelsInFile; ++i)
 					{
 						commentsAry[i] = xml.GetAttribute("comment" + i) ?? string.Empty;

@@ -2604,6 +2604,7 @@ namespace PrineLix.Amp.DSP
                     // appears only when the tag matches.
                     if (_clipboard.ClipboardString == "Input DSP Chan Copy")
                         pasteChan = new ToolStripMenuItem("Paste Input Channel", null, new EventHandler(onPasteClick));
+                    _clipboard.releaseLock();
                     linkTo = new ToolStripMenuItem("Link");
                     // There are two inputs, so the only link target is the other input: Tag 1 from
                     // input 0, Tag 0 from input 1.
@@ -3051,8 +3052,14 @@ namespace PrineLix.Amp.DSP
         private void onPasteClick(object sender, EventArgs e)
         {
             _clipboard.acquireLock();
-            _amp.DSP.LoadChannelFromStream(_clipboard.clipboardStream(), true, selectedChannel);
-            _clipboard.releaseLock();
+            try
+            {
+                _amp.DSP.LoadChannelFromStream(_clipboard.clipboardStream(), true, selectedChannel);
+            }
+            finally
+            {
+                _clipboard.releaseLock();
+            }
         }
 
         private void onClearClick(object sender, EventArgs e)
