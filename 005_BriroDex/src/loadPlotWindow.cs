@@ -282,17 +282,17 @@ namespace BriroDex
             this.Size = new System.Drawing.Size(584, 176);
         }
 
-        private void PEQWindow_onBypassChange()
+        private void loadPlotWindow_onBypassChange()
         {
             this.Invalidate();
         }
 
-        private void PEQWindow_onActiveFilterChange()
+        private void loadPlotWindow_onActiveFilterChange()
         {
             this.Invalidate();
         }
 
-        private void PEQWindow_onTypeChange()
+        private void loadPlotWindow_onTypeChange()
         {
             this.Invalidate();
         }

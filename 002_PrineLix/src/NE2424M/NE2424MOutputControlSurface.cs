@@ -89,8 +89,8 @@ namespace PrineLix.NE2424M
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
-            NERackmountRemoteControlSurface_onTypeChange();
-            NERackmountRemoteControlSurface_onStateChange();
+            LogicIO_onTypeChange();
+            LogicIO_onStateChange();
             deviceAccess_AccessChange();
         }
 
@@ -625,9 +625,9 @@ namespace PrineLix.NE2424M
                     // (n-1)/4 and index (n-1)%4, so pin 6 is block 1, index 1.
                     for (int i = 0; i < 2; i++)
                     {
-                        _device.getLogicIOBlock(i).onConfigChange -= NERackmountRemoteControlSurface_onConfigChange;
-                        _device.getLogicIOBlock(i).onFuncChange -= NERackmountRemoteControlSurface_onFuncChange;
-                        _device.getLogicIOBlock(i).onStateChange -= NERackmountRemoteControlSurface_onStateChange;
+                        _device.getLogicIOBlock(i).onConfigChange -= LogicIO_onConfigChange;
+                        _device.getLogicIOBlock(i).onFuncChange -= LogicIO_onFuncChange;
+                        _device.getLogicIOBlock(i).onStateChange -= LogicIO_onStateChange;
                     }
                 }
                 _device = value;
@@ -636,15 +636,15 @@ namespace PrineLix.NE2424M
                     _device.deviceAccess.AccessChange += deviceAccess_AccessChange;
                     for (int i = 0; i < 2; i++)
                     {
-                        _device.getLogicIOBlock(i).onConfigChange += NERackmountRemoteControlSurface_onConfigChange;
-                        _device.getLogicIOBlock(i).onFuncChange += NERackmountRemoteControlSurface_onFuncChange;
-                        _device.getLogicIOBlock(i).onStateChange += NERackmountRemoteControlSurface_onStateChange;
+                        _device.getLogicIOBlock(i).onConfigChange += LogicIO_onConfigChange;
+                        _device.getLogicIOBlock(i).onFuncChange += LogicIO_onFuncChange;
+                        _device.getLogicIOBlock(i).onStateChange += LogicIO_onStateChange;
                     }
                     // These refreshes do nothing until the handle exists. OnHandleCreated repeats
                     // them, so assigning the device before the panel is shown still fills it in.
-                    NERackmountRemoteControlSurface_onTypeChange();
-                    NERackmountRemoteControlSurface_onStateChange();
-                    NERackmountRemoteControlSurface_onConfigChange();
+                    LogicIO_onTypeChange();
+                    LogicIO_onStateChange();
+                    LogicIO_onConfigChange();
                     deviceAccess_AccessChange();
                 }
             }
@@ -673,19 +673,19 @@ namespace PrineLix.NE2424M
             cmbFunc7.Enabled = _device.deviceAccess.Full_Access;
             cmbFunc8.Enabled = _device.deviceAccess.Full_Access;
             // Re-evaluates preset enabling, which combines access with each pin's function.
-            NERackmountRemoteControlSurface_onFuncChange();
+            LogicIO_onFuncChange();
         }
 
         /// <summary>
         /// Rebuilds every item list. Index 0 is "None" and 1 is "GPO" for functions, and 0 is "LOW"
         /// and 1 is "HIGH" for presets. The device indices map straight onto these positions.
         /// </summary>
-        private void NERackmountRemoteControlSurface_onTypeChange()
+        private void LogicIO_onTypeChange()
         {
             if (_device == null || IsDisposed || !IsHandleCreated) return;
             if (InvokeRequired)
             {
-                BeginInvoke(new delegateUIEvent(NERackmountRemoteControlSurface_onTypeChange));
+                BeginInvoke(new delegateUIEvent(LogicIO_onTypeChange));
                 return;
             }
             // Clearing and refilling the lists, and the selections made by the two refreshes
@@ -743,8 +743,8 @@ namespace PrineLix.NE2424M
             cmbPreset8.Items.Add("HIGH");
             // Items.Clear drops the selection, so the current device values must be selected again
             // after the lists are refilled.
-            NERackmountRemoteControlSurface_onFuncChange();
-            NERackmountRemoteControlSurface_onConfigChange();
+            LogicIO_onFuncChange();
+            LogicIO_onConfigChange();
             blockDeviceUpdates = false;
         }
 
@@ -752,12 +752,12 @@ namespace PrineLix.NE2424M
         /// An LED shows 1 when the device reports its pin as active and 0 otherwise. It reads
         /// state, not the configured output value.
         /// </summary>
-        private void NERackmountRemoteControlSurface_onStateChange()
+        private void LogicIO_onStateChange()
         {
             if (_device == null || IsDisposed || !IsHandleCreated) return;
             if (InvokeRequired)
             {
-                BeginInvoke(new delegateUIEvent(NERackmountRemoteControlSurface_onStateChange));
+                BeginInvoke(new delegateUIEvent(LogicIO_onStateChange));
                 return;
             }
             ledState1.Active = _device.getLogicIOBlock(0).getPinState(0) ? 1 : 0;
@@ -774,12 +774,12 @@ namespace PrineLix.NE2424M
         /// A function index at or past the item count leaves that box's selection unchanged rather
         /// than throwing.
         /// </summary>
-        private void NERackmountRemoteControlSurface_onFuncChange()
+        private void LogicIO_onFuncChange()
         {
             if (_device == null || IsDisposed || !IsHandleCreated) return;
             if (InvokeRequired)
             {
-                BeginInvoke(new delegateUIEvent(NERackmountRemoteControlSurface_onFuncChange));
+                BeginInvoke(new delegateUIEvent(LogicIO_onFuncChange));
                 return;
             }
             if (_device.getLogicIOBlock(0).getPinFunc(0) < cmbFunc1.Items.Count) cmbFunc1.SelectedIndex = _device.getLogicIOBlock(0).getPinFunc(0);
@@ -806,12 +806,12 @@ namespace PrineLix.NE2424M
         /// An output value at or past the item count selects the last item. With two items, a value
         /// of 5 shows "HIGH".
         /// </summary>
-        private void NERackmountRemoteControlSurface_onConfigChange()
+        private void LogicIO_onConfigChange()
         {
             if (_device == null || IsDisposed || !IsHandleCreated) return;
             if (InvokeRequired)
             {
-                BeginInvoke(new delegateUIEvent(NERackmountRemoteControlSurface_onConfigChange));
+                BeginInvoke(new delegateUIEvent(LogicIO_onConfigChange));
                 return;
             }
             if (_device.getLogicIOBlock(0).getPinConfig(0) >= cmbPreset1.Items.Count) cmbPreset1.SelectedIndex = cmbPreset1.Items.Count - 1; else cmbPreset1.SelectedIndex = _device.getLogicIOBlock(0).getPinConfig(0);

@@ -67,7 +67,7 @@ namespace PrineLix.NERackmount
 
         /// <summary>
         /// The endpoint layout set up here must agree with the index arithmetic in
-        /// CobranetAmpControlSurface_onMapChange and audioMatrix1_connectionChanged, and with the
+        /// Output_onMapChange and audioMatrix1_connectionChanged, and with the
         /// hard-coded line positions in OnPaint.
         /// </summary>
         public NERackmountCobranetTxControlSurface()
@@ -929,9 +929,9 @@ namespace PrineLix.NERackmount
                     _device.deviceAccess.AccessChange -= new delegateUIEvent(_access_AccessChange);
                     for (int ii = 0; ii < 8; ii++)
                     {
-                        ((NERackmountOutput)(_device.Outputs((byte)ii))).onMapChange -= new delegateUIEvent(CobranetAmpControlSurface_onMapChange);
-                        _device.Outputs((byte)ii).onNameChange -= new delegateUIEvent(CobranetAmpControlSurface_onNameChange);
-                        _device.Outputs((byte)ii).onMuteChange -= new delegateUIEvent(CobranetAmpControlSurface_onMuteChange);
+                        ((NERackmountOutput)(_device.Outputs((byte)ii))).onMapChange -= new delegateUIEvent(Output_onMapChange);
+                        _device.Outputs((byte)ii).onNameChange -= new delegateUIEvent(Output_onNameChange);
+                        _device.Outputs((byte)ii).onMuteChange -= new delegateUIEvent(Output_onMuteChange);
                     }
                     for (int ii = 0; ii < 4; ii++)
                         _device.cobranet.getTransmitter((byte)ii).onBundleSizeChange -= new delegateUIEvent(NERackmountCobranetTxControlSurface_onBundleSizeChange);
@@ -949,9 +949,9 @@ namespace PrineLix.NERackmount
                     initDisplay();
                     for (int ii = 0; ii < 8; ii++)
                     {
-                        ((NERackmountOutput)(_device.Outputs((byte)ii))).onMapChange += new delegateUIEvent(CobranetAmpControlSurface_onMapChange);
-                        _device.Outputs((byte)ii).onMuteChange += new delegateUIEvent(CobranetAmpControlSurface_onMuteChange);
-                        _device.Outputs((byte)ii).onNameChange +=new delegateUIEvent(CobranetAmpControlSurface_onNameChange);
+                        ((NERackmountOutput)(_device.Outputs((byte)ii))).onMapChange += new delegateUIEvent(Output_onMapChange);
+                        _device.Outputs((byte)ii).onMuteChange += new delegateUIEvent(Output_onMuteChange);
+                        _device.Outputs((byte)ii).onNameChange +=new delegateUIEvent(Output_onNameChange);
                     }
                     for (int ii = 0; ii < 4; ii++)
                         _device.cobranet.getTransmitter((byte)ii).onBundleSizeChange += new delegateUIEvent(NERackmountCobranetTxControlSurface_onBundleSizeChange);    
@@ -1049,9 +1049,9 @@ namespace PrineLix.NERackmount
                 // Order matters here. The controls are filled before access is applied, and the
                 // bundle size refresh comes last so that endpoint visibility reflects the device
                 // rather than the defaults set above.
-                CobranetAmpControlSurface_onNameChange();
-                CobranetAmpControlSurface_onMuteChange();
-                CobranetAmpControlSurface_onMapChange();
+                Output_onNameChange();
+                Output_onMuteChange();
+                Output_onMapChange();
                 _access_AccessChange();
                 NERackmountCobranetTxControlSurface_onBundleSizeChange();
                 // The access handler is added each time this method runs with a device and a
@@ -1105,13 +1105,13 @@ namespace PrineLix.NERackmount
         /// writing its own changes to the device, so that a mapping the device echoes back does not
         /// rebuild the matrix mid-update.
         /// </summary>
-        private void CobranetAmpControlSurface_onMapChange()
+        private void Output_onMapChange()
         {
             if (!IsHandleCreated || IsDisposed || _device == null || _localMapChange)
                 return;
             if (InvokeRequired)
             {
-                BeginInvoke(new delegateUIEvent(CobranetAmpControlSurface_onMapChange));
+                BeginInvoke(new delegateUIEvent(Output_onMapChange));
                 return;
             }
             // The flag is raised before clearAllRoutes and addRoute, so any connectionChanged
@@ -1131,13 +1131,13 @@ namespace PrineLix.NERackmount
             _localMapChange = false;
         }
 
-        private void CobranetAmpControlSurface_onMuteChange()
+        private void Output_onMuteChange()
         {
             if (IsDisposed || Disposing || !IsHandleCreated || _device == null)
                 return;
             if (InvokeRequired)
             {
-                BeginInvoke(new delegateUIEvent(CobranetAmpControlSurface_onMuteChange));
+                BeginInvoke(new delegateUIEvent(Output_onMuteChange));
                 return;
             }
             // Setting Checked raises CheckedChanged, which also updates the button colour for
@@ -1152,13 +1152,13 @@ namespace PrineLix.NERackmount
             ckMute8.Checked = _device.Outputs(7).Mute;
         }
 
-        private void CobranetAmpControlSurface_onNameChange()
+        private void Output_onNameChange()
         {
             if (IsDisposed || Disposing || !IsHandleCreated || _device == null)
                 return;
             if (InvokeRequired)
             {
-                BeginInvoke(new delegateUIEvent(CobranetAmpControlSurface_onNameChange));
+                BeginInvoke(new delegateUIEvent(Output_onNameChange));
                 return;
             }
             txtOut1.Text = _device.Outputs(0).Name;
@@ -1364,7 +1364,7 @@ namespace PrineLix.NERackmount
                         // Finds the first transmitter jj whose block holds the endpoint and passes
                         // the offset within that block. For example, route 11 gives jj = 2 (11 <
                         // 16) and channel 11 - 8 = 3, which is the inverse of the index built in
-                        // CobranetAmpControlSurface_onMapChange.
+                        // Output_onMapChange.
                         for (int jj = 1; jj <= _device.cobranet.COBRANET_TRANSMITTERS && !routeFound; jj++)
                         {
                             if (temp[0] < jj * 8)

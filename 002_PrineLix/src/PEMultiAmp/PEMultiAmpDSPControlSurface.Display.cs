@@ -57,18 +57,18 @@ namespace PrineLix.PEMultiAmp {
 
                     for (int i = 0; i < 8; ++i) {
                         _device.Inputs(i).onLevChange -= new delegateUIEvent(onLevelChange);
-                        _device.Inputs(i).onMuteChange -= new delegateUIEvent(AmpDSPControlSurface_onMuteChange);
-                        _device.Inputs(i).onNameChange -= new delegateUIEvent(AmpDSPControlSurface_onNameChange);
-                        ((NERackmountInput)_device.Inputs(i)).onSubPresetSelectedChange -= new delegateUIEvent(NERackmountControlSurface_onSubPresetSelectedChange);
+                        _device.Inputs(i).onMuteChange -= new delegateUIEvent(PEMultiAmpDSPControlSurface_onMuteChange);
+                        _device.Inputs(i).onNameChange -= new delegateUIEvent(PEMultiAmpDSPControlSurface_onNameChange);
+                        ((NERackmountInput)_device.Inputs(i)).onSubPresetSelectedChange -= new delegateUIEvent(PEMultiAmpDSPControlSurface_onSubPresetSelectedChange);
                     }
                     _device.deviceAccess.AccessChange -= new delegateUIEvent(onAccessChange);
                     for (int i = 0; i < 8; ++i) {
                         _device.Outputs(i).onLevChange -= new delegateUIEvent(onLevelChange);
-                        _device.Outputs(i).onMuteChange -= new delegateUIEvent(AmpDSPControlSurface_onMuteChange);
-                        _device.Outputs(i).onNameChange -= new delegateUIEvent(AmpDSPControlSurface_onNameChange);
-                        ((PEMultiAmpChannel)((AmpDSPInOut_AmpChannel)_device.Outputs(i)).AmpChannel).onCommentChange -= new delegateUIEvent(AmpDSPControlSurface_onCommentChange);
+                        _device.Outputs(i).onMuteChange -= new delegateUIEvent(PEMultiAmpDSPControlSurface_onMuteChange);
+                        _device.Outputs(i).onNameChange -= new delegateUIEvent(PEMultiAmpDSPControlSurface_onNameChange);
+                        ((PEMultiAmpChannel)((AmpDSPInOut_AmpChannel)_device.Outputs(i)).AmpChannel).onCommentChange -= new delegateUIEvent(PEMultiAmpDSPControlSurface_onCommentChange);
 
-                        ((AmpDSPInOut_AmpChannel)_device.Outputs(i)).onSubPresetSelectedChange -= new delegateUIEvent(NERackmountControlSurface_onSubPresetSelectedChange);
+                        ((AmpDSPInOut_AmpChannel)_device.Outputs(i)).onSubPresetSelectedChange -= new delegateUIEvent(PEMultiAmpDSPControlSurface_onSubPresetSelectedChange);
                         // Outputs 0 to 3 watch mixer indices 4 to 7 on the DSP serving output 0;
                         // outputs 4 to 7 use index i, which is already 4 to 7, on the DSP serving
                         // output 5.
@@ -100,18 +100,18 @@ namespace PrineLix.PEMultiAmp {
 
                     for (int i = 0; i < 8; ++i) {
                         _device.Inputs(i).onLevChange += new delegateUIEvent(onLevelChange);
-                        _device.Inputs(i).onMuteChange += new delegateUIEvent(AmpDSPControlSurface_onMuteChange);
-                        _device.Inputs(i).onNameChange += new delegateUIEvent(AmpDSPControlSurface_onNameChange);
-                        ((NERackmountInput)_device.Inputs(i)).onSubPresetSelectedChange += new delegateUIEvent(NERackmountControlSurface_onSubPresetSelectedChange);
+                        _device.Inputs(i).onMuteChange += new delegateUIEvent(PEMultiAmpDSPControlSurface_onMuteChange);
+                        _device.Inputs(i).onNameChange += new delegateUIEvent(PEMultiAmpDSPControlSurface_onNameChange);
+                        ((NERackmountInput)_device.Inputs(i)).onSubPresetSelectedChange += new delegateUIEvent(PEMultiAmpDSPControlSurface_onSubPresetSelectedChange);
                     }
                     _device.deviceAccess.AccessChange += new delegateUIEvent(onAccessChange);
                     for (int i = 0; i < 8; ++i) {
                         _device.Outputs(i).onLevChange += new delegateUIEvent(onLevelChange);
-                        _device.Outputs(i).onMuteChange += new delegateUIEvent(AmpDSPControlSurface_onMuteChange);
-                        _device.Outputs(i).onNameChange += new delegateUIEvent(AmpDSPControlSurface_onNameChange);
-                        ((PEMultiAmpChannel)((AmpDSPInOut_AmpChannel)_device.Outputs(i)).AmpChannel).onCommentChange += new delegateUIEvent(AmpDSPControlSurface_onCommentChange);
+                        _device.Outputs(i).onMuteChange += new delegateUIEvent(PEMultiAmpDSPControlSurface_onMuteChange);
+                        _device.Outputs(i).onNameChange += new delegateUIEvent(PEMultiAmpDSPControlSurface_onNameChange);
+                        ((PEMultiAmpChannel)((AmpDSPInOut_AmpChannel)_device.Outputs(i)).AmpChannel).onCommentChange += new delegateUIEvent(PEMultiAmpDSPControlSurface_onCommentChange);
 
-                        ((AmpDSPInOut_AmpChannel)_device.Outputs(i)).onSubPresetSelectedChange += new delegateUIEvent(NERackmountControlSurface_onSubPresetSelectedChange);
+                        ((AmpDSPInOut_AmpChannel)_device.Outputs(i)).onSubPresetSelectedChange += new delegateUIEvent(PEMultiAmpDSPControlSurface_onSubPresetSelectedChange);
                         if (i < 4) _device.getDSPFromOutChan(0).getFunction(i + 4, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER).linkGroupChange += new delegateUIEvent(PEMultiAmpDSPControlSurface_linkGroupChange);
                         else _device.getDSPFromOutChan(5).getFunction(i, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER).linkGroupChange += new delegateUIEvent(PEMultiAmpDSPControlSurface_linkGroupChange);
                     }
@@ -130,9 +130,9 @@ namespace PrineLix.PEMultiAmp {
         /// Called from device threads, so it re-posts itself to the UI thread; the handle, disposed
         /// and null checks come first because BeginInvoke needs a live handle.
         /// </summary>
-        private void AmpDSPControlSurface_onCommentChange() {
+        private void PEMultiAmpDSPControlSurface_onCommentChange() {
             if (!IsHandleCreated || IsDisposed || _device == null) return;
-            if (this.InvokeRequired) this.BeginInvoke(new delegateUIEvent(AmpDSPControlSurface_onCommentChange));
+            if (this.InvokeRequired) this.BeginInvoke(new delegateUIEvent(PEMultiAmpDSPControlSurface_onCommentChange));
             else {
                 commentTextBox1.Text = ((PEMultiAmpChannel)((AmpDSPInOut_AmpChannel)device.Outputs(0)).AmpChannel).Comment;
                 commentTextBox2.Text = ((PEMultiAmpChannel)((AmpDSPInOut_AmpChannel)device.Outputs(1)).AmpChannel).Comment;
@@ -184,9 +184,9 @@ namespace PrineLix.PEMultiAmp {
             }
         }
 
-        private void NERackmountControlSurface_onSubPresetSelectedChange() {
+        private void PEMultiAmpDSPControlSurface_onSubPresetSelectedChange() {
             if (!IsHandleCreated || this.IsDisposed || _device == null) return;
-            if (this.InvokeRequired) this.BeginInvoke(new delegateUIEvent(NERackmountControlSurface_onSubPresetSelectedChange));
+            if (this.InvokeRequired) this.BeginInvoke(new delegateUIEvent(PEMultiAmpDSPControlSurface_onSubPresetSelectedChange));
             else {
                 setButtonColors(btnIn1, device.Inputs(0).SubPresetSelected);
                 setButtonColors(btnIn2, device.Inputs(1).SubPresetSelected);
@@ -440,9 +440,9 @@ namespace PrineLix.PEMultiAmp {
         /// </summary>
         public override void initDisplay() {
             if (this.IsHandleCreated && _device != null) {
-                AmpDSPControlSurface_onMuteChange();
-                AmpDSPControlSurface_onNameChange();
-                AmpDSPControlSurface_onCommentChange();
+                PEMultiAmpDSPControlSurface_onMuteChange();
+                PEMultiAmpDSPControlSurface_onNameChange();
+                PEMultiAmpDSPControlSurface_onCommentChange();
                 MasterClock_onSamplingFreqChange();
                 MasterClock_onSelectedSourceChange();
                 DSP_onCyclesUsedChange();
@@ -471,7 +471,7 @@ namespace PrineLix.PEMultiAmp {
                 _DSP_onDSPChanBypassChange(14);
                 _DSP_onDSPChanBypassChange(15);
 
-                NERackmountControlSurface_onSubPresetSelectedChange();
+                PEMultiAmpDSPControlSurface_onSubPresetSelectedChange();
 
                 // Visibility is applied last so it overrides what the earlier refreshes showed.
                 _device_onInstalledOptionsChange();

@@ -22,7 +22,7 @@ namespace PrineLix.PEMultiAmp
         static int CHANNELS = 16;
         static int BLOCKS = 6;
 
-        void AmpDSPControlSurface_onNameChange()
+        void PEMultiAmpDSPControlSurface_onNameChange()
         {
             // Events can arrive before the handle exists or after disposal; those are skipped,
             // since marshalling to the UI thread would fail.
@@ -32,7 +32,7 @@ namespace PrineLix.PEMultiAmp
             {
                 // BeginInvoke queues the update on the UI thread without blocking the device
                 // thread that raised the event.
-                BeginInvoke(new delegateUIEvent(AmpDSPControlSurface_onNameChange));
+                BeginInvoke(new delegateUIEvent(PEMultiAmpDSPControlSurface_onNameChange));
                 return;
             }
 
@@ -55,13 +55,13 @@ namespace PrineLix.PEMultiAmp
             txtOutput7.Text = _device.Outputs(7).Name;
         }
 
-        void AmpDSPControlSurface_onMuteChange()
+        void PEMultiAmpDSPControlSurface_onMuteChange()
         {
             if (!IsHandleCreated || IsDisposed || _device == null)
                 return;
             if (InvokeRequired)
             {
-                BeginInvoke(new delegateUIEvent(AmpDSPControlSurface_onMuteChange));
+                BeginInvoke(new delegateUIEvent(PEMultiAmpDSPControlSurface_onMuteChange));
                 return;
             }
             updateMuteCheckboxes();

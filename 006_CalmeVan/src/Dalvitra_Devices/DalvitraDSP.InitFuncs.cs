@@ -45,7 +45,7 @@ namespace CalmeVan.Dalvitra_Devices
                     // _maxBlock is set before setChannel and the event subscriptions, so the block
                     // knows the slot limit before anything can raise blockChange.
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -66,7 +66,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     duckerFunc p = _ducker[channel] = new duckerFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -80,7 +80,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     autoLevelerFunc p = _autoLev[channel] = new autoLevelerFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -94,7 +94,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     ancFunc p = _anc[channel] = new ancFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -113,7 +113,7 @@ namespace CalmeVan.Dalvitra_Devices
                     // constructor, on top of the setChannel call that follows.
                     gainFunc p = _gain[channel] = new gainFunc(channel, _numVCAS, this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -127,7 +127,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     gateFunc p = _gate[channel] = new gateFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -146,7 +146,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     limiterFunc p = _limiter[channel] = new limiterFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -160,7 +160,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     clipLimFunc p = _clipLim[channel] = new clipLimFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -174,7 +174,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     geq28Func p = _geq28[channel] = new geq28Func(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -188,7 +188,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     geq31Func p = _geq31[channel] = new geq31Func(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -205,7 +205,7 @@ namespace CalmeVan.Dalvitra_Devices
                     // per-channel array, so one channel can hold several PEQs at once.
                     peqFunc p = _peq15[channel] = new peqFunc(15, true, this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -219,7 +219,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     peqFunc p = _peq10[channel] = new peqFunc(10, true, this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -233,7 +233,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     peqFunc p = _peq6[channel] = new peqFunc(6, true, this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -247,7 +247,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     peqFunc p = _peq4[channel] = new peqFunc(4, true, this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -261,7 +261,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     peqFunc p = _peq2[channel] = new peqFunc(2, true, this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -277,7 +277,7 @@ namespace CalmeVan.Dalvitra_Devices
                     // their size argument.
                     hpfFunc p = _hpfFunc[channel] = new hpfFunc(MAXHPFCHANNELS, this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -291,7 +291,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     lpfFunc p = _lpfFunc[channel] = new lpfFunc(MAXHPFCHANNELS, this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -308,7 +308,7 @@ namespace CalmeVan.Dalvitra_Devices
                     // constructor, ahead of setChannelType.
                     delayFunc p = _delayBase[channel] = new delayFunc(CalmeVanConstants.DSPFUNCTIONTYPES.DELAYBASE, type, this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -324,7 +324,7 @@ namespace CalmeVan.Dalvitra_Devices
                     // channel can therefore hold both delays when both flags are set.
                     delayFunc p = _delayExtra[channel] = new delayFunc(CalmeVanConstants.DSPFUNCTIONTYPES.DELAYEXTRA, type, this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -338,7 +338,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     meterFunc p = _meter[channel] = new meterFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -352,7 +352,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     sigGenFunc p = _sigGen[channel] = new sigGenFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -370,7 +370,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     mixerFunc p = _mixer[channel] = new mixer2inFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -384,7 +384,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     mixerFunc p = _mixer[channel] = new mixer8inFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -398,7 +398,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     mixerFunc p = _mixer[channel] = new mixer20inFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -414,7 +414,7 @@ namespace CalmeVan.Dalvitra_Devices
                     // wired the same way.
                     mixerFunc p = _mixer[channel] = new matrix4inFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -430,7 +430,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     wr5AttenFunc p = _wr5Atten[channel] = new wr5AttenFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -444,7 +444,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     remoteGainFunc p = _remoteGain[channel] = new remoteGainFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -458,7 +458,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     fbsFunc p = _fbs[channel] = new fbsFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);
@@ -475,7 +475,7 @@ namespace CalmeVan.Dalvitra_Devices
                 {
                     firFunc p = _fir[channel] = new firFunc(this);
                     p._maxBlock = MAXSLOT;
-                    p.blockChange += InputDSP_blockChange;
+                    p.blockChange += DalvitraDSP_blockChange;
                     p.setChannel(channel);
                     p.setIOChannel(ioChannel);
                     p.setChannelType(type);

@@ -75,7 +75,7 @@ namespace CalmeVan.Dalvitra_Devices
 		/// Moves a function type to a new slot on one channel, or clears it when block is -1. The
 		/// message order matters: the old slot is emptied before the new one is assigned.
 		/// </summary>
-		private void InputDSP_blockChange(int channel, CalmeVanConstants.DSPFUNCTIONTYPES funcType, int block) {
+		private void DalvitraDSP_blockChange(int channel, CalmeVanConstants.DSPFUNCTIONTYPES funcType, int block) {
 			List<byte[]> updates = new List<byte[]>();
 			
 			if(block != -1) {
