@@ -15,7 +15,7 @@ namespace PrineLix.Amp
 		protected clipboard _clipboard = null;
 		protected AmpChannel _channel = null;
 		protected DalvitraLinkManager _linkManager = null;
-		protected Font a8F = new Font("Arial",9, FontStyle.Bold, GraphicsUnit.Pixel);
+		protected Font labelFont = new Font("Arial",9, FontStyle.Bold, GraphicsUnit.Pixel);
 		protected SolidBrush backgndBrush;
 		protected SolidBrush blackBrush = new SolidBrush(Color.Black);
 		protected Led clipLed;
@@ -928,7 +928,7 @@ namespace PrineLix.Amp
 				if(backgndBrush != null)
 					backgndBrush.Dispose();
 				blackBrush.Dispose();
-				a8F.Dispose();
+				labelFont.Dispose();
 
 				if(components != null)
 					components.Dispose();
@@ -986,30 +986,30 @@ namespace PrineLix.Amp
 				e.Graphics.FillRectangle(backgndBrush,0,0,this.Width,this.Height);
 			}
 			
-			e.Graphics.DrawString("Out",a8F,blackBrush,78,210);
+			e.Graphics.DrawString("Out",labelFont,blackBrush,78,210);
 			
-			e.Graphics.DrawString("Clip /",a8F,blackBrush,98,36);
-			e.Graphics.DrawString("Mute",a8F,blackBrush,98,44);
-			e.Graphics.DrawString("Prot",a8F,blackBrush,98,58);
+			e.Graphics.DrawString("Clip /",labelFont,blackBrush,98,36);
+			e.Graphics.DrawString("Mute",labelFont,blackBrush,98,44);
+			e.Graphics.DrawString("Prot",labelFont,blackBrush,98,58);
 			
-			e.Graphics.DrawString("In",a8F,blackBrush,17,210);
+			e.Graphics.DrawString("In",labelFont,blackBrush,17,210);
 			
-			e.Graphics.DrawString("-40",a8F,blackBrush,68,200);
-			e.Graphics.DrawString("-30",a8F,blackBrush,68,160);
-			e.Graphics.DrawString("-20",a8F,blackBrush,68,120);
-			e.Graphics.DrawString("-10",a8F,blackBrush,68,80);
-			e.Graphics.DrawString("0",a8F,blackBrush,76,40);
-			e.Graphics.DrawString("dB",a8F,blackBrush,68,48);
+			e.Graphics.DrawString("-40",labelFont,blackBrush,68,200);
+			e.Graphics.DrawString("-30",labelFont,blackBrush,68,160);
+			e.Graphics.DrawString("-20",labelFont,blackBrush,68,120);
+			e.Graphics.DrawString("-10",labelFont,blackBrush,68,80);
+			e.Graphics.DrawString("0",labelFont,blackBrush,76,40);
+			e.Graphics.DrawString("dB",labelFont,blackBrush,68,48);
 
-			e.Graphics.DrawString("-20",a8F,blackBrush,2,200);
-			e.Graphics.DrawString("-10",a8F,blackBrush,2,160);
-			e.Graphics.DrawString("0",a8F,blackBrush,8,114);
-			e.Graphics.DrawString("dBu",a8F,blackBrush,-2,122);
-			e.Graphics.DrawString("10",a8F,blackBrush,4,80);
-			e.Graphics.DrawString("20",a8F,blackBrush,4,40);
+			e.Graphics.DrawString("-20",labelFont,blackBrush,2,200);
+			e.Graphics.DrawString("-10",labelFont,blackBrush,2,160);
+			e.Graphics.DrawString("0",labelFont,blackBrush,8,114);
+			e.Graphics.DrawString("dBu",labelFont,blackBrush,-2,122);
+			e.Graphics.DrawString("10",labelFont,blackBrush,4,80);
+			e.Graphics.DrawString("20",labelFont,blackBrush,4,40);
 			
-			e.Graphics.DrawString("Temp",a8F,blackBrush,96,210);
-			e.Graphics.DrawString("Cur",a8F,blackBrush,124,210);
+			e.Graphics.DrawString("Temp",labelFont,blackBrush,96,210);
+			e.Graphics.DrawString("Cur",labelFont,blackBrush,124,210);
 		}
 		
 		//-- Main Designer Form ---------------------------

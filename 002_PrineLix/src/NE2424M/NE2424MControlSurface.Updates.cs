@@ -32,7 +32,7 @@ namespace PrineLix.NE2424M
 				txtOutput7_Leave(sender, null);
 			}
 		}
-		#region dset
+		#region Signal LEDs
 
         /// <summary>
         /// Sets four consecutive input LEDs starting at the zero-based channel startNumber. The

@@ -889,7 +889,7 @@ namespace PrineLix.PEMultiAmp
 			PredicatedMenuItem.CheckAllPredicates (mnuDev.Items);
 		}
 		#endregion
-		#region PrineLixurface members (Clipboard, SetMDIParent)
+		#region Base class overrides (Clipboard, SetMDIParent)
 		/// <summary>
 		/// Setting the clipboard passes it to both control surfaces. The getter returns the base
 		/// class's stored value.

@@ -93,36 +93,36 @@ namespace PrineLix.PEMultiAmp
          // Every caption is placed relative to a meter or panel location, so moving a control in
          // InitializeComponent moves its labels too. Hard-coded X values such as 2 or 8 do not
          // follow.
-         e.Graphics.DrawString ( "Out", a8F, blackBrush, meterOutputCh1.Location.X - 10, meterOutputCh1.Location.Y + meterOutputCh1.Height + 1 );
+         e.Graphics.DrawString ( "Out", labelFont, blackBrush, meterOutputCh1.Location.X - 10, meterOutputCh1.Location.Y + meterOutputCh1.Height + 1 );
 
 
 
-         e.Graphics.DrawString ( "Clip /", a8F, blackBrush, 2, pnlMute.Location.Y + 4 );
-         e.Graphics.DrawString ( "Mute", a8F, blackBrush, 2, pnlMute.Location.Y + 15 );
+         e.Graphics.DrawString ( "Clip /", labelFont, blackBrush, 2, pnlMute.Location.Y + 4 );
+         e.Graphics.DrawString ( "Mute", labelFont, blackBrush, 2, pnlMute.Location.Y + 15 );
 
-         e.Graphics.DrawString ( "Prot", a8F, blackBrush, meterCurrentCh1.Location.X - 4, pnlPol.Location.Y + pnlPol.Height + 12 );
+         e.Graphics.DrawString ( "Prot", labelFont, blackBrush, meterCurrentCh1.Location.X - 4, pnlPol.Location.Y + pnlPol.Height + 12 );
 
-         e.Graphics.DrawString ( "In", a8F, blackBrush, meterInputCh1.Location.X - 2, meterInputCh1.Location.Y + meterInputCh1.Height + 1 );
+         e.Graphics.DrawString ( "In", labelFont, blackBrush, meterInputCh1.Location.X - 2, meterInputCh1.Location.Y + meterInputCh1.Height + 1 );
          // The output scale uses 40 px per 10 dB, with 0 at the meter top. For example, -40 sits
          // at +160, inside the meter's 168 px height.
-         e.Graphics.DrawString ( "-40", a8F, blackBrush, meterOutputCh1.Location.X - 14, meterOutputCh1.Location.Y + 160 );
-         e.Graphics.DrawString ( "-30", a8F, blackBrush, meterOutputCh1.Location.X - 14, meterOutputCh1.Location.Y + 120 );
-         e.Graphics.DrawString ( "-20", a8F, blackBrush, meterOutputCh1.Location.X - 14, meterOutputCh1.Location.Y + 80 );
-         e.Graphics.DrawString ( "-10", a8F, blackBrush, meterOutputCh1.Location.X - 14, meterOutputCh1.Location.Y + 40 );
-         e.Graphics.DrawString ( "0", a8F, blackBrush, meterOutputCh1.Location.X - 10, meterOutputCh1.Location.Y );
-         e.Graphics.DrawString ( "dB", a8F, blackBrush, meterOutputCh1.Location.X - 14, meterOutputCh1.Location.Y + 8 );
+         e.Graphics.DrawString ( "-40", labelFont, blackBrush, meterOutputCh1.Location.X - 14, meterOutputCh1.Location.Y + 160 );
+         e.Graphics.DrawString ( "-30", labelFont, blackBrush, meterOutputCh1.Location.X - 14, meterOutputCh1.Location.Y + 120 );
+         e.Graphics.DrawString ( "-20", labelFont, blackBrush, meterOutputCh1.Location.X - 14, meterOutputCh1.Location.Y + 80 );
+         e.Graphics.DrawString ( "-10", labelFont, blackBrush, meterOutputCh1.Location.X - 14, meterOutputCh1.Location.Y + 40 );
+         e.Graphics.DrawString ( "0", labelFont, blackBrush, meterOutputCh1.Location.X - 10, meterOutputCh1.Location.Y );
+         e.Graphics.DrawString ( "dB", labelFont, blackBrush, meterOutputCh1.Location.X - 14, meterOutputCh1.Location.Y + 8 );
 
          // The input scale uses the same 40 px per 10 dB spacing, but runs from +20 at the top to
          // -20 at +160. That puts 0 near +80, where "0" and "dBu" share the gap at +74 and +80.
-         e.Graphics.DrawString ( "-20", a8F, blackBrush, 2, meterInputCh1.Location.Y + 160 );
-         e.Graphics.DrawString ( "-10", a8F, blackBrush, 2, meterInputCh1.Location.Y + 120 );
-         e.Graphics.DrawString ( "0", a8F, blackBrush, 8, meterInputCh1.Location.Y + 74 );
-         e.Graphics.DrawString ( "dBu", a8F, blackBrush, -2, meterInputCh1.Location.Y + 80 );
-         e.Graphics.DrawString ( "10", a8F, blackBrush, 4, meterInputCh1.Location.Y + 40 );
-         e.Graphics.DrawString ( "20", a8F, blackBrush, 4, meterInputCh1.Location.Y );
+         e.Graphics.DrawString ( "-20", labelFont, blackBrush, 2, meterInputCh1.Location.Y + 160 );
+         e.Graphics.DrawString ( "-10", labelFont, blackBrush, 2, meterInputCh1.Location.Y + 120 );
+         e.Graphics.DrawString ( "0", labelFont, blackBrush, 8, meterInputCh1.Location.Y + 74 );
+         e.Graphics.DrawString ( "dBu", labelFont, blackBrush, -2, meterInputCh1.Location.Y + 80 );
+         e.Graphics.DrawString ( "10", labelFont, blackBrush, 4, meterInputCh1.Location.Y + 40 );
+         e.Graphics.DrawString ( "20", labelFont, blackBrush, 4, meterInputCh1.Location.Y );
 
-         e.Graphics.DrawString ( "Temp", a8F, blackBrush, meterTempCh1.Location.X - 7, meterTempCh1.Location.Y + meterTempCh1.Height + 1 );
-         e.Graphics.DrawString ( "Cur", a8F, blackBrush, meterCurrentCh1.Location.X - 4, meterCurrentCh1.Location.Y + meterCurrentCh1.Height + 1 );
+         e.Graphics.DrawString ( "Temp", labelFont, blackBrush, meterTempCh1.Location.X - 7, meterTempCh1.Location.Y + meterTempCh1.Height + 1 );
+         e.Graphics.DrawString ( "Cur", labelFont, blackBrush, meterCurrentCh1.Location.X - 4, meterCurrentCh1.Location.Y + meterCurrentCh1.Height + 1 );
 
       }
 
