@@ -45,10 +45,10 @@ namespace PrineLix.AudioControls
 
 			components = new System.ComponentModel.Container();
 
-			// STEP 5: Create the ToolTip class, and set its default parameters:
+			// Create the ToolTip class, and set its default parameters:
 			toolTip1 = new ToolTip(components);
 
-			// STEP 6: Help Provider and Help File:
+			// Help Provider and Help File:
 			HelpProvider hp = new HelpProvider();
 			hp.HelpNamespace = "PSSNEHelp.chm"; //BE SURE TO DEPLOY THIS FILE!
 			hp.SetHelpKeyword(this, "DSP Func: Signal Generator");
