@@ -33,7 +33,7 @@ namespace PrineLix.NE2424M
 
                 // Each of the 20 inputs reports level, mute, name and sub-preset selection. The
                 // cast assumes every input is an NE2424MInput.
-                for (int i = 0; i < 20; i++)
+                for (int i = 0; i < INPUTCHANNELS; i++)
                 {
                     _device.Inputs(i).onLevChange += onLevelChange;
                     _device.Inputs(i).onMuteChange += ControlSurface_onMuteChange;
@@ -42,7 +42,7 @@ namespace PrineLix.NE2424M
                 }
                 // The same four subscriptions for the 20 outputs, with the cast assuming
                 // NE2424MOutput.
-                for (int i = 0; i < 20; i++)
+                for (int i = 0; i < OUTPUTCHANNELS; i++)
                 {
                     _device.Outputs(i).onLevChange += onLevelChange;
                     _device.Outputs(i).onMuteChange += ControlSurface_onMuteChange;

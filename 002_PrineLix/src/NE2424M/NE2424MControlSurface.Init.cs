@@ -119,7 +119,7 @@ namespace PrineLix.NE2424M
                         pnls[chan][block].block = block;
                         // Physical channels wrap at 20, so panel rows 20 and up reuse input
                         // numbers from 0; for example, chan 21 maps to physical channel 1.
-                        pnls[chan][block].PhysicalChannel = chan % 20;  //INPUTCHANNELS
+                        pnls[chan][block].PhysicalChannel = chan % INPUTCHANNELS;
                         pnls[chan][block].MessageBoxColor = shadeColor;
                     }
                 }
