@@ -1447,7 +1447,7 @@ namespace PrineLix
         {
 
             // Resets the server port to 3100.
-            myDevice.ServerPort=3100;
+            myDevice.ServerPort=CalmeVanConstants.SERVER_PORT;
         }
 
         /// <summary>

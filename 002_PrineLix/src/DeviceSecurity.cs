@@ -817,7 +817,7 @@ namespace PrineLix
                     myDevice.getDefaultUser().UserChange -= new delegateUserUIEvent(Default_UpdateUI);
                     myDevice.onDisposing -= new delegateUIEvent(myDevice_onDeviceDisposing);
                     myDevice.deviceAccess.AccessChange -= new delegateUIEvent(security_onAccessChange);
-                    for (int i = 0; i < 5; i++)
+                    for (int i = 0; i < CalmeVanConstants.MAX_USERS; i++)
                     {
                         myDevice.getUser(i).UserChange -= new delegateUserUIEvent(User_UpdateUI);
                     }
@@ -846,7 +846,7 @@ namespace PrineLix
                 myDevice.getDefaultUser().UserChange += new delegateUserUIEvent(Default_UpdateUI);
                 myDevice.deviceAccess.AccessChange += new delegateUIEvent(security_onAccessChange);
                 myDevice.onDisposing += new delegateUIEvent(myDevice_onDeviceDisposing);
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < CalmeVanConstants.MAX_USERS; i++)
                 {
                     myDevice.getUser(i).UserChange += new delegateUserUIEvent(User_UpdateUI);
                 }
@@ -873,7 +873,7 @@ namespace PrineLix
         {
             if (myDevice != null)
             {
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < CalmeVanConstants.MAX_USERS; i++)
                 {
                     txtUserPW[i].Enabled = myDevice.deviceAccess.Full_Access;
                     txtUserName[i].Enabled = myDevice.deviceAccess.Full_Access;
@@ -1060,7 +1060,7 @@ namespace PrineLix
 
         private void sendSecuritySettings()
         {
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < CalmeVanConstants.MAX_USERS; i++)
             {
                 string name = txtUserName[i].Text;
                 string pw = txtUserPW[i].Text;
@@ -1158,7 +1158,7 @@ namespace PrineLix
             }
             else if (loginUserButton.Checked)
             {
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < CalmeVanConstants.MAX_USERS; i++)
                 {
                     if (txtUserName[i].Text == txtEnterUser.Text && txtUserPW[i].Text == txtEnterPW.Text)
                     {

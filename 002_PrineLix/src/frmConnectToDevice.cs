@@ -51,7 +51,7 @@ namespace PrineLix
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
-			txtGetParam.Text = 3100.ToString();
+			txtGetParam.Text = CalmeVanConstants.SERVER_PORT.ToString();
 			tmr.Elapsed += tmr_Elapsed;
 			// Held in a field so the same delegate instance can be removed from the old server in
 			// the IPServer setter.

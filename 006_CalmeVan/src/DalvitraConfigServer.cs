@@ -35,7 +35,7 @@ namespace CalmeVan
                 IPAddress localIpToListen = _ipServer.MacAddress == EthHelper.AnyMac ? IPAddress.Any : IPAddress.Parse(_ipServer.IPAddress);
                 
                 //bind to the address first
-                serviceSocket.Bind(new IPEndPoint(localIpToListen, 3313));
+                serviceSocket.Bind(new IPEndPoint(localIpToListen, CalmeVanConstants.CONFIG_PC_SERVER_PORT));
 
                 // ReceiveFrom overwrites this placeholder with each sender's address.
                 EndPoint endPoint = new IPEndPoint(IPAddress.Any, 0);
@@ -71,7 +71,7 @@ namespace CalmeVan
                     // The reply is forwarded with the sender's address and a fixed reply port of
                     // 3100.
                     _ipServer.threadPool.InsertWorkItem("new config mesg" + endPointMac, new DelegateProcMesg(_processConfigMesg),
-                                                    new Object[] {bytesReceived, dalvitraMesg, returnConnectionIP, (Int32)3100});
+                                                    new Object[] {bytesReceived, dalvitraMesg, returnConnectionIP, CalmeVanConstants.SERVER_PORT});
 
                 } //while there is data to read
                 serviceSocket.Shutdown(SocketShutdown.Both);
@@ -187,7 +187,7 @@ namespace CalmeVan
 
         public void Server_ScanForDevices(bool ignoreWarnings)
         {
-            Server_ScanForDevices(DeviceBroadcast.Address, (Int32)3100, ignoreWarnings);
+            Server_ScanForDevices(DeviceBroadcast.Address, CalmeVanConstants.CONFIG_DEVICE_SERVER_PORT, ignoreWarnings);
         }
 
         /// <summary>

@@ -66,7 +66,7 @@ namespace CalmeVan
         protected bool no_device_update = false;
         protected bool no_UI_updates = false;
 
-        protected DalvitraUser[] _users = new DalvitraUser[5];
+        protected DalvitraUser[] _users = new DalvitraUser[CalmeVanConstants.MAX_USERS];
         protected AdminUser _adminUser = new AdminUser();
         protected DefaultUser _defaultUser = new DefaultUser();
 
@@ -137,7 +137,7 @@ namespace CalmeVan
         {
             // Fills all five user slots with blank users at FULL level, so getUser never returns
             // null for indexes 0 to 4.
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < CalmeVanConstants.MAX_USERS; i++)
             {
                 _users[i] = new DalvitraUser(i, "", "", CalmeVanConstants.SECURITYSTATUS.FULL);
             }

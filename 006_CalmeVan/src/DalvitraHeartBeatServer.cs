@@ -135,7 +135,7 @@ namespace CalmeVan {
 								// With no usable access address, or a misconfigured device, the
 								// ping goes to broadcast on port 3100 so any answering unit can be
 								// seen.
-								remoteEP = new IPEndPoint(DeviceBroadcast.Address, 3100);
+								remoteEP = new IPEndPoint(DeviceBroadcast.Address, CalmeVanConstants.SERVER_PORT);
 								}
 
 							// Check to see if the device is still responding
@@ -216,7 +216,7 @@ namespace CalmeVan {
 								if (hbRetriesFailed >= DalvitraIPServer.Server_Retries + 1)
 									{
 									hbRetriesFailed = 0;
-									remoteEP = new IPEndPoint(DeviceBroadcast.Address, 3100);
+									remoteEP = new IPEndPoint(DeviceBroadcast.Address, CalmeVanConstants.SERVER_PORT);
 									if (ping(remoteEP, heartBeatSocket))
 										{
 										_device.deviceAccess.status = CalmeVanConstants.STATUSTYPES.MISCONFIGURED;

@@ -385,7 +385,7 @@ namespace CalmeVan
 
             while (index < max && index < message.Length)
             {
-                if (message[index] == 0xff) break;
+                if (message[index] == CalmeVanConstants.OPT_END) break;
                 if (index + 1 >= message.Length) break;
                 int length = message[index + 1] + 2;
                 if (length > message.Length - index) break;

@@ -196,7 +196,7 @@ namespace CalmeVan
                                     msg[index++] = o;
                         }
                 // Termination
-                msg[index++] = (byte)0xFF;
+                msg[index++] = OPT_END;
 
                 byte[] final_msg = new byte[index];
                 for (int x = 0; x < index; ++x)

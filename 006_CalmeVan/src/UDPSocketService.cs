@@ -42,7 +42,7 @@ namespace CalmeVan
                     else
                     {
                         s.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.DontRoute, 1);
-                        destEP = new IPEndPoint(DeviceBroadcast.Address, 3100);
+                        destEP = new IPEndPoint(DeviceBroadcast.Address, GET_PARAM_SERVER_PORT);
                     }
                     EndPoint RecvEP = destEP;
                     // Each try sends again and waits Server_Timeout microseconds. After
@@ -156,7 +156,7 @@ namespace CalmeVan
                     if (device.AccessIP.ToString() != "0.0.0.0" && device.deviceAccess.status != STATUSTYPES.MISCONFIGURED)
                         destEP = new IPEndPoint(device.AccessIP, device.ServerPort);
                     else
-                        destEP = new IPEndPoint(DeviceBroadcast.Address, 3100);
+                        destEP = new IPEndPoint(DeviceBroadcast.Address, SET_PARAM_SERVER_PORT);
                     EndPoint RecvEP = destEP;
                     while (retry && MessageRetries < DalvitraIPServer.Server_Retries)
                     {

@@ -151,7 +151,7 @@ namespace CalmeVan
                         // DontRoute keeps the broadcast on the local segment rather than sending
                         // it through a gateway.
                         socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.DontRoute, 1);
-                        serverInfo = new IPEndPoint(IPAddress.Broadcast, 3100);
+                        serverInfo = new IPEndPoint(IPAddress.Broadcast, CalmeVanConstants.GET_PARAM_SERVER_PORT);
                     }
                     EndPoint Remote = serverInfo;
                     EndPoint tempRemote = serverInfo;
@@ -415,7 +415,7 @@ namespace CalmeVan
                     if (device.AccessIP.ToString() != "0.0.0.0" && device.deviceAccess.status != CalmeVanConstants.STATUSTYPES.MISCONFIGURED)
                         serverInfo = new IPEndPoint(device.AccessIP, device.ServerPort);
                     else
-                        serverInfo = new IPEndPoint(IPAddress.Broadcast, 3100);
+                        serverInfo = new IPEndPoint(IPAddress.Broadcast, CalmeVanConstants.SET_PARAM_SERVER_PORT);
                     EndPoint Remote = serverInfo;
                     EndPoint tempRemote = serverInfo;
 

@@ -167,7 +167,7 @@ namespace CalmeVan.Dalvitra_Devices
         // access parameters
         protected bool _accessIPEnabled = false;
         protected System.Net.IPAddress _accessIP = new System.Net.IPAddress(0);
-        protected int _serverPort = 3100;
+        protected int _serverPort = CalmeVanConstants.SERVER_PORT;
 
         private String _macString = "";
 
@@ -232,7 +232,7 @@ namespace CalmeVan.Dalvitra_Devices
             _linkManager.updateDevice += new deviceUpdate(_sendUpdate);
 
             // remote updates
-            for (int jj = 0; jj < 5; jj++)
+            for (int jj = 0; jj < CalmeVanConstants.MAX_USERS; jj++)
                 _users[jj].updateDevice += new deviceUpdate(_sendUpdate);
 
             _adminUser.updateDevice += new deviceUpdate(_sendUpdate);
@@ -1407,7 +1407,7 @@ namespace CalmeVan.Dalvitra_Devices
                                 {
                                     getAdminUser().processOption(option);
                                 }
-                                else if (option[2] < 5)
+                                else if (option[2] < CalmeVanConstants.MAX_USERS)
                                 {
                                     getUser(option[2]).processOption(option);
                                 }
@@ -1520,17 +1520,17 @@ namespace CalmeVan.Dalvitra_Devices
 
         internal virtual void deviceGetUserParamOptions(List<byte[]> options)
         {
-            for (int ii = 0; ii < 5; ii++)
+            for (int ii = 0; ii < CalmeVanConstants.MAX_USERS; ii++)
             {
                 options.Add(new byte[3] { 0x01, 0x01, (byte)ii });       //User settings
             }
             options.Add(new byte[3] { 0x01, 0x01, 254 });                //Default User settings
             options.Add(new byte[3] { 0x01, 0x01, 255 });                //Admin User settings
-            options.Add(new byte[2] { 0x64, 0 });               //IP Address
-            options.Add(new byte[2] { 0x65, 0 });               //Subnet Mask
-            options.Add(new byte[2] { 0x66, 0 });               //Gateway
-            options.Add(new byte[2] { 0x67, 0 });               //Broadcast
-            options.Add(new byte[2] { 0x6A, 0 });               //DHCP Enable
+            options.Add(new byte[2] { CalmeVanConstants.OPT_IP_ADDRESS, 0 });               //IP Address
+            options.Add(new byte[2] { CalmeVanConstants.OPT_SUBNET_MASK, 0 });               //Subnet Mask
+            options.Add(new byte[2] { CalmeVanConstants.OPT_GATEWAY, 0 });               //Gateway
+            options.Add(new byte[2] { CalmeVanConstants.OPT_BROADCAST, 0 });               //Broadcast
+            options.Add(new byte[2] { CalmeVanConstants.OPT_DHCP_ENABLED, 0 });               //DHCP Enable
             if (_rd8cSupported)
             {
                 _rd8c.deviceGetALLOptions(options);
@@ -1539,8 +1539,8 @@ namespace CalmeVan.Dalvitra_Devices
 
         internal virtual void deviceGetPresetOptions(List<byte[]> options)
         {
-            options.Add(new byte[2] { 0x6E, 0 });               //Device Name
-            options.Add(new byte[2] { 0x6F, 0 });               //Device Group
+            options.Add(new byte[2] { CalmeVanConstants.OPT_DEVICE_NAME, 0 });               //Device Name
+            options.Add(new byte[2] { CalmeVanConstants.OPT_DEVICE_GROUP, 0 });               //Device Group
         }
 
         // meter logging
@@ -1793,7 +1793,7 @@ namespace CalmeVan.Dalvitra_Devices
                 var msg = new List<byte>(outboundMessageMaximumSize());
                 msg.AddRange(baseMsg);
                 msg.AddRange(p);
-                msg.Add(0xFF); // terminator
+                msg.Add(CalmeVanConstants.OPT_END); // terminator
 
                 messages.Add(msg.ToArray());
             }
@@ -1840,7 +1840,7 @@ namespace CalmeVan.Dalvitra_Devices
                 var msg = new List<byte>(outboundMessageMaximumSize());
                 msg.AddRange(baseMsg);
                 msg.AddRange(p);
-                msg.Add(0xFF);       // terminator
+                msg.Add(CalmeVanConstants.OPT_END);       // terminator
 
                 messages.Add(msg.ToArray());
             }
@@ -1910,7 +1910,7 @@ namespace CalmeVan.Dalvitra_Devices
                         }
                     }
                 }
-                singleMessage[i++] = 0xFF; // terminator
+                singleMessage[i++] = CalmeVanConstants.OPT_END; // terminator
                 byte[] sendChunk = new byte[i];
                 for (int j = 0; j < i; j++)
                 {
@@ -1970,7 +1970,7 @@ namespace CalmeVan.Dalvitra_Devices
             messageNum++; 
             singleMessage[28] = 0x00;	// get, not append
             singleMessage[29] = (byte)presetNumber;
-            singleMessage[30] = 0xFF; // terminator
+            singleMessage[30] = CalmeVanConstants.OPT_END; // terminator
             return singleMessage;
         }
 
