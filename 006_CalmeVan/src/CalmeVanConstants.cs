@@ -487,7 +487,7 @@ namespace CalmeVan
         #endregion
 
         #region RW8M Remote Info
-        internal const byte RW8M_MODEL = (byte)22;
+        internal const byte RW8M_MODEL = 22;
         internal const byte RW8M_MSG_FADERS = 3;
         #endregion
 
@@ -509,9 +509,9 @@ namespace CalmeVan
         #endregion
 
         #region Generic Commands
-        public const byte CHANNEL_OUTPUT = (byte)0;
+        public const byte CHANNEL_OUTPUT = 0;
         public const byte CHANNEL_AMP = CHANNEL_OUTPUT;
-        public const byte CHANNEL_INPUT = (byte)1;
+        public const byte CHANNEL_INPUT = 1;
 
         #endregion
     }

@@ -401,12 +401,12 @@ namespace CalmeVan {
 				// MacAddress must hold at least 6 bytes.
 				b[4 + i] = _device.MacAddress[i];
 				}
-			b[10] = (byte)0;
-			b[11] = (byte)0;
-			b[12] = (byte)0;
-			b[13] = (byte)0;
-			b[14] = (byte)0xff;
-			b[15] = (byte)0xff;
+			b[10] = 0;
+			b[11] = 0;
+			b[12] = 0;
+			b[13] = 0;
+			b[14] = 0xff;
+			b[15] = 0xff;
 
 			return b;
 			}

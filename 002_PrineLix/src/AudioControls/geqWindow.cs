@@ -360,7 +360,7 @@ namespace PrineLix.AudioControls
 						}
 							// When bypassed, the response is drawn in the trace colour over a flat
 							// reference line at 0 dB.
-							e.Graphics.DrawLine(selectedFilterPen, (int) 0, (int) hc, this.Width, (int) hc);
+							e.Graphics.DrawLine(selectedFilterPen, 0, (int) hc, this.Width, (int) hc);
 					}
 				}
 

@@ -236,7 +236,7 @@ namespace PrineLix.AudioControls
                     if (!_hpFuncs[filter].HpfOff)
                         HPFCornerFreqNodes[filter] = new Point((int)Math.Round((float)(Math.Log(_hpFuncs[filter].hpfFreq / 20.0, 10) * (w3))), (int)(Math.Round(y3)));
                     else
-                        HPFCornerFreqNodes[filter] = new Point((int)0, (int)(Math.Round(y3)));
+                        HPFCornerFreqNodes[filter] = new Point(0, (int)(Math.Round(y3)));
 
                 }
                 else

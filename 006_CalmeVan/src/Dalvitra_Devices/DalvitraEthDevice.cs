@@ -580,14 +580,14 @@ namespace CalmeVan.Dalvitra_Devices
                         {
                             nm += ((char)option[ii]).ToString();
                         }
-                        wr5 newRemote = new wr5((int)option[10] * (int)128 + (int)option[11]);
+                        wr5 newRemote = new wr5(option[10] * 128 + option[11]);
                         newRemote.name = nm;
                         RemotesAdd(newRemote);
                     }
                 }
                 else if(_WR5Supported && option.Length > 11) //normal remote message
                 {
-                    int devSerial = (int)option[10] * (int)128 + (int)option[11];
+                    int devSerial = option[10] * 128 + option[11];
                         foreach (Iremote r in _remotes)
                         {
                             if (r.serialNumber == (int)devSerial && (byte)r.remoteType == option[7])

@@ -2018,9 +2018,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
 		}
 		public override SortedList MetersAvailable()
 		{
-			SortedList temp = base.MetersAvailable() ?? new SortedList();
-
-			return temp;
+			return base.MetersAvailable() ?? new SortedList();
 		}
 		public override SortedList FadersAvailable()
 		{
