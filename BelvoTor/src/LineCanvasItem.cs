@@ -30,11 +30,6 @@ namespace BelvoTor
             // points (10,20) and (50,20) give Location (7,17) and stored points (3,3) and (43,3).
             Location = new Point(Location.X - 3, Location.Y - 3);
 
-            // The 6 px added above already gives a purely horizontal or vertical line a height or
-            // width of 6; the minimum stays as a floor that keeps the control visible and clickable.
-            if (Height < 6) Height = 6;
-            if (Width < 6) Width = 6;
-
             // Figure out how to relocate the two points into the moved item.
             _x1 = x_1 - Location.X;
             _y1 = y_1 - Location.Y;

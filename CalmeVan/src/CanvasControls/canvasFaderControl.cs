@@ -41,12 +41,7 @@ namespace CalmeVan.CanvasControls
         public int hash { get { return (64 - Channel) * 256 + (int)_type; } }
         public override int GetHashCode()
         {
-            // VCA faders use the same layout; the type in the low byte keeps them apart from the
-            // other types on the same channel.
-            if (_type == canvasFaderType.VCA_ATTEN)
-            {
-                return (64 - Channel) * 256 + (int)_type;
-            }
+            // The type in the low byte keeps the fader types on the same channel apart.
             return (64 - Channel) * 256 + (int)_type;
         }
 
