@@ -253,6 +253,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AResizedImageTileKeepsItsSavedSize()
+        {
+            string file = Path.GetTempFileName();
+            using (System.Drawing.Bitmap b = new System.Drawing.Bitmap(40, 30))
+                b.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+            DalvitraCanvasManager m = new DalvitraCanvasManager(null, null);
+            Load(m, "<DSPCanvasManager><CanvasManager><CanvasPage Title=\"A\"><ImageCanvasItem X=\"5\" Y=\"6\" Width=\"80\" Height=\"20\" FileName=\""
+                + file + "\" /></CanvasPage></CanvasManager></DSPCanvasManager>");
+            Assert.Equal(new System.Drawing.Size(80, 20), Pages(m)[0].Controls[0].Size);
+        }
+
+        [Fact]
         public void NewProjectClearsTheFocusedCanvasAndATileDoubleClickOpensTheDeviceWindowInTheMainForm()
         {
             using (CymeVan.CymeVan form = new CymeVan.CymeVan())

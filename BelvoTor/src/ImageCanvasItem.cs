@@ -355,14 +355,14 @@ namespace BelvoTor
                 if (element != null)
                 {
                     this.SetLocationFromXElement(element);
-                    // Width and height are set before FileName. A stored file name then resets the
-                    // size to the image's own size, which replaces the saved width and height.
-                    this.SetWidthAndHeightFromXElement(element);
                     String fileName = (string)element.Attribute("FileName");
                     if (fileName != null)
                     {
                         FileName = fileName;
                     }
+                    // Width and height are set after FileName, so the saved size replaces the
+                    // image's own size that loading the file gives.
+                    this.SetWidthAndHeightFromXElement(element);
                 }
                 this.Invalidate();
             }
