@@ -234,5 +234,21 @@ namespace Tests
             Assert.Equal("op", dev.getUser(0).name);
             Assert.Equal("1234", dev.getUser(0).pw);
         }
+
+        [Fact]
+        public void Wr5LogicOutputButtonShowsItsStoredOutputWhenAnInputBlockComesFirst()
+        {
+            var ne = new CalmeVan.Dalvitra_Devices.NE2424M.NE2424MDevice();
+            ne.getLogicIOBlock(1).IOType = LogicIO.LOGIC_IO_TYPE.LOGIC_IO_OUTPUT;
+            var remote = new CalmeVan.Dalvitra_Devices.Remotes.wr5(1234);
+            remote.setButtonFunctionType(0, CalmeVan.Dalvitra_Devices.Remotes.wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_HIGH);
+            remote.setButtonPresetNumber(0, 5);
+            using (var form = new PrineLix.Remotes.frmWR5Remote { Device = ne, WR5 = remote })
+            {
+                form.Show();
+                Assert.Equal("Logic Output 6", Field<ComboBox>(form, "cmbWR5ChanBtn1").SelectedItem);
+                Assert.Equal(5, remote.buttonPresetNumber(0));
+            }
+        }
     }
 }

@@ -1649,11 +1649,9 @@ namespace PrineLix.Remotes
                     updateLogicNames(cmbWR5ChanBtn);
                     cmbWR5ChanBtn.Visible = true;
                     // Logic output buttons reuse the preset-number slot to hold the zero-based
-                    // logic output index. That index is compared with the combo position, which
-                    // matches only while every listed block is an output block.
-                    if (_WR5.buttonPresetNumber(btn) < cmbWR5ChanBtn.Items.Count &&
-                        _WR5.buttonPresetNumber(btn) >= 0)
-                        cmbWR5ChanBtn.SelectedIndex = _WR5.buttonPresetNumber(btn);
+                    // logic output index. The item with that output's label is selected, as the
+                    // combo lists only output blocks and its positions can skip numbers.
+                    cmbWR5ChanBtn.SelectedIndex = cmbWR5ChanBtn.Items.IndexOf("Logic Output " + (_WR5.buttonPresetNumber(btn) + 1));
                     cmbWR5ChanBtn.Enabled = _device.deviceAccess.Full_Access;
                     txtBtnLwr.Text = "Not Available";
                     txtBtnLwr.Enabled = false;
@@ -1667,9 +1665,7 @@ namespace PrineLix.Remotes
                     _WR5.setButtonFunctionType(btn, wr5.WR5_FUNCTIONS.WR5_FUNC_LOGICOUT_ACT_LOW);
                     updateLogicNames(cmbWR5ChanBtn);
                     cmbWR5ChanBtn.Visible = true;
-                    if (_WR5.buttonPresetNumber(btn) < cmbWR5ChanBtn.Items.Count &&
-                        _WR5.buttonPresetNumber(btn) >= 0)
-                        cmbWR5ChanBtn.SelectedIndex = _WR5.buttonPresetNumber(btn);
+                    cmbWR5ChanBtn.SelectedIndex = cmbWR5ChanBtn.Items.IndexOf("Logic Output " + (_WR5.buttonPresetNumber(btn) + 1));
                     cmbWR5ChanBtn.Enabled = _device.deviceAccess.Full_Access;
                     txtBtnLwr.Text = "Not Available";
                     txtBtnLwr.Enabled = false;
