@@ -2246,11 +2246,11 @@ namespace PrineLix.Remotes
                     }
                 }
                 // Input slots are cleared the same way from numberInputChannels() plus
-                // RemoteOutputChannelOffset up to 20. For example, 12 inputs with offset 0 clears
+                // RemoteInputChannelOffset up to 20. For example, 12 inputs with offset 0 clears
                 // slots 12..19.
                 for (var i = 0; i < 20; i++)
                 {
-                    if (i >= _device.numberInputChannels() + ((IRemotes)_device).RemoteOutputChannelOffset)
+                    if (i >= _device.numberInputChannels() + ((IRemotes)_device).RemoteInputChannelOffset)
                     {
                         _WR5.setButtonInputAssigned(0, i, false);
                         _WR5.setButtonInputAssigned(1, i, false);
