@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
@@ -107,6 +108,19 @@ namespace Tests
                 Find<ComboBox>(form, "cmbRatio").SelectedIndex = 6;
                 Assert.Equal(6, lev.Ratio);
                 Assert.Equal("User", Find<ComboBox>(form, "cmbAction").Text);
+            }
+        }
+
+        [Fact]
+        public void AncEditorPaintsBeforeItsFunctionIsAssigned()
+        {
+            using (var form = new frmANC())
+            using (var bmp = new Bitmap(form.Width, form.Height))
+            using (var g = Graphics.FromImage(bmp))
+            {
+                var h = form.Handle;
+                typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(form, new object[] { new PaintEventArgs(g, form.ClientRectangle) });
             }
         }
 

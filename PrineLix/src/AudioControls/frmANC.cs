@@ -954,6 +954,7 @@ namespace PrineLix.AudioControls {
 							indInputLev.Location.X-10, indInputLev.Location.Y-20 );
 				}
 
+				if( _anc != null )
 				switch( _anc.MeterType ) {
 					case CalmeVanConstants.METER_TYPES.METER_TYPE_DBU:
 					e.Graphics.DrawString( "Level (dBu)", ImageLibrary.Images.AXIS_LABEL_FONT, labelBrush,
@@ -1030,6 +1031,7 @@ namespace PrineLix.AudioControls {
 				e.Graphics.DrawString( "Ambient Noise", ImageLibrary.Images.BOLD_LABEL_FONT, labelBrush, 8,
 						cmbMixInput.Location.Y-33 );
 					
+				if( _anc != null )
 				switch( _anc.MeterType ) {
 					case CalmeVanConstants.METER_TYPES.METER_TYPE_DBU:
 					e.Graphics.DrawString( "Avg. Noise (dBu)", ImageLibrary.Images.AXIS_LABEL_FONT, labelBrush,
