@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -111,6 +112,8 @@ namespace Tests
             }
         }
 
+        static ancFunc Anc() => (ancFunc)new PEMultiAmpDevice(CalmeVanConstants.AMP_MODEL.ZONEMIXER4125_70).getDSP(0).getFunction(0, CalmeVanConstants.DSPFUNCTIONTYPES.ANC);
+
         [Fact]
         public void AncEditorPaintsBeforeItsFunctionIsAssigned()
         {
@@ -121,6 +124,23 @@ namespace Tests
                 var h = form.Handle;
                 typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(form, new object[] { new PaintEventArgs(g, form.ClientRectangle) });
+            }
+        }
+
+        [Fact]
+        public void AncEditorMaxGainTypedTakesEffectOnEnterAndOnLeave()
+        {
+            var anc = Anc();
+            using (var form = new frmANC { ANC = anc })
+            {
+                var h = form.Handle;
+                var box = Find<TextBox>(form, "txtGainMax");
+                box.Text = "12 dB";
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Return) });
+                Assert.Equal(12, anc.MaxGain);
+                box.Text = "6";
+                typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { EventArgs.Empty });
+                Assert.Equal(6, anc.MaxGain);
             }
         }
 

@@ -182,6 +182,8 @@ namespace PrineLix.AudioControls {
             this.txtGainMax.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.toolTip1.SetToolTip(this.txtGainMax, "sets the maximum gain that you allow the ANC to apply \r\nto the program audio. \r\n\r" +
         "\nA typical starting value is 10 dB.\r\n");
+            this.txtGainMax.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtMaxGain_KeyDown);
+            this.txtGainMax.Leave += new System.EventHandler(this.txtMaxGain_Leave);
             // 
             // vsbGainMax
             // 
