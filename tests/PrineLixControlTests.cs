@@ -145,6 +145,19 @@ namespace Tests
         }
 
         [Fact]
+        public void AncEditorShowsTheNoiseThresholdOnTheVuMeterScale()
+        {
+            var anc = Anc();
+            anc.NoiseThreshold = -30;
+            using (var form = new frmANC { ANC = anc })
+            {
+                var h = form.Handle;
+                anc.MeterType = CalmeVanConstants.METER_TYPES.METER_TYPE_VU;
+                Assert.Equal("-14 VU", Find<TextBox>(form, "txtNoiseThr").Text);
+            }
+        }
+
+        [Fact]
         public void MixerEditorFaderSetsTheInputGain()
         {
             var mixer = (mixerFunc)AmpDsp().getFunction(4, CalmeVanConstants.DSPFUNCTIONTYPES.MIXER);

@@ -527,8 +527,8 @@ namespace PrineLix.AudioControls {
 
 			switch( _anc.MeterType ) {
 				case CalmeVanConstants.METER_TYPES.METER_TYPE_DBU:
-				// The offsets convert from dBFS: dBu adds 20 and VU adds 24. For example, -30 dBFS
-				// shows as -10 dBu, or as -6 VU.
+				// The offsets convert from dBFS: dBu adds 20 and VU adds 16. For example, -30 dBFS
+				// shows as -10 dBu, or as -14 VU.
 				txtNoiseThr.Text = (_anc.NoiseThreshold + 20) + " dBu";
 				break;
 				
@@ -537,7 +537,7 @@ namespace PrineLix.AudioControls {
 				break;
 				
 				case CalmeVanConstants.METER_TYPES.METER_TYPE_VU:
-				txtNoiseThr.Text = (_anc.NoiseThreshold + 24) + " VU";
+				txtNoiseThr.Text = (_anc.NoiseThreshold + 16) + " VU";
 				break;
 			}
 		}
