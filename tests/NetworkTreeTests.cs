@@ -93,6 +93,20 @@ namespace Tests
         }
 
         [Fact]
+        public void DeviceFoundBeforeTheTreeHasItsRootIsListedOnceTheRootIsThere()
+        {
+            var devMan = new DalvitraDeviceManager(new BulkParameterService(new UDPSocketService()));
+            using (var tree = new DalvitraNetworkTreeView(devMan))
+            {
+                devMan.addUnconfiguredEthDevice((int)DT.NE2424M);
+                tree.Nodes.Add(new DalvitraNetworkTreeNode("Network", DalvitraNetworkTreeNode.ASHLYTREENODETYPE.NETWORK));
+                tree.updateDeviceList();
+                Assert.Contains("FE-FE-FE-FE-FE-FE=", Layout(tree));
+            }
+            devMan.dispose();
+        }
+
+        [Fact]
         public void RenamedGroupHoldsItsDevicesUnderTheNewName()
         {
             using (var standIn = new DeviceStandIn.StandInDevice((byte)DT.AMP_DSP, "Amp1", "Stage", port: 3131))

@@ -1295,11 +1295,11 @@ namespace PrineLix
             else
               _updateList();
           }
-          }
-                // EndUpdate and the root expand run after the lock is released; BeginUpdate is
-                // only called when the device manager is set and the tree has nodes.
+                // EndUpdate and the root expand run only here, where BeginUpdate ran: the device
+                // manager is set and the tree has its root node.
                 EndUpdate();
                 Nodes[0].Expand();
+          }
                 }
             }
 
