@@ -5,7 +5,9 @@ using System.Text;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
+using CalmeVan.Dalvitra_Devices.NE2424M;
 using CalmeVan.Dalvitra_Devices.NERackmount;
+using CalmeVan.Dalvitra_Devices.ProteaConverters;
 using Xunit;
 
 namespace Tests
@@ -102,6 +104,28 @@ namespace Tests
             sig.LoadConfigFromStream(stream, false);
 
             Assert.True(sig.GainOFF);
+        }
+
+        [Fact]
+        public void M2424PresetLoadsEveryOutputOfTheDevice()
+        {
+            // offline: the card bytes of the preset fit out a unit with 4 inputs and 8 outputs
+            var dev = new NE2424MDevice();
+            byte[] preset = new byte[10847];
+            preset[0x22] = 2;
+            Encoding.ASCII.GetBytes("Out6").CopyTo(preset, 0x1104 + 5 * 324);
+            preset[0x1236 + 5 * 324] = 2; // low-pass 12 dB/oct LR
+            string path = Path.GetTempFileName();
+            File.WriteAllBytes(path, preset);
+
+            M2424Convert.load2424MPreset(path, dev);
+            File.Delete(path);
+
+            Assert.Equal(8, dev.numberOutputChannels());
+            Assert.StartsWith("Out6", dev.Outputs(5).Name);
+            DalvitraDSP dsp = dev.getDSPFromOutChan(5);
+            var lpf = (lpfFunc)dsp.getFunction(dsp.translateProtocolChannelNumber(0, 5), CalmeVanConstants.DSPFUNCTIONTYPES.LPF);
+            Assert.Equal(HPFLPF_TYPE.LR12, lpf.lpfType);
         }
 
         [Fact]

@@ -382,7 +382,7 @@ namespace CalmeVan.Dalvitra_Devices.ProteaConverters
 
 
             // Outputs
-            for (int channel = 0; channel < 20 && channel < dev.numberInputChannels(); channel++)
+            for (int channel = 0; channel < 20 && channel < dev.numberOutputChannels(); channel++)
             {
                 // Output channels use the output DSP lookup and protocol type 0.
                 DalvitraDSP dsp = dev.getDSPFromOutChan(channel);
@@ -502,37 +502,37 @@ namespace CalmeVan.Dalvitra_Devices.ProteaConverters
                             //
 
                             // 6dB/oct
-                        case 0: lpf.hpfType = DSP_Functions.HPFLPF_TYPE.BW12;
+                        case 0: lpf.lpfType = DSP_Functions.HPFLPF_TYPE.BW12;
                             break;
                             //12dB/oct BS
-                        case 1: lpf.hpfType = DSP_Functions.HPFLPF_TYPE.BS12;
+                        case 1: lpf.lpfType = DSP_Functions.HPFLPF_TYPE.BS12;
                             break;
                             //12dB/oct LR
-                        case 2: lpf.hpfType = DSP_Functions.HPFLPF_TYPE.LR12;
+                        case 2: lpf.lpfType = DSP_Functions.HPFLPF_TYPE.LR12;
                             break;
                             //18dB/oct BW+LR
-                        case 3: lpf.hpfType = DSP_Functions.HPFLPF_TYPE.BWLR18;
+                        case 3: lpf.lpfType = DSP_Functions.HPFLPF_TYPE.BWLR18;
                             break;
                             //18dB/oct BS
-                        case 4: lpf.hpfType = DSP_Functions.HPFLPF_TYPE.BS18;
+                        case 4: lpf.lpfType = DSP_Functions.HPFLPF_TYPE.BS18;
                             break;
                             //24dB/oct BW
-                        case 5: lpf.hpfType = DSP_Functions.HPFLPF_TYPE.BW24;
+                        case 5: lpf.lpfType = DSP_Functions.HPFLPF_TYPE.BW24;
                             break;
                             //24dB/oct BS
-                        case 6: lpf.hpfType = DSP_Functions.HPFLPF_TYPE.BS24;
+                        case 6: lpf.lpfType = DSP_Functions.HPFLPF_TYPE.BS24;
                             break;
                             //24dB/oct LR
-                        case 7: lpf.hpfType = DSP_Functions.HPFLPF_TYPE.LR24;
+                        case 7: lpf.lpfType = DSP_Functions.HPFLPF_TYPE.LR24;
                             break;
                             //48dB/oct BW
-                        case 8: lpf.hpfType = DSP_Functions.HPFLPF_TYPE.BW48;
+                        case 8: lpf.lpfType = DSP_Functions.HPFLPF_TYPE.BW48;
                             break;
                             //48dB/oct BS
-                        case 9: lpf.hpfType = DSP_Functions.HPFLPF_TYPE.BS48;
+                        case 9: lpf.lpfType = DSP_Functions.HPFLPF_TYPE.BS48;
                             break;
                             //48dB/oct LR
-                        case 10: lpf.hpfType = DSP_Functions.HPFLPF_TYPE.LR48;
+                        case 10: lpf.lpfType = DSP_Functions.HPFLPF_TYPE.LR48;
                             break;
                     }
                 }
