@@ -1,7 +1,9 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
@@ -104,6 +106,39 @@ namespace Tests
             sig.LoadConfigFromStream(stream, false);
 
             Assert.True(sig.GainOFF);
+        }
+
+        [Fact]
+        public void PeqAndGainSavedUnderDecimalCommaLoadUnderDecimalPoint()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            peqFunc peq = Func<peqFunc>(CalmeVanConstants.DSPFUNCTIONTYPES.PEQ4);
+            peq.block = 0;
+            peqfilter filter = peq.getFilter(1);
+            gainFunc gain = Func<gainFunc>(CalmeVanConstants.DSPFUNCTIONTYPES.GAIN);
+            filter.filterLevelFloatdB = -3.5f;
+            gain.gain = -7.5f;
+            var peqStream = new MemoryStream();
+            var gainStream = new MemoryStream();
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                peq.SaveConfigToStream(peqStream, new UTF8Encoding());
+                gain.SaveConfigToStream(gainStream, new UTF8Encoding());
+                filter.filterLevelFloatdB = 0;
+                gain.gain = 0;
+                peqStream.Position = gainStream.Position = 0;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+                peq.LoadConfigFromStream(peqStream, false);
+                gain.LoadConfigFromStream(gainStream, false);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Assert.Equal(-3.5f, filter.filterLevelFloatdB);
+            Assert.Equal(-7.5f, gain.gain);
         }
 
         [Fact]

@@ -5,6 +5,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
     using System;
     using System.Drawing;
     using System.IO;
+    using System.Globalization;
     using System.Xml;
     using GalraZo;
     using Delegates;
@@ -540,7 +541,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 
                 xmlOut.WriteAttributeString("MixInput", _mixInChan.ToString());
 
-                xmlOut.WriteAttributeString("NoiseThresh", _noiseThresh.ToString());
+                xmlOut.WriteAttributeString("NoiseThresh", _noiseThresh.ToString(CultureInfo.InvariantCulture));
 
                 xmlOut.WriteAttributeString("Ratio", _progGainRatio.ToString());
 
@@ -646,7 +647,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                     s = xmlIn.GetAttribute("NoiseThresh");
                     if (s != null)
                     {
-                        NoiseThreshold = float.Parse(s);
+                        NoiseThreshold = float.Parse(s.Replace(',', '.'), CultureInfo.InvariantCulture);
                     }
 
                     s = xmlIn.GetAttribute("Ratio");

@@ -5,6 +5,7 @@ using System.Xml;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.IO;
+using System.Globalization;
 
 namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 {
@@ -389,7 +390,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                 // Coefficients are stored as attributes c0, c1, and so on, one per tap.
                 for (int i = 0; i < Taps; ++i)
                 {
-                    xmlOut.WriteAttributeString(("c" + i), _coefficients[i].ToString());
+                    xmlOut.WriteAttributeString(("c" + i), _coefficients[i].ToString(CultureInfo.InvariantCulture));
                 }
             }
 
@@ -484,9 +485,9 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                         val = xmlIn.GetAttribute("c" + i);
                         if (val != null)
                         {
-                            // float.Parse uses the current culture, matching the ToString used
-                            // when saving on the same machine.
-                            _coefficients[i] = float.Parse(val);
+                            // Read with the invariant culture the saving ToString uses; a decimal
+                            // comma from a file saved under a decimal-comma culture reads as a point.
+                            _coefficients[i] = float.Parse(val.Replace(',', '.'), CultureInfo.InvariantCulture);
                         }
                     }
 

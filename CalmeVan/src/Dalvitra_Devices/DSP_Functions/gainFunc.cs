@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 using System.Drawing.Printing;
@@ -383,7 +384,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                 {
                     xmlOut.WriteAttributeString("LinkGroup", _linkGroup.ToString());
                 }
-                xmlOut.WriteAttributeString("Gain", _gain.ToString());
+                xmlOut.WriteAttributeString("Gain", _gain.ToString(CultureInfo.InvariantCulture));
                 xmlOut.WriteAttributeString("Phase", _phase.ToString());
                 xmlOut.WriteAttributeString("VCAsEnabled", _vcasEnabled.ToString());
                 for (int i = 0; i < _numberVcas; i++)
@@ -461,7 +462,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                 {
                     try
                     {
-                        gain = float.Parse(tempString);
+                        gain = float.Parse(tempString.Replace(',', '.'), CultureInfo.InvariantCulture);
                     }
                     catch (FormatException) { }
                 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 using GalraZo;
@@ -495,7 +496,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                 xmlOut.WriteAttributeString("Q", this.Qidx.ToString());
                 for (int i = 0; i < this.EQBANDS; i++)
                 {
-                    xmlOut.WriteAttributeString("BANDdB" + i, this.getEQGain(i).ToString());
+                    xmlOut.WriteAttributeString("BANDdB" + i, this.getEQGain(i).ToString(CultureInfo.InvariantCulture));
                 }
             }
             xmlOut.WriteEndElement();
@@ -572,7 +573,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                         {
                             // Passed as local, but no_device_update is set, so this does not send
                             // on its own.
-                            this.setEQGain(i, double.Parse(attribute), false);
+                            this.setEQGain(i, double.Parse(attribute.Replace(',', '.'), CultureInfo.InvariantCulture), false);
                         }
                     }
                     // Link group is set with sends allowed only when saving to the device, so a

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Globalization;
 using System.Text;
 using System.Xml;
 using CalmeVan.Dalvitra_Devices.DSP_Functions;
@@ -140,7 +141,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 				xmlOut.WriteAttributeString("Q", this.Qidx.ToString());
 				for (int i = 0; i < this.EQBANDS; i++)
 				{
-					xmlOut.WriteAttributeString("BANDdB" + i, this.getEQGain(i).ToString());
+					xmlOut.WriteAttributeString("BANDdB" + i, this.getEQGain(i).ToString(CultureInfo.InvariantCulture));
 				}
 			}
 			xmlOut.WriteEndElement();
@@ -218,7 +219,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 						attribute = xmlIn.GetAttribute("BANDdB" + i);
 						if (attribute != null)
 						{
-							this.setEQGain(i, double.Parse(attribute), false);
+							this.setEQGain(i, double.Parse(attribute.Replace(',', '.'), CultureInfo.InvariantCulture), false);
 						}
 					}
 					this.no_device_update = !SaveToDevice;

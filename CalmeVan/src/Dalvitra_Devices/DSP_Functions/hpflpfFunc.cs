@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -1262,13 +1263,13 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                 if (!_highPassOnly)
                 {
                     xmlOut.WriteAttributeString("LPFType", lpfType.ToString());
-                    xmlOut.WriteAttributeString("LPFFreq", lpfFreq.ToString());
+                    xmlOut.WriteAttributeString("LPFFreq", lpfFreq.ToString(CultureInfo.InvariantCulture));
 
                 }
                 if (!_lowPassOnly)
                 {
                     xmlOut.WriteAttributeString("HPFType", hpfType.ToString());
-                    xmlOut.WriteAttributeString("HPFFreq", hpfFreq.ToString());
+                    xmlOut.WriteAttributeString("HPFFreq", hpfFreq.ToString(CultureInfo.InvariantCulture));
                 }
                 xmlOut.WriteAttributeString("SamplingFreq", SamplingFreq.ToString());
                 // Link group is kept only in saved configs, not in copies at level 1 or above.
@@ -1330,11 +1331,11 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                         // type when the DSP is short of cycles, and then the older type stays.
                         if (attrValue != null) { hpfType = getType(attrValue); }
                         attrValue = xmlIn.GetAttribute("HPFFreq");
-                        if (attrValue != null) { hpfFreq = float.Parse(attrValue); }
+                        if (attrValue != null) { hpfFreq = float.Parse(attrValue.Replace(',', '.'), CultureInfo.InvariantCulture); }
                         attrValue = xmlIn.GetAttribute("LPFType");
                         if (attrValue != null) { lpfType = getType(attrValue); }
                         attrValue = xmlIn.GetAttribute("LPFFreq");
-                        if (attrValue != null) { lpfFreq = float.Parse(attrValue); }
+                        if (attrValue != null) { lpfFreq = float.Parse(attrValue.Replace(',', '.'), CultureInfo.InvariantCulture); }
                         attrValue = xmlIn.GetAttribute("xType");
 
                         if (attrValue != null)

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Xml;
 using System.Drawing.Printing;
 using System.IO;
+using System.Globalization;
 using GalraZo;
 
 
@@ -222,7 +223,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 			xmlOut.WriteAttributeString("Channels", _numChan.ToString());
 			for (int i = 0; i < _numChan; i++)
 			{
-				xmlOut.WriteAttributeString("inputGain" + i, _inputGain[i].ToString());
+				xmlOut.WriteAttributeString("inputGain" + i, _inputGain[i].ToString(CultureInfo.InvariantCulture));
 				xmlOut.WriteAttributeString("inputMute" + i, _inputMute[i].ToString());
 				xmlOut.WriteAttributeString("inputEnable" + i, _inputEnable[i].ToString());
 			}
@@ -279,7 +280,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 
 					strParam = xmlIn.GetAttribute("inputGain" + i);
                     if (strParam != null)
-						setInputdBGain(i,float.Parse(strParam), !SaveToDevice);
+						setInputdBGain(i,float.Parse(strParam.Replace(',', '.'), CultureInfo.InvariantCulture), !SaveToDevice);
 
 					strParam = xmlIn.GetAttribute("inputEnable" + i);
 					if (strParam != null)

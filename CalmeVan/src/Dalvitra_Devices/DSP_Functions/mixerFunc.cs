@@ -1,6 +1,7 @@
 using CalmeVan.Delegates;
 using System;
 using System.IO;
+using System.Globalization;
 using System.Xml;
 
 namespace CalmeVan.Dalvitra_Devices.DSP_Functions
@@ -462,13 +463,13 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
             }
             xmlOut.WriteAttributeString("Channels", _numChan.ToString());
             xmlOut.WriteAttributeString("DuckingEnabled", _mixerDuckingEnabled.ToString());
-            xmlOut.WriteAttributeString("AutoMixResponse", _autoMixResponse.ToString());
+            xmlOut.WriteAttributeString("AutoMixResponse", _autoMixResponse.ToString(CultureInfo.InvariantCulture));
             xmlOut.WriteAttributeString("AssignRD8C", _assignRD8C.ToString());
             for (int chan = 0; chan < _numChan; chan++)
             {
                 // Channel attributes are written under indexed names such as inputGain0. The
                 // loader reads them back for channels 0 to _numChan-1.
-                xmlOut.WriteAttributeString("inputGain" + chan, _inputGain[chan].ToString());
+                xmlOut.WriteAttributeString("inputGain" + chan, _inputGain[chan].ToString(CultureInfo.InvariantCulture));
                 xmlOut.WriteAttributeString("inputMute" + chan, _inputMute[chan].ToString());
                 xmlOut.WriteAttributeString("inputAutoMix" + chan, _inputAutoMixEnable[chan].ToString());
                 xmlOut.WriteAttributeString("inputEnable" + chan, _inputEnable[chan].ToString());
@@ -542,7 +543,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                     attValue = xmlIn.GetAttribute("AutoMixResponse");
                     if (attValue != null)
                     {
-                        setAutoMixResponse(float.Parse(attValue));
+                        setAutoMixResponse(float.Parse(attValue.Replace(',', '.'), CultureInfo.InvariantCulture));
                     }
 
 
@@ -556,7 +557,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                         attValue = xmlIn.GetAttribute("inputGain" + chan);
                         if (attValue != null)
                         {
-                            setInputdBGain(chan, float.Parse(attValue), true);
+                            setInputdBGain(chan, float.Parse(attValue.Replace(',', '.'), CultureInfo.InvariantCulture), true);
                         }
                         attValue = xmlIn.GetAttribute("inputAutoMix" + chan);
                         if (attValue != null)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 
@@ -1300,18 +1301,18 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
         #region Save/Load Functions
 
         /// <summary>
-        /// Values are written with the current culture's ToString, while loading parses with the
-        /// current culture, so a file is read back reliably only under matching number formats. The
-        /// level parameter is not used.
+        /// Float values are written with the invariant culture, and loading reads them so, a decimal
+        /// comma (a file saved under a decimal-comma culture) reading as a point, so a file reads
+        /// back the same under any number format. The level parameter is not used.
         /// </summary>
         public void SaveToXml(XmlTextWriter xmlOut, int level)
         {
             xmlOut.WriteStartElement("PEQFilter");
             xmlOut.WriteAttributeString("Bypass", _filterBypass.ToString());
             xmlOut.WriteAttributeString("Type", _filterType.ToString());
-            xmlOut.WriteAttributeString("FreqFloat", _filterFreqFloat.ToString());
-            xmlOut.WriteAttributeString("LevelFloatdB", _filterLevelFloat.ToString());
-            xmlOut.WriteAttributeString("QFloat", _filterQFloat.ToString());
+            xmlOut.WriteAttributeString("FreqFloat", _filterFreqFloat.ToString(CultureInfo.InvariantCulture));
+            xmlOut.WriteAttributeString("LevelFloatdB", _filterLevelFloat.ToString(CultureInfo.InvariantCulture));
+            xmlOut.WriteAttributeString("QFloat", _filterQFloat.ToString(CultureInfo.InvariantCulture));
             xmlOut.WriteEndElement();
         }
 
@@ -1346,7 +1347,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 
                 tmp = xmlIn.GetAttribute("FreqFloat");
                 if(tmp != null)
-                    filterFreqFloat = float.Parse(tmp);
+                    filterFreqFloat = float.Parse(tmp.Replace(',', '.'), CultureInfo.InvariantCulture);
 
                 tmp = xmlIn.GetAttribute("Level");
                 if(tmp != null)
@@ -1354,7 +1355,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 
                 tmp = xmlIn.GetAttribute("LevelFloatdB");
                 if(tmp != null)
-                    filterLevelFloatdB = float.Parse(tmp);
+                    filterLevelFloatdB = float.Parse(tmp.Replace(',', '.'), CultureInfo.InvariantCulture);
 
                 tmp = xmlIn.GetAttribute("Q");
                 if(tmp != null)
@@ -1362,7 +1363,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
 
                 tmp = xmlIn.GetAttribute("QFloat");
                 if(tmp != null)
-                    filterQFloat = float.Parse(tmp);
+                    filterQFloat = float.Parse(tmp.Replace(',', '.'), CultureInfo.InvariantCulture);
             }
 
             // Consumes the enclosing Device end tag when the read has landed on it.

@@ -4,6 +4,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Globalization;
 using System.Xml;
 using System.Text;
 using CalmeVan.Dalvitra_Devices;
@@ -393,7 +394,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                 xmlOut.WriteAttributeString("Channel", channel.ToString());
                 xmlOut.WriteAttributeString("Frequency", _frequency.ToString());
                 xmlOut.WriteAttributeString("Mode", _mode.ToString());
-                xmlOut.WriteAttributeString("GainDBU", GainDBU.ToString());
+                xmlOut.WriteAttributeString("GainDBU", GainDBU.ToString(CultureInfo.InvariantCulture));
                 xmlOut.WriteAttributeString("Bypass", this.Bypass.ToString());
 
             }
@@ -469,7 +470,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                     temp = xmlIn.GetAttribute("GainDBU");
                     // A saved gain of -51 (off) passes the GainDBU setter's range test, so loading
                     // an "off" file turns the gain off.
-                    if (temp != null) this.GainDBU = float.Parse(temp);
+                    if (temp != null) this.GainDBU = float.Parse(temp.Replace(',', '.'), CultureInfo.InvariantCulture);
 
 
 

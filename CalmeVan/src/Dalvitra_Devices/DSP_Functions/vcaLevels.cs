@@ -5,6 +5,7 @@ using System.Drawing.Printing;
 using System.Drawing;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 using System.Text;
 using GalraZo;
 using CalmeVan.Delegates;
@@ -344,7 +345,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                 if (vcaNum >= 0 && vcaNum < this.numberVCAs)
                 {
                     xmlOut.WriteStartElement("VCA" + vcaNum);
-                    xmlOut.WriteAttributeString("Level", getLevel(vcaNum).ToString());
+                    xmlOut.WriteAttributeString("Level", getLevel(vcaNum).ToString(CultureInfo.InvariantCulture));
                     xmlOut.WriteAttributeString("Mute", getMute(vcaNum).ToString());
                     if (level <= 1)
                     {
@@ -358,7 +359,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                     for (int iLoop = 0; iLoop < this._numVCAChannels; ++iLoop)
                     {
                         xmlOut.WriteStartElement("VCA" + iLoop);
-                        xmlOut.WriteAttributeString("Level", getLevel(iLoop).ToString());
+                        xmlOut.WriteAttributeString("Level", getLevel(iLoop).ToString(CultureInfo.InvariantCulture));
                         xmlOut.WriteAttributeString("Mute", getMute(iLoop).ToString());
                         xmlOut.WriteAttributeString("Name", getName(iLoop));
                         if (level < 1)
@@ -424,7 +425,7 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                                 // Level and mute always go to the device when a send callback is
                                 // set, whatever SaveToDevice is. Only name and link group obey
                                 // local mode.
-                                setLevel(vcaNum, float.Parse(buf), false);
+                                setLevel(vcaNum, float.Parse(buf.Replace(',', '.'), CultureInfo.InvariantCulture), false);
                             }
                             buf = xmlIn.GetAttribute("Mute");
                             if (buf != null)
