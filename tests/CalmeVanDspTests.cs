@@ -109,6 +109,22 @@ namespace Tests
         }
 
         [Fact]
+        public void SignalGeneratorSavedInALinkGroupLoadsInIt()
+        {
+            sigGenFunc sig = Func<sigGenFunc>(CalmeVanConstants.DSPFUNCTIONTYPES.SIGNALGEN);
+            sig.block = 0;
+            sig.linkGroup = 2;
+            var stream = new MemoryStream();
+            sig.SaveConfigToStream(stream, new UTF8Encoding());
+            stream.Position = 0;
+            sig.linkGroup = -1;
+
+            sig.LoadConfigFromStream(stream, false);
+
+            Assert.Equal(2, sig.linkGroup);
+        }
+
+        [Fact]
         public void PeqAndGainSavedUnderDecimalCommaLoadUnderDecimalPoint()
         {
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;

@@ -396,6 +396,10 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                 xmlOut.WriteAttributeString("Mode", _mode.ToString());
                 xmlOut.WriteAttributeString("GainDBU", GainDBU.ToString(CultureInfo.InvariantCulture));
                 xmlOut.WriteAttributeString("Bypass", this.Bypass.ToString());
+                if (level <= 0)
+                {
+                    xmlOut.WriteAttributeString("Linkgroup", _linkGroup.ToString());
+                }
 
             }
             xmlOut.WriteEndElement();
@@ -454,9 +458,8 @@ namespace CalmeVan.Dalvitra_Devices.DSP_Functions
                 if (block >= 0)
                 {
 
-                    // The attribute name differs in case from other blocks' LinkGroup, and this
-                    // writer never emits it, so it is applied only when an input file contains
-                    // "Linkgroup" exactly.
+                    // The attribute name differs in case from other blocks' LinkGroup; this
+                    // writer emits it as "Linkgroup" for saves, not for copies (level 1 or above).
                     temp = xmlIn.GetAttribute("Linkgroup");
                     if (temp != null)
                     {
