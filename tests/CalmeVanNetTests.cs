@@ -1,12 +1,15 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using CalmeVan;
 using CalmeVan.Dalvitra_Devices;
+using CalmeVan.Dalvitra_Devices.Remotes.RemoteFlashProgrammer;
 using CalmeVan.Users;
 using Xunit;
 using S = CalmeVan.CalmeVanConstants.SECURITYSTATUS;
@@ -212,6 +215,31 @@ namespace Tests
 
             user.pw = "43";
             Assert.Equal(opt.Take(11).Concat(Encoding.ASCII.GetBytes("43")), sent.Single().Take(13));
+        }
+
+        [Fact]
+        public void RemoteFlashStartedCanBeCancelledFromTheControl()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllBytes(path, new byte[] { (byte)GalraZo.DalvitraConstants.DEVICE_TYPE.WR5_REMOTE, 23, 1, 2, 3 });
+            var ctrl = new RemoteflashProgrammerCtrl { device = DeviceAt(0), sendUpdate = (u, p) => { } };
+            using (var form = new Form())
+            {
+                form.Controls.Add(ctrl);
+                form.Show();
+                // what "Select File" does with the chosen file; the remote never answers the erase
+                ctrl.Controls.Find("txtFileName", true)[0].Text = path;
+                ((RemoteFlashDownloader)ctrl.GetType().GetField("flashupdate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(ctrl)).loadFile(path);
+                var reprogram = (Button)ctrl.Controls.Find("btnReprogram", true)[0];
+                var cancel = (Button)ctrl.Controls.Find("btnCancel", true)[0];
+
+                reprogram.PerformClick();
+                Assert.True(cancel.Enabled);
+                cancel.PerformClick();
+
+                Assert.True(WaitFor(() => { Application.DoEvents(); return reprogram.Enabled; }));
+            }
+            File.Delete(path);
         }
     }
 }

@@ -415,8 +415,9 @@ namespace CalmeVan.Dalvitra_Devices.Remotes.RemoteFlashProgrammer
 		}
 
 		/// <summary>
-		/// Both buttons stay disabled while a download runs; they come back here only if
-		/// beginDownload refuses to start, and otherwise through the error handler.
+		/// Reprogram stays disabled while a download runs, and Cancel stays enabled so the download
+		/// can be stopped; Reprogram comes back here only if beginDownload refuses to start, and
+		/// otherwise through the error handler (a cancelled download ends there too).
 		/// </summary>
 		private void btnReprogram_Click(object sender, System.EventArgs e)
 		{
@@ -430,7 +431,7 @@ namespace CalmeVan.Dalvitra_Devices.Remotes.RemoteFlashProgrammer
 				MessageBox.Show("Please Enter a MAC Address");
 				return;
 			}
-			btnCancel.Enabled = false;
+			btnCancel.Enabled = true;
 			btnReprogram.Enabled = false;
 			if (!flashupdate.beginDownload()) {
 				btnCancel.Enabled = true;
