@@ -23,6 +23,8 @@ namespace Tests
             (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         static void Leave(Control c) =>
             typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        static void Enter(Control c) =>
+            typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
         [Fact]
@@ -248,6 +250,25 @@ namespace Tests
                 form.Show();
                 Assert.Equal("Logic Output 6", Field<ComboBox>(form, "cmbWR5ChanBtn1").SelectedItem);
                 Assert.Equal(5, remote.buttonPresetNumber(0));
+            }
+        }
+
+        [Fact]
+        public void SecurityResetAfterASaveRestoresTheSavedValues()
+        {
+            using (var f = new Form())
+            {
+                var sec = new DeviceSecurity { device = new NERackmountDevice() };
+                f.Controls.Add(sec);
+                f.Show();
+                var name = Field<TextBox[]>(sec, "txtUserName")[0];
+                Enter(name);
+                name.Text = "op";
+                Field<Button>(sec, "saveChangesButton").PerformClick();
+                Enter(name);
+                name.Text = "other";
+                Field<Button>(sec, "resetChangesButton").PerformClick();
+                Assert.Equal("op", name.Text);
             }
         }
     }

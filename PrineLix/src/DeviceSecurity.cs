@@ -912,6 +912,9 @@ namespace PrineLix
             if (EditingSecurity)
             {
                 EditingSecurity = false;
+                capturedUserName = null;
+                capturedPassword = null;
+                capturedAccessLevel = null;
                 System.Windows.Forms.MessageBox.Show(
                     "Aborting edits as security has been changed from elsewhere on network.",
                     "Security Change From Network",
@@ -1098,6 +1101,9 @@ namespace PrineLix
         {
             // Now solicit new input we don't blow out as easily with device refreshes.
             EditingSecurity = false;
+            capturedUserName = null;
+            capturedPassword = null;
+            capturedAccessLevel = null;
 
             // this is more than is required.  It checks and sets only dirty data.
             for (int i = 0; i < 7; i++)
