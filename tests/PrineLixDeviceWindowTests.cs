@@ -271,5 +271,19 @@ namespace Tests
                 Assert.Equal("op", name.Text);
             }
         }
+
+        [Fact]
+        public void SecurityTakesASecondDeviceWithTheSameAccessLevels()
+        {
+            using (var f = new Form())
+            {
+                var sec = new DeviceSecurity { device = new NERackmountDevice() };
+                f.Controls.Add(sec);
+                f.Show();
+                int levels = Field<ComboBox[]>(sec, "cmbUserSecLevel")[0].Items.Count;
+                sec.device = new NERackmountDevice();
+                Assert.Equal(levels, Field<ComboBox[]>(sec, "cmbUserSecLevel")[0].Items.Count);
+            }
+        }
     }
 }

@@ -165,6 +165,12 @@ namespace PrineLix
         {
             if (myDevice == null) return;
 
+            securityLevels.Clear();
+            mapSecurityToIndex.Clear();
+            mapIndexToSecurity.Clear();
+            for (int i = 0; i < 7; i++)
+                cmbUserSecLevel[i].Items.Clear();
+
             SecurityLevel(true, CalmeVanConstants.SECURITYSTATUS.FULL, "Full Access");
             SecurityLevel(myDevice.securityIPOnlyEnabled, CalmeVanConstants.SECURITYSTATUS.IP_ONLY, "IP Only Access");
             SecurityLevel(myDevice.securityAudioOnlyEnabled, CalmeVanConstants.SECURITYSTATUS.AUDIO_ONLY, "Audio Only Access");
