@@ -285,5 +285,18 @@ namespace Tests
                 Assert.Equal(levels, Field<ComboBox[]>(sec, "cmbUserSecLevel")[0].Items.Count);
             }
         }
+
+        [Fact]
+        public void SecurityMadeWithADeviceHandlesTheSettingsRightClick()
+        {
+            var key = typeof(Control).GetField("MouseDownEvent", BindingFlags.NonPublic | BindingFlags.Static)
+                ?? typeof(Control).GetField("EventMouseDown", BindingFlags.NonPublic | BindingFlags.Static);
+            using (var sec = new DeviceSecurity(new NERackmountDevice()))
+            {
+                var events = (System.ComponentModel.EventHandlerList)typeof(System.ComponentModel.Component)
+                    .GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Field<GroupBox>(sec, "gbSecuritySettings"));
+                Assert.NotNull(events[key.GetValue(null)]);
+            }
+        }
     }
 }

@@ -96,6 +96,7 @@ namespace PrineLix
         {
             InitializeComponent();
             InitComponents();
+            gbSecuritySettings.MouseDown += new MouseEventHandler(gbSecuritySettings_MouseDown);
 
             device = dev; // this will handle the rest.
         }
