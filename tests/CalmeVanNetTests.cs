@@ -162,6 +162,20 @@ namespace Tests
         }
 
         [Fact]
+        public void SubPresetSaveAppliesTheOptionsAfterTheReplyHeader()
+        {
+            byte[] name = Encoding.ASCII.GetBytes("Lobby");
+            using (var device = new LoopbackDevice(m => m[0] == 0x7F
+                ? LoopbackDevice.Echo(m, 28, new byte[] { 1, m[29], 0x6E, (byte)name.Length }.Concat(name).Concat(new byte[] { 0xFF }).ToArray())
+                : null))
+            {
+                var dev = DeviceAt(device.Port);
+                new DalvitraSubPresetServer(new UDPSocketService()).SendSubPresetSave(dev, false, 0, 1);
+                Assert.Equal("Lobby", dev.DeviceName);
+            }
+        }
+
+        [Fact]
         public void HeartbeatWithoutAnswerMarksTheDeviceFailed()
         {
             using (var silent = new LoopbackDevice(m => null))
