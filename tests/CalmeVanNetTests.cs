@@ -170,8 +170,13 @@ namespace Tests
                 : null))
             {
                 var dev = DeviceAt(device.Port);
-                new DalvitraSubPresetServer(new UDPSocketService()).SendSubPresetSave(dev, false, 0, 1);
+                var server = new DalvitraSubPresetServer(new UDPSocketService());
+                server.SendSubPresetSave(dev, false, 0, 2340);
                 Assert.Equal("Lobby", dev.DeviceName);
+
+                name = Encoding.ASCII.GetBytes("Foyer");
+                server.SendSubPresetSaveFromOpts(dev, false, 1, 3340, new List<byte[]>());
+                Assert.Equal("Foyer", dev.DeviceName);
             }
         }
 

@@ -101,7 +101,7 @@ namespace CalmeVan
                 {
                     if (device.deviceAccess.status == STATUSTYPES.FAILED)
                         device.deviceAccess.status = STATUSTYPES.CONNECTED;
-                    device.processOptions(DalvitraIPServer.ExtractOptions(response, 14, received), meter: false);
+                    device.processOptions(DalvitraIPServer.ExtractOptions(response, 30, received), meter: false);
                 }
             }
         }
