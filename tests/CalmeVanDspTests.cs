@@ -125,7 +125,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PeqAndGainSavedUnderDecimalCommaLoadUnderDecimalPoint()
+        public void SettingsSavedUnderDecimalCommaLoadUnderDecimalPoint()
         {
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             peqFunc peq = Func<peqFunc>(CalmeVanConstants.DSPFUNCTIONTYPES.PEQ4);
@@ -134,19 +134,24 @@ namespace Tests
             gainFunc gain = Func<gainFunc>(CalmeVanConstants.DSPFUNCTIONTYPES.GAIN);
             filter.filterLevelFloatdB = -3.5f;
             gain.gain = -7.5f;
+            var remote = new CalmeVan.Dalvitra_Devices.Remotes.rd8c(null);
+            remote.LoadFromXml(RD8C("3.5 0 0 0 0 0 0 0"), false);
             var peqStream = new MemoryStream();
             var gainStream = new MemoryStream();
+            var remoteXml = new StringWriter();
             try
             {
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
                 peq.SaveConfigToStream(peqStream, new UTF8Encoding());
                 gain.SaveConfigToStream(gainStream, new UTF8Encoding());
+                remote.SaveToXml(new System.Xml.XmlTextWriter(remoteXml), 0);
                 filter.filterLevelFloatdB = 0;
                 gain.gain = 0;
                 peqStream.Position = gainStream.Position = 0;
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
                 peq.LoadConfigFromStream(peqStream, false);
                 gain.LoadConfigFromStream(gainStream, false);
+                remote.LoadFromXml(RD8C(System.Xml.Linq.XElement.Parse(remoteXml.ToString()).Attribute("Faders").Value), false);
             }
             finally
             {
@@ -155,6 +160,14 @@ namespace Tests
 
             Assert.Equal(-3.5f, filter.filterLevelFloatdB);
             Assert.Equal(-7.5f, gain.gain);
+            Assert.Equal(3.5f, remote.RD8CAttenuationGet(0));
+        }
+
+        static System.Xml.XmlTextReader RD8C(string faders)
+        {
+            var reader = new System.Xml.XmlTextReader(new StringReader("<RD8C Faders=\"" + faders + "\" />"));
+            reader.Read();
+            return reader;
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using System.Windows.Forms;
 
@@ -137,8 +138,8 @@ namespace CalmeVan.Dalvitra_Devices
                     foreach (float fmeTemp in _attendB)
                     {
                         // "{0:f}" writes two decimals per fader, space-separated, e.g. "31.50 0.00
-                        // ..."; parsing uses the current culture.
-                        faders += String.Format("{0:f} ", fmeTemp);
+                        // ..."; written and parsed with the invariant culture.
+                        faders += String.Format(CultureInfo.InvariantCulture, "{0:f} ", fmeTemp);
                     }
 
                     xmlOut.WriteStartElement("RD8C");
@@ -167,7 +168,7 @@ namespace CalmeVan.Dalvitra_Devices
                     {
                         // Single.Parse and bool.Parse throw on malformed text, leaving earlier
                         // faders already applied.
-                        RD8CAttenuationSet(i, Single.Parse(faders[i]));
+                        RD8CAttenuationSet(i, Single.Parse(faders[i].Replace(',', '.'), CultureInfo.InvariantCulture));
                     }
                     sendAttenuationEvent();
                 }

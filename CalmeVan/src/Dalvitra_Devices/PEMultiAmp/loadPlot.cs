@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml;
 
@@ -174,7 +175,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
             xmlOut.WriteAttributeString("Steps", _steps.ToString());
             // Numbers are written with the current culture, and the loader parses with it too. A
             // file moved between locales with different decimal separators can fail to parse.
-            xmlOut.WriteAttributeString("OutputLevel", _outputLevelVolts.ToString());
+            xmlOut.WriteAttributeString("OutputLevel", _outputLevelVolts.ToString(CultureInfo.InvariantCulture));
             xmlOut.WriteAttributeString("Tolerance", _tolerance.ToString());
 
             if (_refPlot != null)
@@ -183,7 +184,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
                 {
                     xmlOut.WriteStartElement("RefDataPoint");
                     xmlOut.WriteAttributeString("Freq", f.ToString());
-                    xmlOut.WriteAttributeString("Load", _refPlot.getLoadDataPoint(f).ToString());
+                    xmlOut.WriteAttributeString("Load", _refPlot.getLoadDataPoint(f).ToString(CultureInfo.InvariantCulture));
                     xmlOut.WriteEndElement();
                 }
             }
@@ -225,7 +226,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
                 attrib = xmlIn.GetAttribute("OutputLevel");
                 if (attrib != null)
                 {
-                    OutputLevelVolts = float.Parse(attrib);
+                    OutputLevelVolts = float.Parse(attrib.Replace(',', '.'), CultureInfo.InvariantCulture);
                 }
 
                 attrib = xmlIn.GetAttribute("Tolerance");
@@ -271,7 +272,7 @@ namespace CalmeVan.Dalvitra_Devices.PEMultiAmp
                                     attrib = xmlIn.GetAttribute("Load");
                                     if (attrib != null)
                                     {
-                                        load = float.Parse(attrib);
+                                        load = float.Parse(attrib.Replace(',', '.'), CultureInfo.InvariantCulture);
                                     }
                                     // Points with a zero or missing frequency or load are dropped.
                                     if ((freqHz != 0) && (load != 0))
