@@ -26,6 +26,13 @@ namespace Tests
         static void Enter(Control c) =>
             typeof(Control).GetMethod("OnEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
         static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+        static DeviceSecurity ShownSecurity(Form f, NERackmountDevice dev)
+        {
+            var sec = new DeviceSecurity { device = dev };
+            f.Controls.Add(sec);
+            f.Show();
+            return sec;
+        }
 
         [Fact]
         public void EveryFamilyWindowOpensFromTheMainFormWithAllItsTabs()
@@ -226,9 +233,7 @@ namespace Tests
             var dev = new NERackmountDevice();
             using (var f = new Form())
             {
-                var sec = new DeviceSecurity { device = dev };
-                f.Controls.Add(sec);
-                f.Show();
+                var sec = ShownSecurity(f, dev);
                 Field<TextBox[]>(sec, "txtUserName")[0].Text = "op";
                 Field<TextBox[]>(sec, "txtUserPW")[0].Text = "1234";
                 Field<Button>(sec, "saveChangesButton").PerformClick();
@@ -258,9 +263,7 @@ namespace Tests
         {
             using (var f = new Form())
             {
-                var sec = new DeviceSecurity { device = new NERackmountDevice() };
-                f.Controls.Add(sec);
-                f.Show();
+                var sec = ShownSecurity(f, new NERackmountDevice());
                 var name = Field<TextBox[]>(sec, "txtUserName")[0];
                 Enter(name);
                 name.Text = "op";
@@ -277,9 +280,7 @@ namespace Tests
         {
             using (var f = new Form())
             {
-                var sec = new DeviceSecurity { device = new NERackmountDevice() };
-                f.Controls.Add(sec);
-                f.Show();
+                var sec = ShownSecurity(f, new NERackmountDevice());
                 int levels = Field<ComboBox[]>(sec, "cmbUserSecLevel")[0].Items.Count;
                 sec.device = new NERackmountDevice();
                 Assert.Equal(levels, Field<ComboBox[]>(sec, "cmbUserSecLevel")[0].Items.Count);
